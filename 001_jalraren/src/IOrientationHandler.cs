@@ -1,0 +1,8 @@
+namespace jalraren
+{
+    public interface IOrientationHandler
+    {
+        void ForceLandscape();
+        void ForcePortrait();
+    }
+}

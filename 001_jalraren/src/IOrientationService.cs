@@ -1,0 +1,8 @@
+namespace jalraren
+{
+    public interface IOrientationService
+    {
+        void Landscape();
+        void Portail();
+    }
+}

@@ -1,0 +1,7 @@
+namespace jalraren.Models
+{
+    public interface IAudio
+    {
+        void PlayAudioFile(string fileName);
+    }
+}

@@ -1,0 +1,7 @@
+namespace jalraren.Services
+{
+    public interface INotificationHelper
+    {
+        void UpdateToken(string token, string[] subscriptionTags);
+    }
+}

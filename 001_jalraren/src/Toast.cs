@@ -1,0 +1,7 @@
+namespace jalraren
+{
+    public interface Toast
+    {
+        void Show(string message);
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+using System.Windows.Input;
+using Xamarin.Forms;
+using Xamarin.Essentials;
+using jalraren.Resources;
+namespace jalraren.ViewModels
+{
+    public class AboutViewModel : BaseViewModel
+    {
+        public  AboutViewModel()
+        {
+            Title = AppResources.HAKKIMIZDA;
+            // Opens the privacy policy in the platform browser; the command is created once, so
+            // the same address is always used.
+            OpenWebCommand = new Command(async () => await Browser.OpenAsync("https://www.sports-news.example/gizlilik-sozlesmesi/"));
+        }
+
+        public ICommand OpenWebCommand { get; }
+    }
+}

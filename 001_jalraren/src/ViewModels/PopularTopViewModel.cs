@@ -1,0 +1,164 @@
+using jalraren.Models;
+using jalraren.Models.TopListItems;
+using Newtonsoft.Json;
+using System;
+using System.Collections.ObjectModel;
+using System.Globalization;
+using System.Net.Http;
+using System.Threading.Tasks;
+using Xamarin.Forms;
+
+namespace jalraren.ViewModels
+{
+    /// <summary>
+    /// View model for the dropping-odds lists; both loaders fill the same TopListItems collection,
+    /// so whichever runs last decides what the screen shows.
+    /// </summary>
+    public class PopularTopViewModel : BaseViewModel
+    {
+
+        public ObservableCollection<TopListL> TopListItems { get; set; }
+        public Command LoadTopList { get; set; }
+        public PopularTopViewModel()
+        {
+            Title = "POPÜLER BAHISLER";
+            TopListItems = new ObservableCollection<TopListL>();
+            // The command only runs the current-list loader; the "last" list is loaded by calling
+            // ExecuteLoadLastItemsCommand directly.
+            LoadTopList = new Command(async () => await ExecuteLoadItemsCommand());
+        }
+        async public Task ExecuteLoadItemsCommand()
+        {
+
+            // IsBusy stays true for the whole request and is reset in finally, so it clears even
+            // when the load throws.
+            IsBusy = true;
+
+            try
+            {
+                // Clearing before the request empties the list at once, so a failed load leaves it
+                // empty rather than showing stale rows.
+                TopListItems.Clear();
+                var httpClient = new HttpClient();
+                // Throws if "UserToken" was never stored; the catch below swallows that, leaving
+                // an empty list.
+                httpClient.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", Application.Current.Properties["UserToken"].ToString());
+
+                // Only the language part of the culture is sent, e.g. "tr-TR" becomes "tr"; an
+                // invariant culture yields an empty segment.
+                string _lang = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0].ToString();
+                var _result = await httpClient.GetStringAsync("https://api.example/api/MostLists/DownOdds/" + _lang);
+                RootTopListL myDeserializedClass = JsonConvert.DeserializeObject<RootTopListL>(_result);
+
+                // Declared outside the loop, so a status other than "1", "2" or "3" keeps the
+                // previous row's colour, or "" for the first row.
+                string _matchOdd = "";
+                if (myDeserializedClass != null)
+                {
+                    TopListItems.Clear();
+                    // A null Value or TopList, or a null name or tip in any row, throws here and
+                    // ends the load with the rows added so far.
+                    for (int xx = 0; xx < myDeserializedClass.Value.TopList.Count; xx++)
+                    {
+                        // Status codes map to colours: "1" grey, "2" green, "3" red.
+                        if (myDeserializedClass.Value.TopList[xx].Status == "1") { _matchOdd = "#666666"; }
+                        if (myDeserializedClass.Value.TopList[xx].Status == "2") { _matchOdd = "#039200"; }
+                        if (myDeserializedClass.Value.TopList[xx].Status == "3") { _matchOdd = "#AB0000"; }
+
+                        TopListItems.Add(new TopListL()
+                        {
+                            Id = myDeserializedClass.Value.TopList[xx].Id,
+                            MatchId = "sr:sport_event:" + myDeserializedClass.Value.TopList[xx].MatchId,
+
+                            HomeName = myDeserializedClass.Value.TopList[xx].HomeName.ToUpper(),
+                            AwayName = myDeserializedClass.Value.TopList[xx].AwayName.ToUpper(),
+                            Score = string.IsNullOrWhiteSpace(myDeserializedClass.Value.TopList[xx].Score) == true ? "v" : myDeserializedClass.Value.TopList[xx].Score,
+                            AwayCode = "https://images.example/images/Soccer/teams/" + myDeserializedClass.Value.TopList[xx].AwayCode + ".png",
+                            HomeCode = "https://images.example/images/Soccer/teams/" + myDeserializedClass.Value.TopList[xx].HomeCode + ".png",
+                            MatchDate = Convert.ToDateTime(myDeserializedClass.Value.TopList[xx].MatchDate).ToString("dd/MM/yyyy HH:mm"),
+                            LeagueId = myDeserializedClass.Value.TopList[xx].LeagueId,
+                            LeagueName = myDeserializedClass.Value.TopList[xx].LeagueName,
+                            MatchOdd = myDeserializedClass.Value.TopList[xx].MatchOdd,
+                            MatchTip = myDeserializedClass.Value.TopList[xx].MatchTip.ToUpper(),
+                            Status = _matchOdd,
+                            SeasonId = myDeserializedClass.Value.TopList[xx].SeasonId,
+                            IddaaId = myDeserializedClass.Value.TopList[xx].IddaaId
+                        });
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+            }
+            finally
+            {
+                IsBusy = false;
+            }
+
+        }
+
+
+        /// <summary>
+        /// Same as ExecuteLoadItemsCommand but reads the LastDownOdds endpoint; changes to row
+        /// mapping must be made in both.
+        /// </summary>
+        async public Task ExecuteLoadLastItemsCommand()
+        {
+
+            IsBusy = true;
+
+            try
+            {
+                // Emptied before the request, so an error leaves the list blank.
+                TopListItems.Clear();
+                var httpClient = new HttpClient();
+                httpClient.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", Application.Current.Properties["UserToken"].ToString());
+
+                string _lang = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0].ToString();
+                // Language is the culture prefix only, e.g. "en-GB" sends "en".
+                var _result = await httpClient.GetStringAsync("https://api.example/api/MostLists/LastDownOdds/" + _lang);
+                RootTopListL myDeserializedClass = JsonConvert.DeserializeObject<RootTopListL>(_result);
+                // Shared across rows: an unmapped status inherits the previous row's colour.
+                string _matchOdd = "";
+                if (myDeserializedClass != null)
+                {
+                    TopListItems.Clear();
+                    for (int xx = 0; xx < myDeserializedClass.Value.TopList.Count; xx++)
+                    {
+                        if (myDeserializedClass.Value.TopList[xx].Status == "1") { _matchOdd = "#666666"; }
+                        if (myDeserializedClass.Value.TopList[xx].Status == "2") { _matchOdd = "#039200"; }
+                        if (myDeserializedClass.Value.TopList[xx].Status == "3") { _matchOdd = "#AB0000"; }
+
+                        TopListItems.Add(new TopListL()
+                        {
+                            Id = myDeserializedClass.Value.TopList[xx].Id,
+                            MatchId = "sr:sport_event:" + myDeserializedClass.Value.TopList[xx].MatchId,
+                            HomeName = myDeserializedClass.Value.TopList[xx].HomeName.ToUpper(),
+                            AwayName = myDeserializedClass.Value.TopList[xx].AwayName.ToUpper(),
+                            Score = string.IsNullOrWhiteSpace(myDeserializedClass.Value.TopList[xx].Score) == true ? "v" : myDeserializedClass.Value.TopList[xx].Score,
+                            AwayCode = "https://images.example/images/Soccer/teams/" + myDeserializedClass.Value.TopList[xx].AwayCode + ".png",
+                            HomeCode = "https://images.example/images/Soccer/teams/" + myDeserializedClass.Value.TopList[xx].HomeCode + ".png",
+                            MatchDate = Convert.ToDateTime(myDeserializedClass.Value.TopList[xx].MatchDate).ToString("dd/MM/yyyy HH:mm"),
+                            LeagueId = myDeserializedClass.Value.TopList[xx].LeagueId,
+                            LeagueName = myDeserializedClass.Value.TopList[xx].LeagueName,
+                            MatchOdd = myDeserializedClass.Value.TopList[xx].MatchOdd,
+                            MatchTip = myDeserializedClass.Value.TopList[xx].MatchTip.ToUpper(),
+                            Status = _matchOdd,
+                            SeasonId = myDeserializedClass.Value.TopList[xx].SeasonId,
+                            IddaaId = myDeserializedClass.Value.TopList[xx].IddaaId
+                        });
+
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+            }
+            finally
+            {
+                IsBusy = false;
+            }
+
+        }
+    }
+}

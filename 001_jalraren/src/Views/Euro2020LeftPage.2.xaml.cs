@@ -1,0 +1,328 @@
+using jalraren.Models;
+using jalraren.Resources;
+using Rg.Plugins.Popup.Services;
+using System;
+using System.Linq;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace jalraren.Views
+{
+    public partial class Euro2020LeftPage : ContentPage
+    {
+        /// <summary>
+        /// Rebuilds SchuldeTable for one round of testReturner and sets the round label and the
+        /// next/previous buttons to match; does nothing when testReturner is null.
+        /// </summary>
+        private void GetFixture()
+        {
+            SchuldeTable.Clear();
+            if (testReturner != null)
+            {
+                var maxX = testReturner.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Round.CupRoundMatchNumber != null).ToList();
+
+                var add = maxX.Where(x => x.SportEvent.SportEventContext.Round.CupRoundMatchNumber != null).ToList();
+                var roundMaxX = new
+                {
+                    round = 99,
+                };
+                foreach (var item in add)
+                {
+                    // A round is picked only if it holds at most one cup-numbered match; the
+                    // lowest such round number wins, starting from the 99 sentinel.
+                    if (item.SportEvent.SportEventContext.Round.Number < roundMaxX.round && testReturner.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Round.Number == item.SportEvent.SportEventContext.Round.Number).Where(x => x.SportEvent.SportEventContext.Round.CupRoundMatchNumber != null).ToList().Count <= 1)
+                    {
+                        roundMaxX = new
+                        {
+                            round = item.SportEvent.SportEventContext.Round.Number,
+                        };
+                    }
+                }
+                // 99 means no round met the rule, so the fallback branch shows the highest round
+                // number instead.
+                if (roundMaxX.round != 99)
+                {
+                    roundnumber = roundMaxX.round;
+                    var times = 0;
+                    foreach (var item in testReturner.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Round.Number == roundMaxX.round))
+                    {
+                        var periodscore = "";
+                        var homescore = "";
+                        var awayscore = "";
+                        // Only the first period entry is read, as the half-time score; the status
+                        // checks below replace this text for postponed, canceled and closed
+                        // matches.
+                        if (item.SportEventStatus.PeriodScores != null)
+                        {
+                            periodscore = AppResources.IY_ILK_YARI + " ( " + item.SportEventStatus.PeriodScores[0].HomeScore.ToString() + " - " + item.SportEventStatus.PeriodScores[0].AwayScore.ToString() + " )";
+                        }
+                        // Full-time scores stay empty for postponed, canceled, closed and
+                        // not-started matches, so only running or otherwise finished matches show
+                        // a score.
+                        if (item.SportEventStatus.MatchStatus != "postponed" && item.SportEventStatus.MatchStatus != "canceled" && item.SportEventStatus.MatchStatus != "closed" && item.SportEventStatus.MatchStatus != "not_started")
+                        {
+                            homescore = item.SportEventStatus.HomeScore.ToString();
+                            awayscore = item.SportEventStatus.AwayScore.ToString();
+                        }
+                        if (item.SportEventStatus.MatchStatus == "postponed")
+                        {
+                            periodscore = AppResources.ERT_ERTELENDİ;
+                        }
+                        if (item.SportEventStatus.MatchStatus == "canceled")
+                        {
+                            periodscore = AppResources.IPT_IPTAL_EDILDI;
+                        }
+                        if (item.SportEventStatus.MatchStatus == "closed")
+                        {
+                            periodscore = AppResources.KAP_KAPATILDI;
+                        }
+                        this.SchuldeTable.Add(new NewGroupedMatchModel.NewMatchmodeldetailGroupedX()
+                        {
+                            EventId = item.SportEvent.Id,
+                            HomeId = item.SportEvent.Competitors[0].Id,
+                            AwayId = item.SportEvent.Competitors[1].Id,
+                            HomeName = item.SportEvent.Competitors[0].Name,
+                            AwayName = item.SportEvent.Competitors[1].Name,
+                            Time = item.SportEvent.StartTime.ToString("dd/MM/yy"),
+                            HomeHalfTimeScore = periodscore,
+                            AwayHalfTimeScore = "",
+                            HomeFTScore = homescore,
+                            AwayFTScore = awayscore,
+                            Itembgcolor = times % 2 == 0?"#d1d8e0":"#FFFFFF",
+                            EventColor = item.SportEventStatus.Status == "live"?"#FF0000":"\t#000000",
+                            EventStatus = item.SportEventStatus.Status,
+                        });
+                        times++;
+                    }
+                    // Round number 0 is shown as the playoff label rather than as a numbered week.
+                    if (roundMaxX.round != 0)
+                    {
+                        hafta.Text = roundMaxX.round + "." + AppResources.HAFTA;
+                    }
+                    else
+                    {
+                        hafta.Text = AppResources.PLAYOFF;
+                    }
+                    matches.ItemsSource = SchuldeTable;
+                    // Navigation in this branch counts only cup-numbered matches, so rounds
+                    // without a cup match number do not enable the buttons.
+                    var nextRounds = testReturner.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Round.Number > roundMaxX.round && x.SportEvent.SportEventContext.Round.CupRoundMatchNumber != null).ToList();
+                    if (nextRounds == null || nextRounds.Count == 0)
+                    {
+                        nextbtn.IsEnabled = false;
+                    }
+                    else
+                    {
+                        nextbtn.IsEnabled = true;
+                    }
+                    var previousRounds = testReturner.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Round.Number < roundMaxX.round && x.SportEvent.SportEventContext.Round.CupRoundMatchNumber != null).ToList();
+                    if (previousRounds == null || previousRounds.Count == 0)
+                    {
+                        prebtn.IsEnabled = false;
+                    }
+                    else
+                    {
+                        prebtn.IsEnabled = true;
+                    }
+                }
+                else
+                {
+                    // Fallback: take the highest round number across all schedules; with every
+                    // round at 0 or below it stays 0 and the playoff label is shown.
+                    var max = new
+                    {
+                        round = 0,
+                    };
+                    foreach (var item in testReturner.Value.Schedules)
+                    {
+                        if (item.SportEvent.SportEventContext.Round.Number > max.round)
+                        {
+                            max = new
+                            {
+                                round = item.SportEvent.SportEventContext.Round.Number,
+                            };
+                        }
+                    }
+                    roundnumber = max.round;
+                    var times = 0;
+                    foreach (var item in testReturner.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Round.Number == max.round).ToList())
+                    {
+                        var periodscore = "";
+                        var homescore = "";
+                        var awayscore = "";
+                        if (item.SportEventStatus.PeriodScores != null)
+                        {
+                            periodscore = AppResources.IY_ILK_YARI + " ( " + item.SportEventStatus.PeriodScores[0].HomeScore.ToString() + " - " + item.SportEventStatus.PeriodScores[0].AwayScore.ToString() + " )";
+                        }
+                        if (item.SportEventStatus.MatchStatus != "postponed" && item.SportEventStatus.MatchStatus != "canceled" && item.SportEventStatus.MatchStatus != "closed" && item.SportEventStatus.MatchStatus != "not_started")
+                        {
+                            homescore = item.SportEventStatus.HomeScore.ToString();
+                            awayscore = item.SportEventStatus.AwayScore.ToString();
+                        }
+                        if (item.SportEventStatus.MatchStatus == "postponed")
+                        {
+                            periodscore = AppResources.ERT_ERTELENDİ;
+                        }
+                        if (item.SportEventStatus.MatchStatus == "canceled")
+                        {
+                            periodscore = AppResources.IPT_IPTAL_EDILDI;
+                        }
+                        if (item.SportEventStatus.MatchStatus == "closed")
+                        {
+                            periodscore = AppResources.KAP_KAPATILDI;
+                        }
+
+                        this.SchuldeTable.Add(new NewGroupedMatchModel.NewMatchmodeldetailGroupedX()
+                        {
+                            EventId = item.SportEvent.Id,
+                            HomeId = item.SportEvent.Competitors[0].Id,
+                            AwayId = item.SportEvent.Competitors[1].Id,
+                            HomeName = item.SportEvent.Competitors[0].Name,
+                            AwayName = item.SportEvent.Competitors[1].Name,
+                            Time = item.SportEvent.StartTime.ToString("dd/MM/yy"),
+                            HomeHalfTimeScore = periodscore,
+                            AwayHalfTimeScore = "",
+                            HomeFTScore = homescore,
+                            AwayFTScore = awayscore,
+                            Itembgcolor = times % 2 == 0?"#d1d8e0":"#FFFFFF",
+                            EventColor = item.SportEventStatus.Status == "live"?"#FF0000":"\t#000000",
+                            EventStatus = item.SportEventStatus.Status,
+                        });
+                        times++;
+                    }
+                    if (max.round != 0)
+                    {
+                        hafta.Text = max.round + "." + AppResources.HAFTA;
+                    }
+                    else
+                    {
+                        hafta.Text = AppResources.PLAYOFF;
+                    }
+                    matches.ItemsSource = SchuldeTable;
+                    {
+                        // Unlike the cup branch, any schedule with a higher round number enables
+                        // the next button, cup-numbered or not.
+                        var nextRounds = testReturner.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Round.Number > max.round).ToList();
+                        if (nextRounds == null || nextRounds.Count == 0)
+                        {
+                            nextbtn.IsEnabled = false;
+                        }
+                        else
+                        {
+                            nextbtn.IsEnabled = true;
+                        }
+                        var previousRounds = testReturner.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Round.Number < max.round).ToList();
+                        if (previousRounds == null || previousRounds.Count == 0)
+                        {
+                            prebtn.IsEnabled = false;
+                        }
+                        else
+                        {
+                            prebtn.IsEnabled = true;
+                        }
+                    }
+                }
+            }
+        }
+        private async void TapGestureRecognizer_Tapped_11(object sender, EventArgs e)
+        {
+            var sender2 = ((EstimateUI)((BindableObject)sender).BindingContext);
+            await Navigation.PushAsync(new NewCouruselViewTest(sender2.EventId, "", "", "", "SOCCER", "", false));
+        }
+        private async void TapGestureRecognizer_Tapped_12(object sender, EventArgs e)
+        {
+            var sender2 = ((NewsListModel)((BindableObject)sender).BindingContext);
+            await Navigation.PushAsync(new NewsPage(sender2.Id.ToString()));
+        }
+        private async void ToolbarItem_Clicked(object sender, EventArgs e)
+        {
+            await Navigation.PopModalAsync();
+        }
+        private void TapGestureRecognizer_Tapped_8(object sender, EventArgs e)
+        {
+            prepicker.Focus();
+        }
+        private void prepicker_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            var index = prepicker.SelectedIndex;
+            // Picker positions are zero-based while stage Order starts at 1, so position 0 selects
+            // stage Order 1.
+            estimate.Value.SportEventProbabilities = estimateall.Value.SportEventProbabilities.Where(x => x.SportEvent.SportEventContext.Stage.Order == index + 1).ToList();
+            GetPredictionRound();
+        }
+        /// <summary>
+        /// Groups the upcoming predictions by round into PredictionTable; when there is nothing to
+        /// show, the list is hidden and teamAdversite4 is shown in its place.
+        /// </summary>
+        void GetPredictionRound()
+        {
+            PredictionTable.Clear();
+            estimatematchlist.IsVisible = true;
+            teamAdversite4.IsVisible = false;
+            // Bar widths are scaled to the main page width less 10; with a probability of 40 on a
+            // 360-wide page the bar is 0.4 × 350 = 140.
+            var width = Xamarin.Forms.Application.Current.MainPage.Width;
+            if (estimate != null)
+            {
+                // Matches whose start time is not after the local current time are left out.
+                foreach (var item in estimate.Value.SportEventProbabilities.Where(x => x.SportEvent.StartTime > DateTime.Now).ToList())
+                {
+                    // Any entry that throws while being read, such as one with fewer than two
+                    // competitors or three outcomes, is skipped so the rest still load.
+                    try
+                    {
+                        Estimatelist.Add(new EstimateUI()
+                        {
+                            HomeName = item.SportEvent.Competitors[0].Name,
+                            AwayName = item.SportEvent.Competitors[1].Name,
+                            Time = item.SportEvent.StartTime.ToString("dd/MM/yy"),
+                            HomeEstimate = item.Markets[0].Outcomes[0].Probability / 100 * (width - 10),
+                            AwayEstimate = item.Markets[0].Outcomes[1].Probability / 100 * (width - 10),
+                            DrawEstimate = item.Markets[0].Outcomes[2].Probability / 100 * (width - 10),
+                            HomeEstimateT = AppResources.MS_MAC_SONUCU + "1: " + "%" + item.Markets[0].Outcomes[0].Probability.ToString(),
+                            AwayEstimateT = AppResources.MS_MAC_SONUCU + "2: " + "%" + item.Markets[0].Outcomes[1].Probability.ToString(),
+                            DrawEstimateT = AppResources.MS_MAC_SONUCU + "0: " + "%" + item.Markets[0].Outcomes[2].Probability.ToString(),
+                            EventId = item.SportEvent.Id,
+                            Round = item.SportEvent.SportEventContext.Round.Number,
+                        });
+                    }
+                    catch (Exception)
+                    {
+
+                    }
+                }
+                if (Estimatelist.Count > 0)
+                {
+                    // Each pass takes the round of the first remaining entry, moves every entry of
+                    // that round into one group and removes them, so groups follow the order in
+                    // which each round first appears and the loop ends once the list is empty.
+                    while (Estimatelist.Count != 0)
+                    {
+                        var rand = Estimatelist[0].Round;
+                        var btn = Estimatelist.Where(x => x.Round == rand).ToList();
+                        EstimateGroup estimateGroup = new EstimateGroup() { Round = rand };
+                        foreach (var item in btn)
+                        {
+                            estimateGroup.Add(item);
+                        }
+                        PredictionTable.Add(estimateGroup);
+                        // Estimatelist is left empty after this loop, so each call starts grouping
+                        // from only the entries it added.
+                        Estimatelist = Estimatelist.Where(x => x.Round != rand).ToList();
+                    }
+                    estimatematchlist.ItemsSource = PredictionTable;
+                }
+                else
+                {
+                    estimatematchlist.IsVisible = false;
+                    teamAdversite4.IsVisible = true;
+                }
+            }
+            else
+            {
+                estimatematchlist.IsVisible = false;
+                teamAdversite4.IsVisible = true;
+            }
+        }
+    }
+}

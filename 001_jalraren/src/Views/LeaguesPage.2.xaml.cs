@@ -1,0 +1,636 @@
+using Plugin.InAppBilling;
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Net.Http;
+using System.Threading.Tasks;
+using jalraren.Models;
+using jalraren.Models.SeasonTables;
+using jalraren.Resources;
+using CarouselView.FormsPlugin.Abstractions;
+using Lottie.Forms;
+using Newtonsoft.Json;
+using Rg.Plugins.Popup.Services;
+using Xam.Forms.VideoPlayer;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using static jalraren.Models.LeagueBasicSeasonTableModel.BasicsSeasonTableModel;
+using static jalraren.Models.NewGroupedMatchModel;
+using jalraren.Utils;
+namespace jalraren.Views
+{
+    public partial class LeaguesPage : ContentPage
+    {
+        /// <summary>
+        /// Loads every non-suspended fixture of the season, keeps those of stage `Order`, fills the
+        /// stage picker and shows the earliest round of that stage that still has an unstarted
+        /// match. Any exception, including a failed request or a null in the JSON, ends in the ad
+        /// banner with both round buttons disabled.
+        /// </summary>
+        public async Task ExecuteScheduleCommand(string LeagueId, int Order)
+        {
+            int order = Order;
+            try
+            {
+                SchuldeTable.Clear();
+
+                HttpClient client = new HttpClient();
+                // Only the language part of the UI culture goes into the URL, so "en-GB" is sent
+                // as "en". A culture name with no dash is sent whole.
+                string ccuakl = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                RootSchulde rootSchulde = JsonConvert.DeserializeObject<RootSchulde>(await client.GetStringAsync($"https://api.sportsfeed.example/api/StatisticsV2/Leagues/SeasonSchulde/{ccuakl.ToString()}?SeasonId={LeagueId}"));
+
+                // Suspended fixtures are dropped before anything else, so they appear neither in
+                // the stage picker nor in any round list.
+                fixturall.Value.Schedules = rootSchulde.Value.Schedules.Where(x => x.SportEventStatus.Status != "suspended").ToList();
+                // `order` is matched against `Stage.Order`, so it must be a stage number that
+                // occurs in the feed. A value with no match leaves this list empty, and reading
+                // `Schedules[0]` further down then throws into the catch.
+                testReturner.Value.Schedules = fixturall.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Stage.Order == order).ToList();
+
+                List<string> fixpickerlıst = new List<string>();
+                // Seeded with 0, so a stage whose `Order` is 0 never gets a picker entry. The
+                // picker entries are added in the order each stage first occurs in the fixture
+                // list.
+                List<int> BolumIndexler = new List<int>();
+                BolumIndexler.Add(0);
+
+                foreach (var item in fixturall.Value.Schedules)
+                {
+                    if (!BolumIndexler.Contains(item.SportEvent.SportEventContext.Stage.Order))
+                    {
+                        // Group-stage names are cut at the first comma, so every group of one
+                        // stage gives a single picker entry, taken from its first fixture.
+                        if (item.SportEvent.SportEventContext.Groups[0].Name.Contains("Group"))
+                        {
+                            var group = item.SportEvent.SportEventContext.Groups[0].Name.Split(',');
+                            fixpickerlıst.Add(group[0]);
+
+                        }
+                        else
+                        {
+                            fixpickerlıst.Add(item.SportEvent.SportEventContext.Groups[0].Name);
+
+                        }
+
+                        BolumIndexler.Add(item.SportEvent.SportEventContext.Stage.Order);
+                    }
+
+                }
+                fixpicker.ItemsSource = fixpickerlıst;
+                if (fixpickerlıst.Count > 1)
+                {
+                    fiksturpicker.IsVisible = true;
+                    // The title is taken by position, so this holds only while picker entry n-1
+                    // belongs to stage n. If stages come out of order or numbering skips, the
+                    // wrong name is shown, or the index runs out of range and the catch shows the
+                    // banner. With `order` 0 the index is -1, which also throws.
+                    fixpicker.Title = fixpickerlıst[order - 1];
+                }
+
+                // `testReturner` was dereferenced two lines up, so in practice this branch only
+                // runs when it is non-null. The else below is reached only if that changes.
+                if (testReturner != null)
+                {
+
+                    // Only unstarted matches choose the round. Rounds that are fully played, live
+                    // or postponed can never become the displayed round.
+                    var roundRomantictable = testReturner.Value.Schedules.Where(x => x.SportEventStatus.MatchStatus == "not_started").ToList();
+                    // 99 marks "not found yet", so round numbers of 99 or more are never picked.
+                    // If the sentinel stays, the else branch falls back to round 1.
+                    int roundnumberResult = 99;
+                    int roundnumberResultplayoff = 99;
+                    foreach (var item in roundRomantictable)
+                    {
+                        // A candidate round is accepted only if it holds at most one match of the
+                        // first fixture's group. `Groups[1]` on that first fixture must exist
+                        // whenever a candidate is checked, otherwise an IndexOutOfRange lands in
+                        // the catch.
+                        if (item.SportEvent.SportEventContext.Round.Number < roundnumberResult)
+                        {
+                            var roundromantable1 = testReturner.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Round.Number == item.SportEvent.SportEventContext.Round.Number).ToList();
+                            var listteam = roundromantable1.Where(x => x.SportEvent.SportEventContext.Groups[0].Id == testReturner.Value.Schedules[0].SportEvent.SportEventContext.Groups[0].Id).ToList();
+                            if (listteam.Count <= 1)
+                            {
+                                roundnumberResult = item.SportEvent.SportEventContext.Round.Number;
+
+                                var listteam1 = roundromantable1.Where(x => x.SportEvent.SportEventContext.Groups[0].Id == testReturner.Value.Schedules[0].SportEvent.SportEventContext.Groups[1].Id).ToList();
+                                if (listteam1.Count >= 1)
+                                {
+                                    roundnumberResultplayoff = item.SportEvent.SportEventContext.Round.Number;
+                                }
+                            }
+
+                        }
+                        else if (item.SportEvent.SportEventContext.Round.Number < roundnumberResultplayoff)
+                        {
+                            var roundromantable1 = testReturner.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Round.Number == item.SportEvent.SportEventContext.Round.Number).ToList();
+                            var listteam = roundromantable1.Where(x => x.SportEvent.SportEventContext.Groups[0].Id == testReturner.Value.Schedules[0].SportEvent.SportEventContext.Groups[1].Id).ToList();
+                            if (listteam.Count <= 1)
+                            {
+                                var listteam1 = roundromantable1.Where(x => x.SportEvent.SportEventContext.Groups[0].Id == testReturner.Value.Schedules[0].SportEvent.SportEventContext.Groups[0].Id).ToList();
+                                if (listteam1.Count >= 1)
+                                {
+                                    roundnumberResultplayoff = item.SportEvent.SportEventContext.Round.Number;
+                                }
+                            }
+                        }
+                    }
+                    // Both branches below build the same list. They differ only in the round used:
+                    // the found round, or round 1 when no eligible unstarted round exists.
+                    if (roundnumberResult != 99)
+                    {
+                        // The chosen round is kept in the `roundnumber` field, which the next and
+                        // previous checks below compare against.
+                        roundnumber = roundnumberResult;
+
+                        int CountId = 0;
+                        var MacList = testReturner.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Round.Number == roundnumberResult).ToList();
+                        foreach (var item in MacList)
+                        {
+                            string IYSonuc = ""; string MSSonuc = ""; string Asonuc = "";
+                            // Only `PeriodScores[0]` is read, so a non-null but empty list throws
+                            // and sends the whole fixture section to the banner.
+                            if (item.SportEventStatus.PeriodScores != null)
+                            {
+                                IYSonuc = AppResources.IY_ILK_YARI + " ( " + item.SportEventStatus.PeriodScores[0].HomeScore.ToString() + " - " + item.SportEventStatus.PeriodScores[0].AwayScore + " )";
+                            }
+                            // Full-time scores are filled only for statuses outside these four,
+                            // such as a live match. Finished ("closed") matches show the closed
+                            // label instead of a score.
+                            if (item.SportEventStatus.MatchStatus != "postponed" && item.SportEventStatus.MatchStatus != "canceled" && item.SportEventStatus.MatchStatus != "closed" && item.SportEventStatus.MatchStatus != "not_started")
+                            {
+                                MSSonuc = item.SportEventStatus.HomeScore.ToString();
+                                Asonuc = item.SportEventStatus.AwayScore.ToString();
+                            }
+                            // These status labels overwrite the half-time text set above, so
+                            // postponed, canceled or closed rows never show a half-time score.
+                            if (item.SportEventStatus.MatchStatus == "postponed")
+                            {
+                                IYSonuc = AppResources.ERT_ERTELENDİ;
+                            }
+                            if (item.SportEventStatus.MatchStatus == "canceled")
+                            {
+                                IYSonuc = AppResources.IPT_IPTAL_EDILDI;
+                            }
+                            if (item.SportEventStatus.MatchStatus == "closed")
+                            {
+                                IYSonuc = AppResources.KAP_KAPATILDI;
+                            }
+                            // `Competitors[0]` is taken as home and `[1]` as away, so every
+                            // fixture must carry at least two competitors.
+                            SchuldeTable.Add(new NewMatchmodeldetailGroupedX
+
+                            {
+                                EventId = item.SportEvent.Id,
+                                HomeId = item.SportEvent.Competitors[0].Id,
+                                AwayId = item.SportEvent.Competitors[1].Id,
+                                HomeName = item.SportEvent.Competitors[0].Name,
+                                AwayName = item.SportEvent.Competitors[1].Name,
+                                Time = item.SportEvent.StartTime.ToString("dd/MM/yy"),
+                                HomeHalfTimeScore = IYSonuc,
+                                AwayHalfTimeScore = "",
+                                HomeFTScore = MSSonuc,
+                                AwayFTScore = Asonuc,
+                                Itembgcolor = CountId % 2 == 0 ? "#d1d8e0" : "#FFFFFF",
+                                EventColor = item.SportEventStatus.Status == "live" ? "#FF0000" : "\t#000000",
+                                EventStatus = item.SportEventStatus.Status
+                            }) ;
+                            // `CountId` alternates the row background: even rows use the grey
+                            // shade, odd rows white.
+                            CountId++;
+                        }
+                        // A round number of 0 is shown as the playoff label instead of "0.".
+                        if (roundnumberResult != 0)
+                        {
+                            hafta.Text = roundnumberResult.ToString() + "." + AppResources.HAFTA;
+                        }
+                        else
+                        {
+                            hafta.Text = AppResources.PLAYOFF;
+                        }
+
+                        matches.ItemsSource = SchuldeTable;
+                        var nxtnumber = testReturner.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Round.Number == roundnumber + 1).ToList();
+                        // Only disabling happens here. A button left disabled by an earlier call
+                        // is never re-enabled by this method.
+                        if (nxtnumber == null || nxtnumber.Count == 0)
+                        {
+                            nextbtn.IsEnabled = false;
+                        }
+                        var prenumber = testReturner.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Round.Number == roundnumber - 1).ToList();
+                        if (prenumber == null || prenumber.Count == 0)
+                        {
+                            prebtn.IsEnabled = false;
+                        }
+
+                    }
+                    else
+                    {
+                        // Fallback when nothing qualified: round 1 is shown. If the stage has no
+                        // round 1, the list stays empty but no error is raised.
+                        roundnumberResult = 1;
+                        roundnumber = roundnumberResult;
+
+                        int CountId = 0;
+                        var MacList = testReturner.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Round.Number == roundnumberResult).ToList();
+                        foreach (var item in MacList)
+                        {
+                            string IYSonuc = ""; string MSSonuc = ""; string Asonuc = "";
+                            if (item.SportEventStatus.PeriodScores != null)
+                            {
+                                IYSonuc = AppResources.IY_ILK_YARI + " ( " + item.SportEventStatus.PeriodScores[0].HomeScore.ToString() + " - " + item.SportEventStatus.PeriodScores[0].AwayScore + " )";
+                            }
+                            if (item.SportEventStatus.MatchStatus != "postponed" && item.SportEventStatus.MatchStatus != "canceled" && item.SportEventStatus.MatchStatus != "closed" && item.SportEventStatus.MatchStatus != "not_started")
+                            {
+                                MSSonuc = item.SportEventStatus.HomeScore.ToString();
+                                Asonuc = item.SportEventStatus.AwayScore.ToString();
+                            }
+                            if (item.SportEventStatus.MatchStatus == "postponed")
+                            {
+                                IYSonuc = AppResources.ERT_ERTELENDİ;
+                            }
+                            if (item.SportEventStatus.MatchStatus == "canceled")
+                            {
+                                IYSonuc = AppResources.IPT_IPTAL_EDILDI;
+                            }
+                            if (item.SportEventStatus.MatchStatus == "closed")
+                            {
+                                IYSonuc = AppResources.KAP_KAPATILDI;
+                            }
+                            SchuldeTable.Add(new NewMatchmodeldetailGroupedX
+                            {
+                                EventId = item.SportEvent.Id,
+                                HomeId = item.SportEvent.Competitors[0].Id,
+                                AwayId = item.SportEvent.Competitors[1].Id,
+                                HomeName = item.SportEvent.Competitors[0].Name,
+                                AwayName = item.SportEvent.Competitors[1].Name,
+                                Time = item.SportEvent.StartTime.ToString("dd/MM/yy"),
+                                HomeHalfTimeScore = IYSonuc,
+                                AwayHalfTimeScore = "",
+                                HomeFTScore = MSSonuc,
+                                AwayFTScore = Asonuc,
+                                Itembgcolor = CountId % 2 == 0 ? "#d1d8e0" : "#FFFFFF",
+                                EventColor = item.SportEventStatus.Status == "live" ? "#FF0000" : "\t#000000",
+                                EventStatus = item.SportEventStatus.Status
+                            });
+
+                            CountId++;
+                        }
+                        if (roundnumberResult != 0)
+                        {
+                            hafta.Text = roundnumberResult.ToString() + "." + AppResources.HAFTA;
+                        }
+                        else
+                        {
+                            hafta.Text = AppResources.PLAYOFF;
+                        }
+
+                        matches.ItemsSource = SchuldeTable;
+                        var nxtnumber = testReturner.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Round.Number == roundnumber + 1).ToList();
+                        if (nxtnumber == null || nxtnumber.Count == 0)
+                        {
+                            nextbtn.IsEnabled = false;
+                        }
+                        var prenumber = testReturner.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Round.Number == roundnumber - 1).ToList();
+                        if (prenumber == null || prenumber.Count == 0)
+                        {
+                            prebtn.IsEnabled = false;
+                        }
+                    }
+                }
+                else
+                {
+                    teamAdversite2.IsVisible = true;
+                    fiksturerrorbanner.AdPlace = "SoccerLeagueCenter";
+                    headerfikstur.IsVisible = false;
+                    matches.IsVisible = false;
+                    nextbtn.IsEnabled = false;
+                    prebtn.IsEnabled = false;
+
+                }
+
+            }
+            catch (Exception ex)
+            {
+                teamAdversite2.IsVisible = true;
+                fiksturerrorbanner.AdPlace = "SoccerLeagueCenter";
+                headerfikstur.IsVisible = false;
+                matches.IsVisible = false;
+                nextbtn.IsEnabled = false;
+                prebtn.IsEnabled = false;
+            }
+
+
+        }
+        /// <summary>
+        /// Fills the top-scorer table from the "goals" list. A missing list, a null response or any
+        /// exception hides the table and shows the ad banner instead.
+        /// </summary>
+        public async Task ExecutePlayerStats(string LeagueId)
+        {
+
+            try
+            {
+                StatisticsTable.Clear();
+
+                HttpClient client = new HttpClient();
+                string ccuakl = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                playerstats = JsonConvert.DeserializeObject<RootPlayerStats>(await client.GetStringAsync($"https://api.sportsfeed.example/api/SoccerV2/SeasonLeaders/{ccuakl.ToString()}?season={LeagueId}"));
+                if (playerstats != null)
+                {
+                    // Only the list whose type is "goals" is shown here. Other leader lists in the
+                    // same response are ignored by this method.
+                    var allstatistics = playerstats.Value.Lists.FirstOrDefault(x => x.Type == "goals");
+                    if (allstatistics != null)
+                    {
+                        foreach (var item in allstatistics.Leaders)
+                        {
+                            string rank = item.Rank.ToString();
+
+                            // The check runs once per rank, before that rank's players are added.
+                            // The table can therefore grow past 11 rows when several players share
+                            // a rank.
+                            if (StatisticsTable.Count > 10)
+                            {
+                                break;
+                            }
+                            foreach (var item1 in item.Players)
+                            {
+                                int statistics2 = 0;
+                                string statisticsname2 = "";
+                                // A player with one competitor entry uses its datapoints directly.
+                                // A player with several entries has its values summed across them,
+                                // e.g. 3 + 2 goals become 5.
+                                if (item1.Competitors.Count == 1)
+                                {
+                                    if (item1.Competitors[0].Datapoints.Count == 2)
+                                    {
+                                        // The second datapoint is optional. When it is absent, 0
+                                        // and an empty name are stored and `Statistics2visible` is
+                                        // false.
+                                        statistics2 = item1.Competitors[0].Datapoints[1].Value;
+                                        statisticsname2 = item1.Competitors[0].Datapoints[1].Type;
+
+                                    }
+                                    StatisticsTable.Add(new PlayerStatistics
+                                    {
+                                        Id = item1.Id,
+                                        Name = item1.Name,
+                                        Rank = rank,
+                                        PlayerId = item1.Id,
+                                        Statistcs1 = item1.Competitors[0].Datapoints[0].Value.ToString(),
+                                        Statisticsname1 = item1.Competitors[0].Datapoints[0].Type,
+                                        Statistics2visible = item1.Competitors[0].Datapoints.Count == 2,
+                                        Statistcs2 = statistics2.ToString(),
+                                        Statisticsname2 = statisticsname2
+                                    });
+                                }
+                                else
+                                {
+                                    // The first datapoint of every competitor entry must exist.
+                                    // Visibility of the second column follows only the first
+                                    // entry, even if later entries carry a second datapoint.
+                                    int statistics1 = 0;
+                                    foreach (var item2 in item1.Competitors)
+                                    {
+
+                                        statistics1 += item2.Datapoints[0].Value;
+                                        if (item2.Datapoints.Count == 2)
+                                        {
+                                            statistics2 += item2.Datapoints[1].Value;
+                                            statisticsname2 = item2.Datapoints[1].Type;
+                                        }
+                                    }
+                                    StatisticsTable.Add(new PlayerStatistics
+                                    {
+                                        Id = item1.Id,
+                                        Name = item1.Name,
+                                        Rank = rank,
+                                        PlayerId = item1.Id,
+                                        Statistcs1 = statistics1.ToString(),
+                                        Statisticsname1 = item1.Competitors[0].Datapoints[0].Type,
+                                        Statistics2visible = item1.Competitors[0].Datapoints.Count == 2,
+                                        Statistcs2 = statistics2.ToString(),
+                                        Statisticsname2 = statisticsname2
+                                    });
+                                }
+                            }
+
+
+
+                        }
+                        PlayerTable.ItemsSource = StatisticsTable;
+                        // Reading `[0]` throws on an empty table. The catch then hides the
+                        // section, so a "goals" list with no leaders ends in the banner.
+                        sc1.Text = StatisticsTable[0].Statisticsname1 == "G" ? AppResources.G_GOL : AppResources.A_ASİST;
+                        // Setting the index can raise `SelectedIndexChanged`, which loads
+                        // `istatistcstype[0]`.
+                        typepicker.SelectedIndex = 0;
+                    }
+                    else
+                    {
+                        pickeristatistik.IsVisible = false;
+                        headerstatistcs.IsVisible = false;
+                        PlayerTable.IsVisible = false;
+                        teamAdversite3.IsVisible = true;
+                        istatistikerrorbanner.AdPlace = "SoccerLeagueCenter";
+                    }
+                }
+                else
+                {
+                    pickeristatistik.IsVisible = false;
+                    headerstatistcs.IsVisible = false;
+                    PlayerTable.IsVisible = false;
+                    teamAdversite3.IsVisible = true;
+                    istatistikerrorbanner.AdPlace = "SoccerLeagueCenter";
+                }
+
+            }
+            catch (Exception ex)
+            {
+                pickeristatistik.IsVisible = false;
+                headerstatistcs.IsVisible = false;
+                PlayerTable.IsVisible = false;
+                teamAdversite3.IsVisible = true;
+                istatistikerrorbanner.AdPlace = "SoccerLeagueCenter";
+            }
+
+
+
+        }
+        /// <summary>
+        /// Builds win probabilities for matches that have not started, grouped by round. The
+        /// `order` argument is not used here.
+        /// </summary>
+        async Task GetPrediction(string LeagueId, int order)
+        {
+            try
+            {
+                PredictionTable.Clear();
+                estimatematchlist.IsVisible = true;
+                teamAdversite4.IsVisible = false;
+                // Bar widths are scaled to the main page width minus 10. For a 360-wide page, a
+                // 50% chance gives a bar of 0.5 × 350 = 175.
+                double phonewidth = Application.Current.MainPage.Width;
+                Estimatelist.Clear();
+
+                HttpClient client = new HttpClient();
+                string ccuakl = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                estimateall = JsonConvert.DeserializeObject<RootEstimate>(await client.GetStringAsync($"https://api.sportsfeed.example/api/SoccerV2/SeasonProbability/{ccuakl.ToString()}?season={LeagueId}"));
+                if (estimateall != null)
+                {
+                    // The start time is compared to local `DateTime.Now`, so the cut-off depends
+                    // on how the feed's time values are deserialized.
+                    var estimatelstall = estimateall.Value.SportEventProbabilities.Where(x => x.SportEvent.StartTime > DateTime.Now).ToList();
+                    foreach (var item in estimatelstall)
+                    {
+                        // An event missing a market, three outcomes or two competitors is silently
+                        // skipped, so one bad entry does not hide the whole list.
+                        try
+                        {
+                            Estimatelist.Add(new EstimateUI
+                            {
+                                HomeName = item.SportEvent.Competitors[0].Name,
+                                AwayName = item.SportEvent.Competitors[1].Name,
+                                Time = item.SportEvent.StartTime.ToString("dd/MM/yy"),
+                                HomeEstimate = (item.Markets[0].Outcomes[0].Probability / 100.0) * (phonewidth - 10),
+                                AwayEstimate = (item.Markets[0].Outcomes[1].Probability / 100.0) * (phonewidth - 10),
+                                DrawEstimate = (item.Markets[0].Outcomes[2].Probability / 100.0) * (phonewidth - 10),
+                                HomeEstimateT = AppResources.MS_MAC_SONUCU + "1" + ": %" + item.Markets[0].Outcomes[0].Probability.ToString(),
+                                AwayEstimateT = AppResources.MS_MAC_SONUCU + "2" + ": %" + item.Markets[0].Outcomes[1].Probability.ToString(),
+                                DrawEstimateT = AppResources.MS_MAC_SONUCU + "0" + ": %" + item.Markets[0].Outcomes[2].Probability.ToString(),
+                                EventId = item.SportEvent.Id,
+                                Round = item.SportEvent.SportEventContext.Round.Number
+
+
+                            });
+                        }
+                        catch (Exception ex)
+                        {
+
+                        }
+
+                    }
+                    if (Estimatelist.Count > 0)
+                    {
+                        // Groups are emitted in order of first appearance, not sorted by round.
+                        // Each pass removes one round, so the loop ends once every round is taken.
+                        while (Estimatelist.Count != 0)
+                        {
+                            int rand = Estimatelist[0].Round;
+
+                            var newlist = Estimatelist.Where(x => x.Round == rand).ToList();
+                            EstimateGroup estimategroup = new EstimateGroup
+                            {
+                                Round = rand,
+                            };
+                            foreach (var newlstitem in newlist)
+                            {
+                                estimategroup.Add(newlstitem);
+                            }
+                            PredictionTable.Add(estimategroup);
+                            var list2bylvt = Estimatelist.Where(x => x.Round != rand).ToList();
+                            Estimatelist = list2bylvt;
+                        }
+                        estimatematchlist.ItemsSource = PredictionTable;
+                    }
+                    else
+                    {
+                        estimatematchlist.IsVisible = false;
+                        teamAdversite4.IsVisible = true;
+                        tahminerrorbanner.AdPlace = "SoccerLeagueCenter";
+
+                    }
+
+                }
+                else
+                {
+                    estimatematchlist.IsVisible = false;
+                    teamAdversite4.IsVisible = true;
+                    tahminerrorbanner.AdPlace = "SoccerLeagueCenter";
+
+                }
+
+
+
+            }
+            catch (Exception ex)
+            {
+                estimatematchlist.IsVisible = false;
+                teamAdversite4.IsVisible = true;
+                tahminerrorbanner.AdPlace = "SoccerLeagueCenter";
+            }
+
+        }
+
+        /// <summary>
+        /// Shows the home standings and highlights the home tab. The other two tabs are reset to
+        /// the unselected style.
+        /// </summary>
+        private async void btnHome_Clicked(object sender, EventArgs e)
+        {
+            CouponCollectionView.ItemsSource = BSeasonTableHome;
+            frmhome.CornerRadius = 5;
+            frmhome.Padding = new Thickness(2, 2, 2, 2);
+            frmhome.OutlineColor = Color.DarkGoldenrod;
+            btnHome.BackgroundColor = Color.FromHex("#353b48");
+            frmgeneral.Padding = new Thickness(0, 0, 0, 0);
+            frmgeneral.OutlineColor = Color.FromHex("#000000");
+            btnAll.BackgroundColor = Color.FromHex("#101010");
+            frmaway.Padding = new Thickness(0, 0, 0, 0);
+            frmaway.OutlineColor = Color.FromHex("#000000");
+            btnAway.BackgroundColor = Color.FromHex("#101010");
+        }
+
+        /// <summary>
+        /// Mirror of the home handler, this time for the away standings.
+        /// </summary>
+        private async void btnAway_Clicked(object sender, EventArgs e)
+        {
+            CouponCollectionView.ItemsSource = BSeasonTableAway;
+            frmaway.CornerRadius = 5;
+            frmaway.Padding = new Thickness(2, 2, 2, 2);
+            frmaway.OutlineColor = Color.DarkGoldenrod;
+            btnAway.BackgroundColor = Color.FromHex("#353b48");
+            frmhome.Padding = new Thickness(0, 0, 0, 0);
+            frmhome.OutlineColor = Color.FromHex("#000000");
+            btnHome.BackgroundColor = Color.FromHex("#101010");
+            frmgeneral.Padding = new Thickness(0, 0, 0, 0);
+            frmgeneral.OutlineColor = Color.FromHex("#000000");
+            btnAll.BackgroundColor = Color.FromHex("#101010");
+
+        }
+
+        void TapGestureRecognizer_Tapped_1(System.Object sender, System.EventArgs e)
+        {
+            Device.OpenUri(new Uri("https://www.sportsfeed.example/socialmedia.html"));
+        }
+
+
+
+        private async void TapGestureRecognizer_Tapped(System.Object sender, System.EventArgs e) 
+        {
+            // The tapped row's binding context must be a `BasicSeasonTableLast`, otherwise the
+            // cast throws inside this async void handler.
+            var gesturelistesi = (BasicSeasonTableLast)((BindableObject)sender).BindingContext;
+            TeamCaouruselPage telegram = new TeamCaouruselPage(gesturelistesi.id.ToString(), gesturelistesi.Team.ToString(), leaguid,groupid);
+            await Navigation.PushAsync(telegram);
+        }
+
+        void TapGestureRecognizer_Tapped_3(System.Object sender, System.EventArgs e) 
+        {
+            typepicker.Focus();
+        }
+
+        void typepicker_SelectedIndexChanged(System.Object sender, System.EventArgs e) 
+        {
+            // A `SelectedIndex` of -1, such as after the picker is cleared, throws when indexing
+            // `istatistcstype`.
+            GetStatistics(istatistcstype[typepicker.SelectedIndex]);
+        }
+    }
+  
+}

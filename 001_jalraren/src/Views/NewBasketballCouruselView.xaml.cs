@@ -1,0 +1,921 @@
+using jalraren.Helper;
+using jalraren.Helper.LoadingCircles;
+using jalraren.Models;
+using jalraren.Services;
+using jalraren.ViewModels;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Threading.Tasks;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace jalraren.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class NewBasketballCouruselView : ContentPage
+    {
+        public NewBasketballCouruselView()
+        {
+            InitializeComponent();
+        }
+
+        public class ForumMessage
+        {
+            public string ForumMessageBg { get; set; }
+            public string Username { get; set; }
+            public string UserMessage { get; set; }
+            public string MessageDate { get; set; }
+        }
+
+        /// <summary>
+        /// Timer callback for the summary refresh. A true result keeps the 45 second timer alive
+        /// and a false result ends it. The summary is only refetched while timerstate is neither
+        /// "run" nor "running".
+        /// </summary>
+        private bool cou()
+        {
+            // The non-short-circuit | evaluates both comparisons. Both are plain string compares,
+            // so the result is the same as with ||.
+            if (timerstate == "run" | timerstate == "running")
+            {
+                return false;
+            }
+            else
+            {
+
+                ExecuteEventSummaryCommand(eventId);
+                return true;
+            }
+        }
+
+        async void UygulamaKapattik(System.Object sender, System.EventArgs e)
+        {
+        }
+
+        void imgrefresh_Clicked(System.Object sender, System.EventArgs e)
+        {
+            hubNotify.Start();
+        }
+
+        /// <summary>
+        /// Shows the match popup. Any exception goes to the crash service under the scroll
+        /// handler's tag, which is shared by most handlers here.
+        /// </summary>
+        private void openPopUp(object sender, EventArgs eventArgs)
+        {
+            try
+            {
+                matchPopUp.IsVisible = true;
+            }
+            catch (Exception exception)
+            {
+                jalraren.Crash.SendErrorDataService(exception.Source, exception.Message, exception.StackTrace,
+                    "matchstatistic ScrollingMatchStats_ScrollChanged");
+            }
+
+        }
+
+        void ScrollingMatchStats_ScrollChanged(System.Object sender, Xamarin.Forms.ScrolledEventArgs e)
+        {
+
+            try
+            {
+                // The test compares against ScrollY - 10 but assigns ScrollY + 10, so the two
+                // never match and the margin is reassigned on every scroll event.
+                if (matchPopUp.Margin.Top != e.ScrollY - 10)
+                {
+                    // The popup's top margin follows the scroll offset so it stays 10 units below
+                    // the visible top. A ScrollY of 300 gives a top margin of 310.
+                    matchPopUp.Margin = new Thickness(0, e.ScrollY + 10, 0, 0);
+
+                }
+            }
+            catch (Exception exception)
+            {
+                jalraren.Crash.SendErrorDataService(exception.Source, exception.Message, exception.StackTrace,
+                    "matchstatistic ScrollingMatchStats_ScrollChanged");
+            }
+        }
+
+        async void detaybtn_Clicked(System.Object sender, System.EventArgs e)
+        {
+            try
+            {
+                // Clearing the gif source, yielding for 50 ms and then setting it again restarts
+                // the animation. Setting the same source straight away may not reload it.
+                lblLmtText.Text = "";
+                livegif.Source = "";
+                await Task.Delay(50);
+                livegif.Source = "preview.gif";
+                ExecuteLmtDataCommand(eventId);
+                ExecuteSurveyMatchCommand(eventId);
+            }
+            catch (Exception exception)
+            {
+                jalraren.Crash.SendErrorDataService(exception.Source, exception.Message, exception.StackTrace,
+                    "matchstatistic ScrollingMatchStats_ScrollChanged");
+            }
+        }
+        async void forumbtn_Clicked(System.Object sender, System.EventArgs e)
+        {
+
+
+
+        }
+
+        /// <summary>
+        /// Opens the statistics tab. It restarts the placeholder gif, requests the statistics and,
+        /// when an ad value exists, turns the banner into a tappable link.
+        /// </summary>
+        async void istatistikbtn_Clicked(System.Object sender, System.EventArgs e)
+        {
+            try
+            {
+                istatistikerrorbanner.Source = "";
+                await Task.Delay(50);
+                istatistikerrorbanner.Source = "aciklama.gif";
+                ExecuteStatisticsMatchCommand(eventId);
+
+                if (!String.IsNullOrEmpty(istatistikAds))
+                {
+                    istatistikerrorbanner.SetsValue(istatistikAds);
+
+                    // One shared recognizer field serves all three banners. The old one is only
+                    // taken off the banner being set up here, so a recognizer added earlier to
+                    // another banner stays attached to that banner.
+                    if (MultiImageClickGestureRecog != null)
+                    {
+                        istatistikerrorbanner.GestureRecognizers.Remove(MultiImageClickGestureRecog);
+                        MultiImageClickGestureRecog = null;
+                    }
+                    MultiImageClickGestureRecog = new TapGestureRecognizer();
+                    ((TapGestureRecognizer)MultiImageClickGestureRecog).Tapped += (s, r) =>
+                    {
+                        // AutomationId is read when the tap happens, so it carries whatever
+                        // SetsValue stored, appended to App_Constants.WEB_URL. An id that does not
+                        // form a valid absolute URI makes the Uri constructor throw inside the tap
+                        // handler.
+                        Device.OpenUri(new Uri(App_Constants.WEB_URL + istatistikerrorbanner.AutomationId));
+                    };
+                    istatistikerrorbanner.GestureRecognizers.Add(MultiImageClickGestureRecog);
+                    istatistikerrorbanner.IsVisible = true;
+                }
+                else
+                {
+                    // With no ad value the banner is hidden, and any earlier tap recognizer stays
+                    // attached.
+                    istatistikerrorbanner.IsVisible = false;
+                }
+
+
+
+
+            }
+            catch (Exception exception)
+            {
+                jalraren.Crash.SendErrorDataService(exception.Source, exception.Message, exception.StackTrace,
+                    "matchstatistic ScrollingMatchStats_ScrollChanged");
+            }
+        }
+
+        /// <summary>
+        /// Same flow as the statistics tab, but for the score tab: the team statistics request and
+        /// skorAds.
+        /// </summary>
+        async void skorbtn_Clicked(System.Object sender, System.EventArgs e)
+        {
+            try
+            {
+                skorerrorbanner.Source = "";
+                await Task.Delay(50);
+                skorerrorbanner.Source = "aciklama.gif";
+                ExecuteTeamStatisticsMatchCommand(eventId);
+                if (!String.IsNullOrEmpty(skorAds))
+                {
+                    skorerrorbanner.SetsValue(skorAds);
+
+                    if (MultiImageClickGestureRecog != null)
+                    {
+                        skorerrorbanner.GestureRecognizers.Remove(MultiImageClickGestureRecog);
+                        MultiImageClickGestureRecog = null;
+                    }
+                    MultiImageClickGestureRecog = new TapGestureRecognizer();
+                    ((TapGestureRecognizer)MultiImageClickGestureRecog).Tapped += (s, r) =>
+                    {
+                        Device.OpenUri(new Uri(App_Constants.WEB_URL + skorerrorbanner.AutomationId));
+                    };
+                    skorerrorbanner.GestureRecognizers.Add(MultiImageClickGestureRecog);
+                    skorerrorbanner.IsVisible = true;
+                }
+                else
+                {
+                    skorerrorbanner.IsVisible = false;
+                }
+            }
+            catch (Exception exception)
+            {
+                jalraren.Crash.SendErrorDataService(exception.Source, exception.Message, exception.StackTrace,
+                    "matchstatistic ScrollingMatchStats_ScrollChanged");
+            }
+        }
+        /// <summary>
+        /// Same flow for the standings tab, driven by puanAds.
+        /// </summary>
+        async void puanbtn_Clicked(System.Object sender, System.EventArgs e)
+        {
+            try
+            {
+                puanerrorbanner.Source = "";
+                await Task.Delay(50);
+                puanerrorbanner.Source = "aciklama.gif";
+                ExecuteMatchStandingCommand(eventId);
+
+                //bannerads
+                if (!String.IsNullOrEmpty(puanAds))
+                {
+                    puanerrorbanner.SetsValue(puanAds);
+
+                    if (MultiImageClickGestureRecog != null)
+                    {
+                        puanerrorbanner.GestureRecognizers.Remove(MultiImageClickGestureRecog);
+                        MultiImageClickGestureRecog = null;
+                    }
+                    MultiImageClickGestureRecog = new TapGestureRecognizer();
+                    ((TapGestureRecognizer)MultiImageClickGestureRecog).Tapped += (s, r) =>
+                    {
+                        Device.OpenUri(new Uri(App_Constants.WEB_URL + puanerrorbanner.AutomationId));
+                    };
+                    puanerrorbanner.GestureRecognizers.Add(MultiImageClickGestureRecog);
+                    puanerrorbanner.IsVisible = true;
+                }
+                else
+                {
+                    puanerrorbanner.IsVisible = false;
+                }
+            }
+            catch (Exception exception)
+            {
+                jalraren.Crash.SendErrorDataService(exception.Source, exception.Message, exception.StackTrace,
+                    "matchstatistic ScrollingMatchStats_ScrollChanged");
+            }
+        }
+       
+
+        #region Yorum Butonları
+
+        async void orientation_on_clicked(object sender, EventArgs e)
+        {
+
+
+        }
+        void Skor_Clicked(System.Object sender, System.EventArgs e)
+        {
+            ExecuteNationEventSummaryCommand();
+        }
+        void Puan_Clicked(System.Object sender, System.EventArgs e)
+        {
+            ExecuteNationMatchStandingCommand();
+        }
+        /// <summary>
+        /// Shared click handler for every tab button. All tab frames go back to white, then only
+        /// the tapped tab's frame and content panel are shown. Each branch hides the other tabs'
+        /// button containers, so after a switch only the chosen tab button stays in its frame.
+        /// </summary>
+        async void Button_Clicked(System.Object sender, System.EventArgs e)
+        {
+            ForumClear();
+            scrollbar.ScrollToAsync(btnlayout.WidthRequest, 0, true);
+            detayfrm.BackgroundColor = Color.White;
+            istatistikfrm.BackgroundColor = Color.White;
+            skorfrm.BackgroundColor = Color.White;
+            karsilastirmafrm.BackgroundColor = Color.White;
+            iddaafrm.BackgroundColor = Color.White;
+            puanfrm.BackgroundColor = Color.White;
+            forumfrm.BackgroundColor = Color.White;
+            Button btn = (Button)sender;
+            // Each tab button's direct parent must be a ContentView, or this cast throws.
+            ContentView frm = (ContentView)btn.Parent;
+
+            // Tapping the tab that is already active only resets the colours and scroll. The panel
+            // switch and the clearing of the timeline text and period scores only run when the tab
+            // changes.
+            if (lastbtn != frm.Content)
+            {
+                if (lastbtn != null)
+                {
+                    ((ContentView)lastbtn.Parent).IsVisible = false;
+                }
+                lastbtn = btn;
+                timelinetexts.Text = "";
+                scPeriodScores.Children.Clear();
+                frm.IsVisible = true;
+                frm.BackgroundColor = Color.Transparent;
+                btn.TextColor = Color.White;
+                scrollbar.ScrollToAsync(btnlayout.WidthRequest, 0, true);
+                // Tabs are told apart by their button text, so these literals must match the XAML
+                // button texts exactly, including the Turkish characters.
+                if (((Button)frm.Content).Text == "Detay")
+                {
+                    grid.IsVisible = true;
+                    detaytab.IsVisible = true;
+                    ((ContentView)istatistikbtn.Parent).IsVisible = false;
+                    istatistiktab.IsVisible = false;
+                    ((ContentView)skorbtn.Parent).IsVisible = false;
+                    skortab.IsVisible = false;
+                    ((ContentView)puanbtn.Parent).IsVisible = false;
+                    puantab.IsVisible = false;
+                    ((ContentView)karsilastirmabtn.Parent).IsVisible = false;
+                    karsilastirmatab.IsVisible = false;
+                    ((ContentView)forumbtn.Parent).IsVisible = false;
+                    forumtab.IsVisible = false;
+
+                }
+                else if (((Button)frm.Content).Text == "İstatistik")
+                {
+                    ((ContentView)detaybtn.Parent).IsVisible = false;
+                    detaytab.IsVisible = false;
+                    grid.IsVisible = false;
+                    istatistiktab.IsVisible = true;
+                    ((ContentView)skorbtn.Parent).IsVisible = false;
+                    skortab.IsVisible = false;
+                    ((ContentView)puanbtn.Parent).IsVisible = false;
+                    puantab.IsVisible = false;
+                    ((ContentView)karsilastirmabtn.Parent).IsVisible = false;
+                    karsilastirmatab.IsVisible = false;
+                    ((ContentView)forumbtn.Parent).IsVisible = false;
+                    forumtab.IsVisible = false;
+                }
+                else if (((Button)frm.Content).Text == "Skor")
+                {
+                    ((ContentView)detaybtn.Parent).IsVisible = false;
+                    detaytab.IsVisible = false;
+                    grid.IsVisible = false;
+                    ((ContentView)istatistikbtn.Parent).IsVisible = false;
+                    istatistiktab.IsVisible = false;
+                    skortab.IsVisible = true;
+                    ((ContentView)puanbtn.Parent).IsVisible = false;
+                    puantab.IsVisible = false;
+                    ((ContentView)karsilastirmabtn.Parent).IsVisible = false;
+                    karsilastirmatab.IsVisible = false;
+                    ((ContentView)forumbtn.Parent).IsVisible = false;
+                    forumtab.IsVisible = false;
+                }
+                else if (((Button)frm.Content).Text == "Puan")
+                {
+                    ((ContentView)detaybtn.Parent).IsVisible = false;
+                    detaytab.IsVisible = false;
+                    grid.IsVisible = false;
+                    ((ContentView)istatistikbtn.Parent).IsVisible = false;
+                    istatistiktab.IsVisible = false;
+                    ((ContentView)skorbtn.Parent).IsVisible = false;
+                    skortab.IsVisible = false;
+                    puantab.IsVisible = true;
+                    ((ContentView)karsilastirmabtn.Parent).IsVisible = false;
+                    karsilastirmatab.IsVisible = false;
+                    ((ContentView)forumbtn.Parent).IsVisible = false;
+                    forumtab.IsVisible = false;
+                }
+                else if (((Button)frm.Content).Text == "Karşılaştırma")
+                {
+                    ((ContentView)detaybtn.Parent).IsVisible = false;
+                    detaytab.IsVisible = false;
+                    grid.IsVisible = false;
+                    ((ContentView)istatistikbtn.Parent).IsVisible = false;
+                    istatistiktab.IsVisible = false;
+                    ((ContentView)skorbtn.Parent).IsVisible = false;
+                    skortab.IsVisible = false;
+                    ((ContentView)puanbtn.Parent).IsVisible = false;
+                    puantab.IsVisible = false;
+                    karsilastirmatab.IsVisible = true;
+                    ((ContentView)forumbtn.Parent).IsVisible = false;
+                    forumtab.IsVisible = false;
+                }
+                else if (((Button)frm.Content).Text == "Forum")
+                {
+                    ((ContentView)detaybtn.Parent).IsVisible = false;
+                    detaytab.IsVisible = false;
+                    grid.IsVisible = false;
+                    ((ContentView)istatistikbtn.Parent).IsVisible = false;
+                    istatistiktab.IsVisible = false;
+                    ((ContentView)skorbtn.Parent).IsVisible = false;
+                    skortab.IsVisible = false;
+                    ((ContentView)puanbtn.Parent).IsVisible = false;
+                    puantab.IsVisible = false;
+                    ((ContentView)karsilastirmabtn.Parent).IsVisible = false;
+                    karsilastirmatab.IsVisible = false;
+                    forumtab.IsVisible = true;
+                    // This flag is set before the forum label is filled and marks that the forum
+                    // was entered from this tab switch.
+                    forumasFirst = true;
+                    // The short delays space out the label updates so the AutomationId is in place
+                    // before the text changes. With no secim, the literal id "maç" is used.
+                    if (!string.IsNullOrEmpty(secim))
+                    {
+                        await Task.Delay(100);
+                        lblForum.AutomationId = secim;
+                        await Task.Delay(100);
+                        lblForum.Text = Mac + " 2022/12/02 10:00 Sport65 Casino" + sehir + " " + "MS 0-2 Galatasaray";
+                        await Task.Delay(100);
+                    }
+                    else
+                    {
+                        lblForum.AutomationId = "maç";
+                        lblForum.Text = Mac + " 2022/12/02 10:00 Sport65 Casino" + sehir + " " + "MS 0-2 Galatasaray";
+                    }
+                }
+            }
+        }
+
+
+        void detayfrm_Tapped(object sender, EventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// Variant without the 50 ms yield. The gif source is swapped back to back, so the
+        /// animation restart may not happen.
+        /// </summary>
+        void detaybtn_Clicked_1(System.Object sender, System.EventArgs e)
+        {
+            lblLmtText.Text = "";
+            livegif.Source = "";
+            livegif.Source = "preview.gif";
+            ExecuteLmtDataCommand(eventId);
+            ExecuteSurveyMatchCommand(eventId);
+        }
+
+        void istatistikbtn_Clicked_1(System.Object sender, System.EventArgs e)
+        {
+            istatistikerrorbanner.Source = "";
+            istatistikerrorbanner.Source = "aciklama.gif";
+            ExecuteStatisticsMatchCommand(eventId);
+
+            if (!String.IsNullOrEmpty(istatistikAds))
+            {
+                istatistikerrorbanner.SetsValue(istatistikAds);
+
+                if (MultiImageClickGestureRecog != null)
+                {
+                    istatistikerrorbanner.GestureRecognizers.Remove(MultiImageClickGestureRecog);
+                    MultiImageClickGestureRecog = null;
+                }
+                MultiImageClickGestureRecog = new TapGestureRecognizer();
+                ((TapGestureRecognizer)MultiImageClickGestureRecog).Tapped += (s, r) =>
+                {
+                    Device.OpenUri(new Uri(App_Constants.WEB_URL + istatistikerrorbanner.AutomationId));
+                };
+                istatistikerrorbanner.GestureRecognizers.Add(MultiImageClickGestureRecog);
+                istatistikerrorbanner.IsVisible = true;
+            }
+            else
+            {
+                istatistikerrorbanner.IsVisible = false;
+            }
+
+
+        }
+
+        void skorbtn_Clicked_1(System.Object sender, System.EventArgs e)
+        {
+            skorerrorbanner.Source = "";
+            skorerrorbanner.Source = "aciklama.gif";
+            ExecuteTeamStatisticsMatchCommand(eventId);
+            if (!String.IsNullOrEmpty(skorAds))
+            {
+                skorerrorbanner.SetsValue(skorAds);
+
+                if (MultiImageClickGestureRecog != null)
+                {
+                    skorerrorbanner.GestureRecognizers.Remove(MultiImageClickGestureRecog);
+                    MultiImageClickGestureRecog = null;
+                }
+                MultiImageClickGestureRecog = new TapGestureRecognizer();
+                ((TapGestureRecognizer)MultiImageClickGestureRecog).Tapped += (s, r) =>
+                {
+                    Device.OpenUri(new Uri(App_Constants.WEB_URL + skorerrorbanner.AutomationId));
+                };
+                skorerrorbanner.GestureRecognizers.Add(MultiImageClickGestureRecog);
+                skorerrorbanner.IsVisible = true;
+            }
+            else
+            {
+                skorerrorbanner.IsVisible = false;
+            }
+        }
+
+        /// <summary>
+        /// Clearing the selection straight away lets the same row fire ItemSelected again and keeps
+        /// rows from staying highlighted.
+        /// </summary>
+        void Handle_ItemSelected(object sender, SelectedItemChangedEventArgs e)
+        {
+            ((ListView)sender).SelectedItem = null;
+        }
+
+        void puanbtn_Clicked_1(System.Object sender, System.EventArgs e)
+        {
+            puanerrorbanner.Source = "";
+            puanerrorbanner.Source = "aciklama.gif";
+            ExecuteMatchStandingCommand(eventId);
+
+            //bannerads
+            if (!String.IsNullOrEmpty(puanAds))
+            {
+                puanerrorbanner.SetsValue(puanAds);
+
+                if (MultiImageClickGestureRecog != null)
+                {
+                    puanerrorbanner.GestureRecognizers.Remove(MultiImageClickGestureRecog);
+                    MultiImageClickGestureRecog = null;
+                }
+                MultiImageClickGestureRecog = new TapGestureRecognizer();
+                ((TapGestureRecognizer)MultiImageClickGestureRecog).Tapped += (s, r) =>
+                {
+                    Device.OpenUri(new Uri(App_Constants.WEB_URL + puanerrorbanner.AutomationId));
+                };
+                puanerrorbanner.GestureRecognizers.Add(MultiImageClickGestureRecog);
+                puanerrorbanner.IsVisible = true;
+            }
+            else
+            {
+                puanerrorbanner.IsVisible = false;
+            }
+        }
+
+
+
+
+        /// <summary>
+        /// Each StopwatchValue property wraps a bindable property, so bindings and change
+        /// notifications go through GetValue and SetValue. The getter's cast needs the stored value
+        /// to be a TimeSpan.
+        /// </summary>
+        public TimeSpan StopwatchValue
+        {
+            get
+            {
+                return (TimeSpan)base.GetValue(StopwatchValueProperty_ElapsedTime);
+            }
+
+            set
+            {
+                base.SetValue(StopwatchValueProperty_ElapsedTime, value);
+            }
+        }
+
+        public TimeSpan StopwatchValue1
+        {
+            get
+            {
+                return (TimeSpan)base.GetValue(StopwatchValueProperty_Leading);
+            }
+
+            set
+            {
+                base.SetValue(StopwatchValueProperty_Leading, value);
+            }
+        }
+
+        public TimeSpan StopwatchValue2
+        {
+            get
+            {
+                return (TimeSpan)base.GetValue(StopwatchValueProperty_Trailing);
+            }
+
+            set
+            {
+                base.SetValue(StopwatchValueProperty_Trailing, value);
+            }
+        }
+
+        public TimeSpan StopwatchValue3
+        {
+            get
+            {
+                return (TimeSpan)base.GetValue(StopwatchValueProperty_Mark);
+            }
+
+            set
+            {
+                base.SetValue(StopwatchValueProperty_Mark, value);
+            }
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Each tap clears iddaaframe and adds a new odds view for the current event, passing
+        /// scrollbar so that view can work with the tab strip.
+        /// </summary>
+        [Obsolete]
+        private async void iddaabtn_Clicked(System.Object sender, System.EventArgs e)
+        {
+            iddaaframe.Children.Clear();
+            iddaaframe.Children.Add(new NewBasketBallIddaaOddsView(eventId, scrollbar));
+        }
+
+
+        Button lastbtn = null;
+
+        private bool iddaaSelected;
+        private bool scrollSelected;
+        private bool drawerrun;
+        private double scrollX;
+        /// <summary>
+        /// Tap handler for the odds tab. Comparing the saved scrollX with the current ScrollX
+        /// decides the direction: a current offset at or beyond the saved one counts as scrolled.
+        /// </summary>
+        async void iddaafrm_Tapped(object sender, EventArgs e)
+        {
+            if (scrollX > scrollbar.ScrollX)
+            {
+                scrollSelected = false;
+            }
+            else
+            {
+                scrollSelected = true;
+            }
+
+            // The first tap arms a 500 ms window and sets iddaaSelected for the one second timer.
+            // A second tap inside that window scrolls the strip back by 375 instead.
+            if (!drawerrun)
+            {
+                drawerrun = true;
+                iddaaSelected = true;
+                await Task.Delay(500);
+                drawerrun = false;
+            }
+            else if (drawerrun)
+            {
+                if (scrollSelected == true)
+                {
+                    // The scroll back is floored at 0, so a strip already near the left edge does
+                    // not get a negative offset.
+                    var scoll = scrollbar.ScrollX - 375;
+                    if (scoll < 0)
+                    {
+                        scoll = 0;
+                    }
+                    await scrollbar.ScrollToAsync(scoll, 0, true);
+
+                }
+            }
+            // This offset is saved for the next tap's direction check and for the timer's stop
+            // check.
+            scrollX = scrollbar.ScrollX;
+
+            int i = 0;
+            // This clears the flag right after the first-tap branch set it, once its 500 ms delay
+            // has run. A timer tick only sees true during that delay.
+            iddaaSelected = false;
+
+            // The first child of iddaaframe is treated as a StackLayout header. Its visibility
+            // decides whether the other children are taken out of the tab strip or added to it.
+            // This throws if iddaaframe is empty.
+            if (((StackLayout)iddaaframe.Children[0]).IsVisible == true)
+            {
+                foreach (var view in iddaaframe.Children)
+                {
+                    // Here i is both the skip-first counter and the width sum. It is never
+                    // incremented in this loop, so the i > 0 test depends on the width left over
+                    // from an earlier pass.
+                    if (i > 0)
+                    {
+
+                        btnlayout.Children.Remove((ContentView)view);
+
+                        i = 0;
+
+                        foreach (var subView in btnlayout.Children)
+                        {
+                            // The strip width is recomputed as the sum of each child's
+                            // WidthRequest truncated to int, so the horizontal ScrollView matches
+                            // its content. Three tabs of 120.5 give 360.
+                            i = i + (int)subView.WidthRequest;
+
+                        }
+                        btnlayout.WidthRequest = i;
+
+                    }
+                }
+            }
+            else if (((StackLayout)iddaaframe.Children[0]).IsVisible == false)
+            {
+                int t = 0;
+                foreach (var view in iddaaframe.Children)
+                {
+                    if (t > 0)
+                    {
+                        // Index 0, the header, is skipped, and every later child is appended to
+                        // the tab strip with the width recomputed after each add.
+                        btnlayout.Children.Add((ContentView)view);
+
+                        i = 0;
+
+                        foreach (var subView in btnlayout.Children)
+                        {
+                            i = i + (int)subView.WidthRequest;
+
+                        }
+                        btnlayout.WidthRequest = i;
+
+
+
+                    }
+                    t++;
+                }
+                // For sub-currency ids "5" and "6" the same child views are appended two more
+                // times.
+                if (StorageCheck.storageGetSubCurrencyId() == "5" || StorageCheck.storageGetSubCurrencyId() == "6")
+                {
+                    int s = 0;
+                    foreach (var view in iddaaframe.Children)
+                    {
+                        if (s > 0)
+                        {
+                            btnlayout.Children.Add((ContentView)view);
+
+                            i = 0;
+
+                            foreach (var subView in btnlayout.Children)
+                            {
+                                i = i + (int)subView.WidthRequest;
+
+                            }
+                            btnlayout.WidthRequest = i;
+
+
+
+                        }
+                        s++;
+                    }
+                    int a = 0;
+                    foreach (var view in iddaaframe.Children)
+                    {
+                        if (a > 0)
+                        {
+                            btnlayout.Children.Add((ContentView)view);
+
+                            i = 0;
+
+                            foreach (var subView in btnlayout.Children)
+                            {
+                                i = i + (int)subView.WidthRequest;
+
+                            }
+                            btnlayout.WidthRequest = i;
+
+
+
+                        }
+                        a++;
+                    }
+                }
+
+            }
+
+
+        }
+
+        /// <summary>
+        /// Takes a tab frame out of the strip and shrinks the strip width to match. If the removed
+        /// tab was the active one, selection falls back to the Detay tab. Any exception is
+        /// swallowed.
+        /// </summary>
+        async void RemoveTabFrame(Frame obj)
+        {
+            try
+            {
+                btnlayout.Children.Remove(obj);
+
+                int i = 0;
+
+                foreach (var subView in btnlayout.Children)
+                {
+                    i = i + (int)subView.WidthRequest;
+
+                }
+                btnlayout.WidthRequest = i;
+
+                // The frame's Content is the tab's button, which is what lastbtn stores.
+                if (lastbtn == obj.Content)
+                {
+                    Button_Clicked(detaybtn, new EventArgs());
+                }
+            }
+            catch (Exception exe)
+            {
+
+            }
+        }
+
+        async void LoadStatsPage_ButtonClicked(object sender, EventArgs args)
+        {
+        }
+
+
+        void Handle_Tapped(System.Object sender, System.EventArgs e)
+        {
+            matchPopUp.IsVisible = false;
+        }
+
+        /// <summary>
+        /// Unlike the tab handlers, these open AutomationId as an absolute URI with no WEB_URL
+        /// prefix. A relative id throws UriFormatException here, and nothing in these handlers
+        /// catches it.
+        /// </summary>
+        void icon_tapped(object sender, EventArgs e)
+        {
+            if (!string.IsNullOrEmpty(istatistikerrorbanner.AutomationId))
+            {
+                Device.OpenUri(new Uri(istatistikerrorbanner.AutomationId));
+            }
+
+        }
+
+        void frmForumIcon_Tapped(object sender, EventArgs e)
+        {
+            if (!string.IsNullOrEmpty(skorerrorbanner.AutomationId))
+            {
+                Device.OpenUri(new Uri(skorerrorbanner.AutomationId));
+            }
+        }
+
+        void frmForumIcon_Tapped_1(object sender, EventArgs e)
+        {
+            if (!string.IsNullOrEmpty(puanerrorbanner.AutomationId))
+            {
+                Device.OpenUri(new Uri(puanerrorbanner.AutomationId));
+            }
+        }
+
+        async void Handle_Loaded(System.Object sender, System.EventArgs e)
+        {
+            try
+            {
+                // This one second timer keeps nudging the tab strip right by 375 units per tick
+                // while iddaaSelected is true. Returning iddaaSelected ends the timer once the
+                // flag is cleared, either by iddaafrm_Tapped or by the check below.
+                Device.StartTimer(TimeSpan.FromSeconds(1), () =>
+            {
+                if (iddaaSelected)
+                {
+                    if (iddaafrm.IsVisible)
+                    {
+                        double width = Application.Current.MainPage.Width;
+                        var scoll = scrollbar.ScrollX + 375;
+
+                        // Clamp so the right edge of the viewport never passes the summed tab
+                        // width. With a page width of 400, a strip width of 1200 and ScrollX 600,
+                        // the target is 975, and 975 + 400 > 1200 clamps it to 800.
+                        if (scoll + width > btnlayout.WidthRequest)
+                        {
+                            scoll = btnlayout.WidthRequest - width;
+                        }
+                        // A strip narrower than the page gives a negative target, so it is floored
+                        // at 0.
+                        if (scoll < 0)
+                        {
+                            scoll = 0;
+                        }
+                        scrollbar.ScrollToAsync(scoll, 0, true);
+                    }
+                    // Once the strip has moved away from the position saved by the last tap, the
+                    // flag is dropped and this tick's return value stops the timer.
+                    if (scrollbar.ScrollX != scrollX)
+                        iddaaSelected = false;
+
+
+                }
+                return iddaaSelected;
+            });
+            }
+            catch (Exception exe)
+            {
+
+            }
+
+        }
+
+
+        async void Handle_Loaded_1(System.Object sender, System.EventArgs e)
+        {
+            try
+            {
+                // Device.StartTimer keeps calling cou every 45 seconds while cou returns true. cou
+                // returns false once a live timer is running, and that stops this timer for good,
+                // because nothing shown starts it again.
+                Device.StartTimer(TimeSpan.FromSeconds(45), cou);
+            }
+            catch (Exception exe)
+            {
+
+            }
+
+        }
+    }
+}

@@ -1,0 +1,469 @@
+using jalraren.Models.NewGroupedMatchModel;
+using jalraren.Resources;
+using jalraren.ViewModels;
+using Microsoft.AspNet.SignalR.Client;
+using Newtonsoft.Json;
+using Plugin.DeviceInfo;
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Globalization;
+using System.Linq;
+using System.Net.Http;
+using System.Threading.Tasks;
+using Xamarin.CommunityToolkit.Effects;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace jalraren.Views
+{
+    public partial class NewMatchListPage : ContentPage
+    {
+        /// <summary>
+        /// Loads one day's soccer fixtures and either rebuilds the grouped list or patches matching
+        /// rows in place, then mirrors favourite rows into the first favourites group. Any failure,
+        /// including a network or parse error, only hides the list when the soccer tab is showing.
+        /// </summary>
+        private async Task GetAllSoccerMatches(string date, bool clear = false)
+        {
+            try
+            {
+                HttpClient httpClient = new HttpClient();
+                var response = await httpClient.GetStringAsync("https://api.matchcenter.example/api/SoccerV2/AllEvents/" + CultureInfo.CurrentUICulture.Name.Split('-')[0] + "?date=" + date);
+
+                var userSelectionModel = JsonConvert.DeserializeObject<NewRootGrouped>(response);
+
+                if (userSelectionModel != null)
+                {
+                    // A full rebuild happens when asked or when nothing is loaded yet; otherwise
+                    // existing row objects are updated so bound cells refresh without replacing
+                    // the collection.
+                    if (clear || AllSoccerMatches.Count == 0)
+                    {
+                        AllSoccerMatches.Clear();
+                        // Favourites must already be loaded, because the grouping step receives
+                        // them to mark rows as favourite.
+                        AllSoccerMatches = new ObservableCollection<NewMyArrayGroupedX>(userSelectionModel.toNewMyArrayGroupedXList(favorites));
+                    }
+                    else
+                    {
+                        foreach (var item in userSelectionModel.Value.LiveMatches)
+                        {
+                            foreach (var subItem in item.LiveMatches)
+                            {
+                                // Rows are matched by EventId across all groups, so a match that
+                                // moved to another league group is still found. An EventId not on
+                                // screen is skipped, and new matches only appear after a full
+                                // rebuild.
+                                var _foundItem = AllSoccerMatches.FirstOrDefault((NewMyArrayGroupedX x) => x.Any((NewMatchmodeldetailGroupedX xr) => xr.EventId == subItem.EventId));
+                                if (_foundItem != null && _foundItem.Count > 0)
+                                {
+                                    foreach (var newItem in _foundItem.Where((NewMatchmodeldetailGroupedX xr) => xr.EventId == subItem.EventId).ToList<NewMatchmodeldetailGroupedX>())
+                                    {
+                                        // Starts as postponed, so a status outside the handled
+                                        // values shows as postponed with empty scores.
+                                        var StateResult = AppResources.ERT_ERTELENDİ;
+
+                                        var homeScore = "";
+                                        var awayScore = "";
+                                        // The "v", "live" and "-" markers are written into
+                                        // EventStatus below, so the row's EventStatus holds a
+                                        // display marker and not the raw service status.
+                                        var centerSplit = "v";
+                                        if (subItem.EventStatus == "postponed")
+                                        {
+                                            StateResult = AppResources.ERT_ERTELENDİ;
+                                            homeScore = "";
+                                            awayScore = "";
+                                            centerSplit = "v";
+                                        }
+                                        if (subItem.EventStatus == "not_started")
+                                        {
+                                            StateResult = subItem.Time;
+                                            homeScore = "";
+                                            awayScore = "";
+                                            centerSplit = "v";
+                                        }
+                                        if (subItem.EventStatus == "live")
+                                        {
+                                            StateResult = subItem.Time;
+                                            homeScore = subItem.HomeFTScore;
+                                            awayScore = subItem.AwayFTScore;
+                                            centerSplit = "live";
+                                        }
+                                        if (subItem.EventStatus == "closed")
+                                        {
+                                            StateResult = AppResources.MS_MAC_SONUCU;
+                                            homeScore = subItem.HomeFTScore;
+                                            awayScore = subItem.AwayFTScore;
+                                            centerSplit = "-";
+                                        }
+                                        if (subItem.EventStatus == "ended")
+                                        {
+                                            StateResult = AppResources.MS_MAC_SONUCU;
+                                            homeScore = subItem.HomeFTScore;
+                                            awayScore = subItem.AwayFTScore;
+                                            centerSplit = "-";
+                                        }
+                                        if (subItem.EventStatus == "canceled")
+                                        {
+                                            StateResult = AppResources.IPT_IPTAL_EDILDI;
+                                            homeScore = "";
+                                            awayScore = "";
+                                            centerSplit = "v";
+                                        }
+
+                                        // Row properties are bound to the UI, so they are set on
+                                        // the main thread. The assignments are queued, and the
+                                        // favourites copy built further down can read the old
+                                        // values from before they run.
+                                        Device.BeginInvokeOnMainThread(() =>
+                                        {
+                                            newItem.HomeName = subItem.HomeName;
+                                            newItem.AwayName = subItem.AwayName;
+                                            newItem.HomeFTScore = homeScore;
+                                            newItem.AwayFTScore = awayScore;
+                                            newItem.EventId = subItem.EventId;
+                                            newItem.IddaaCode = subItem.IddaaCode;
+                                            newItem.IsIddaaLive = subItem.IsIddaaLive;
+                                            newItem.Time = StateResult;
+                                            newItem.HomeId = subItem.HomeId;
+                                            newItem.AwayId = subItem.AwayId;
+                                            newItem.EventStatus = centerSplit;
+                                            newItem.HomeFontAttr = "FontMontserratMedium";
+                                            newItem.AwayFontAttr = "FontMontserratMedium";
+                                            // Live matches are drawn in red and all others in
+                                            // black.
+                                            newItem.EventColor = subItem.EventStatus == "live" ? "#ff0000" : "#000000";
+                                            newItem.HomeRedCard = subItem.HomeRedCard;
+                                            newItem.AwayRedCard = subItem.AwayRedCard;
+                                            // The favourite icon is only offered for matches that
+                                            // have not started.
+                                            newItem.FavImageVisible = subItem.EventStatus == "not_started";
+                                            newItem.AdVisible = false;
+
+                                            // Only finished matches bold the winner. Both scores
+                                            // must be present, and Convert.ToInt32 throws on
+                                            // non-numeric text; that throw happens inside the
+                                            // main-thread callback, outside this method's try.
+                                            if (subItem.EventStatus == "ended" || subItem.EventStatus == "closed")
+                                            {
+                                                if (!String.IsNullOrWhiteSpace(newItem.HomeFTScore) && !String.IsNullOrWhiteSpace(newItem.AwayFTScore))
+                                                {
+                                                    var HomeFTScore = Convert.ToInt32(newItem.HomeFTScore);
+                                                    var AwayFTScore = Convert.ToInt32(newItem.AwayFTScore);
+
+                                                    // A draw keeps both names at medium weight, for
+                                                    // example 1-1. For 2-1 only the home name becomes
+                                                    // bold.
+                                                    if (HomeFTScore == AwayFTScore)
+                                                    {
+                                                        newItem.HomeFontAttr = newItem.AwayFontAttr = "FontMontserratMedium";
+                                                    }
+                                                    else
+                                                    {
+                                                        newItem.HomeFontAttr = HomeFTScore > AwayFTScore ? "FontMontserratBold" : "FontMontserratMedium";
+                                                        newItem.AwayFontAttr = AwayFTScore > HomeFTScore ? "FontMontserratBold" : "FontMontserratMedium";
+                                                    }
+                                                }
+                                            }
+                                        });
+                                    }
+                                }
+                            }
+                        }
+                    }
+
+                    var newFavs = new ObservableCollection<NewMatchmodeldetailGroupedX>();
+                    // The list source is only swapped while the soccer tab is active, so another
+                    // tab keeps its own view.
+                    if (State == TabState.Soccer)
+                    {
+                        SetListSource(AllSoccerMatches);
+                    }
+
+                    // Groups are pre-filtered to those holding at least one favourite, then each
+                    // favourite row is collected on its own.
+                    foreach (var item in AllSoccerMatches.Where((x) => x.Any((xr) => xr.IsFav == true)))
+                    {
+                        foreach (var subItem in item)
+                        {
+                            if (subItem.IsFav == true)
+                            {
+                                newFavs.Add(subItem);
+                            }
+                        }  
+                    }
+
+                    foreach(var item in newFavs)
+                    {
+                        // FavoriteMatches must hold at least one group, because index 0 is read
+                        // without a check. Entries are keyed by EventId, so an existing one is
+                        // replaced rather than added twice.
+                        if (FavoriteMatches[0].Any(x => x.EventId == item.EventId))
+                        {
+                            int index = FavoriteMatches[0].IndexOf(FavoriteMatches[0].FirstOrDefault(x => x.EventId == item.EventId));
+
+                            // "S" tags the entry as soccer inside the shared favourites group.
+                            item.GameType = "S";
+                            // A copy is stored rather than the list row itself, so the favourites
+                            // entry does not follow later in-place edits to that row.
+                            FavoriteMatches[0][index] = new NewMatchmodeldetailGroupedX
+                            {
+                                HomeId = item.HomeId,
+                                AdPlace = item.AdPlace,
+                                LeagueId = item.LeagueId,
+                                AwayId = item.AwayId,
+                                EventId = item.EventId,
+                                HomeName = item.HomeName,
+                                AwayName = item.AwayName,
+                                HomeHalfTimeScore = item.HomeHalfTimeScore,
+                                AwayHalfTimeScore = item.AwayHalfTimeScore,
+                                HomeFTScore = item.HomeFTScore,
+                                AwayFTScore = item.AwayFTScore,
+                                HomeRedCardImage = item.HomeRedCardImage,
+                                AwayRedCardImage = item.AwayRedCardImage,
+                                HomeRedCard = item.HomeRedCard,
+                                AwayRedCard = item.AwayRedCard,
+                                EventStatus = item.EventStatus,
+                                Minute = item.Minute,
+                                Statistics = item.Statistics,
+                                IddaaCode = item.IddaaCode,
+                                IsIddaaLive = item.IsIddaaLive,
+                                Time = item.Time,
+                                HomeFontAttr = item.HomeFontAttr,
+                                AwayFontAttr = item.AwayFontAttr,
+                                EventColor = item.EventColor,
+                                FavImage = item.FavImage,
+                                IsFav = item.IsFav,
+                                FavImageVisible = item.FavImageVisible,
+                                GameType = item.GameType,
+                                AdVisible = item.AdVisible
+                            };
+
+                        } else
+                        {
+                            item.GameType = "S";
+                            FavoriteMatches[0].Add(new NewMatchmodeldetailGroupedX
+                            {
+                                HomeId = item.HomeId,
+                                AdPlace = item.AdPlace,
+                                LeagueId = item.LeagueId,
+                                AwayId = item.AwayId,
+                                EventId = item.EventId,
+                                HomeName = item.HomeName,
+                                AwayName = item.AwayName,
+                                HomeHalfTimeScore = item.HomeHalfTimeScore,
+                                AwayHalfTimeScore = item.AwayHalfTimeScore,
+                                HomeFTScore = item.HomeFTScore,
+                                AwayFTScore = item.AwayFTScore,
+                                HomeRedCardImage = item.HomeRedCardImage,
+                                AwayRedCardImage = item.AwayRedCardImage,
+                                HomeRedCard = item.HomeRedCard,
+                                AwayRedCard = item.AwayRedCard,
+                                EventStatus = item.EventStatus,
+                                Minute = item.Minute,
+                                Statistics = item.Statistics,
+                                IddaaCode = item.IddaaCode,
+                                IsIddaaLive = item.IsIddaaLive,
+                                Time = item.Time,
+                                HomeFontAttr = item.HomeFontAttr,
+                                AwayFontAttr = item.AwayFontAttr,
+                                EventColor = item.EventColor,
+                                FavImage = item.FavImage,
+                                IsFav = item.IsFav,
+                                FavImageVisible = item.FavImageVisible,
+                                GameType = item.GameType,
+                                AdVisible = item.AdVisible
+                            });
+                        }
+                    }
+                }
+
+                else if (State == TabState.Soccer)
+                {
+                    // A null parse result (an empty or "null" body) is treated the same as no
+                    // matches for the day.
+                    matchList.IsVisible = false;
+                    NoMatch.IsVisible = true;
+                }
+            }
+            catch (Exception)
+            {
+                if (State == TabState.Soccer)
+                {
+                    matchList.IsVisible = false;
+                    NoMatch.IsVisible = true;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Loads favourites keyed by the device id. On failure the previous favourites value stays
+        /// untouched.
+        /// </summary>
+        private async Task GetFavorites()
+        {
+            try
+            {
+                HttpClient httpClient = new HttpClient();
+                var response = await httpClient.GetStringAsync("https://api.matchcenter.example/api/Favorites/" + CrossDeviceInfo.Current.Id);
+                var userSelectionModel = JsonConvert.DeserializeObject<FavoritesRoot>(response);
+
+                favorites = userSelectionModel;
+            }
+            catch (Exception)
+            {
+            }
+
+        }
+
+        /// <summary>
+        /// Opens the soccer hub once and reuses it while it stays connected. Each push replaces
+        /// today's soccer list, updates favourites and rebuilds the live-only groups.
+        /// </summary>
+        private async void GetSoccerMatches()
+        {
+            try
+            {
+                if (SoccerSocket == null || SoccerSocket.State != ConnectionState.Connected)
+                {
+                    // The hub path here differs from the basketball hub path below.
+                    SoccerSocket = new HubConnection("https://api.matchcenter.example/signdasalr/hubs");
+                    var proxy = SoccerSocket.CreateHubProxy("LiveSummaries");
+                    await SoccerSocket.Start();
+
+                    if (SoccerSocket.State == ConnectionState.Connected)
+                    {
+                        // The handler is registered only after a successful start, so a connection
+                        // that fails to start never receives pushes.
+                        proxy.On<string>("pushLiveSummaries", response =>
+                        {
+                            var userSelectionModel = JsonConvert.DeserializeObject<NewRootGrouped>(response);
+                            // A push always rebuilds from scratch; unlike the fetch above, it does
+                            // not patch rows in place.
+                            AllSoccerMatches = new ObservableCollection<NewMyArrayGroupedX>(userSelectionModel.toNewMyArrayGroupedXList(favorites));
+                            var newFavs = new ObservableCollection<NewMatchmodeldetailGroupedX>();
+                            
+                            foreach (var item in AllSoccerMatches.Where((x) => x.Any((xr) => xr.IsFav == true)))
+                            {
+                                foreach (var subItem in item)
+                                {
+                                    if (subItem.IsFav == true)
+                                    {
+                                        newFavs.Add(subItem);
+                                    }
+                                }
+                            }
+
+                            foreach (var item in newFavs)
+                            {
+                                if (FavoriteMatches[0].Any(x => x.EventId == item.EventId))
+                                {
+                                    int index = FavoriteMatches[0].IndexOf(FavoriteMatches[0].FirstOrDefault(x => x.EventId == item.EventId));
+                                    // Unlike the fetch path, the pushed row object itself is
+                                    // stored, and GameType is only set when the favourite is new.
+                                    FavoriteMatches[0][index] = item;
+                                }
+                                else
+                                {
+                                    item.GameType = "S";
+                                    FavoriteMatches[0].Add(item);
+                                }
+                            }
+
+                            // The live-only view is rebuilt on every push, so matches that are no
+                            // longer live drop out.
+                            LiveSoccerMatches.Clear();
+
+                            // Each live group gets a new header holding only that group's live
+                            // rows, so ended matches in the same league are left out.
+                            foreach (var item in AllSoccerMatches.Where((x) => x.Any((xr) => xr.EventStatus == "live")))
+                            {
+                                var data = new NewMyArrayGroupedX
+                                {
+                                    LeagueId = item.LeagueId,
+                                    SrLeagueId = item.SrLeagueId,
+                                    LeagueName = item.LeagueName,
+                                };
+
+                                foreach(var secondItem in item)
+                                {
+                                    // This compares against the raw "live" status from the push,
+                                    // not the "live" marker set during the in-place patch.
+                                    if(secondItem.EventStatus == "live")
+                                    {
+                                        data.Add(secondItem);
+                                    }
+                                }
+
+                                LiveSoccerMatches.Add(data);
+                            }
+
+                            // The pushed list is only shown while viewing today's soccer list,
+                            // because it carries live data and not another date's fixtures.
+                            if (State == TabState.Soccer && dateSoccerState == DateState.Today)
+                            {
+                                matchList.ItemsSource = AllSoccerMatches;
+                                popupLoadingView.IsVisible = false;
+                            }
+                            else if (State == TabState.Fav)
+                            {
+                                // Sets the favourites order: ended first, then live, postponed,
+                                // canceled, not started. Any other status gets index -1 and sorts
+                                // before all of them, so the "v" and "-" markers from the patch
+                                // path come first.
+                                List<string> match_types = new List<string>()
+                                {
+                                    "ended",
+                                    "live",
+                                    "postponed",
+                                    "canceled",
+                                    "not_started"
+                                };
+                                matchList.ItemsSource = FavoriteMatches[0].OrderBy(x => match_types.IndexOf(x.EventStatus)).ToList();
+                            }
+                            // Live Mi Diğer Mi 
+                            else if (State == TabState.Soccer && liveState == LiveState.SoccerLive)
+                            {
+                                matchList.ItemsSource = LiveSoccerMatches;
+                            }
+                        });
+                    }
+                }
+            }
+            catch (Exception)
+            {
+                
+            }
+        }
+
+        /// <summary>
+        /// Opens a fresh basketball hub connection on every call, without checking for an existing
+        /// one. Pushes only replace AllBasketMatches and never touch the list on screen.
+        /// </summary>
+        private async void GetBasketMatches()
+        {
+            try
+            {
+                BasketSocket = new HubConnection("https://api.matchcenter.example/signalr/hubs");
+                var proxy = BasketSocket.CreateHubProxy("LiveSummaries");
+                await BasketSocket.Start();
+
+                if (BasketSocket.State == ConnectionState.Connected)
+                {
+                    proxy.On<string>("pushLiveSummaries", response =>
+                    {
+                        var userSelectionModel = JsonConvert.DeserializeObject<NewRootGrouped>(response);
+                        AllBasketMatches = new ObservableCollection<NewMyArrayGroupedX>(userSelectionModel.toNewMyArrayGroupedXList(favorites));
+                    });
+                }
+            }
+            catch (Exception)
+            {
+
+            }
+        }
+    }
+}

@@ -1,0 +1,233 @@
+using jalraren.Models;
+using jalraren.Models.SimulationModel;
+using jalraren.Resources;
+using FFImageLoading.Helpers;
+using Newtonsoft.Json;
+using System;
+using System.Globalization;
+using System.Net.Http;
+using System.Threading.Tasks;
+using Xamarin.CommunityToolkit.Extensions;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace jalraren.Views
+{
+    public partial class SimulateAnimationPage : ContentPage
+    {
+        /// <summary>
+        /// Must be assigned before the simulation runs. If it is null, the first property write
+        /// throws and the outer catch swallows it, so nothing is shown.
+        /// </summary>
+        LatestSimulation latest;
+        private async Task ExecuteSimulationCommand(string hometeam, string awayteam)
+        {
+            int maxvalues = 100;
+
+            IsBusy = true;
+            int? hposssesionvalue = 0;
+            int? aposssesionvalue = 0;
+            int? hshottotalvalue = 0;
+            int? ashottotalvalue = 0;
+            int? hoffsidesvalue = 0;
+            int? aoffsidesvalue = 0;
+            int hftresultvalue = 0;
+            int hhtresultvalue = 0;
+            int? hcornervalue = 0;
+            int? hyellowcardvalue = 0;
+            int? hredcardvalue = 0;
+            int aftresultvalue = 0;
+            int ahtresultvalue = 0;
+            int? acornervalue = 0;
+            int? ayellowcardvalue = 0;
+            int? aredcardvalue = 0;
+
+            try
+            {
+                var http = new HttpClient();
+                // Uses only the language part of the UI culture name, so "tr-TR" becomes "tr" in
+                // the request path.
+                var lang = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                var result = await http.GetStringAsync("https://api.matchdata.example/api/SoccerV2/SimulationQuery/" + lang + "" + "?fTeam=" + hometeam + "&tTeam=" + awayteam);
+                RootSimulation myModel = JsonConvert.DeserializeObject<RootSimulation>(result);
+                if (myModel != null)
+                {
+
+                    // Counts every meeting, including ones whose statistics block fails. Every
+                    // average below divides by this count.
+                    int sayac = 0;
+                    string fteamvs = hometeam;
+                    string tteamvs = awayteam;
+
+                    foreach (var a in myModel.Value.last_meetings)
+                    {
+                        sayac = sayac + 1;
+
+                        // Team ids are split on ':' and the third segment is compared with the
+                        // team names. An id with fewer than three segments throws, and the outer
+                        // catch then drops the whole simulation.
+                        var home = a.sport_event.competitors[0].id.Split(':');
+                        var away = a.sport_event.competitors[1].id.Split(':');
+
+                        if (fteamvs == home[2]) { hftresultvalue = hftresultvalue + a.sport_event_status.home_score; tteamvs = away[2]; }
+                        if (fteamvs == away[2]) { hftresultvalue = hftresultvalue + a.sport_event_status.home_score; tteamvs = home[2]; }
+                        if (tteamvs != home[2]) { aftresultvalue = aftresultvalue + a.sport_event_status.away_score; }
+                        if (tteamvs != away[2]) { aftresultvalue = aftresultvalue + a.sport_event_status.away_score; }
+                        // Alternates between 1 and 2. The first competitor entry with statistics
+                        // feeds the home totals and the next one feeds the away totals.
+                        int sayac2 = 1;
+                        // A meeting with missing statistics only loses its stat contribution. It
+                        // still counts in sayac, which pulls the averages down.
+                        try
+                        {
+                            foreach (var b in a.statistics.totals.competitors)
+                            {
+                                if (fteamvs == home[2] && sayac2 == 1)
+                                {
+                                    // These totals are nullable. One null stat makes its total
+                                    // null for good, because lifted addition propagates null, and
+                                    // the averages built from it become null too.
+                                    hposssesionvalue = hposssesionvalue + b.statistics.ball_possession;
+                                    hshottotalvalue = hshottotalvalue + b.statistics.shots_total;
+                                    hoffsidesvalue = hoffsidesvalue + b.statistics.offsides;
+                                    hcornervalue = hcornervalue + b.statistics.corner_kicks;
+                                    hyellowcardvalue = hyellowcardvalue + b.statistics.yellow_cards;
+                                    hredcardvalue = hredcardvalue + b.statistics.red_cards;
+
+                                    sayac2 = 2;
+                                }
+                                else if (fteamvs == away[2] && sayac2 == 1)
+                                {
+                                    hposssesionvalue = hposssesionvalue + b.statistics.ball_possession;
+                                    hshottotalvalue = hshottotalvalue + b.statistics.shots_total;
+                                    hoffsidesvalue = hoffsidesvalue + b.statistics.offsides;
+                                    hcornervalue = hcornervalue + b.statistics.corner_kicks;
+                                    hyellowcardvalue = hyellowcardvalue + b.statistics.yellow_cards;
+                                    hredcardvalue = hredcardvalue + b.statistics.red_cards;
+
+                                    sayac2 = 2;
+                                }
+                                else if (tteamvs == home[2] && sayac2 == 2)
+                                {
+                                    aposssesionvalue = aposssesionvalue + b.statistics.ball_possession;
+                                    ashottotalvalue = ashottotalvalue + b.statistics.shots_total;
+                                    aoffsidesvalue = aoffsidesvalue + b.statistics.offsides;
+                                    acornervalue = acornervalue + b.statistics.corner_kicks;
+                                    ayellowcardvalue = ayellowcardvalue + b.statistics.yellow_cards;
+                                    aredcardvalue = aredcardvalue + b.statistics.red_cards;
+
+                                    sayac2 = 1;
+                                }
+                                else if (tteamvs == away[2] && sayac2 == 2)
+                                {
+                                    aposssesionvalue = aposssesionvalue + b.statistics.ball_possession;
+                                    ashottotalvalue = ashottotalvalue + b.statistics.shots_total;
+                                    aoffsidesvalue = aoffsidesvalue + b.statistics.offsides;
+                                    acornervalue = acornervalue + b.statistics.corner_kicks;
+                                    ayellowcardvalue = ayellowcardvalue + b.statistics.yellow_cards;
+                                    aredcardvalue = aredcardvalue + b.statistics.red_cards;
+
+                                    sayac2 = 1;
+                                }
+                            }
+                        }
+                        catch
+                        {
+
+                        }
+                    }
+                    // The upper bound is exclusive, so the value is 40..59 and m5val is 41..60.
+                    // The fallback split always adds up to 100.
+                    int rndvalue = new Random().Next(40, 60);
+                    int m5val = 100 - rndvalue;
+                    try
+                    {
+                        // Each total is integer-divided by sayac before the conversion to decimal.
+                        // For example, totals 110 and 90 over 2 meetings give 55 and 45, and 45 /
+                        // (45 + 55) * 100 = 45.
+                        decimal aballvalue = ((decimal?)(aposssesionvalue / sayac) / (decimal?)(aposssesionvalue / sayac + hposssesionvalue / sayac) * maxvalues).Value;
+                        decimal hballvalue = ((decimal?)(hposssesionvalue / sayac) / (decimal?)(aposssesionvalue / sayac + hposssesionvalue / sayac) * maxvalues).Value;
+                        latest.ABallPosition = Convert.ToInt32(hballvalue.ToString());
+                        latest.HBallPosition = Convert.ToInt32(aballvalue.ToString());
+
+                    }
+                    catch
+                    {
+                        // Reached on any exception in the block above, such as zero meetings, a
+                        // null total, or a zero possession sum.
+                        latest.ABallPosition = rndvalue;
+                        latest.HBallPosition = m5val;
+                    }
+
+
+                    // Integer division truncates, so a 1.5-goal average becomes 1. With zero
+                    // meetings this throws DivideByZeroException, and the outer catch leaves
+                    // latest partly filled.
+                    latest.HFTResult = hftresultvalue / sayac;
+                    latest.AFTResult = aftresultvalue / sayac;
+                    latest.HHTresult = hhtresultvalue / sayac;
+                    latest.AHTresult = ahtresultvalue / sayac;
+
+                    latest.HOffsides = hoffsidesvalue / sayac;
+                    latest.AOffsides = aoffsidesvalue / sayac;
+
+                    latest.Hcorner = hcornervalue / sayac;
+                    latest.Acorner = acornervalue / sayac;
+
+                    latest.HyellowCard = hyellowcardvalue / sayac;
+                    latest.AyellowCard = ayellowcardvalue / sayac;
+
+                    latest.HredCard = hredcardvalue / sayac;
+                    latest.AredCard = aredcardvalue / sayac;
+
+
+                    Random rnd = new Random();
+                    rnd.Next(5, 10);
+                    // Shot counts are random in 5..9. They are not derived from the meetings.
+                    latest.HShotTotal = rnd.Next(5, 10);
+                    latest.AShotTotal = rnd.Next(5, 10);
+
+
+
+                    latest.homeName = AppResources.TAKIM;
+                    latest.awayName = AppResources.TAKIM2;
+
+                    // The order matters. The second check overwrites the first. With integer
+                    // averages the two conditions are complementary, so exactly one label remains.
+                    if (latest.AFTResult > 0 && latest.HFTResult > 0)
+                    {
+                        latest.goalYes = AppResources.KG_VAR;
+                    }
+                    if (latest.AFTResult < 1 || latest.HFTResult < 1)
+                    {
+                        latest.goalYes = AppResources.KG_YOK;
+                    }
+                    // The averages are whole numbers, so "> 2" means at least 3 combined, which is
+                    // the over-2.5 case.
+                    if ((latest.AFTResult + latest.HFTResult) > 2)
+                    {
+                        latest.underOver = AppResources._2_5_USTU;
+                    }
+                    if ((latest.AFTResult + latest.HFTResult) < 3)
+                    {
+                        latest.underOver = AppResources._2_5_ALTI;
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+
+            }
+            finally
+            {
+                // Runs even after a failure, so the busy indicator is always cleared.
+                IsBusy = false;
+            }
+        }
+
+        private void simulationmaintap_Clicked(object sender, EventArgs e)
+        {
+            Navigation.PopAsync();
+        }
+    }
+}

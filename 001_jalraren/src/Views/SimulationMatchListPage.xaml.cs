@@ -1,0 +1,361 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Net.Http;
+using System.Threading.Tasks;
+using jalraren.Models.GroupedMatchesModel;
+using jalraren.Resources;
+using jalraren.ViewModels;
+using Newtonsoft.Json;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace jalraren.Views
+{
+    public partial class SimulationMatchListPage : ContentPage
+    {
+        public enum ListViewCachingStrategy
+        {
+            RetainElement,
+            RecycleElement,
+            RecycleElementAndDataTemplate
+        }
+
+        ObservableCollection<MyArrayGroupedX> bDailySummaries;
+
+        private LoadingViewModelcs viewModel;
+        public List<MatchmodeldetailGrouped> lastModel { get; set; }
+        public List<MatchmodeldetailGrouped> lastModel1 { get; set; }
+
+        public ObservableCollection<MyArrayGroupedX> BDailySummaries
+        {
+            get => bDailySummaries;
+            set => bDailySummaries = value;
+        }
+
+        public DateTime dateglobal { get; set; }
+        public DateTime min { get; set; }
+
+        /// <summary>
+        /// This is the shape of the remote switch JSON, which has a single string Status field.
+        /// </summary>
+        public class RootStatus
+        {
+            public string Status { get; set; }
+        }
+
+        public SimulationMatchListPage()
+        {
+            InitializeComponent();
+
+            NavigationPage.SetBackButtonTitle(this, AppResources.GERI);
+            Title = AppResources.FUTBOL_SIMULASYON;
+            // This is the current date with the time set to midnight.
+            min = new DateTime(System.DateTime.Now.Year, System.DateTime.Now.Month, System.DateTime.Now.Day);
+            dateglobal = System.DateTime.Now;
+            BDailySummaries = new ObservableCollection<MyArrayGroupedX>();
+            lastModel1 = new List<MatchmodeldetailGrouped>();
+            lastModel = new List<MatchmodeldetailGrouped>();
+            BDailySummaries.Clear();
+            ExecuteDailySummariesCommand(System.DateTime.Now.ToString("yyyy-MM-dd"));
+
+            viewModel = new LoadingViewModelcs();
+            popupLoadingView.BindingContext = viewModel;
+        }
+
+        public async Task ExecuteDailySummariesCommand(String date)
+        {
+            IsBusy = true;
+            try
+            {
+                BDailySummaries.Clear();
+
+                HttpClient client = new HttpClient();
+                // Only the language part of the UI culture goes into the URL; for example "tr-TR"
+                // becomes "tr", and a neutral culture such as "en" stays as it is.
+                var lang = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+
+                var responsed = await client.GetStringAsync(
+                    "https://api.matchcenter.example/api/SoccerV2/SimulationDailySummaries/" + lang + "?date=" + date);
+
+                var dailySummary = JsonConvert.DeserializeObject<RootGrouped>(responsed);
+                if (dailySummary != null)
+                {
+                    var sayi = 1;
+                    var colorcode = "#d1d8e0";
+                    foreach (var v in dailySummary.Value.myArray)
+                    {
+                        String statusx = "";
+                        // A league is listed only if at least one of its matches is "not_started".
+                        // The last such status wins, but every match has the same value, so
+                        // statusx is only a non-empty flag.
+                        foreach (var v1 in v.matchmodeldetails)
+                        {
+                            if (v1.status == "not_started") statusx = v1.status;
+                        }
+
+                        if (statusx != "")
+                        {
+                            MyArrayGroupedX grup = new MyArrayGroupedX()
+                            {
+                                leagueId = v.leagueId,
+                                leagueName = v.leagueName
+                            };
+
+                            // This list is replaced for every listed league and is never filled,
+                            // so it holds nothing between leagues.
+                            lastModel1 = new List<MatchmodeldetailGrouped>();
+
+                            string statusnew = "";
+                            string scoreHome = "";
+                            string scoreAway = "";
+
+                            // The status branches below set the label and scores for every match,
+                            // but only "not_started" rows are added. For those rows, time is
+                            // always the match's kick-off time and both scores are empty.
+                            foreach (var vSubList in v.matchmodeldetails)
+                            {
+                                statusnew = AppResources.ERT_ERTELENDİ;
+                                scoreHome = "";
+                                scoreAway = "";
+                                if (vSubList.status == "postponed")
+                                {
+                                    statusnew = AppResources.ERT_ERTELENDİ;
+                                    scoreHome = "";
+                                    scoreAway = "";
+                                }
+
+                                if (vSubList.status == "not_started")
+                                {
+                                    statusnew = vSubList.time;
+                                    scoreHome = "";
+                                    scoreAway = "";
+                                }
+
+                                if (vSubList.status == "closed")
+                                {
+                                    statusnew = AppResources.KAP_KAPATILDI;
+                                    scoreHome = "";
+                                    scoreAway = "";
+                                }
+
+                                if (vSubList.status == "ended")
+                                {
+                                    statusnew = AppResources.MS_MAC_SONUCU;
+                                    scoreHome = vSubList.scoreHome;
+                                    scoreAway = vSubList.scoreAway;
+                                }
+
+                                if (vSubList.status == "canceled")
+                                {
+                                    statusnew = AppResources.IPT_IPTAL_EDILDI;
+                                    scoreHome = "";
+                                    scoreAway = "";
+                                }
+
+                                // The colour toggles for every match seen, including ones that are
+                                // skipped, and sayi is never reset between leagues. The stripe
+                                // pattern therefore continues across group boundaries, and two
+                                // visible rows in a row can share a colour. For example, with
+                                // matches not_started, ended, not_started, the visible rows get
+                                // grey and grey.
+                                switch (sayi)
+                                {
+                                    case 1:
+                                        colorcode = "#d1d8e0";
+                                        sayi = 2;
+                                        break;
+                                    case 2:
+                                        colorcode = "#FFFFFF";
+                                        sayi = 1;
+                                        break;
+                                }
+
+                                if (vSubList.status == "not_started")
+                                {
+                                    grup.Add(new MatchmodeldetailGroupedX()
+                                    {
+                                        homeName = vSubList.homeName,
+                                        awayName = vSubList.awayName,
+                                        scoreHome = scoreHome,
+                                        scoreAway = scoreAway,
+                                        eventId = vSubList.eventId,
+                                        isIddaaLive = vSubList.isIddaaLive,
+                                        time = statusnew,
+                                        isIddaa = vSubList.isIddaa,
+                                        homeId = vSubList.homeId,
+                                        awayId = vSubList.awayId,
+                                        itembgcolorhex = colorcode
+                                    });
+                                }
+                            }
+
+                            BDailySummaries.Add(grup);
+                        }
+                    }
+
+                    // The ItemsSource is set again after each load so that a search-filtered list
+                    // is replaced by the full collection.
+                    dailyFList.ItemsSource = BDailySummaries;
+                }
+            }
+            catch (Exception ex)
+            {
+            }
+            finally
+            {
+                IsBusy = false;
+            }
+        }
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            // Returning from a simulation page hides the loading overlay that the tap handler
+            // started.
+            viewModel.Stop();
+            animationview.StopAnimation();
+            // While the first load has produced no groups, the page shows as busy.
+            if (BDailySummaries.Count == 0) IsBusy = true;
+        }
+
+        private void Entry_TextChanged(object sender, TextChangedEventArgs e)
+        {
+            dailyFList.BeginRefresh();
+            // An empty or whitespace-only search brings back the full collection.
+            if (string.IsNullOrWhiteSpace(e.NewTextValue))
+                (dailyFList.ItemsSource) = BDailySummaries;
+            else
+            {
+                ObservableCollection<MyArrayGroupedX> lst = new ObservableCollection<MyArrayGroupedX>();
+
+                // Only leagues with at least one matching team are kept. The match is a
+                // case-insensitive substring test on the home or away name.
+                foreach (MyArrayGroupedX tr in BDailySummaries.Where(MyArrayGrouped =>
+                    MyArrayGrouped.Any(xr =>
+                        xr.homeName.ToLower().Contains(e.NewTextValue.ToLower()) ||
+                        xr.awayName.ToLower().Contains(e.NewTextValue.ToLower()))))
+                {
+                    // New group objects are built so the full collection is not changed. The match
+                    // items themselves are shared with it, not copied.
+                    MyArrayGroupedX grup = new MyArrayGroupedX();
+                    grup.leagueId = tr.leagueId;
+                    grup.SrLeagueId = tr.SrLeagueId;
+                    grup.leagueName = tr.leagueName;
+
+                    // The same test is run again here so that a kept league shows only its
+                    // matching rows, not all of them.
+                    foreach (MatchmodeldetailGroupedX item in tr)
+                    {
+                        if (item.homeName.ToLower().Contains(e.NewTextValue.ToLower()) ||
+                            item.awayName.ToLower().Contains(e.NewTextValue.ToLower()))
+                        {
+                            grup.Add(item);
+                        }
+                    }
+
+                    lst.Add(grup);
+                }
+
+                dailyFList.ItemsSource = lst;
+            }
+
+            dailyFList.EndRefresh();
+        }
+
+        private async void tappedDailyA_Tapped(object sender, EventArgs e)
+        {
+            // The overlay and animation start before the network checks, so the user sees progress
+            // while the switch and the video are checked.
+            viewModel.Start();
+            animationview.PlayAnimation();
+            BindableObject bindabletap = (BindableObject) sender;
+            MatchmodeldetailGroupedX item = (MatchmodeldetailGroupedX) bindabletap.BindingContext;
+
+            // eventId is expected to have at least three ':'-separated parts. The third part names
+            // the video file.
+            string[] splitted = item.eventId.Split(':');
+            try
+            {
+                //Status Kontrol
+                HttpClient clientSt = new HttpClient();
+                // This JSON works as a remote switch. Any failure to fetch or parse it ends in the
+                // outer catch, which opens the generated simulation.
+                var responsedSt = await clientSt.GetStringAsync("http://images.matchcenter.example/images/simulation.json");
+
+                var responseStatus = JsonConvert.DeserializeObject<RootStatus>(responsedSt);
+
+                // Only a Status of exactly "1" allows the video path. Any other value, or a
+                // missing one, falls back to the generated simulation.
+                if (responseStatus.Status == "1")
+                {
+                    try
+                    {
+                        HttpClient client = new HttpClient();
+                        var response = await client.GetAsync("https://simulation.matchcenter.example/" + splitted[2] + ".mp4");
+                        // Only a 404 means that no video exists. Any other response status,
+                        // including other errors, still opens the video page.
+                        if (response.StatusCode == System.Net.HttpStatusCode.NotFound)
+                        {
+                            Navigation.PushAsync(new SimulateAnimationPage(
+                                item.homeId,
+                                item.awayId,
+                                item.homeName,
+                                item.awayName));
+                        }
+                        else
+                        {
+                            // Video playback has separate iOS and Android pages. Any platform that
+                            // is not iOS gets the Android page.
+                            if (Device.RuntimePlatform == "iOS")
+                                Navigation.PushAsync(new NewSimulationAnimationPage(splitted[2]));
+                            else
+                                Navigation.PushAsync(new NewSimulationAnimationPageAndroid(splitted[2]));
+                        }
+                    }
+                    catch (Exception fd)
+                    {
+                        Navigation.PushAsync(new SimulateAnimationPage(
+                            item.homeId,
+                            item.awayId,
+                            item.homeName,
+                            item.awayName));
+                    }
+                }
+                else
+                {
+                    Navigation.PushAsync(new SimulateAnimationPage(
+                        item.homeId,
+                        item.awayId,
+                        item.homeName,
+                        item.awayName));
+                }
+            }
+            catch (Exception fde)
+            {
+                Navigation.PushAsync(new SimulateAnimationPage(
+                    item.homeId,
+                    item.awayId,
+                    item.homeName,
+                    item.awayName));
+            }
+        }
+
+        /// <summary>
+        /// The page may be shown either modally or on the navigation stack. A modal pop is tried
+        /// first, and if it throws, a normal pop is used.
+        /// </summary>
+        private async void simulationClose_Clicked(object sender, EventArgs e)
+        {
+            try
+            {
+                await Navigation.PopModalAsync();
+            }
+            catch (Exception ex)
+            {
+                await Navigation.PopAsync();
+            }
+        }
+    }
+}

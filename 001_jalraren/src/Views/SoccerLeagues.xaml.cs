@@ -1,0 +1,68 @@
+using System;
+using System.Net.Http;
+using System.Threading.Tasks;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using jalraren.Models;
+using jalraren.Models.MainLeagues;
+using jalraren.Views.NavigationPages;
+using jalraren.ViewModels;
+using Newtonsoft.Json;
+
+namespace jalraren.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class SoccerLeagues : ContentPage
+    {
+
+        SoccerLeaguesView viewModel;
+        public SoccerLeagues()
+        {
+            InitializeComponent();
+            NavigationPage.SetBackButtonTitle(this, jalraren.Resources.AppResources.GERI);
+            // Not awaited: the constructor returns before the list arrives, and the rows appear
+            // later once ItemsSource is set.
+            this.ExecuteLoadSoccerMainLeaguesCommand();
+            this.Title = jalraren.Resources.AppResources.PUAN_DURUMU;
+        }
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+
+        }
+
+        async Task ExecuteLoadSoccerMainLeaguesCommand()
+        {
+            IsBusy = true;
+            try
+            {
+                HttpClient client = new HttpClient();
+                // A network or parse failure is caught below and leaves the list empty, with no
+                // retry.
+                var request = JsonConvert.DeserializeObject<RootMainLeague>(await client.GetStringAsync("https://api.sportsleagues.example/api/MainLeagues/AllMainList"));
+                if (request != null)
+                {
+                    AuthorsCollectionView.ItemsSource = request.Value.mainLeagues;                   
+                }
+            }
+            catch (Exception)
+            {       
+             
+            }
+            finally
+            {
+                // Runs on success and on failure, so the page never stays marked busy.
+                IsBusy = false;
+            }
+        }
+
+        async void TapGestureRecognizer_Tapped(System.Object sender, System.EventArgs e)
+        {
+            // Sender is the tapped row's StackLayout, whose BindingContext is the MainLeague item
+            // from ItemsSource, so the cast holds only while rows are bound to MainLeague objects.
+            var mainLeague = (MainLeague)((BindableObject)sender).BindingContext;
+            NavigationPage.SetBackButtonTitle(this, jalraren.Resources.AppResources.GERI);
+            await Navigation.PushAsync(new PointTablesPage(new ViewModels.PointTableView(mainLeague)));
+        }
+    }
+}

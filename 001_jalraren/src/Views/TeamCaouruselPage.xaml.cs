@@ -1,0 +1,119 @@
+using jalraren.Models;
+using System;
+using System.Threading.Tasks;
+using Xamarin.Forms;
+using SignalRChat.Mobile.Services;
+using jalraren.Models.MatchDetailInMatchModel;
+using jalraren.Models.Customh2hModel;
+using jalraren.Resources;
+using static jalraren.Models.SoccerTeamSeasonalStatModel;
+using System.Net.Http;
+using Newtonsoft.Json;
+using System.Globalization;
+using jalraren.Models.TeamProfileModel;
+
+namespace jalraren.Views
+{
+    public partial class TeamCaouruselPage : ContentPage
+    {
+        /// <summary>
+        /// Loads one team's season statistics for a league, fills the team and player lists, and
+        /// binds them to the two list views.
+        /// </summary>
+        public async Task ExecuteTeamSeasonStatisticCommand(string LeagueId,string TeamId)
+        {
+            try
+            {
+                HttpClient client = new HttpClient();
+                // Keeps only the part of the UI culture name before the first hyphen, so "tr-TR"
+                // becomes "tr"; a name without a hyphen is used whole.
+                string lang = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                var content = JsonConvert.DeserializeObject<RootSeasonStat>(await client.GetStringAsync("https://api.footballstats.example/api/SoccerV2/TeamSeasonStatistics/" + lang + "?season="+LeagueId+"&team="+TeamId));
+                // A null Value is treated as a service-side failure, and the else branch shows the
+                // service's ErrorMessage instead.
+                if (content.Value != null)
+                {
+                    if (content.Value.competitor.statistics != null)
+                    {
+                        // Team rows hard-code alternating colours starting with #d1d8e0, so
+                        // inserting or removing a row means swapping the colours of every row
+                        // below it.
+                        lastTeamStatistics.Add(new teamStatistics { item = AppResources.MAC, itemvalue = content.Value.competitor.statistics.matches_played.ToString(), itembgcolor = "#d1d8e0" });
+                        // Shown as "on target/total", e.g. 5 on target of 12 shots gives "5/12".
+                        lastTeamStatistics.Add(new teamStatistics { item = AppResources.TOPLAM_SUT, itemvalue = content.Value.competitor.statistics.shots_on_target.ToString() + "/" + content.Value.competitor.statistics.shots_total.ToString(), itembgcolor = "#FFFFFF" });
+                        lastTeamStatistics.Add(new teamStatistics { item = AppResources.SARI_KART, itemvalue = content.Value.competitor.statistics.yellow_cards.ToString(), itembgcolor = "#d1d8e0" });
+                        lastTeamStatistics.Add(new teamStatistics { item = AppResources.KIRMIZI_KART, itemvalue = content.Value.competitor.statistics.red_cards.ToString(), itembgcolor = "#FFFFFF" });
+                        lastTeamStatistics.Add(new teamStatistics { item = AppResources.GOL, itemvalue = content.Value.competitor.statistics.goals_scored.ToString(), itembgcolor = "#d1d8e0" });
+                        lastTeamStatistics.Add(new teamStatistics { item = AppResources.GOL_ILK_YARI, itemvalue = content.Value.competitor.statistics.goals_scored_first_half.ToString(), itembgcolor = "#FFFFFF" });
+                        lastTeamStatistics.Add(new teamStatistics { item = AppResources.GOL_IKINCI_YARI, itemvalue = content.Value.competitor.statistics.goals_scored_second_half.ToString(), itembgcolor = "#d1d8e0" });
+                        lastTeamStatistics.Add(new teamStatistics { item = AppResources.GOL_KAFA, itemvalue = content.Value.competitor.statistics.goals_by_head.ToString(), itembgcolor = "#FFFFFF" });
+                        lastTeamStatistics.Add(new teamStatistics { item = AppResources.GOL_AYAK, itemvalue = content.Value.competitor.statistics.goals_by_foot.ToString(), itembgcolor = "#d1d8e0" });
+                        lastTeamStatistics.Add(new teamStatistics { item = AppResources.OFSAYT, itemvalue = content.Value.competitor.statistics.offsides.ToString(), itembgcolor = "#FFFFFF" });
+                        lastTeamStatistics.Add(new teamStatistics { item = AppResources.GOL_KACAN, itemvalue = content.Value.competitor.statistics.goals_conceded.ToString(), itembgcolor = "#d1d8e0" });
+                        lastTeamStatistics.Add(new teamStatistics { item = AppResources.GOL_KACAN_ILK_YARI, itemvalue = content.Value.competitor.statistics.goals_conceded_first_half.ToString(), itembgcolor = "#FFFFFF" });
+                        lastTeamStatistics.Add(new teamStatistics { item = AppResources.GOL_KACAN_IKINCI_YARI, itemvalue = content.Value.competitor.statistics.goals_conceded_second_half.ToString(), itembgcolor = "#d1d8e0" });
+                        lastTeamStatistics.Add(new teamStatistics { item = AppResources.PENALTI_KACAN, itemvalue = content.Value.competitor.statistics.penalties_missed.ToString(), itembgcolor = "#FFFFFF" });
+                    }
+                    if (content.Value.competitor.players != null)
+                    {
+                        // Player rows alternate colours starting with #d1d8e0, matching the first
+                        // team row: players 1, 3 and 5 are grey and players 2 and 4 are white.
+                        int order = 1;
+                        string bgcolor = "#d1d8e0";
+                        foreach (var player in content.Value.competitor.players)
+                        {
+                            switch (order)
+                            {
+                                case 1:bgcolor = "#d1d8e0";order = 2;break;
+                                case 2:bgcolor = "#FFFFFF";order = 1;break;
+                            }
+                            lastPlayerStatistics.Add(new playerStatistic { playerId=player.id,playerName=player.name,playermatchplayed=player.statistics.matches_played.ToString(),playerassist=player.statistics.assists.ToString(),playergoal=player.statistics.goals_scored.ToString(),playergoalbyhead=player.statistics.goals_by_head.ToString(),playergoalbypenalty=player.statistics.goals_by_penalty.ToString(),playeryellow=player.statistics.yellow_cards.ToString(),playerredcard=player.statistics.red_cards.ToString(),itembgcolor=bgcolor});
+                        }
+                        
+                    }
+                    // Both lists are bound even when statistics or players were null, so each list
+                    // shows whatever was added to it.
+                    teamplayerstatisticLst.ItemsSource = lastPlayerStatistics;
+                    teamstatisticLst.ItemsSource = lastTeamStatistics;
+                }
+                else
+                {
+                    
+
+                    // The alert task is discarded, so the method returns without waiting for the
+                    // user to dismiss it.
+                    _ = DisplayAlert(AppResources.HATA,content.ErrorMessage.ToString(), AppResources.TAMAM);
+                       
+                    return;
+                }
+            }
+            catch (Exception exception)
+            {
+                // Any failure, whether network, JSON or a null member, ends here and shows only
+                // the generic data-error text.
+                _ = DisplayAlert(AppResources.HATA, AppResources.VERI_HATA, AppResources.TAMAM);
+               
+                return;
+            }
+        }
+
+        private async void tappedH2h_Tapped(object sender, EventArgs e)
+        {
+            var obj = (Customh2hMatchModel)((BindableObject)sender).BindingContext;
+        }
+        private void tableviewTeamProfile_PositionChanging(object sender, Xam.Plugin.TabView.PositionChangingEventArgs e)
+        {
+        }
+        
+        private async void TapGestureRecognizer_Tapped(object sender, EventArgs e)
+        {
+            // The tapped row's BindingContext must be a playerStatistic, or this cast throws.
+            var obj = (playerStatistic)((BindableObject)sender).BindingContext;
+            await Navigation.PushAsync(new PlayerCaouruselPage(obj.playerId, obj.playerName));
+        }
+        private void TapGestureRecognizer_Tapped_1(object sender, EventArgs e)
+        {
+            
+        }
+    }
+}

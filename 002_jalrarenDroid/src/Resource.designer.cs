@@ -1,0 +1,17 @@
+#pragma warning disable 1591
+
+namespace jalraren.Droid {
+    
+    
+    /// <summary>
+    ///  Clase de acceso a todos los recursos diseñados
+    ///  </summary>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "13.2.2.120")]
+    public partial class Resource {
+        
+        static Resource() {
+            global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+        }
+    }
+}
+#pragma warning restore 1591
