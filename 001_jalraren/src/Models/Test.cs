@@ -10,6 +10,10 @@ namespace jalraren.Models
         public List<Announcement> Announcements { get; set; }
     }
 
+    public class Announcement
+    {
+    }
+
     public class RootTest
     {
         public ValueTest Value { get; set; }

@@ -508,6 +508,12 @@ namespace jalraren.Resources {
             }
         }
         
+        internal static string ERROR_MESSAGE {
+            get {
+                return ResourceManager.GetString("ERROR_MESSAGE", resourceCulture);
+            }
+        }
+        
         internal static string ERT_ERTELENDİ {
             get {
                 return ResourceManager.GetString("ERT_ERTELENDİ", resourceCulture);
@@ -1054,6 +1060,12 @@ namespace jalraren.Resources {
             }
         }
         
+        internal static string KIRMIZI_KARTLAR {
+            get {
+                return ResourceManager.GetString("KIRMIZI_KARTLAR", resourceCulture);
+            }
+        }
+        
         internal static string KK_KENDI_KALESINE {
             get {
                 return ResourceManager.GetString("KK_KENDI_KALESINE", resourceCulture);
@@ -1294,6 +1306,12 @@ namespace jalraren.Resources {
             }
         }
         
+        internal static string NO_BALANCEPROBLEM {
+            get {
+                return ResourceManager.GetString("NO_BALANCEPROBLEM", resourceCulture);
+            }
+        }
+        
         internal static string NUMARA {
             get {
                 return ResourceManager.GetString("NUMARA", resourceCulture);
@@ -1492,6 +1510,12 @@ namespace jalraren.Resources {
             }
         }
         
+        internal static string SARI_KARTLAR {
+            get {
+                return ResourceManager.GetString("SARI_KARTLAR", resourceCulture);
+            }
+        }
+        
         internal static string SAVUNMA_RIBAUNDU {
             get {
                 return ResourceManager.GetString("SAVUNMA_RIBAUNDU", resourceCulture);
@@ -1642,6 +1666,12 @@ namespace jalraren.Resources {
             }
         }
         
+        internal static string SUT {
+            get {
+                return ResourceManager.GetString("SUT", resourceCulture);
+            }
+        }
+        
         internal static string TAC_ATISI {
             get {
                 return ResourceManager.GetString("TAC_ATISI", resourceCulture);
@@ -1687,6 +1717,12 @@ namespace jalraren.Resources {
         internal static string TD_TEKNIK_DIREKTOR {
             get {
                 return ResourceManager.GetString("TD_TEKNIK_DIREKTOR", resourceCulture);
+            }
+        }
+        
+        internal static string TEAMS {
+            get {
+                return ResourceManager.GetString("TEAMS", resourceCulture);
             }
         }
         
@@ -1741,6 +1777,12 @@ namespace jalraren.Resources {
         internal static string TOP_KAYBI {
             get {
                 return ResourceManager.GetString("TOP_KAYBI", resourceCulture);
+            }
+        }
+        
+        internal static string TOP_OYNAMA {
+            get {
+                return ResourceManager.GetString("TOP_OYNAMA", resourceCulture);
             }
         }
         

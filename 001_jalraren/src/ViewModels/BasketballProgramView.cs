@@ -1,3 +1,4 @@
+using jalraren.Helpers;
 using jalraren.Models;
 using jalraren.Models.IddaaProgram;
 using Newtonsoft.Json;

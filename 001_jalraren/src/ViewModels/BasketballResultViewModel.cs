@@ -1,3 +1,4 @@
+using jalraren.Helpers;
 using jalraren.Models;
 using jalraren.Models.LiveSummariesItem;
 using Newtonsoft.Json;

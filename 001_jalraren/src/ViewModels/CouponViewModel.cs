@@ -8,8 +8,7 @@ using Newtonsoft.Json;
 using System.Threading.Tasks;
 using jalraren.Helpers;
 using jalraren.Models.AuthorsItems;
-using jalraren.Models.CouponItem;
-using jalraren.Models.CouponWebsite;
+using static jalraren.Models.CouponItem;
 
 namespace jalraren.ViewModels
 {

@@ -1,5 +1,5 @@
 using jalraren.Models;
-using jalraren.Models.TopListItems;
+using static jalraren.Models.TopListItems;
 using Newtonsoft.Json;
 using System;
 using System.Collections.ObjectModel;

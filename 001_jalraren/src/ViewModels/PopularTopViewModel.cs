@@ -1,5 +1,5 @@
 using jalraren.Models;
-using jalraren.Models.TopListItems;
+using static jalraren.Models.TopListItems;
 using Newtonsoft.Json;
 using System;
 using System.Collections.ObjectModel;
@@ -12,10 +12,16 @@ namespace jalraren.ViewModels
 {
     /// <summary>
     /// View model for the dropping-odds lists; both loaders fill the same TopListItems collection,
-    /// so whichever runs last decides what the screen shows.
+    /// so whichever runs last decides what the screen shows. The under/over and valuable-odds view
+    /// models reuse it with their own list name.
     /// </summary>
     public class PopularTopViewModel : BaseViewModel
     {
+        /// <summary>
+        /// The MostLists list read by the loaders: today's list is MostLists/{ListName}, yesterday's
+        /// MostLists/Last{ListName}.
+        /// </summary>
+        protected string ListName = "DownOdds";
 
         public ObservableCollection<TopListL> TopListItems { get; set; }
         public Command LoadTopList { get; set; }
@@ -47,7 +53,7 @@ namespace jalraren.ViewModels
                 // Only the language part of the culture is sent, e.g. "tr-TR" becomes "tr"; an
                 // invariant culture yields an empty segment.
                 string _lang = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0].ToString();
-                var _result = await httpClient.GetStringAsync("https://api.example/api/MostLists/DownOdds/" + _lang);
+                var _result = await httpClient.GetStringAsync("https://api.example/api/MostLists/" + ListName + "/" + _lang);
                 RootTopListL myDeserializedClass = JsonConvert.DeserializeObject<RootTopListL>(_result);
 
                 // Declared outside the loop, so a status other than "1", "2" or "3" keeps the
@@ -99,7 +105,7 @@ namespace jalraren.ViewModels
 
 
         /// <summary>
-        /// Same as ExecuteLoadItemsCommand but reads the LastDownOdds endpoint; changes to row
+        /// Same as ExecuteLoadItemsCommand but reads the Last{ListName} endpoint; changes to row
         /// mapping must be made in both.
         /// </summary>
         async public Task ExecuteLoadLastItemsCommand()
@@ -116,7 +122,7 @@ namespace jalraren.ViewModels
 
                 string _lang = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0].ToString();
                 // Language is the culture prefix only, e.g. "en-GB" sends "en".
-                var _result = await httpClient.GetStringAsync("https://api.example/api/MostLists/LastDownOdds/" + _lang);
+                var _result = await httpClient.GetStringAsync("https://api.example/api/MostLists/Last" + ListName + "/" + _lang);
                 RootTopListL myDeserializedClass = JsonConvert.DeserializeObject<RootTopListL>(_result);
                 // Shared across rows: an unmapped status inherits the previous row's colour.
                 string _matchOdd = "";

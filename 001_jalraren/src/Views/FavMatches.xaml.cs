@@ -1,6 +1,6 @@
 using jalraren.Helper;
 using jalraren.Models.GroupedMatchesModel;
-using jalraren.Models.NewGroupedMatchModel;
+using static jalraren.Models.NewGroupedMatchModel;
 using jalraren.Resources;
 using jalraren.ViewModels;
 using Newtonsoft.Json;

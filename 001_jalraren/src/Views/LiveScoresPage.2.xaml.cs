@@ -7,7 +7,7 @@ using System.Text;
 using Newtonsoft.Json;
 using jalraren.Helper;
 using jalraren.Models.MainLeagues;
-using jalraren.Models.NewGroupedMatchModel;
+using static jalraren.Models.NewGroupedMatchModel;
 using jalraren.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -6,18 +6,19 @@ using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 using System.Timers;
-using jalraren.Controls;
 using jalraren.Models.GroupedMatchesModel;
 using jalraren.Models.MainLeagues;
-using jalraren.Models.NewGroupedMatchModel;
+using static jalraren.Models.NewGroupedMatchModel;
 using jalraren.Resources;
 using jalraren.ViewModels;
 using Newtonsoft.Json;
 using Plugin.DeviceInfo;
 using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
 
 namespace jalraren.Views
 {
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class LiveScoresPage : ContentPage
     {
         /// <summary>
@@ -28,6 +29,11 @@ namespace jalraren.Views
         public LiveScoresPage()
         {
             this.InitializeComponent();
+            // One league header (.4) and one match row (.5) serve both sports' lists.
+            dailyFList.GroupHeaderTemplate = LeagueHeaderTemplate();
+            dailyFList.ItemTemplate = CreateLiveScoreItemTemplate();
+            dailyBList.GroupHeaderTemplate = LeagueHeaderTemplate();
+            dailyBList.ItemTemplate = CreateLiveScoreItemTemplate();
             setSoccerIcon();
             NavigationPage.SetBackButtonTitle(this, AppResources.GERI);
             timerstate = "ON";

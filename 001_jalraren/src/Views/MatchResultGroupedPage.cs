@@ -1,6 +1,6 @@
 using jalraren.Models;
 using jalraren.Models.MainLeagues;
-using jalraren.Models.NewGroupedMatchModel;
+using static jalraren.Models.NewGroupedMatchModel;
 using jalraren.Resources;
 using jalraren.ViewModels;
 using Lottie.Forms;

@@ -1,17 +1,13 @@
-using jalraren.Interfaces;
 using jalraren.Models;
 using jalraren.Services;
 using FFImageLoading;
-using FFImageLoading.Transformations;
 using MarcTron.Plugin;
-using MarcTron.Plugin.Controls;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace jalraren.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NewCouruselViewTest : ContentPage
     {
         /// <summary>

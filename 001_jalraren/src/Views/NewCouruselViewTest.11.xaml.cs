@@ -7,6 +7,8 @@ namespace jalraren.Views
     {
         private sealed partial class vz
         {
+            internal NewCouruselViewTest root;
+
             /// <summary>
             /// Builds one row cell for the match list; called once per realised cell, so every view
             /// and binding here belongs to that single cell.

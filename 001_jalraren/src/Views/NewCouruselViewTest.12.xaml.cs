@@ -5,8 +5,6 @@ using Xamarin.Forms.Xaml;
 namespace jalraren.Views {
     
     
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-    [XamlFilePath("Views\\NewCouruselViewTest.xaml")]
     public partial class NewCouruselViewTest : ContentPage {
     }
 }

@@ -2,6 +2,7 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Plugin.MtAdmob;
+using static jalraren.Models.SeasonTables;
 
 namespace jalraren.Views
 {
@@ -14,8 +15,8 @@ namespace jalraren.Views
         /// </summary>
         async void standingTeamDetail_Tapped(object sender, EventArgs e)
         {
-            var s = (sender as View).BindingContext as ligList;
-            await Navigation.PushAsync(new Views.MatchDetailsViewTest());
+            var s = (sender as View).BindingContext as BasicSeasonTableLast;
+            await Navigation.PushAsync(new TeamCaouruselPage(s.id, s.Team, seasonId, groupId));
         }
 
         DataTemplate CreateStandingItemTemplate()

@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace jalraren.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NewCouruselViewTest : ContentPage
     {
 		/// <summary>

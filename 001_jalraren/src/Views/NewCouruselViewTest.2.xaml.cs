@@ -3,9 +3,8 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Runtime.CompilerServices;
 using System.Timers;
-using jalraren.Helpers;
 using jalraren.Models;
-using jalraren.Models.SeasonTables;
+using static jalraren.Models.SeasonTables;
 using jalraren.Resources;
 using jalraren.Services;
 using jalraren.ViewModels;
@@ -15,7 +14,6 @@ using Xam.Plugin.TabView;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
 using Xamarin.Forms.Xaml;
-using AllLine = jalraren.Models.SoccerEventLineupModel.AllLine;
 using Channel = jalraren.Models.SoccerEventLineupModel.Channel;
 
 namespace jalraren.Views

@@ -1,12 +1,9 @@
 using jalraren.Models;
-using jalraren.Parser;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using ffTrans = FFImageLoading.Transformations;
 
 namespace jalraren.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NewCouruselViewTest : ContentPage
     {
         /// <summary>

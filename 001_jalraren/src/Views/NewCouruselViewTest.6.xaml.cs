@@ -7,6 +7,8 @@ namespace jalraren.Views
     {
         private sealed partial class vs
         {
+            internal NewCouruselViewTest root;
+
             /// <summary>
             /// Builds one ViewCell per list item; every binding path resolves against the item set
             /// as the cell's BindingContext, so renaming a property on the item type silently

@@ -1,14 +1,11 @@
 namespace jalraren.Views
 {
-    using jalraren.HelperModel;
-    using jalraren.Model;
     using jalraren.Resources;
     using Plugin.Connectivity;
 
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
 
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NewCouruselViewTest : ContentPage
     {
         private static DataTemplate CreateSubstitutesHeaderTemplate()

@@ -2,7 +2,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace jalraren.Views {
-    [XamlCompilation (XamlCompilationOptions.Compile)]
     public partial class NewCouruselViewTest : ContentPage {
 
         /// <summary>

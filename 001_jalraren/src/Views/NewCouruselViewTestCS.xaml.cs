@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 using FFImageLoading.Forms;
 namespace jalraren.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NewCouruselViewTest : ContentPage
     {
         /// <summary>

@@ -3,7 +3,7 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using System.Globalization;
 using Newtonsoft.Json;
-using jalraren.Models.NewGroupedMatchModel;
+using static jalraren.Models.NewGroupedMatchModel;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using jalraren.Resources;

@@ -1,4 +1,4 @@
-using jalraren.Models.NewGroupedMatchModel;
+using static jalraren.Models.NewGroupedMatchModel;
 using jalraren.Resources;
 using jalraren.ViewModels;
 using Microsoft.AspNet.SignalR.Client;

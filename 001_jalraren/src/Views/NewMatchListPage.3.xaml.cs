@@ -1,8 +1,6 @@
-using jalraren.API;
 using jalraren.Models;
 using jalraren.Models.GroupedMatchesModel;
-using jalraren.Models.NewGroupedMatchModel;
-using jalraren.Models.NewMobileMatchModel;
+using static jalraren.Models.NewGroupedMatchModel;
 using jalraren.ViewModels;
 using Newtonsoft.Json;
 using System;

@@ -1,6 +1,5 @@
 using jalraren.Models;
-using jalraren.Models.NewGroupedMatchModel;
-using jalraren.Models.NewMatchModel;
+using static jalraren.Models.NewGroupedMatchModel;
 using jalraren.Services;
 using jalraren.ViewModels;
 using Newtonsoft.Json;

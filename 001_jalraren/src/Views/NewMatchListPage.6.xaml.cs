@@ -1,8 +1,7 @@
 using jalraren.Models;
 using jalraren.Models.MainLeagues;
-using jalraren.Models.NewGroupedMatchModel;
+using static jalraren.Models.NewGroupedMatchModel;
 using jalraren.Resources;
-using jalraren.Services.ServiceRepositoryNew;
 using jalraren.ViewModels;
 using Plugin.MtAdmob;
 using System;

@@ -1,8 +1,6 @@
 using jalraren.Models;
-using jalraren.Models.NewGroupedMatchModel;
+using static jalraren.Models.NewGroupedMatchModel;
 using jalraren.ViewModels;
-using MTAdmob;
-using MTAdmob.Interfaces;
 using Newtonsoft.Json;
 using Plugin.Connectivity;
 using Rg.Plugins.Popup.Services;

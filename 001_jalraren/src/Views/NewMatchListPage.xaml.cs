@@ -57,6 +57,9 @@ namespace jalraren.Views
         public NewMatchListPage()
         {
             InitializeComponent();
+            // The league header (.7) and the match row (.8) are built in code.
+            matchList.GroupHeaderTemplate = (DataTemplate)LoadDataTemplate();
+            matchList.ItemTemplate = new DataTemplate(LoadMatchItemTemplate);
             // The list height is derived from the main page height minus a fixed offset per
             // platform, 160 on iOS and 150 elsewhere.
             if (Device.RuntimePlatform == "iOS")

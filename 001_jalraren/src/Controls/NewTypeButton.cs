@@ -1,0 +1,11 @@
+using Xamarin.Forms;
+
+namespace jalraren
+{
+    /// <summary>
+    /// The app's button; it behaves as a plain Button.
+    /// </summary>
+    public class NewTypeButton : Button
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace jalraren.Models
+{
+    public class Item
+    {
+        public string Id { get; set; }
+        public string Text { get; set; }
+        public string Description { get; set; }
+        public string Icon { get; set; }
+    }
+}
