@@ -13,7 +13,9 @@ namespace jalraren.Api
                     url = args[i + 1];
                 }
             }
-            ApiServer.Start(url).WaitForShutdown();
+            var app = ApiServer.Start(url);
+            Console.WriteLine("jalraren backend stand-in listening on " + string.Join(", ", app.Urls));
+            app.WaitForShutdown();
         }
     }
 }
