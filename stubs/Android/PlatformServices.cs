@@ -62,7 +62,7 @@ namespace Xamarin.Forms.Platform.Android
 
         public void OpenUriAction(Uri uri)
         {
-            Trace.WriteLine("browser: " + uri, "device");
+            Trace.WriteLine("browser " + uri, "device");
         }
 
         // Android's Handler.PostDelayed: the next run is scheduled after the callback returns true.
