@@ -379,7 +379,8 @@ namespace jalraren
                                 }
                                 else if (c.Type == "SoccerMainList")
                                 {
-                                    await Navigation.PushModalAsync(new NavigationPage(new LeaguesMainPage("")));
+                                    // The football league list (LeaguesMainPage in older code) is SoccerLeagues, as menu id 2.
+                                    await Navigation.PushModalAsync(new NavigationPage(new SoccerLeagues()));
                                 }
                                 else if (c.Type == "WinnersList")
                                 {

@@ -11,6 +11,10 @@ namespace jalraren
         public const string ListenConnectionString = "Endpoint=sb://notificationhub-namespace.servicebus.windows.net/;SharedAccessKeyName=DefaultListenSharedAccessSignature;SharedAccessKey=<listen-access-key>";
         public const string NotificationHubName = "<notification-hub-name>";
         public const string PackageName = "com.example.bettingnews";
+        // Read by the basketball league page's banner: whether pages show a banner ad, and the
+        // screen height it pads by.
+        public static bool pageBanner;
+        public static double screenHeight;
 
         public App()
         {

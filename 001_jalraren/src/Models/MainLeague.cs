@@ -8,6 +8,10 @@ namespace jalraren.Models.MainLeagues
         public int LeagueId { get; set; }
         public string LeagueFlag { get; set; }
         public string LeagueName { get; set; }
+        /// <summary>
+        /// "soccer" or "basketball": the basketball standings list shows the basketball ones.
+        /// </summary>
+        public string Sport { get; set; }
     }
 
     public class ValueMainLeague

@@ -89,6 +89,12 @@ namespace jalraren.Models
         {
             [JsonProperty("number")]
             public int Number { get; set; }
+
+            /// <summary>
+            /// Set only for cup rounds; league weeks leave it empty.
+            /// </summary>
+            [JsonProperty("cup_round_order")]
+            public string CupRoundOrder { get; set; }
         }
 
         public class Group

@@ -1,4 +1,4 @@
-using jalraren.Models.UserModel;
+using static jalraren.Models.UserModel;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -25,7 +25,7 @@ namespace jalraren.Views
         {
             InitializeComponent();
 
-            NavigationPage.SetBackButtonTitle(this, Resources.AppResources.GERI);
+            NavigationPage.SetBackButtonTitle(this, jalraren.Resources.AppResources.GERI);
 
 
             items = new ObservableCollection<UserBalanceHistory>();
@@ -34,17 +34,17 @@ namespace jalraren.Views
             islemlist = new List<string>();
             donemlist = new List<string>();
 
-            this.islemlist.Add(Resources.AppResources.TUM_ISLEMLER);
-            this.islemlist.Add(Resources.AppResources.OYUN_OYNAMA);
-            this.islemlist.Add(Resources.AppResources.PARA_YATIRMA);
+            this.islemlist.Add(jalraren.Resources.AppResources.TUM_ISLEMLER);
+            this.islemlist.Add(jalraren.Resources.AppResources.OYUN_OYNAMA);
+            this.islemlist.Add(jalraren.Resources.AppResources.PARA_YATIRMA);
             pckislem.ItemsSource = this.islemlist;
 
-            this.donemlist.Add(Resources.AppResources.SON_7_GUN);
-            this.donemlist.Add(Resources.AppResources.SON_15_GUN);
-            this.donemlist.Add(Resources.AppResources.SON_1_AY);
-            this.donemlist.Add(Resources.AppResources.SON_3_AY);
-            this.donemlist.Add(Resources.AppResources.SON_6_AY);
-            this.donemlist.Add(Resources.AppResources.SON_1_YIL);
+            this.donemlist.Add(jalraren.Resources.AppResources.SON_7_GUN);
+            this.donemlist.Add(jalraren.Resources.AppResources.SON_15_GUN);
+            this.donemlist.Add(jalraren.Resources.AppResources.SON_1_AY);
+            this.donemlist.Add(jalraren.Resources.AppResources.SON_3_AY);
+            this.donemlist.Add(jalraren.Resources.AppResources.SON_6_AY);
+            this.donemlist.Add(jalraren.Resources.AppResources.SON_1_YIL);
             pckdonem.ItemsSource = this.donemlist;
             // This call is not awaited, so CreateUI below runs on the still empty items; the list
             // fills only after the fetch completes and the picker indexes are set.

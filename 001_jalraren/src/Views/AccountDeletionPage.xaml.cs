@@ -1,4 +1,4 @@
-using jalraren.Models.DeactiveUserItems;
+using static jalraren.Models.DeactiveUserItems;
 using Newtonsoft.Json;
 using System;
 using System.Net.Http;
@@ -49,7 +49,7 @@ namespace jalraren.Views
                         testReturner = JsonConvert.DeserializeObject<RootDeactiveUser>(response);
                         if (testReturner != null)
                         {
-                            await DisplayAlert(Resources.AppResources.UYARI, Resources.AppResources.DELETEDACC, Resources.AppResources.TAMAM);
+                            await DisplayAlert(jalraren.Resources.AppResources.UYARI, jalraren.Resources.AppResources.DELETEDACC, jalraren.Resources.AppResources.TAMAM);
                             // Token and id are cleared only when Value reports IsActive true;
                             // otherwise the page stays open after the alert.
                             if (testReturner.Value.IsActive == true)
@@ -75,7 +75,7 @@ namespace jalraren.Views
         private async void TapGestureRecognizer_Tapped(object sender, EventArgs e)
         {
             var address = (sender as Label).Text;
-            await DisplayAlert(Resources.AppResources.UYARI, Resources.AppResources.DESTEK_MAIL_UYARI, Resources.AppResources.TAMAM);
+            await DisplayAlert(jalraren.Resources.AppResources.UYARI, jalraren.Resources.AppResources.DESTEK_MAIL_UYARI, jalraren.Resources.AppResources.TAMAM);
             Device.OpenUri(new Uri("mailto:" + address));
         }
     }

@@ -68,7 +68,7 @@ namespace jalraren.Views
         {
             // The tapped grid's BindingContext is the row's author item, set by the ListView
             // template.
-            AuthorMainItem.RootAuthorsing d = (AuthorMainItem.RootAuthorsing)((BindableObject)sender).BindingContext;
+            Models.AuthorMainItem.RootAuthorsing d = (Models.AuthorMainItem.RootAuthorsing)((BindableObject)sender).BindingContext;
             await Navigation.PushAsync(new AuthorsCouponsPage(new AuthorsCouponsModel(d)));
         }
 

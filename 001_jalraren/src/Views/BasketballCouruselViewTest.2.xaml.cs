@@ -9,6 +9,8 @@ namespace jalraren.Views
     {
         private sealed partial class bs
         {
+            internal BasketballCouruselViewTest root;
+
             /// <summary>
             /// Builds a fresh ViewCell on every call, so each row gets its own views and its own
             /// tap recognizer. It returns object so it can serve as a DataTemplate factory.

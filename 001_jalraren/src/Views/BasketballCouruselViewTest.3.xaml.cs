@@ -8,6 +8,8 @@ namespace jalraren.Views
     {
         private sealed partial class bt
         {
+            internal BasketballCouruselViewTest root;
+
             /// <summary>
             /// Builds one league-table row as a ViewCell; each call returns a new cell, so every
             /// row gets its own name scope and controls.

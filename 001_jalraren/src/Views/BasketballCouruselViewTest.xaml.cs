@@ -1,5 +1,5 @@
-using Plugin.InAppBilling;
-using Xam.Forms.VideoPlayer;
+using System;
+using jalraren.Models;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -7,6 +7,24 @@ namespace jalraren.Views
 {
     public partial class BasketballCouruselViewTest : ContentPage
     {
+        /// <summary>
+        /// A match row of the bs template opens that match.
+        /// </summary>
+        async void tappedH2h_Tapped(object sender, EventArgs e)
+        {
+            var item = (Customh2hModel.Customh2hMatchModel)((BindableObject)sender).BindingContext;
+            await Navigation.PushAsync(new NewBasketballCouruselView(item.eventId, "", "", "", "BASKETBALL", "", false));
+        }
+
+        /// <summary>
+        /// A standings row of the bt template opens that team.
+        /// </summary>
+        async void standingTeamDetail_Tapped(object sender, EventArgs e)
+        {
+            var item = (SeasonTables.BasicSeasonDetailTableLast)((BindableObject)sender).BindingContext;
+            await Navigation.PushAsync(new BasketballTeamDetails(item.id, item.Team, "", ""));
+        }
+
         private sealed partial class PeriodScoresTemplate
         {
             /// <summary>

@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 
 namespace jalraren.Views
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class BasketballEventDetails : ContentPage
 	{
 		private sealed partial class StandingsRowTemplate

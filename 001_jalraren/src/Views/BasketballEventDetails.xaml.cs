@@ -13,6 +13,8 @@ namespace jalraren.Views
         public BasketballEventDetails()
         {
             InitializeComponent();
+            lstEvents.ItemTemplate = new DataTemplate(CreateEventRowCell);
+            lstStandings.ItemTemplate = new DataTemplate(new StandingsRowTemplate().LoadDataTemplate);
         }
 
         /// <summary>

@@ -1,10 +1,7 @@
-using jalraren.Models;
 using jalraren.Resources;
-using jalraren.Services;
 using Lottie.Forms;
 using System;
 using Uri = System.Uri;
-using Xamarin.Essentials;
 using Xamarin.Forms;
 
 
@@ -15,10 +12,22 @@ namespace jalraren.Views
 
         private AnimationView animation;
 
-        public BasketballLeagueTable()
-        {
-            InitializeComponent();
-        }
+        private Grid loginGrid;
+        private ImageButton lblLogin;
+        private Image imgLeagueFlag;
+        private Label lblLeagueName;
+        private Picker pckGruplar;
+        private StackLayout standingselect;
+        private StackLayout header;
+        private Frame frmgeneral;
+        private Frame frmhome;
+        private Frame frmaway;
+        private Button btnAll;
+        private Button btnHome;
+        private Button btnAway;
+        private CollectionView CouponCollectionView;
+        private StackLayout teamAdversite;
+        private Image banner;
 
         private void InitializeComponent()
         {
@@ -330,8 +339,7 @@ namespace jalraren.Views
             CouponCollectionView = new CollectionView { BackgroundColor = Color.GhostWhite };
             Grid.SetRow(CouponCollectionView, 1);
             CouponCollectionView.SetBinding(ItemsView.ItemsSourceProperty, "BSeasonTable");
-            var rowTemplate = new StandingRowTemplate { root = this };
-            CouponCollectionView.ItemTemplate = new DataTemplate(rowTemplate.LoadDataTemplate);
+            CouponCollectionView.ItemTemplate = CreateLeagueRowTemplate();
             pageGrid.Children.Add(CouponCollectionView);
 
             teamAdversite = new StackLayout
@@ -376,86 +384,6 @@ namespace jalraren.Views
             pageGrid.Children.Add(banner);
 
             Content = pageGrid;
-        }
-
-        public void btnHome_Clicked(object sender, EventArgs e)
-        {
-            btnHome.ImageSource = "iconhomenewb.png";
-            btnAway.ImageSource = "awayicon.png";
-            btnAll.ImageSource = "alliconw.png";
-            // Blocks the UI thread until the standings call completes. The cast assumes the
-            // picker's selected item is a boxed int; with no selection it is null and the unboxing
-            // throws.
-            var result2 = ActivityController.BasketballTeamsCall((int)pckGruplar.SelectedItem).Result;
-
-            // With no home standings, the notice and banner replace the list and the previous rows
-            // stay bound underneath.
-            if (result2.HomeAwayPoints == null)
-            {
-                teamAdversite.IsVisible = true;
-                return;
-            }
-            teamAdversite.IsVisible = false;
-
-            // The whole result becomes the page's binding context, so the header label picks up
-            // its LeagueName.
-            this.BindingContext = result2;
-            BasketballPageViewModel viewModel = new BasketballPageViewModel();
-            viewModel.BSeasonTable = result2.HomeAwayPoints;
-            CouponCollectionView.ItemsSource = viewModel.BSeasonTable;
-        }
-
-        public void btnAway_Clicked(object sender, EventArgs e)
-        {
-            btnAway.ImageSource = "awayiconnew.png";
-            btnHome.ImageSource = "homeicon.png";
-            btnAll.ImageSource = "alliconw.png";
-            var result2 = ActivityController.BasketballTeamsCall((int)pckGruplar.SelectedItem).Result;
-
-            if (result2.AwayHomePoints == null)
-            {
-                teamAdversite.IsVisible = true;
-                return;
-            }
-            teamAdversite.IsVisible = false;
-
-            this.BindingContext = result2;
-            BasketballPageViewModel viewModel = new BasketballPageViewModel();
-            viewModel.BSeasonTable = result2.AwayHomePoints;
-            CouponCollectionView.ItemsSource = viewModel.BSeasonTable;
-
-        }
-
-        public void btnAll_Clicked(object sender, EventArgs e)
-        {
-            btnAll.ImageSource = "allicon.png";
-            btnAway.ImageSource = "awayicon.png";
-            btnHome.ImageSource = "homeicon.png";
-
-            // Unlike home and away, overall points have no null check, so the notice stays in
-            // whatever state the last filter left it.
-            var result2 = ActivityController.BasketballTeamsCall((int)pckGruplar.SelectedItem).Result;
-            this.BindingContext = result2;
-            BasketballPageViewModel viewModel = new BasketballPageViewModel();
-            viewModel.BSeasonTable = result2.Points;
-            CouponCollectionView.ItemsSource = viewModel.BSeasonTable;
-
-
-
-        }
-
-        public void TapGestureRecognizer_Tapped_2(object sender, EventArgs e)
-        {
-            String url = "https://www.newsportal.example";
-            // The returned task is not awaited, so a failure to open the browser goes unobserved
-            // here.
-            Browser.OpenAsync(new Uri(url), BrowserLaunchMode.External);
-        }
-
-        public void TapGestureRecognizer_Tapped_3(object sender, EventArgs e)
-        {
-            // Tapping anywhere in the picker row, including the arrow image, opens the picker.
-            pckGruplar.Focus();
         }
     }
 }

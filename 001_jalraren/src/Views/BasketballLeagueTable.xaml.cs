@@ -1,7 +1,7 @@
 using jalraren.Models.BasketballPointTableModel;
 using jalraren.Models.LeagueGroups;
 using jalraren.Models.MainLeagues;
-using jalraren.Models.SeasonTables;
+using static jalraren.Models.SeasonTables;
 using jalraren.Resources;
 using jalraren.ViewModels;
 using Newtonsoft.Json;

@@ -172,7 +172,7 @@ namespace jalraren.Views
                                 }
                             }
                             BBDailySummaries.Add(bahislist);
-                            int leagueselector = opt.leagueId;
+                            var leagueselector = opt.leagueId;
                         }
                     }
                     // ItemsSource is reassigned each load so that any active search filter from

@@ -9,7 +9,7 @@ namespace jalraren.Views
 
     public partial class BasketballTeamDetails : global::Xamarin.Forms.ContentPage
     {
-        private sealed partial class eq
+        private sealed partial class DailyItemTemplate
         {
             /// <summary>
             /// Builds one row cell per list item. Each call makes a fresh set of views, so no view

@@ -3,7 +3,7 @@ using Xamarin.Forms.Internals;
 
 namespace jalraren.Views {
     public partial class BasketballTeamDetails : ContentPage {
-        private sealed partial class es {
+        private sealed partial class StandingsItemTemplate {
             /// <summary>
             /// Builds a fresh ViewCell for one standings row, so each call returns new controls and
             /// no instance is shared between rows. Bindings carry no Source, so every value comes
@@ -47,7 +47,7 @@ namespace jalraren.Views {
                 {
                     // The bottom padding is zero so the separator added last sits directly under
                     // the grid.
-                    itemLayout.SetValue(Layout.PaddingProperty, new Thickness(5d, 5d, 5d, 0d));
+                    itemLayout.SetValue(Xamarin.Forms.Layout.PaddingProperty, new Thickness(5d, 5d, 5d, 0d));
                     // The background is bound per item, which lets rows differ in colour, for
                     // example alternating shades.
                     itemLayout.SetBinding(VisualElement.BackgroundColorProperty, new Binding("itembgcolor"));

@@ -1,7 +1,6 @@
 using jalraren.Resources;
 using jalraren.ViewModels;
 using jalraren.Views;
-using Plugin.DeviceOrientation;
 using Rg.Plugins.Popup.Extensions;
 using System;
 using Xam.Plugin.TabView;

@@ -8,7 +8,6 @@ using Xamarin.Forms.Xaml.Diagnostics;
 
 namespace jalraren.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CouruselViewTest : ContentPage
     {
         /// <summary>

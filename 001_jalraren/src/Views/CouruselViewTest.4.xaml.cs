@@ -1,5 +1,3 @@
-using jalraren.Classes;
-using jalraren.Utils;
 using jalraren.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -7,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace jalraren.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CouruselViewTest : ContentPage
     {
         /// <summary>

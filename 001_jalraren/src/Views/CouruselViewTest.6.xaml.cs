@@ -3,10 +3,9 @@ using Xamarin.Forms.Xaml;
 
 namespace jalraren.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CouruselViewTest : ContentPage
     {
-        public DataTemplate LoadDataTemplate()
+        public DataTemplate LoadH2hTemplate()
         {
             // The factory runs once for every cell the list creates, so each row gets its own
             // gesture recognizer and labels, and every binding path resolves against that row's

@@ -4,12 +4,12 @@ using Xamarin.Forms.Internals;
 
 namespace jalraren.Views
 {
-    [XamlFilePath("Views\\CouruselViewTest.xaml")]
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CouruselViewTest : ContentPage
     {
         private sealed partial class gk
         {
+            internal CouruselViewTest root;
+
             /// <summary>
             /// Builds one standings row as a ViewCell; the returned object is the cell, so the row
             /// layout must be assigned to viewCell.View before returning.

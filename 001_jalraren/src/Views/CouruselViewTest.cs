@@ -2,21 +2,16 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using jalraren.ViewModels;
 using jalraren.Models;
-using jalraren.Models.HomeTimeline;
 using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Events;
 using Rg.Plugins.Popup.Contracts;
-using jalraren.Helpers;
 using Newtonsoft.Json;
-using FFImageLoading.Transformations;
-using jalraren.Models.Matches;
 using FFImageLoading.Forms;
 using Rg.Plugins.Popup.Enums;
 using Xamarin.Essentials;
 
 namespace jalraren.Views
 {
-[XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class CouruselViewTest : ContentPage
 {
   /// <summary>

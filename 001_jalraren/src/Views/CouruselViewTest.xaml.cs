@@ -2,7 +2,6 @@ using System;
 using System.Net.Http;
 using Xamarin.Forms;
 using System.Threading.Tasks;
-using jalraren.Controls;
 using jalraren.Helper;
 using jalraren.Services;
 using jalraren.Models;
@@ -10,19 +9,8 @@ using Rg.Plugins.Popup.Services;
 using jalraren.Resources;
 using System.Linq;
 using System.Collections.Generic;
-using jalraren.Models.ActiveJokeyModel;
-using jalraren.Models.AllCompetitionEventsByTeam;
-using jalraren.Models.HTTPLogObjectModel;
-using jalraren.DAL;
-using jalraren.Models.FootballEventDetailModel;
-using jalraren.Models.AllLeaguesModel;
-using jalraren.Models.EventStatsDetailModel;
-using jalraren.Models.SoccerEventLineupModel;
-using jalraren.Models.CustomTeamFormationModel;
-using jalraren.Models.CompareModel;
-using jalraren.Models.H2HModel;
-using jalraren.Models.SoccerEventTimelineModel;
-using jalraren.Models.SoccerEventStatisticsModel;
+using static jalraren.Models.SoccerEventLineupModel;
+using static jalraren.Models.CustomTeamFormationModel;
 using Newtonsoft.Json;
 
 
@@ -324,8 +312,8 @@ namespace jalraren.Views
                                     // then by order, so goalkeeper comes first, then defender,
                                     // midfielder and forward. A type missing from the list gets
                                     // IndexOf -1 and sorts ahead of the goalkeeper.
-                                    List<Player> team1Players = teams.players.Where(x => x.starter == true).OrderBy(x => player_types.IndexOf(x.type)).ThenBy(x => x.order).ToList();
-                                    List<Player> team2Players = teama.players.Where(x => x.starter == true).OrderBy(x => player_types.IndexOf(x.type)).ThenBy(x => x.order).ToList();
+                                    var team1Players = teams.players.Where(x => x.starter == true).OrderBy(x => player_types.IndexOf(x.type)).ThenBy(x => x.order).ToList();
+                                    var team2Players = teama.players.Where(x => x.starter == true).OrderBy(x => player_types.IndexOf(x.type)).ThenBy(x => x.order).ToList();
                                     // Names arrive as "Surname, Given", and only the part before
                                     // the comma is shown. The label below trims it to at most 10
                                     // characters.

@@ -8,13 +8,14 @@ using Xamarin.Forms.Xaml;
 
 namespace jalraren.Views
 {
-    public partial class Euro2020LeftPage : ContentPage
+    public partial class Euro2020LeftPage : LeaguesPage
     {
         /// <summary>
         /// Rebuilds SchuldeTable for one round of testReturner and sets the round label and the
-        /// next/previous buttons to match; does nothing when testReturner is null.
+        /// next/previous buttons to match; does nothing when testReturner is null. It stands for
+        /// LeaguesPage's GetFixture, which the stage picker calls.
         /// </summary>
-        private void GetFixture()
+        protected override void GetFixture()
         {
             SchuldeTable.Clear();
             if (testReturner != null)
@@ -224,11 +225,6 @@ namespace jalraren.Views
                 }
             }
         }
-        private async void TapGestureRecognizer_Tapped_11(object sender, EventArgs e)
-        {
-            var sender2 = ((EstimateUI)((BindableObject)sender).BindingContext);
-            await Navigation.PushAsync(new NewCouruselViewTest(sender2.EventId, "", "", "", "SOCCER", "", false));
-        }
         private async void TapGestureRecognizer_Tapped_12(object sender, EventArgs e)
         {
             var sender2 = ((NewsListModel)((BindableObject)sender).BindingContext);
@@ -237,92 +233,6 @@ namespace jalraren.Views
         private async void ToolbarItem_Clicked(object sender, EventArgs e)
         {
             await Navigation.PopModalAsync();
-        }
-        private void TapGestureRecognizer_Tapped_8(object sender, EventArgs e)
-        {
-            prepicker.Focus();
-        }
-        private void prepicker_SelectedIndexChanged(object sender, EventArgs e)
-        {
-            var index = prepicker.SelectedIndex;
-            // Picker positions are zero-based while stage Order starts at 1, so position 0 selects
-            // stage Order 1.
-            estimate.Value.SportEventProbabilities = estimateall.Value.SportEventProbabilities.Where(x => x.SportEvent.SportEventContext.Stage.Order == index + 1).ToList();
-            GetPredictionRound();
-        }
-        /// <summary>
-        /// Groups the upcoming predictions by round into PredictionTable; when there is nothing to
-        /// show, the list is hidden and teamAdversite4 is shown in its place.
-        /// </summary>
-        void GetPredictionRound()
-        {
-            PredictionTable.Clear();
-            estimatematchlist.IsVisible = true;
-            teamAdversite4.IsVisible = false;
-            // Bar widths are scaled to the main page width less 10; with a probability of 40 on a
-            // 360-wide page the bar is 0.4 × 350 = 140.
-            var width = Xamarin.Forms.Application.Current.MainPage.Width;
-            if (estimate != null)
-            {
-                // Matches whose start time is not after the local current time are left out.
-                foreach (var item in estimate.Value.SportEventProbabilities.Where(x => x.SportEvent.StartTime > DateTime.Now).ToList())
-                {
-                    // Any entry that throws while being read, such as one with fewer than two
-                    // competitors or three outcomes, is skipped so the rest still load.
-                    try
-                    {
-                        Estimatelist.Add(new EstimateUI()
-                        {
-                            HomeName = item.SportEvent.Competitors[0].Name,
-                            AwayName = item.SportEvent.Competitors[1].Name,
-                            Time = item.SportEvent.StartTime.ToString("dd/MM/yy"),
-                            HomeEstimate = item.Markets[0].Outcomes[0].Probability / 100 * (width - 10),
-                            AwayEstimate = item.Markets[0].Outcomes[1].Probability / 100 * (width - 10),
-                            DrawEstimate = item.Markets[0].Outcomes[2].Probability / 100 * (width - 10),
-                            HomeEstimateT = AppResources.MS_MAC_SONUCU + "1: " + "%" + item.Markets[0].Outcomes[0].Probability.ToString(),
-                            AwayEstimateT = AppResources.MS_MAC_SONUCU + "2: " + "%" + item.Markets[0].Outcomes[1].Probability.ToString(),
-                            DrawEstimateT = AppResources.MS_MAC_SONUCU + "0: " + "%" + item.Markets[0].Outcomes[2].Probability.ToString(),
-                            EventId = item.SportEvent.Id,
-                            Round = item.SportEvent.SportEventContext.Round.Number,
-                        });
-                    }
-                    catch (Exception)
-                    {
-
-                    }
-                }
-                if (Estimatelist.Count > 0)
-                {
-                    // Each pass takes the round of the first remaining entry, moves every entry of
-                    // that round into one group and removes them, so groups follow the order in
-                    // which each round first appears and the loop ends once the list is empty.
-                    while (Estimatelist.Count != 0)
-                    {
-                        var rand = Estimatelist[0].Round;
-                        var btn = Estimatelist.Where(x => x.Round == rand).ToList();
-                        EstimateGroup estimateGroup = new EstimateGroup() { Round = rand };
-                        foreach (var item in btn)
-                        {
-                            estimateGroup.Add(item);
-                        }
-                        PredictionTable.Add(estimateGroup);
-                        // Estimatelist is left empty after this loop, so each call starts grouping
-                        // from only the entries it added.
-                        Estimatelist = Estimatelist.Where(x => x.Round != rand).ToList();
-                    }
-                    estimatematchlist.ItemsSource = PredictionTable;
-                }
-                else
-                {
-                    estimatematchlist.IsVisible = false;
-                    teamAdversite4.IsVisible = true;
-                }
-            }
-            else
-            {
-                estimatematchlist.IsVisible = false;
-                teamAdversite4.IsVisible = true;
-            }
         }
     }
 }

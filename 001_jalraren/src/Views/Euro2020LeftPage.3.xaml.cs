@@ -10,7 +10,7 @@ using Xamarin.Forms.Xaml;
 namespace jalraren.Views
 
 {
-    public partial class Euro2020LeftPage : ContentPage
+    public partial class Euro2020LeftPage : LeaguesPage
     {
         /// <summary>
         /// Builds the page from its markup and binds every named control to its field. Nothing else

@@ -5,11 +5,13 @@ namespace jalraren.Views
     using Xamarin.Forms.Internals;
     
     
-    public partial class Euro2020LeftPage : Xamarin.Forms.ContentPage
+    public partial class Euro2020LeftPage : LeaguesPage
     {
         
         private sealed partial class hu
         {
+            internal Euro2020LeftPage root;
+
             /// <summary>
             /// Builds one table row: a StackLayout holding an 11-column Grid followed by a 1-unit
             /// separator line. Each call returns a new tree, so every row gets its own name scope

@@ -1,11 +1,9 @@
-using jalraren.Data;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace jalraren.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class Euro2020LeftPage : ContentPage
+    public partial class Euro2020LeftPage : LeaguesPage
     {
 
         /// <summary>

@@ -1,5 +1,3 @@
-using jalraren.Models.Euro2020;
-using jalraren.Models.NewApiResults.GetContentById;
 using Newtonsoft.Json;
 using System.Timers;
 using System.Runtime.CompilerServices;
@@ -9,14 +7,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 namespace jalraren.Views
 {
-	[XamlCompilation (XamlCompilationOptions.Compile)]
-	public partial class Euro2020LeftPage : ContentPage
+	public partial class Euro2020LeftPage : LeaguesPage
 	{
-		public Euro2020LeftPage ()
-		{
-			InitializeComponent ();
-		}
-
 		DataTemplate CreateStandingRowTemplate ()
 		{
 			// Each call of the factory builds a fresh row, so every recycled cell gets its own

@@ -9,8 +9,7 @@ using Xamarin.Essentials;
 
 namespace jalraren.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class Euro2020LeftPage : ContentPage
+    public partial class Euro2020LeftPage : LeaguesPage
     {
         public Euro2020LeftPage()
         {

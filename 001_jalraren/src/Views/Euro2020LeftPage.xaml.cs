@@ -1,10 +1,8 @@
 using jalraren.Models;
 using jalraren.Models.LeagueGroups;
-using jalraren.Models.MatchTeams;
-using jalraren.Models.NewGroupedMatchModel;
-using jalraren.Models.SeasonTables;
-using jalraren.ViewModels.Matches;
-using Converter.NewOrderMatch;
+using static jalraren.Models.NewGroupedMatchModel;
+using static jalraren.Models.SchuldeSoccer;
+using static jalraren.Models.SeasonTables;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -14,37 +12,22 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static Converter.NewOrderMatch.DropDown;
 
 namespace jalraren.Views
 {
+    /// <summary>
+    /// Euro2020Page opened from a match list's league header: the league centre (LeaguesPage) of
+    /// EURO 2020 with a news tab. The lists, the loaders and the handlers it shares with LeaguesPage
+    /// are LeaguesPage's.
+    /// </summary>
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class Euro2020LeftPage : ContentPage
+    public partial class Euro2020LeftPage : LeaguesPage
     {
-        private string leaguid { get; set; }
-        public ObservableCollection<NewMatchmodeldetailGroupedX> SchuldeTable { get; set; }
-        public ObservableCollection<PlayerStatistics> StatisticsTable { get; set; }
-        public ObservableCollection<BasicSeasonTableLast> BSeasonTable { get; set; }
-        public ObservableCollection<BasicSeasonTableLast> BSeasonTableHome { get; set; }
-        RootEstimate estimateall { get; set; }
-        public ObservableCollection<BasicSeasonTableLast> BSeasonTableAway { get; set; }
-        public ObservableCollection<EstimateGroup> PredictionTable { get; set; }
-        public List<EstimateUI> Estimatelist;
         public ObservableCollection<NewsListModel> NewsList { get; }
-        public List<CboViewModel> lastLeagueGroups;
-        RootSchulde testReturner { get; set; }
-        RootPlayerStats playerstats { get; set; }
-        RootEstimate estimate { get; set; }
         RootSchulde fixturone { get; set; }
         RootSchulde fixturtwo { get; set; }
-        RootSchulde fixturall { get; set; }
-        public int order;
-        public string groupid;
-        public int roundnumber;
         public int eroundnumber;
         public int eroundnumberstatic;
-        List<string> istatistcsname { get; set; }
-        List<string> istatistcstype { get; set; }
         Button lastbtn;
         PickerPopup pickerview;
         public bool first = true;
@@ -52,33 +35,17 @@ namespace jalraren.Views
         {
             leaguid = LeagueId;
             InitializeComponent();
+            UseLeagueControls();
+            // This page has row layouts of its own (Euro2020LeftPage.4 to .8 and UsefulPage).
+            CouponCollectionView.ItemTemplate = new DataTemplate(new hu { root = this }.LoadDataTemplate);
+            lvStandingStatus.ItemTemplate = CreateStatusItemTemplate();
+            matches.ItemTemplate = CreateMatchItemTemplate();
+            PlayerTable.ItemTemplate = CreateStandingRowTemplate();
+            estimatematchlist.GroupHeaderTemplate = CreateRoundHeaderTemplate();
+            estimatematchlist.ItemTemplate = CreateMatchTemplate();
+            newslist.ItemTemplate = new DataTemplate(new ia { root = this }.LoadDataTemplate);
             NavigationPage.SetBackButtonTitle(this, jalraren.Resources.AppResources.GERI);
-            PredictionTable = new ObservableCollection<EstimateGroup>();
-            BSeasonTable = new ObservableCollection<BasicSeasonTableLast>();
-            BSeasonTableHome = new ObservableCollection<BasicSeasonTableLast>();
-            BSeasonTableAway = new ObservableCollection<BasicSeasonTableLast>();
-            lastLeagueGroups = new List<CboViewModel>();
-            estimateall = new RootEstimate();
-            SchuldeTable = new ObservableCollection<NewMatchmodeldetailGroupedX>();
-            StatisticsTable = new ObservableCollection<PlayerStatistics>();
-            Estimatelist = new List<EstimateUI>();
             NewsList = new ObservableCollection<NewsListModel>();
-            estimate = new RootEstimate() { Value = new ValueEstimate() { SportEventProbabilities = new List<SportEventProbability>() } };
-            playerstats = new RootPlayerStats();
-            testReturner = new RootSchulde()
-            {
-                Value = new ValueSchulde()
-                {
-                    Schedules = new List<Schulde>()
-                }
-            };
-            fixturall = new RootSchulde()
-            {
-                Value = new ValueSchulde()
-                {
-                    Schedules = new List<Schulde>()
-                }
-            };
 
             if (Device.RuntimePlatform == "iOS")
             {
@@ -99,8 +66,6 @@ namespace jalraren.Views
             this.Title = "EURO 2020";
             // The standings tab is the initial selection, so tab switching starts from it.
             lastbtn = puanbtn;
-            istatistcsname = new List<string>() { jalraren.Resources.AppResources.GOL_KRALLIGI, jalraren.Resources.AppResources.ASIST_KRALLIGI };
-            istatistcstype = new List<string>() { "goals", "assists" };
             typepicker.ItemsSource = istatistcsname;
             openbuttonstyle();
             this.GetData();
@@ -142,7 +107,7 @@ namespace jalraren.Views
             // own index.
             await ExecutePointTableCommand(leaguid, 0, 0);
             await ExecutePlayerStats(leaguid);
-            // order is never assigned on this page, so the fields' default of zero is passed.
+            // order is the stage of the first group, set by ExecutePointTableCommand.
             await ExecuteScheduleCommand(leaguid, order);
             await GetPrediction(leaguid, order);
         }
@@ -269,11 +234,6 @@ namespace jalraren.Views
                 lastbtn = btn;
             }
         }
-        async void TapGestureRecognizer_Tapped_2(object sender, EventArgs e)
-        {
-            // Opens the group picker from a tap on its surrounding view.
-            pckGruplar.Focus();
-        }
         async void btnAll_Clicked(object sender, EventArgs e)
         {
             // Switches the standings list back to the combined table and restores the selected
@@ -290,17 +250,35 @@ namespace jalraren.Views
             frmaway.OutlineColor = Color.FromHex("#000000");
             btnAway.BackgroundColor = Color.White;
         }
-        public void Picker_SelectedIndexChanged(object sender, EventArgs e)
+        async void btnHome_Clicked(object sender, EventArgs e)
         {
-            var picker = (BindableObject)sender;
-            int selectedIndex = pckGruplar.SelectedIndex;
-            // The picker's index is used as the group id, so the picker order must match the group
-            // order the standings call expects; standing 0 requests the overall table.
-            GetGroups(0, selectedIndex);
+            // The home standings, in the colours of btnAll_Clicked.
+            CouponCollectionView.ItemsSource = BSeasonTableHome;
+            frmhome.CornerRadius = 5;
+            frmhome.Padding = new Thickness(2, 2, 2, 2);
+            frmhome.OutlineColor = Color.FromHex("#009bb4");
+            btnHome.BackgroundColor = Color.LightGray;
+            frmgeneral.Padding = new Thickness(0, 0, 0, 0);
+            frmgeneral.OutlineColor = Color.FromHex("#000000");
+            btnAll.BackgroundColor = Color.White;
+            frmaway.Padding = new Thickness(0, 0, 0, 0);
+            frmaway.OutlineColor = Color.FromHex("#000000");
+            btnAway.BackgroundColor = Color.White;
         }
-        public async void GetGroups(int standing, int groupId)
+        async void btnAway_Clicked(object sender, EventArgs e)
         {
-            await ExecutePointTableCommand(leaguid, standing, groupId);
+            // The away standings, in the colours of btnAll_Clicked.
+            CouponCollectionView.ItemsSource = BSeasonTableAway;
+            frmaway.CornerRadius = 5;
+            frmaway.Padding = new Thickness(2, 2, 2, 2);
+            frmaway.OutlineColor = Color.FromHex("#009bb4");
+            btnAway.BackgroundColor = Color.LightGray;
+            frmhome.Padding = new Thickness(0, 0, 0, 0);
+            frmhome.OutlineColor = Color.FromHex("#000000");
+            btnHome.BackgroundColor = Color.White;
+            frmgeneral.Padding = new Thickness(0, 0, 0, 0);
+            frmgeneral.OutlineColor = Color.FromHex("#000000");
+            btnAll.BackgroundColor = Color.White;
         }
     }
 }

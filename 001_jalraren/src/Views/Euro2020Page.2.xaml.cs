@@ -1,4 +1,3 @@
-using jalraren.Header;
 using jalraren.Models;
 using jalraren.Resources;
 using Rg.Plugins.Popup.Extensions;
@@ -10,14 +9,15 @@ using Xamarin.Forms.Xaml;
 
 namespace jalraren.Views
 {
-    public partial class Euro2020Page : ContentPage
+    public partial class Euro2020Page : LeaguesPage
     {
         /// <summary>
         /// Fills SchuldeTable with one round and sets the round label and the previous/next
         /// buttons. When some "sr:competition:15995" round holds at most one fixture, the lowest
         /// such round is shown; otherwise the highest round number across all schedules is shown.
+        /// It stands for LeaguesPage's GetFixture, which the stage picker calls.
         /// </summary>
-        private void GetFixture()
+        protected override void GetFixture()
         {
             SchuldeTable.Clear();
             if (testReturner != null)
@@ -260,135 +260,11 @@ namespace jalraren.Views
                 }
             }
         }
-        /// <summary>
-        /// The binding context must be an EstimateUI, so this handler belongs only on prediction
-        /// rows; any other context throws on the cast.
-        /// </summary>
-        private async void TapGestureRecognizer_Tapped_11(object sender, EventArgs e)
-        {
-            var item = (EstimateUI)((BindableObject)sender).BindingContext;
-
-            await Navigation.PushAsync(new NewCouruselViewTest(item.EventId, "", "", "", "SOCCER", "",false));
-        }
         private async void TapGestureRecognizer_Tapped_12(object sender, EventArgs e)
         {
             Models.NewsListModel item = (Models.NewsListModel)((BindableObject)sender).BindingContext;
             await Navigation.PushAsync(new NewsPage(item.Id.ToString()));
         }
 
-        /// <summary>
-        /// The page may have been shown modally or pushed. The modal pop is tried first, and any
-        /// exception falls back to a normal pop.
-        /// </summary>
-        private async void ToolbarItem_Clicked(object sender, EventArgs e)
-        {
-            try
-            {
-                await Navigation.PopModalAsync();
-            }
-            catch (Exception ex)
-            {
-                await Navigation.PopAsync();
-            }
-        }
-        private void TapGestureRecognizer_Tapped_8(object sender, EventArgs e)
-        {
-            prepicker.Focus();
-        }
-        
-        /// <summary>
-        /// Picker index 0 maps to stage order 1. The filter reads estimateall, so estimateall and
-        /// estimate must both be non-null here.
-        /// </summary>
-        private void prepicker_SelectedIndexChanged(object sender, EventArgs e)
-        {
-
-            var asdasd = prepicker.SelectedIndex;
-            // Replaces the probabilities list shown by GetPredictionRound with only the chosen
-            // stage's events.
-            estimate.Value.SportEventProbabilities = estimateall.Value.SportEventProbabilities.Where(x => x.SportEvent.SportEventContext.Stage.Order == (asdasd+1)).ToList();
-            GetPredictionRound();
-        }
-
-        /// <summary>
-        /// Builds the grouped probability bars. When there is no estimate or no upcoming event, the
-        /// list is hidden and teamAdversite4 is shown instead.
-        /// </summary>
-        private void GetPredictionRound()
-        {
-            PredictionTable.Clear();
-            estimatematchlist.IsVisible = true;
-            teamAdversite4.IsVisible = false;
-
-            // The page width is used as the bar length scale, despite the variable name.
-            double height= Application.Current.MainPage.Width;
-            if (estimate != null)
-            {
-                // Only events starting after the current local time get bars.
-                foreach (var item in estimate.Value.SportEventProbabilities.Where(x => x.SportEvent.StartTime > DateTime.Now).ToList())
-                {
-                    // Events missing competitors, markets or three outcomes throw here and are
-                    // skipped silently.
-                    try
-                    {
-                        Estimatelist.Add(new EstimateUI()
-                        {
-                            HomeName = item.SportEvent.Competitors[0].Name,
-                            AwayName = item.SportEvent.Competitors[1].Name,
-                            Time = item.SportEvent.StartTime.ToString("dd/MM/yy"),
-                            HomeEstimate = ((item.Markets[0].Outcomes[0].Probability / 100) * (height - 10)),
-                            AwayEstimate = ((item.Markets[0].Outcomes[1].Probability / 100) * (height - 10)),
-                            DrawEstimate = ((item.Markets[0].Outcomes[2].Probability / 100) * (height - 10)),
-                            HomeEstimateT = jalraren.Resources.AppResources.MS_MAC_SONUCU+"1: %" + item.Markets[0].Outcomes[0].Probability,
-                            AwayEstimateT = jalraren.Resources.AppResources.MS_MAC_SONUCU+"2: %" + item.Markets[0].Outcomes[1].Probability,
-                            DrawEstimateT = jalraren.Resources.AppResources.MS_MAC_SONUCU+"0: %" + item.Markets[0].Outcomes[2].Probability,
-                            EventId = item.SportEvent.Id,
-                            Round = item.SportEvent.SportEventContext.Round.Number
-                        });
-
-                    }
-                    catch (Exception ex)
-                    {
-
-                    }
-                }
-                // Estimatelist is not cleared here, but the loop below drains it fully, so each
-                // call starts from the rows just added.
-                if (Estimatelist.Count > 0)
-                {
-                    // Groups rows by round in order of first appearance. Each pass takes every row
-                    // of the first remaining round and removes them, so the loop ends.
-                    while (Estimatelist.Count != 0)
-                    {
-                        var rand = Estimatelist[0].Round;
-
-                        var randnum = Estimatelist.Where(x => x.Round == rand).ToList();
-                        EstimateGroup ggtemp = new EstimateGroup
-                        {
-                            Round = rand,
-                        };
-                        foreach (var x in randnum)
-                        {
-                            ggtemp.Add(x);
-                        }
-
-                        PredictionTable.Add(ggtemp);
-
-                        // Removing the grouped round guarantees progress; without this line the
-                        // loop would never end.
-                        Estimatelist = Estimatelist.Where(x => x.Round != rand).ToList();
-                    }
-                    estimatematchlist.ItemsSource = PredictionTable;
-                } else
-                {
-                    estimatematchlist.IsVisible = false;
-                    teamAdversite4.IsVisible = true;
-                }
-            } else
-            {
-                estimatematchlist.IsVisible = false;
-                teamAdversite4.IsVisible = true;
-            }
-        }
     }
 }

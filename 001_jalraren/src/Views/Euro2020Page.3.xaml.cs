@@ -2,7 +2,7 @@ using Xamarin.Forms;
 
 namespace jalraren.Views
 {
-    public partial class Euro2020Page : ContentPage
+    public partial class Euro2020Page : LeaguesPage
     {
         /// <summary>
         /// Builds the visual tree for one standings row: a padded StackLayout holding an 11-column

@@ -1,49 +1,35 @@
 using System;
 using System.Globalization;
 using System.Net.Http;
-using jalraren.Models.NewGroupedMatchModel;
+using static jalraren.Models.NewGroupedMatchModel;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using jalraren.Models;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using System.Threading.Tasks;
-using jalraren.PreferencesDatas;
 using jalraren.Resources;
 using Newtonsoft.Json;
 using Plugin.DeviceInfo;
 using jalraren.Models.LeagueGroups;
-using jalraren.Models.SeasonTables;
+using static jalraren.Models.SchuldeSoccer;
+using static jalraren.Models.SeasonTables;
 
 namespace jalraren.Views
 {
+    /// <summary>
+    /// The league centre (LeaguesPage) of EURO 2020 with a news tab: the lists, the loaders and the
+    /// handlers it shares with LeaguesPage are LeaguesPage's.
+    /// </summary>
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class Euro2020Page : ContentPage
+    public partial class Euro2020Page : LeaguesPage
     {
-        private string leaguid{ get; set; }
-        public System.Collections.Generic.List<EstimateUI> Estimatelist;
-        public List<CboViewModel> lastLeagueGroups;
-        public int order;
-        public string groupid;
-        public int roundnumber, eroundnumber, eroundnumberstatic;
-        public ObservableCollection<NewMatchmodeldetailGroupedX> SchuldeTable { get; set; }
-        public ObservableCollection<PlayerStatistics> StatisticsTable { get; set; }
-        public ObservableCollection<BasicSeasonTableLast> BSeasonTable { get; set; }
-        public ObservableCollection<BasicSeasonTableLast> BSeasonTableHome { get; set; }
-        private RootEstimate estimateall { get; set; }
-        public ObservableCollection<BasicSeasonTableLast> BSeasonTableAway { get; set; }
-        public ObservableCollection<EstimateGroup> PredictionTable { get; set; }
+        public int eroundnumber, eroundnumberstatic;
         public ObservableCollection<NewsListModel> NewsList { get;  }
 
 
-        RootSchulde testReturner { get; set; }
-        RootPlayerStats playerstats { get; set; }
-        RootEstimate estimate { get; set; }
         RootSchulde fixturone { get; set; }
         RootSchulde fixturtwo { get; set; }
-        RootSchulde fixturall { get; set; }
-        List<string> istatistcsname { get; set; }
-        List<string> istatistcstype { get; set; }
 
 
         Button lastbtn;
@@ -53,28 +39,13 @@ namespace jalraren.Views
         {
             leaguid = LeagueId;
             InitializeComponent();
+            UseLeagueControls();
+            // The standings row is this page's own (Euro2020Page.3); the other lists keep
+            // LeaguesPage's rows.
+            CouponCollectionView.ItemTemplate = new DataTemplate(LoadDataTemplate);
             NavigationPage.SetBackButtonTitle(this, AppResources.GERI);
-            PredictionTable = new ObservableCollection<EstimateGroup>();
-            BSeasonTable = new ObservableCollection<BasicSeasonTableLast>();
-            BSeasonTableHome = new ObservableCollection<BasicSeasonTableLast>();
-            BSeasonTableAway = new ObservableCollection<BasicSeasonTableLast>();
-            lastLeagueGroups = new List<CboViewModel>();
-            estimateall = new RootEstimate();
-            SchuldeTable = new ObservableCollection<NewMatchmodeldetailGroupedX>();
-            StatisticsTable = new ObservableCollection<PlayerStatistics>();
-            Estimatelist = new List<EstimateUI>();
             NewsList = new ObservableCollection<NewsListModel>();
 
-            estimate = new RootEstimate()
-            {
-                Value = new ValueEstimate()
-                {
-                    SportEventProbabilities = new List<SportEventProbability>()
-                }
-            };
-            playerstats = new RootPlayerStats();
-            testReturner = new RootSchulde() { Value = new ValueSchulde() { Schedules = new List<Schulde>() } };
-            fixturall = new RootSchulde() { Value = new ValueSchulde() { Schedules = new List<Schulde>() } };
             if (Device.RuntimePlatform == "iOS")
             {
                 fiksturbtn.FontSize = 12;
@@ -98,8 +69,6 @@ namespace jalraren.Views
             // this, so calling it with haberbtn below switches away from standings.
             lastbtn = puanbtn;
 
-            istatistcsname = new List<string> { AppResources.GOL_KRALLIGI, AppResources.ASIST_KRALLIGI };
-            istatistcstype = new List<string> { "goals", "assists" };
             // Runs before the lists load, so the news tab is shown at once and fills in when
             // GetNews completes.
             if (news)
@@ -283,11 +252,6 @@ namespace jalraren.Views
             }
         }
 
-        async void TapGestureRecognizer_Tapped_2(System.Object sender, System.EventArgs e)
-        {
-            pckGruplar.Focus();
-        }
-
         /// <summary>
         /// Points the standings list back at the full table and restores the "All" highlight.
         /// </summary>
@@ -305,21 +269,38 @@ namespace jalraren.Views
             frmaway.OutlineColor = Color.FromHex("#000000");
             btnAway.BackgroundColor = Color.White;
         }
-        public void Picker_SelectedIndexChanged(object sender, EventArgs e)
-        {
-            var picker = (Picker)sender;
-            // Reads the index from pckGruplar rather than from the sender. A SelectedIndex of -1
-            // with nothing selected is passed on unchanged.
-            int selectedIndex = pckGruplar.SelectedIndex;
-            GetGroups(0, selectedIndex);
-        }
 
         /// <summary>
-        /// async void wrapper, so callers cannot await the reload or observe its errors.
+        /// The home and away standings, in this page's colours (those of btnAll_Clicked).
         /// </summary>
-        public async void GetGroups(int standing, int groupId)
+        async void btnHome_Clicked(System.Object sender, System.EventArgs e)
         {
-            await this.ExecutePointTableCommand(leaguid, standing, groupId);
+            CouponCollectionView.ItemsSource = BSeasonTableHome;
+            frmhome.CornerRadius = 5;
+            frmhome.Padding = new Thickness(2, 2, 2, 2);
+            frmhome.OutlineColor = Color.FromHex("#009bb4");
+            btnHome.BackgroundColor = Color.LightGray;
+            frmgeneral.Padding = new Thickness(0, 0, 0, 0);
+            frmgeneral.OutlineColor = Color.FromHex("#000000");
+            btnAll.BackgroundColor = Color.White;
+            frmaway.Padding = new Thickness(0, 0, 0, 0);
+            frmaway.OutlineColor = Color.FromHex("#000000");
+            btnAway.BackgroundColor = Color.White;
+        }
+
+        async void btnAway_Clicked(System.Object sender, System.EventArgs e)
+        {
+            CouponCollectionView.ItemsSource = BSeasonTableAway;
+            frmaway.CornerRadius = 5;
+            frmaway.Padding = new Thickness(2, 2, 2, 2);
+            frmaway.OutlineColor = Color.FromHex("#009bb4");
+            btnAway.BackgroundColor = Color.LightGray;
+            frmhome.Padding = new Thickness(0, 0, 0, 0);
+            frmhome.OutlineColor = Color.FromHex("#000000");
+            btnHome.BackgroundColor = Color.White;
+            frmgeneral.Padding = new Thickness(0, 0, 0, 0);
+            frmgeneral.OutlineColor = Color.FromHex("#000000");
+            btnAll.BackgroundColor = Color.White;
         }
     }
 }

@@ -1,13 +1,11 @@
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using jalraren.View;
-using jalraren.Helpers;
 using Xamarin.Essentials;
-using jalraren.Enums;
 
 namespace jalraren.Views
 {
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class EventDetailPage : ContentPage
     {
         #region PAGE LOAD
@@ -16,6 +14,11 @@ namespace jalraren.Views
         {
             InitializeComponent();
             NavigationPage.SetHasNavigationBar(this, false);
+            lstTimeline.ItemTemplate = new DataTemplate(new EventRowTemplate().LoadDataTemplate);
+            lstEvents.GroupHeaderTemplate = CreateGroupHeaderTemplate();
+            lstEvents.ItemTemplate = CreateEventItemTemplate();
+            lstPlayers.GroupHeaderTemplate = CreateGroupHeaderTemplate();
+            lstPlayers.ItemTemplate = CreatePlayerTemplate();
         }
 
         #endregion PAGE LOAD

@@ -4,7 +4,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Net.Http;
 using jalraren.Models.GameModel;
-using jalraren.Models.UserModel;
+using static jalraren.Models.UserModel;
 using jalraren.Resources;
 using jalraren.ViewModels;
 using Newtonsoft.Json;
@@ -32,6 +32,9 @@ namespace jalraren.Views
           
             NavigationPage.SetBackButtonTitle(this, AppResources.GERI);
             InitializeComponent();
+            // Each match row is built by CreateGameCell; a row tap comes back to
+            // TapGestureRecognizer_Tapped.
+            listitems.ItemTemplate = new DataTemplate(CreateGameCell);
             // GetBalance is not awaited and calls GetMatches itself, so the matches load only
             // after the balance is known. The play button test in GetMatches reads Amount and
             // depends on that order.

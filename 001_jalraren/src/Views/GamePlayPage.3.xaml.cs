@@ -8,6 +8,11 @@ namespace jalraren.Views {
         
         private sealed partial class MatchCellTemplate {
             /// <summary>
+            /// The page whose handlers the row and choice taps call.
+            /// </summary>
+            internal GamePlayPage root;
+
+            /// <summary>
             /// Called per cell, so every row gets its own views and recognizers. Bindings resolve
             /// against each row's item: Sort, TimeText and MatchName.
             /// </summary>

@@ -40,6 +40,9 @@ namespace jalraren.Views
             loadingView = new LoadingViewModelcs();
             loadingView2 = new LoadingViewModelcs();
             InitializeComponent();
+            // Each match row is built by MatchCellTemplate; its choice and row taps come back to
+            // this page's handlers.
+            listmatch.ItemTemplate = new DataTemplate(new MatchCellTemplate { root = this }.LoadDataTemplate);
 
 
             popupLoadingView.BindingContext = loadingView;

@@ -13,7 +13,7 @@ namespace jalraren.Views
         public IddaaPage()
         {
             InitializeComponent();
-            Title = Resources.AppResources.DEGERLI_ORANLAR;
+            Title = jalraren.Resources.AppResources.DEGERLI_ORANLAR;
             BindingContext = viewModel = new ItemsViewModel();
         }
         protected override void OnAppearing()

@@ -1,5 +1,4 @@
 using jalraren.Models;
-using jalraren.Models.FixedBet;
 using jalraren.Resources;
 using Newtonsoft.Json;
 using Rg.Plugins.Popup.Services;

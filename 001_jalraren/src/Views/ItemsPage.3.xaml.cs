@@ -5,6 +5,52 @@ namespace jalraren.Views
 {
     public partial class ItemsPage : ContentPage
     {
+        // The named elements InitializeComponent assigns.
+        ContentPage BrowseItemsPage;
+        Image LanguangeFlag;
+        Grid loginGrid;
+        NewTypeButton btnregister;
+        NewTypeButton btnlogin;
+        Label lblMyProfile;
+        CarouselView imageslider;
+        IndicatorView indicatorView;
+        Grid MainGrid;
+        Label btn1;
+        Label btn2;
+        Label btn3;
+        Grid vCenterGrid;
+        ImageButton btnUnderOver;
+        ImageButton btnSimulation;
+        Grid MainGridsub;
+        Button btnsub1;
+        Button btnsub2;
+        Button btn3sub;
+        Button btn4sub;
+        Grid BottomGrid;
+
+        /// <summary>
+        /// The slider's item: the slide's image, a tap on it goes to root's dispatcher.
+        /// </summary>
+        class SliderItemTemplateLoader
+        {
+            internal object[] parentValues;
+            internal ItemsPage root;
+
+            internal object LoadDataTemplate()
+            {
+                var image = new Image
+                {
+                    Aspect = Aspect.Fill,
+                    HeightRequest = 200
+                };
+                image.SetBinding(Image.SourceProperty, "ImageUrl");
+                var tap = new TapGestureRecognizer();
+                tap.Tapped += root.TapGestureRecognizer_Tapped_1;
+                image.GestureRecognizers.Add(tap);
+                return image;
+            }
+        }
+
         /// <summary>
         /// Builds the page in code; handlers and named fields must exist first.
         /// </summary>

@@ -26,7 +26,7 @@ namespace jalraren.Views
         ObservableCollection<FileImageSource> imageSources = new ObservableCollection<FileImageSource>();
         public ItemsPage()
         {
-            NavigationPage.SetBackButtonTitle(this, Resources.AppResources.GERI);
+            NavigationPage.SetBackButtonTitle(this, jalraren.Resources.AppResources.GERI);
             InitializeComponent();
             // Keeps only the language part of the culture name, so "tr-TR" becomes "tr"; this code
             // is the path segment of the slider request.
@@ -180,7 +180,7 @@ namespace jalraren.Views
         public async void GetApp()
         {
 
-            if (await DisplayAlert("", Resources.AppResources.UYGULAMA_DEGERLENDIR, Resources.AppResources.SIMDI, Resources.AppResources.DAHA_SONRA))
+            if (await DisplayAlert("", jalraren.Resources.AppResources.UYGULAMA_DEGERLENDIR, jalraren.Resources.AppResources.SIMDI, jalraren.Resources.AppResources.DAHA_SONRA))
             {
 
                 openAppStore();
@@ -247,7 +247,7 @@ namespace jalraren.Views
                 // no network available
                 else
                 {
-                    await DisplayAlert(Resources.AppResources.UYARI, Resources.AppResources.INTERNET_UYARI, Resources.AppResources.TAMAM);
+                    await DisplayAlert(jalraren.Resources.AppResources.UYARI, jalraren.Resources.AppResources.INTERNET_UYARI, jalraren.Resources.AppResources.TAMAM);
                 }
 
 
@@ -367,7 +367,7 @@ namespace jalraren.Views
                     getMyInformation(Application.Current.Properties["UserToken"].ToString());
                     // The information request is started but not awaited, so the profile page
                     // opens before it finishes.
-                    Navigation.PushModalAsync(new NavigationPage(new MyProfilePage()));
+                    Navigation.PushModalAsync(new NavigationPage(new AccountPage()));
                 }
             }
             catch (Exception)
@@ -406,14 +406,14 @@ namespace jalraren.Views
                 }
                 else
                 {
-                    DisplayAlert(Resources.AppResources.UYARI, Resources.AppResources.ALT_UST_GORME, Resources.AppResources.TAMAM);
+                    DisplayAlert(jalraren.Resources.AppResources.UYARI, jalraren.Resources.AppResources.ALT_UST_GORME, jalraren.Resources.AppResources.TAMAM);
 
 
                 }
             }
             catch (Exception)
             {
-                DisplayAlert(Resources.AppResources.UYARI, Resources.AppResources.ALT_UST_GORME, Resources.AppResources.TAMAM);
+                DisplayAlert(jalraren.Resources.AppResources.UYARI, jalraren.Resources.AppResources.ALT_UST_GORME, jalraren.Resources.AppResources.TAMAM);
 
             }
         }
@@ -429,14 +429,14 @@ namespace jalraren.Views
                 }
                 else
                 {
-                    DisplayAlert(Resources.AppResources.UYARI, Resources.AppResources.DEGERLI_ORANLAR_GORME, Resources.AppResources.TAMAM);
+                    DisplayAlert(jalraren.Resources.AppResources.UYARI, jalraren.Resources.AppResources.DEGERLI_ORANLAR_GORME, jalraren.Resources.AppResources.TAMAM);
 
 
                 }
             }
             catch (Exception)
             {
-                DisplayAlert(Resources.AppResources.UYARI, Resources.AppResources.DEGERLI_ORANLAR_GORME, Resources.AppResources.TAMAM);
+                DisplayAlert(jalraren.Resources.AppResources.UYARI, jalraren.Resources.AppResources.DEGERLI_ORANLAR_GORME, jalraren.Resources.AppResources.TAMAM);
 
             }
         }
@@ -452,14 +452,14 @@ namespace jalraren.Views
                 }
                 else
                 {
-                    DisplayAlert(Resources.AppResources.UYARI, Resources.AppResources.AVRUPA_TOP_LIST_GORME, Resources.AppResources.TAMAM);
+                    DisplayAlert(jalraren.Resources.AppResources.UYARI, jalraren.Resources.AppResources.AVRUPA_TOP_LIST_GORME, jalraren.Resources.AppResources.TAMAM);
 
 
                 }
             }
             catch (Exception)
             {
-                DisplayAlert(Resources.AppResources.UYARI, Resources.AppResources.AVRUPA_TOP_LIST_GORME, Resources.AppResources.TAMAM);
+                DisplayAlert(jalraren.Resources.AppResources.UYARI, jalraren.Resources.AppResources.AVRUPA_TOP_LIST_GORME, jalraren.Resources.AppResources.TAMAM);
 
             }
         }
@@ -475,14 +475,14 @@ namespace jalraren.Views
                 }
                 else
                 {
-                    DisplayAlert(Resources.AppResources.UYARI, Resources.AppResources.ORANI_DUSENLER_GORME, Resources.AppResources.TAMAM);
+                    DisplayAlert(jalraren.Resources.AppResources.UYARI, jalraren.Resources.AppResources.ORANI_DUSENLER_GORME, jalraren.Resources.AppResources.TAMAM);
 
 
                 }
             }
             catch (Exception)
             {
-                DisplayAlert(Resources.AppResources.UYARI, Resources.AppResources.ORANI_DUSENLER_GORME, Resources.AppResources.TAMAM);
+                DisplayAlert(jalraren.Resources.AppResources.UYARI, jalraren.Resources.AppResources.ORANI_DUSENLER_GORME, jalraren.Resources.AppResources.TAMAM);
 
             }
         }
@@ -577,7 +577,7 @@ namespace jalraren.Views
                     }
                     else
                     {
-                        DisplayAlert(Resources.AppResources.UYARI, Resources.AppResources.KUPON_UYARI, Resources.AppResources.TAMAM);
+                        DisplayAlert(jalraren.Resources.AppResources.UYARI, jalraren.Resources.AppResources.KUPON_UYARI, jalraren.Resources.AppResources.TAMAM);
 
                     }
 
@@ -633,22 +633,22 @@ namespace jalraren.Views
 
                         if (method == "UnderOver")
                         {
-                            DisplayAlert(Resources.AppResources.UYARI, Resources.AppResources.ALT_UST_GORME, Resources.AppResources.TAMAM);
+                            DisplayAlert(jalraren.Resources.AppResources.UYARI, jalraren.Resources.AppResources.ALT_UST_GORME, jalraren.Resources.AppResources.TAMAM);
 
                         }
                         else if (method == "SpecialOdds")
                         {
-                            DisplayAlert(Resources.AppResources.UYARI, Resources.AppResources.DEGERLI_ORANLAR_GORME, Resources.AppResources.TAMAM);
+                            DisplayAlert(jalraren.Resources.AppResources.UYARI, jalraren.Resources.AppResources.DEGERLI_ORANLAR_GORME, jalraren.Resources.AppResources.TAMAM);
 
                         }
                         else if (method == "Europe")
                         {
-                            DisplayAlert(Resources.AppResources.UYARI, Resources.AppResources.AVRUPA_TOP_LIST_GORME, Resources.AppResources.TAMAM);
+                            DisplayAlert(jalraren.Resources.AppResources.UYARI, jalraren.Resources.AppResources.AVRUPA_TOP_LIST_GORME, jalraren.Resources.AppResources.TAMAM);
 
                         }
                         else if (method == "PopularBets")
                         {
-                            DisplayAlert(Resources.AppResources.UYARI, Resources.AppResources.ORANI_DUSENLER_GORME, Resources.AppResources.TAMAM);
+                            DisplayAlert(jalraren.Resources.AppResources.UYARI, jalraren.Resources.AppResources.ORANI_DUSENLER_GORME, jalraren.Resources.AppResources.TAMAM);
 
                         }
 
@@ -706,7 +706,7 @@ namespace jalraren.Views
             }
             else
             {
-                DisplayAlert(Resources.AppResources.UYARI, "Üye Girişi Yapın", Resources.AppResources.TAMAM);
+                DisplayAlert(jalraren.Resources.AppResources.UYARI, "Üye Girişi Yapın", jalraren.Resources.AppResources.TAMAM);
 
 
             }

@@ -1,4 +1,3 @@
-using Plugin.InAppBilling;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -6,19 +5,16 @@ using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 using jalraren.Models;
-using jalraren.Models.SeasonTables;
 using jalraren.Resources;
-using CarouselView.FormsPlugin.Abstractions;
 using Lottie.Forms;
 using Newtonsoft.Json;
 using Rg.Plugins.Popup.Services;
-using Xam.Forms.VideoPlayer;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static jalraren.Models.LeagueBasicSeasonTableModel.BasicsSeasonTableModel;
 using static jalraren.Models.NewGroupedMatchModel;
-using jalraren.Utils;
+using static jalraren.Models.SchuldeSoccer;
+using static jalraren.Models.SeasonTables;
 namespace jalraren.Views
 {
     public partial class LeaguesPage : ContentPage
@@ -465,7 +461,7 @@ namespace jalraren.Views
         /// Builds win probabilities for matches that have not started, grouped by round. The
         /// `order` argument is not used here.
         /// </summary>
-        async Task GetPrediction(string LeagueId, int order)
+        protected async Task GetPrediction(string LeagueId, int order)
         {
             try
             {
@@ -611,7 +607,7 @@ namespace jalraren.Views
 
 
 
-        private async void TapGestureRecognizer_Tapped(System.Object sender, System.EventArgs e) 
+        protected async void TapGestureRecognizer_Tapped(System.Object sender, System.EventArgs e) 
         {
             // The tapped row's binding context must be a `BasicSeasonTableLast`, otherwise the
             // cast throws inside this async void handler.
@@ -620,12 +616,12 @@ namespace jalraren.Views
             await Navigation.PushAsync(telegram);
         }
 
-        void TapGestureRecognizer_Tapped_3(System.Object sender, System.EventArgs e) 
+        protected void TapGestureRecognizer_Tapped_3(System.Object sender, System.EventArgs e) 
         {
             typepicker.Focus();
         }
 
-        void typepicker_SelectedIndexChanged(System.Object sender, System.EventArgs e) 
+        protected void typepicker_SelectedIndexChanged(System.Object sender, System.EventArgs e) 
         {
             // A `SelectedIndex` of -1, such as after the picker is cleared, throws when indexing
             // `istatistcstype`.

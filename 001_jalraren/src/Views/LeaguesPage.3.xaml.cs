@@ -5,9 +5,6 @@ using jalraren.ViewModels;
 using Newtonsoft.Json;
 using Plugin.DeviceInfo;
 using Plugin.DeviceInfo.Abstractions;
-using Plugin.DeviceOrientation;
-using Plugin.DeviceOrientation.Abstractions;
-using Plugin.InAppBilling;
 using Rg.Plugins.Popup.Services;
 using System;
 using System.Linq;
@@ -134,7 +131,7 @@ namespace jalraren.Views
         /// The tapped view's BindingContext must be a PlayerStatistics row; any other type makes
         /// the cast throw.
         /// </summary>
-        private async void TapGestureRecognizer_Tapped_4(object sender, EventArgs e)
+        protected async void TapGestureRecognizer_Tapped_4(object sender, EventArgs e)
         {
             var cc = (PlayerStatistics)((BindableObject)sender).BindingContext;
             await Navigation.PushAsync(new PlayerCaouruselPage(cc.PlayerId, cc.Name));
@@ -144,7 +141,7 @@ namespace jalraren.Views
         /// Previous round. roundnumber is decremented before the rows are built, so it always names
         /// the round on screen.
         /// </summary>
-        private void TapGestureRecognizer_Tapped_5(object sender, EventArgs e)
+        protected void TapGestureRecognizer_Tapped_5(object sender, EventArgs e)
         {
             if (prebtn.IsEnabled)
             {
@@ -237,7 +234,7 @@ namespace jalraren.Views
         /// <summary>
         /// Next round. It mirrors the handler for the previous round.
         /// </summary>
-        private void TapGestureRecognizer_Tapped_6(object sender, EventArgs e)
+        protected void TapGestureRecognizer_Tapped_6(object sender, EventArgs e)
         {
             if (nextbtn.IsEnabled)
             {
@@ -320,7 +317,7 @@ namespace jalraren.Views
             }
         }
 
-        private async void TapGestureRecognizer_Tapped_7(object sender, EventArgs e)
+        protected async void TapGestureRecognizer_Tapped_7(object sender, EventArgs e)
         {
             // The row's EventStatus is passed along so the detail page can tell live, finished and
             // upcoming matches apart.
@@ -332,7 +329,7 @@ namespace jalraren.Views
         /// The picker index is 0-based and Stage.Order is compared as index + 1. With no selection,
         /// the index is -1, so only stage order 0 is kept.
         /// </summary>
-        private void fixpicker_SelectedIndexChanged(object sender, EventArgs e)
+        protected void fixpicker_SelectedIndexChanged(object sender, EventArgs e)
         {
             var picker = (BindableObject)sender;
             int selectedIndex = fixpicker.SelectedIndex;
@@ -343,7 +340,7 @@ namespace jalraren.Views
             GetFixture();
         }
 
-        private void TapGestureRecognizer_Tapped_10(object sender, EventArgs e)
+        protected void TapGestureRecognizer_Tapped_10(object sender, EventArgs e)
         {
             fixpicker.Focus();
         }
@@ -366,7 +363,7 @@ namespace jalraren.Views
             GetData();
         }
 
-        private void TapGestureRecognizer_Tapped_8(object sender, EventArgs e)
+        protected void TapGestureRecognizer_Tapped_8(object sender, EventArgs e)
         {
             prepicker.Focus();
         }
@@ -375,7 +372,7 @@ namespace jalraren.Views
         /// Same 0-based index to 1-based Stage.Order mapping as fixpicker, applied to the
         /// probabilities.
         /// </summary>
-        private void prepicker_SelectedIndexChanged(object sender, EventArgs e)
+        protected void prepicker_SelectedIndexChanged(object sender, EventArgs e)
         {
             int selectedIndex = prepicker.SelectedIndex;
             estimate.Value.SportEventProbabilities = estimateall.Value.SportEventProbabilities.Where(x => x.SportEvent.SportEventContext.Stage.Order == selectedIndex + 1).ToList();
@@ -469,7 +466,7 @@ namespace jalraren.Views
         /// Chooses the round to show first, fills the fixture list and sets the previous and next
         /// buttons from whether the neighbouring rounds exist.
         /// </summary>
-        private void GetFixture()
+        protected virtual void GetFixture()
         {
             teamAdversite2.IsVisible = false;
             headerfikstur.IsVisible = true;
@@ -672,7 +669,7 @@ namespace jalraren.Views
 
         }
 
-        private async void TapGestureRecognizer_Tapped_11(object sender, EventArgs e)
+        protected async void TapGestureRecognizer_Tapped_11(object sender, EventArgs e)
         {
             var cc = (EstimateUI)((BindableObject)sender).BindingContext;
             await Navigation.PushAsync(new NewCouruselViewTest(cc.EventId, "", "", "", "SOCCER", "", false));
@@ -682,7 +679,7 @@ namespace jalraren.Views
         /// PopModalAsync throws when the page was not shown modally. The catch then pops it from
         /// the navigation stack instead.
         /// </summary>
-        private async void ToolbarItem_Clicked(object sender, EventArgs e)
+        protected async void ToolbarItem_Clicked(object sender, EventArgs e)
         {
             try
             {

@@ -4,19 +4,21 @@ using Xamarin.Forms.Internals;
 namespace jalraren.Views {
     public partial class LeaguesPage : ContentPage {
         private sealed partial class ot {
+            internal LeaguesPage root;
+
             /// <summary>
-            /// Builds one standings row for the list; each call yields a fresh cell, so the list
-            /// can create one per team without sharing views.
+            /// Builds one standings row for the list (a CollectionView, so the row is a view, not a
+            /// cell); each call yields a fresh row, so the list can create one per team without
+            /// sharing views.
             /// </summary>
             internal object LoadDataTemplate() {
-                var cell = new ViewCell();
                 var rowLayout = new StackLayout();
                 var grid = new Grid();
 
                 var nameScope = new NameScope();
-                // The name scope is attached to the cell so "imgTeamFlag" is looked up per row,
+                // The name scope is attached to the row so "imgTeamFlag" is looked up per row,
                 // and rows never clash over the same name.
-                NameScope.SetNameScope(cell, nameScope);
+                NameScope.SetNameScope(rowLayout, nameScope);
 
                 var positionLabel = new Label();
                 var teamFlag = new Image();
@@ -124,8 +126,7 @@ namespace jalraren.Views {
                 divider.HorizontalOptions = LayoutOptions.FillAndExpand;
                 rowLayout.Children.Add(divider);
 
-                cell.View = rowLayout;
-                return cell;
+                return rowLayout;
             }
         }
     }

@@ -1,6 +1,4 @@
-using jalraren.Model;
 using jalraren.Resources;
-using jalraren.Service;
 using jalraren.ViewModels;
 using Newtonsoft.Json;
 using Lottie.Forms;
@@ -18,7 +16,7 @@ namespace jalraren.Views
         /// Builds the cell template for the status legend list; each row shows a coloured marker
         /// followed by the item's status text.
         /// </summary>
-        private DataTemplate CreateStatusLegendTemplate()
+        internal static DataTemplate CreateStatusLegendTemplate()
         {
             // The factory runs once per created cell, so every row gets its own Grid and labels,
             // not shared instances.

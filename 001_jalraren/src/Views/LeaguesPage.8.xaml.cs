@@ -2,7 +2,6 @@ namespace jalraren.Views
 {
     using jalraren;
     using jalraren.Helper;
-    using jalraren.Model;
     using System;
     using System.Linq;
     using System.Net.Http;
@@ -10,26 +9,9 @@ namespace jalraren.Views
     using Xamarin.Forms;
     using Xamarin.Forms.Internals;
     using Xamarin.Forms.Xaml;
-    using jalraren.Cache;
-    using jalraren.Data;
 
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class LeaguesPage : ContentPage
     {
-        private async void TapGestureRecognizer_Tapped_4(object sender, EventArgs e)
-        {
-            // The handler expects the tapped view to be the Grid built in LoadStandingsCell, bound
-            // to a LeaguesDto; any other sender or binding context fails on the cast or the member
-            // access.
-            var sedner = sender as Grid;
-            var lex = sedner.BindingContext;
-            var lx = (LeaguesDto)lex;
-            // In own-bets mode the id comes from the first listLeagues entry whose Takim equals
-            // the tapped row's Takim, not from the row itself; if no entry matches, FirstOrDefault
-            // returns null and reading Id throws. Otherwise the row's own Id is passed.
-            await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(new TeamsPage(lx.Name, (AyarlarDto.Infos.Baslik == "RAKIPBAHISLERI_KENDI_BAHIS") ? listLeagues.Where(p => p.Takim == lx.Takim).FirstOrDefault().Id.ToString() : lx.Id.ToString(), Macİd, ScoreInfos), false);
-        }
-
         private ViewCell LoadStandingsCell()
         {
             var grid = new Grid

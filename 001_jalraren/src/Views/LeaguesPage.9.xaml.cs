@@ -6,6 +6,8 @@ namespace jalraren.Views
     {
         private sealed partial class LiveFlowCellTemplate
         {
+            internal LeaguesPage root;
+
             /// <summary>
             /// Builds the view for one live-match row. Every label and bar binds by property name
             /// to the row's binding context, so a missing or renamed property leaves that element

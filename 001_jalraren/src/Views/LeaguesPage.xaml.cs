@@ -1,18 +1,21 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Runtime.CompilerServices;
 using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using Microsoft.Azure.NotificationHubs;
 using Xamarin.CommunityToolkit.UI.Views;
 using Xamarin.Forms;
 using System.Net.Http;
 using jalraren.Models;
-using jalraren.Models.SeasonTables;
+using jalraren.Models.LeagueGroups;
+using jalraren.Resources;
+using static jalraren.Models.NewGroupedMatchModel;
+using static jalraren.Models.SchuldeSoccer;
+using static jalraren.Models.SeasonTables;
 using FFImageLoading.Forms;
-using Plugin.InAppBilling;
 using Xamarin.Forms.Xaml;
 using System.CodeDom.Compiler;
 
@@ -20,6 +23,185 @@ namespace jalraren.Views
 {
     public partial class LeaguesPage : ContentPage
     {
+		protected string leaguid { get; set; }
+		public List<EstimateUI> Estimatelist;
+		public List<CboViewModel> lastLeagueGroups;
+		public int order;
+		public string groupid;
+		public int roundnumber;
+		// The last standings answer, which GetGroups re-parses when another group is picked.
+		protected string responsepuantable;
+		public ObservableCollection<NewMatchmodeldetailGroupedX> SchuldeTable { get; set; }
+		public ObservableCollection<PlayerStatistics> StatisticsTable { get; set; }
+		public ObservableCollection<BasicSeasonTableLast> BSeasonTable { get; set; }
+		public ObservableCollection<BasicSeasonTableLast> BSeasonTableHome { get; set; }
+		public ObservableCollection<BasicSeasonTableLast> BSeasonTableAway { get; set; }
+		public ObservableCollection<EstimateGroup> PredictionTable { get; set; }
+		protected RootEstimate estimateall { get; set; }
+		protected RootEstimate estimate { get; set; }
+		protected RootSchulde testReturner { get; set; }
+		protected RootSchulde fixturall { get; set; }
+		protected RootPlayerStats playerstats { get; set; }
+		protected List<string> istatistcsname { get; set; }
+		protected List<string> istatistcstype { get; set; }
+		// The seasons the season picker offers; an Id has the form "sr:season:N".
+		protected List<Season> seasonlist { get; set; }
+
+		/// <summary>
+		/// Creates the lists. Euro2020Page and Euro2020LeftPage derive from this page: they load their
+		/// own layout and then call UseLeagueControls.
+		/// </summary>
+		protected LeaguesPage()
+		{
+			PredictionTable=new ObservableCollection<EstimateGroup>();
+			BSeasonTable=new ObservableCollection<BasicSeasonTableLast>();
+			BSeasonTableHome=new ObservableCollection<BasicSeasonTableLast>();
+			BSeasonTableAway=new ObservableCollection<BasicSeasonTableLast>();
+			lastLeagueGroups=new List<CboViewModel>();
+			estimateall=new RootEstimate();
+			SchuldeTable=new ObservableCollection<NewMatchmodeldetailGroupedX>();
+			StatisticsTable=new ObservableCollection<PlayerStatistics>();
+			Estimatelist=new List<EstimateUI>();
+			estimate=new RootEstimate() { Value=new ValueEstimate() { SportEventProbabilities=new List<SportEventProbability>() } };
+			playerstats=new RootPlayerStats();
+			testReturner=new RootSchulde() { Value=new ValueSchulde() { Schedules=new List<Schulde>() } };
+			fixturall=new RootSchulde() { Value=new ValueSchulde() { Schedules=new List<Schulde>() } };
+			istatistcsname=new List<string> { AppResources.GOL_KRALLIGI,AppResources.ASIST_KRALLIGI };
+			istatistcstype=new List<string> { "goals","assists" };
+			seasonlist=new List<Season>();
+		}
+
+		/// <summary>
+		/// The centre of one league season: standings, fixtures, leaders and predictions. news is the
+		/// flag Euro2020Page has for its news tab; this page has no news tab, so it is not used.
+		/// </summary>
+		public LeaguesPage(string LeagueId,string LeagueFlag,string LeagueName,bool news) : this()
+		{
+			leaguid=LeagueId;
+			InitializeComponent();
+			NavigationPage.SetBackButtonTitle(this,AppResources.GERI);
+			this.Title=LeagueName;
+			imgLeagueFlag.Source=LeagueFlag;
+			lblLeagueName.Text=LeagueName;
+			typepicker.ItemsSource=istatistcsname;
+			seapicker.ItemsSource=seasonlist;
+			LoadRowTemplates();
+			// Not awaited: the constructor returns at once and the tabs fill in as each request
+			// finishes.
+			GetData();
+		}
+
+		/// <summary>
+		/// Loads the season leaguid, one request after another: the standings first, since they set
+		/// the stage order the fixtures and predictions use. The season picker calls it again.
+		/// </summary>
+		private async void GetData()
+		{
+			await ExecutePointTableCommand(leaguid,0,0);
+			await ExecutePlayerStats(leaguid);
+			await ExecuteScheduleCommand(leaguid,order);
+			await GetPrediction(leaguid,order);
+		}
+
+		/// <summary>
+		/// Gives each list its row layout.
+		/// </summary>
+		private void LoadRowTemplates()
+		{
+			CouponCollectionView.ItemTemplate=new DataTemplate(new ot { root=this }.LoadDataTemplate);
+			lvStandingStatus.ItemTemplate=CreateStatusLegendTemplate();
+			matches.ItemTemplate=new DataTemplate(CreateMatchCell);
+			PlayerTable.ItemTemplate=new DataTemplate(LoadStandingsCell);
+			estimatematchlist.GroupHeaderTemplate=new DataTemplate(LoadRoundCell);
+			estimatematchlist.ItemTemplate=new DataTemplate(new LiveFlowCellTemplate { root=this }.LoadDataTemplate);
+		}
+
+		/// <summary>
+		/// For a page that derives from this one and loads its own layout: the loaders and handlers
+		/// shared with it use this page's fields, so these take the controls of that layout by name,
+		/// and its lists get this page's row layouts (the page may then set its own).
+		/// </summary>
+		protected void UseLeagueControls()
+		{
+			header=this.FindByName<StackLayout>("header");
+			CouponCollectionView=this.FindByName<CollectionView>("CouponCollectionView");
+			lvStandingStatus=this.FindByName<ListView>("lvStandingStatus");
+			teamAdversite=this.FindByName<StackLayout>("teamAdversite");
+			puanerrorbanner=this.FindByName<AdsImage>("puanerrorbanner");
+			pckGruplar=this.FindByName<Picker>("pckGruplar");
+			puanbtnlayout=this.FindByName<StackLayout>("puanbtnlayout");
+			teamAdversite2=this.FindByName<StackLayout>("teamAdversite2");
+			fiksturerrorbanner=this.FindByName<AdsImage>("fiksturerrorbanner");
+			fiksturpicker=this.FindByName<StackLayout>("fiksturpicker");
+			fixpicker=this.FindByName<Picker>("fixpicker");
+			headerfikstur=this.FindByName<StackLayout>("headerfikstur");
+			prebtn=this.FindByName<StackLayout>("prebtn");
+			hafta=this.FindByName<Label>("hafta");
+			nextbtn=this.FindByName<StackLayout>("nextbtn");
+			matches=this.FindByName<ListView>("matches");
+			teamAdversite3=this.FindByName<StackLayout>("teamAdversite3");
+			istatistikerrorbanner=this.FindByName<AdsImage>("istatistikerrorbanner");
+			pickeristatistik=this.FindByName<StackLayout>("pickeristatistik");
+			typepicker=this.FindByName<Picker>("typepicker");
+			headerstatistcs=this.FindByName<Grid>("headerstatistcs");
+			sc1=this.FindByName<Label>("sc1");
+			PlayerTable=this.FindByName<ListView>("PlayerTable");
+			prepicker=this.FindByName<Picker>("prepicker");
+			teamAdversite4=this.FindByName<StackLayout>("teamAdversite4");
+			tahminerrorbanner=this.FindByName<AdsImage>("tahminerrorbanner");
+			estimatematchlist=this.FindByName<ListView>("estimatematchlist");
+			LoadRowTemplates();
+		}
+
+		/// <summary>
+		/// Tab switch: shows the tab of the tapped button and marks that button.
+		/// </summary>
+		private void Button_Clicked(object sender,EventArgs e)
+		{
+			Button btn=sender as Button;
+			foreach(Button tab in new[] { puanbtn,fiksturbtn,golbtn,tahminbtn })
+			{
+				tab.TextColor=tab==btn ? Color.FromHex("#009bb4") : Color.Black;
+			}
+			PointTable.IsVisible=btn==puanbtn;
+			FiksturTable.IsVisible=btn==fiksturbtn;
+			StatisticsTab.IsVisible=btn==golbtn;
+			EstimateTab.IsVisible=btn==tahminbtn;
+		}
+
+		protected async void TapGestureRecognizer_Tapped_2(System.Object sender,System.EventArgs e)
+		{
+			pckGruplar.Focus();
+		}
+
+		/// <summary>
+		/// Points the standings list back at the full table and restores the "All" highlight, in the
+		/// colours of btnHome_Clicked and btnAway_Clicked.
+		/// </summary>
+		private async void btnAll_Clicked(object sender,EventArgs e)
+		{
+			CouponCollectionView.ItemsSource=BSeasonTable;
+			frmgeneral.CornerRadius=5;
+			frmgeneral.Padding=new Thickness(2,2,2,2);
+			frmgeneral.OutlineColor=Color.DarkGoldenrod;
+			btnAll.BackgroundColor=Color.FromHex("#353b48");
+			frmhome.Padding=new Thickness(0,0,0,0);
+			frmhome.OutlineColor=Color.FromHex("#000000");
+			btnHome.BackgroundColor=Color.FromHex("#101010");
+			frmaway.Padding=new Thickness(0,0,0,0);
+			frmaway.OutlineColor=Color.FromHex("#000000");
+			btnAway.BackgroundColor=Color.FromHex("#101010");
+		}
+
+		public void Picker_SelectedIndexChanged(object sender,EventArgs e)
+		{
+			var picker=(Picker)sender;
+			// Reads the index from pckGruplar rather than from the sender. A SelectedIndex of -1
+			// with nothing selected is passed on unchanged.
+			int selectedIndex=pckGruplar.SelectedIndex;
+			GetGroups(0,selectedIndex);
+		}
+
 		public async void GetGroups(int standing,int GroupId)
 		{
 			try

@@ -7,15 +7,11 @@ using jalraren.Models;
 using Rg.Plugins.Popup.Extensions;
 using Plugin.TextToSpeech;
 using Plugin.Connectivity;
-using jalraren.Resx;
 using jalraren.Views;
 using Rg.Plugins.Popup.Services;
-using AudioManager = jalraren.Services.AudioManager;
 using Rg.Plugins.Popup.Pages;
 using jalraren.Services;
-using Plugin.DeviceOrientation.Abstractions;
 using Plugin.DeviceInfo;
-using Plugin.DeviceOrientation;
 
 namespace jalraren.Views
 {

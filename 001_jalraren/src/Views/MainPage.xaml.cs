@@ -3,7 +3,6 @@ using jalraren.PageModels;
 using jalraren.Services;
 using jalraren.ViewModels;
 using System;
-using TabView;
 using Xamarin.Forms;
 
 namespace jalraren.Views

@@ -4,11 +4,6 @@ namespace jalraren.Views;
 
 public partial class NewBasketballCouruselView : ContentPage
 {
-	public NewBasketballCouruselView()
-	{
-		InitializeComponent();
-	}
-
 	private DataTemplate CreateListItemTemplate()
 	{
 		// The factory runs once per realized row, so each cell gets its own layout, grid, image

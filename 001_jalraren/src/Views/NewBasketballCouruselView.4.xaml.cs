@@ -1,4 +1,3 @@
-using jalraren.BusinessClasses;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Essentials;
 using Xamarin.Forms;

@@ -14,7 +14,7 @@ namespace jalraren.Views
         /// Builds the header for each match group: the group title drawn over a league background
         /// image, 40 pixels tall.
         /// </summary>
-        private DataTemplate CreateGroupHeaderTemplate()
+        internal static DataTemplate CreateGroupHeaderTemplate()
         {
             // The factory runs once per header cell, so each header gets its own set of views.
             return new DataTemplate(() =>

@@ -1,6 +1,4 @@
-using ApiHelper;
 using jalraren.Models;
-using jalraren.ViewModel;
 using FFImageLoading.Forms;
 using Xamarin.Forms;
 

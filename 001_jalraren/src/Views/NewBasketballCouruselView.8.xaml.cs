@@ -8,6 +8,8 @@ namespace jalraren.Views
 	{
 		private sealed partial class so
 		{
+			internal NewBasketballCouruselView root;
+
 			/// <summary>
 			/// Builds one standings row; each call returns a new ViewCell, so every row gets its
 			/// own controls, name scope and tap handler.

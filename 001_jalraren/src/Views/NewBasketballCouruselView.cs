@@ -6,6 +6,9 @@ using System.Net.Http;
 using System.Timers;
 using jalraren.Models;
 using jalraren.Models.BasketballEventSummary;
+using jalraren.Models.BasketballPointTableModel;
+using PeriodScore = jalraren.Models.BasketballTeamSummariesModel.PeriodScore;
+using Player = jalraren.Models.BasketballTeamSummariesModel.Player;
 using Newtonsoft.Json;
 using Rg.Plugins.Popup.Services;
 using Xam.Plugin.TabView;
@@ -301,7 +304,7 @@ namespace jalraren.Views
                     {
                         scTeam.IsVisible = false;
                         lblSkorTablosu.IsVisible = true;
-                        RemoveTabs(skorfrm);
+                        RemoveTabFrame(skorfrm);
                         skorerrorbanner.IsVisible = true;
                         skorerrorbanner.AdPlace = "BasketballMatchCenter";
                     }
@@ -480,7 +483,7 @@ namespace jalraren.Views
                             if (summary.Value.statistics.totals.competitors[0].players == null)//kazaların key ile alınamadığı durumlar icin
                             {
                                 lblSkorTablosu.IsVisible = true;
-                                RemoveTabs(skorfrm);
+                                RemoveTabFrame(skorfrm);
                                 skorerrorbanner.IsVisible = true;
                                 skorerrorbanner.AdPlace = "BasketballMatchCenter";
                                 scTeam.IsVisible = false;
@@ -596,6 +599,123 @@ namespace jalraren.Views
                 }
                 string ss = e.Message;
             }
+        }
+
+        /// <summary>
+        /// The live tracker line: the state and score of a fresh summary.
+        /// </summary>
+        async void ExecuteLmtDataCommand(string eventId)
+        {
+            await ExecuteEventSummaryCommand(eventId);
+            lblLmtText.Text = lblState.Text + " " + lblMainScore.Text;
+        }
+
+        /// <summary>
+        /// The match poll: this page has no poll request and no poll view, so nothing is loaded.
+        /// </summary>
+        void ExecuteSurveyMatchCommand(string eventId)
+        {
+        }
+
+        void GetSurvey(string matchStatus, string eventId)
+        {
+            ExecuteSurveyMatchCommand(eventId);
+        }
+
+        /// <summary>
+        /// The team statistics come with the event summary, so the statistics tab reloads it.
+        /// </summary>
+        System.Threading.Tasks.Task ExecuteStatisticsMatchCommand(string eventId)
+        {
+            return ExecuteEventSummaryCommand(eventId);
+        }
+
+        /// <summary>
+        /// The box score comes with the event summary as well.
+        /// </summary>
+        System.Threading.Tasks.Task ExecuteTeamStatisticsMatchCommand(string eventId)
+        {
+            return ExecuteEventSummaryCommand(eventId);
+        }
+
+        System.Threading.Tasks.Task ExecuteNationEventSummaryCommand()
+        {
+            return ExecuteEventSummaryCommand(eventId);
+        }
+
+        System.Threading.Tasks.Task ExecuteNationMatchStandingCommand()
+        {
+            return ExecuteMatchStandingCommand(eventId);
+        }
+
+        /// <summary>
+        /// The standings of the match's group (seasonId and groupIdt come from the summary), with
+        /// the two teams of the match highlighted; without them the banner shows instead.
+        /// </summary>
+        async System.Threading.Tasks.Task ExecuteMatchStandingCommand(string eventId)
+        {
+            try
+            {
+                string ln = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                var table = JsonConvert.DeserializeObject<RootBasketballPointTable>(await new HttpClient().GetStringAsync("https://api.sportsnews.example/api/BasketballV2/SeasonTable/" + ln + "?SeasonId=" + seasonId));
+                var group = table.Value.standings[0].groups.FirstOrDefault(x => x.id == groupIdt) ?? table.Value.standings[0].groups[0];
+                var rows = new ObservableCollection<SeasonTables.BasicSeasonDetailTableLast>();
+                foreach (var row in group.standings)
+                {
+                    bool matchTeam = row.competitor.id == "sr:competitor:" + homeTeamId || row.competitor.id == "sr:competitor:" + awayTeamId;
+                    rows.Add(new SeasonTables.BasicSeasonDetailTableLast
+                    {
+                        id = row.competitor.id,
+                        Flag = "https://images.example/images/Basketball/teams/" + row.competitor.id.Split(':')[2] + ".png",
+                        ListNum = row.rank.ToString(),
+                        Team = row.competitor.name,
+                        Ended = row.played.ToString(),
+                        Winned = row.win.ToString(),
+                        Lossed = row.loss.ToString(),
+                        Golaed = row.points_for.ToString(),
+                        Eated = row.points_against.ToString(),
+                        Points = row.points.ToString(),
+                        IsVisible = true,
+                        OutComeColor = "#f5f6fa",
+                        itembgcolor = matchTeam ? "#fbc531" : (rows.Count % 2 == 0 ? "#d1d8e0" : "#FFFFFF")
+                    });
+                }
+                lstStanding.ItemsSource = rows;
+                lstStanding.IsVisible = true;
+            }
+            catch (Exception)
+            {
+                lstStanding.IsVisible = false;
+                puanerrorbanner.AdPlace = "BasketballMatchCenter";
+                puanerrorbanner.IsVisible = true;
+            }
+        }
+
+        /// <summary>
+        /// The live refresh: the summary is reloaded every 15 seconds while timerstate stays
+        /// "running", until time seconds have passed (stay: the seconds already spent).
+        /// </summary>
+        void RunTimer(double time, double stay, string eventId)
+        {
+            timerstate = "running";
+            Device.StartTimer(TimeSpan.FromSeconds(15), () =>
+            {
+                stay += 15;
+                if (timerstate != "running" || stay > time)
+                {
+                    return false;
+                }
+                ExecuteEventSummaryCommand(eventId);
+                return true;
+            });
+        }
+
+        /// <summary>
+        /// Empties the forum list; every tab change starts it afresh.
+        /// </summary>
+        void ForumClear()
+        {
+            forumMessages.Clear();
         }
     }
 }

@@ -1,12 +1,13 @@
 using jalraren.Helper;
-using jalraren.Helper.LoadingCircles;
 using jalraren.Models;
 using jalraren.Services;
 using jalraren.ViewModels;
+using Microsoft.AspNet.SignalR.Client;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Data;
 using System.Threading.Tasks;
 using Xamarin.Forms;
@@ -17,17 +18,79 @@ namespace jalraren.Views
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NewBasketballCouruselView : ContentPage
     {
-        public NewBasketballCouruselView()
+        public static readonly BindableProperty StopwatchValueProperty_ElapsedTime = BindableProperty.Create(nameof(StopwatchValue), typeof(TimeSpan), typeof(NewBasketballCouruselView), TimeSpan.Zero);
+        public static readonly BindableProperty StopwatchValueProperty_Leading = BindableProperty.Create(nameof(StopwatchValue1), typeof(TimeSpan), typeof(NewBasketballCouruselView), TimeSpan.Zero);
+        public static readonly BindableProperty StopwatchValueProperty_Trailing = BindableProperty.Create(nameof(StopwatchValue2), typeof(TimeSpan), typeof(NewBasketballCouruselView), TimeSpan.Zero);
+        public static readonly BindableProperty StopwatchValueProperty_Mark = BindableProperty.Create(nameof(StopwatchValue3), typeof(TimeSpan), typeof(NewBasketballCouruselView), TimeSpan.Zero);
+
+        string eventId;
+        // "" until a live timer runs ("running"); the summary checks it before starting one.
+        string timerstate = "";
+        string matchStatus;
+        string homeTeamId;
+        string awayTeamId;
+        string homeTeamName;
+        string awayTeamName;
+        string seasonId;
+        string groupIdt;
+        string secim;
+        string Mac;
+        string sehir;
+        string istatistikAds;
+        string skorAds;
+        string puanAds;
+        bool first = true;
+        bool forumasFirst;
+        // 1 shows the home team's box score, 2 the away team's.
+        int selectedTeam = 1;
+        ObservableCollection<BasicPeriodClass> basicPeriod = new ObservableCollection<BasicPeriodClass>();
+        ObservableCollection<CustomMatchDetailModel> myLastMatchDetail = new ObservableCollection<CustomMatchDetailModel>();
+        ObservableCollection<CustomStatisticModel> customStatistics = new ObservableCollection<CustomStatisticModel>();
+        ObservableCollection<BasketballPlayerStatisticModel.CustomBPlayerModel> customPlayerSModelh = new ObservableCollection<BasketballPlayerStatisticModel.CustomBPlayerModel>();
+        ObservableCollection<BasketballPlayerStatisticModel.CustomBPlayerModel> customPlayerSModela = new ObservableCollection<BasketballPlayerStatisticModel.CustomBPlayerModel>();
+        ObservableCollection<ForumMessage> forumMessages = new ObservableCollection<ForumMessage>();
+        IGestureRecognizer MultiImageClickGestureRecog;
+        HubConnection hubNotify;
+
+        /// <summary>
+        /// The match centre of one basketball match. eventId is "sr:sport_event:N"; without an
+        /// iddaaCode the odds tab is taken out of the strip.
+        /// </summary>
+        public NewBasketballCouruselView(string eventId, string status, string statistics, string iddaaCode, string sport, string isIddaaLive, bool iddaaOpen)
         {
             InitializeComponent();
-        }
+            this.eventId = eventId;
+            matchStatus = status;
 
-        public class ForumMessage
-        {
-            public string ForumMessageBg { get; set; }
-            public string Username { get; set; }
-            public string UserMessage { get; set; }
-            public string MessageDate { get; set; }
+            lstPeriodScores.ItemTemplate = new DataTemplate(CreateBasketballPeriodCell);
+            lstMatchDetail.ItemTemplate = CreateListItemTemplate();
+            lstTeamStatistic.ItemTemplate = CreateStatisticTemplate();
+            lstTeamStatic.ItemTemplate = new DataTemplate(new sk().LoadDataTemplate);
+            lstStanding.ItemTemplate = new DataTemplate(new so { root = this }.LoadDataTemplate);
+            lstStandingColor.ItemTemplate = new DataTemplate(new StatusCellTemplate { root = this }.LoadDataTemplate);
+            lstH2h.GroupHeaderTemplate = CreateGroupHeaderTemplate();
+            lstH2h.ItemTemplate = new DataTemplate(CreateMatchResultCell);
+            NewcourusellistView.ItemsSource = forumMessages;
+
+            // Button_Clicked switches the panels; these load the tab's data.
+            detaybtn.Clicked += detaybtn_Clicked;
+            istatistikbtn.Clicked += istatistikbtn_Clicked;
+            skorbtn.Clicked += skorbtn_Clicked;
+            puanbtn.Clicked += puanbtn_Clicked;
+            forumbtn.Clicked += forumbtn_Clicked;
+
+            if (string.IsNullOrEmpty(iddaaCode))
+            {
+                RemoveTabFrame(iddaafrm);
+            }
+
+            // A pushed live summary reloads the match; the refresh button starts the connection.
+            hubNotify = new HubConnection("https://api.matchcenter.example/signalr/hubs");
+            hubNotify.CreateHubProxy("LiveSummaries").On<string>("pushLiveSummaries", response => Device.BeginInvokeOnMainThread(() => ExecuteEventSummaryCommand(this.eventId)));
+
+            ExecuteEventSummaryCommand(eventId);
+            Handle_Loaded(this, EventArgs.Empty);
+            Handle_Loaded_1(this, EventArgs.Empty);
         }
 
         /// <summary>
@@ -435,78 +498,6 @@ namespace jalraren.Views
         }
 
         /// <summary>
-        /// Variant without the 50 ms yield. The gif source is swapped back to back, so the
-        /// animation restart may not happen.
-        /// </summary>
-        void detaybtn_Clicked_1(System.Object sender, System.EventArgs e)
-        {
-            lblLmtText.Text = "";
-            livegif.Source = "";
-            livegif.Source = "preview.gif";
-            ExecuteLmtDataCommand(eventId);
-            ExecuteSurveyMatchCommand(eventId);
-        }
-
-        void istatistikbtn_Clicked_1(System.Object sender, System.EventArgs e)
-        {
-            istatistikerrorbanner.Source = "";
-            istatistikerrorbanner.Source = "aciklama.gif";
-            ExecuteStatisticsMatchCommand(eventId);
-
-            if (!String.IsNullOrEmpty(istatistikAds))
-            {
-                istatistikerrorbanner.SetsValue(istatistikAds);
-
-                if (MultiImageClickGestureRecog != null)
-                {
-                    istatistikerrorbanner.GestureRecognizers.Remove(MultiImageClickGestureRecog);
-                    MultiImageClickGestureRecog = null;
-                }
-                MultiImageClickGestureRecog = new TapGestureRecognizer();
-                ((TapGestureRecognizer)MultiImageClickGestureRecog).Tapped += (s, r) =>
-                {
-                    Device.OpenUri(new Uri(App_Constants.WEB_URL + istatistikerrorbanner.AutomationId));
-                };
-                istatistikerrorbanner.GestureRecognizers.Add(MultiImageClickGestureRecog);
-                istatistikerrorbanner.IsVisible = true;
-            }
-            else
-            {
-                istatistikerrorbanner.IsVisible = false;
-            }
-
-
-        }
-
-        void skorbtn_Clicked_1(System.Object sender, System.EventArgs e)
-        {
-            skorerrorbanner.Source = "";
-            skorerrorbanner.Source = "aciklama.gif";
-            ExecuteTeamStatisticsMatchCommand(eventId);
-            if (!String.IsNullOrEmpty(skorAds))
-            {
-                skorerrorbanner.SetsValue(skorAds);
-
-                if (MultiImageClickGestureRecog != null)
-                {
-                    skorerrorbanner.GestureRecognizers.Remove(MultiImageClickGestureRecog);
-                    MultiImageClickGestureRecog = null;
-                }
-                MultiImageClickGestureRecog = new TapGestureRecognizer();
-                ((TapGestureRecognizer)MultiImageClickGestureRecog).Tapped += (s, r) =>
-                {
-                    Device.OpenUri(new Uri(App_Constants.WEB_URL + skorerrorbanner.AutomationId));
-                };
-                skorerrorbanner.GestureRecognizers.Add(MultiImageClickGestureRecog);
-                skorerrorbanner.IsVisible = true;
-            }
-            else
-            {
-                skorerrorbanner.IsVisible = false;
-            }
-        }
-
-        /// <summary>
         /// Clearing the selection straight away lets the same row fire ItemSelected again and keeps
         /// rows from staying highlighted.
         /// </summary>
@@ -515,38 +506,45 @@ namespace jalraren.Views
             ((ListView)sender).SelectedItem = null;
         }
 
-        void puanbtn_Clicked_1(System.Object sender, System.EventArgs e)
+        /// <summary>
+        /// The box score shows the home team's players.
+        /// </summary>
+        void btnTeamHome_Clicked(object sender, EventArgs e)
         {
-            puanerrorbanner.Source = "";
-            puanerrorbanner.Source = "aciklama.gif";
-            ExecuteMatchStandingCommand(eventId);
-
-            //bannerads
-            if (!String.IsNullOrEmpty(puanAds))
-            {
-                puanerrorbanner.SetsValue(puanAds);
-
-                if (MultiImageClickGestureRecog != null)
-                {
-                    puanerrorbanner.GestureRecognizers.Remove(MultiImageClickGestureRecog);
-                    MultiImageClickGestureRecog = null;
-                }
-                MultiImageClickGestureRecog = new TapGestureRecognizer();
-                ((TapGestureRecognizer)MultiImageClickGestureRecog).Tapped += (s, r) =>
-                {
-                    Device.OpenUri(new Uri(App_Constants.WEB_URL + puanerrorbanner.AutomationId));
-                };
-                puanerrorbanner.GestureRecognizers.Add(MultiImageClickGestureRecog);
-                puanerrorbanner.IsVisible = true;
-            }
-            else
-            {
-                puanerrorbanner.IsVisible = false;
-            }
+            selectedTeam = 1;
+            btnTeamHome.BackgroundColor = Color.FromHex("#353b48");
+            btnTeamAway.BackgroundColor = Color.FromHex("#101010");
+            lstTeamStatic.ItemsSource = customPlayerSModelh;
         }
 
+        /// <summary>
+        /// The box score shows the away team's players.
+        /// </summary>
+        void btnTeamAway_Clicked(object sender, EventArgs e)
+        {
+            selectedTeam = 2;
+            btnTeamAway.BackgroundColor = Color.FromHex("#353b48");
+            btnTeamHome.BackgroundColor = Color.FromHex("#101010");
+            lstTeamStatic.ItemsSource = customPlayerSModela;
+        }
 
+        /// <summary>
+        /// An earlier meeting in the comparison list opens that match.
+        /// </summary>
+        async void tappedH2h_Tapped(object sender, EventArgs e)
+        {
+            var item = (Customh2hModel.Customh2hMatchModel)((BindableObject)sender).BindingContext;
+            await Navigation.PushAsync(new NewBasketballCouruselView(item.eventId, "", "", "", "BASKETBALL", "", false));
+        }
 
+        /// <summary>
+        /// A standings row opens that team's page in this match's season and group.
+        /// </summary>
+        async void standingTeamDetail_Tapped(object sender, EventArgs e)
+        {
+            var item = (SeasonTables.BasicSeasonDetailTableLast)((BindableObject)sender).BindingContext;
+            await Navigation.PushAsync(new BasketballTeamDetails(item.id, item.Team, seasonId, groupIdt));
+        }
 
         /// <summary>
         /// Each StopwatchValue property wraps a bindable property, so bindings and change

@@ -6,13 +6,17 @@ using Xamarin.Forms.Xaml;
 
 namespace jalraren.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NewBasketballLeagues : ContentPage
     {
         Grid banner_container;
         public NewBasketballLeagues()
         {
             InitializeComponent();
+            matches.ItemTemplate = new DataTemplate(new tx { root = this }.LoadDataTemplate);
+            estimatematchlist.ItemTemplate = new DataTemplate(CreateMatchCell);
+            estimatematchlist.GroupHeaderTemplate = CreateRoundTemplate();
+            CouponCollectionView.ItemTemplate = CreateLeagueScoreTemplate();
+            lstStandingColor.ItemTemplate = CreateStatusItemTemplate();
 
             // In the constructor banner_container is always still null here, so the else branch
             // never hides anything; premium users simply never get a container built.
@@ -20,6 +24,19 @@ namespace jalraren.Views
                 CizdirBanner();
             else if (banner_container != null)
                 banner_container.IsVisible = false;
+        }
+
+        /// <summary>
+        /// The league centre of one season: leagueId is the season number, flag the league's
+        /// picture.
+        /// </summary>
+        public NewBasketballLeagues(string leagueId, string flag, string name, bool modal) : this()
+        {
+            leaguid = leagueId;
+            Title = name;
+            imgLeagueFlag.Source = flag;
+            lblLeagueName.Text = name;
+            GetData();
         }
 
         public void CizdirBanner()

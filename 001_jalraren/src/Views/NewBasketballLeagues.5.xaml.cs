@@ -3,17 +3,11 @@ namespace jalraren.Views {
     using Xamarin.Forms.Internals;
     
     
-    [global::Xamarin.Forms.Xaml.XamlFilePathAttribute("Views\\NewBasketballLeagues.xaml")]
-    [global::Xamarin.Forms.Xaml.XamlCompilationAttribute(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
     public partial class NewBasketballLeagues : global::Xamarin.Forms.ContentPage {
-        
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "0.0.0.0")]
-        private void InitializeComponent() {
-            global::Xamarin.Forms.Xaml.Extensions.LoadFromXaml(this, typeof(NewBasketballLeagues));
-        }
 
         private sealed partial class tx {
+            internal NewBasketballLeagues root;
+
             internal object LoadDataTemplate() {
                 var cell = new ViewCell();
                 var nameScope = new NameScope();

@@ -4,14 +4,8 @@ using Xamarin.Forms.Xaml;
 
 namespace jalraren.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NewBasketballLeagues : ContentPage
     {
-		public NewBasketballLeagues()
-        {
-			InitializeComponent();
-        }
-
 		/// <summary>
 		/// Builds one row's template. Every label and bar binds by property name to the row's item,
 		/// so renaming those properties silently blanks the row.

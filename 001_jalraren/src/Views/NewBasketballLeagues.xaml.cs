@@ -1,7 +1,8 @@
-using jalraren.Models.SchuldeBasketball;
+using static jalraren.Models.SchuldeBasketball;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Linq;
 using System.Net.Http;
@@ -10,21 +11,15 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using jalraren.Models;
-using jalraren.Models.GetAllLeagues;
-using jalraren.Models.GetSchuldeLeagues;
+using jalraren.Models.BasketballPointTableModel;
 using jalraren.Views;
 using Rg.Plugins.Popup.Services;
 using Rg.Plugins.Popup.Pages;
-using ModalView.Popup.Views;
 using FFImageLoading.Forms;
-using Xamarin.CommunityToolkit.Behaviors;
 using Xamarin.CommunityToolkit.Effects;
-using jalraren.Models.Season;
 using Newtonsoft.Json.Linq;
-using jalraren.ViewModel;
 using Plugin.TextToSpeech;
-using jalraren.Models.NewGroupedMatchModel;
-using jalraren.Models.Probability;
+using static jalraren.Models.NewGroupedMatchModel;
 using jalraren.Resources;
 using Xamarin.CommunityToolkit.UI.Views;
 
@@ -33,6 +28,163 @@ namespace jalraren.Views
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NewBasketballLeagues : ContentPage
     {
+        ObservableCollection<NewMatchmodeldetailGroupedX> SchuldeTable = new ObservableCollection<NewMatchmodeldetailGroupedX>();
+        ObservableCollection<EstimateGroup> PredictionTable = new ObservableCollection<EstimateGroup>();
+        List<EstimateUI> Estimatelist = new List<EstimateUI>();
+        ObservableCollection<SeasonTables.BasicSeasonTableLast> BSeasonTable = new ObservableCollection<SeasonTables.BasicSeasonTableLast>();
+        ObservableCollection<SeasonTables.BasicSeasonTableLast> BSeasonTableHome = new ObservableCollection<SeasonTables.BasicSeasonTableLast>();
+        ObservableCollection<SeasonTables.BasicSeasonTableLast> BSeasonTableAway = new ObservableCollection<SeasonTables.BasicSeasonTableLast>();
+        ObservableCollection<PlayerStatistics> StatisticsTable = new ObservableCollection<PlayerStatistics>();
+        // The seasons the schedule names; the season picker lists their names.
+        List<Season> seasonlist = new List<Season>();
+        // fixturall: the season's games not yet closed; testReturner: those of the chosen stage.
+        RootSchuldeBasketball fixturall = new RootSchuldeBasketball { Value = new SchuldeBasketball.Value() };
+        RootSchuldeBasketball testReturner = new RootSchuldeBasketball { Value = new SchuldeBasketball.Value() };
+        // estimateall: every prediction of the season; estimate: those of the chosen stage.
+        RootEstimate estimate = new RootEstimate { Value = new ValueEstimate() };
+        RootEstimate estimateall;
+        int roundnumber;
+        // The season shown (the number of "sr:season:N") and the standings group of its table.
+        string leaguid;
+        string groupid;
+
+        /// <summary>
+        /// Loads the season in leaguid: standings, fixtures (first stage), leaders and predictions;
+        /// the season picker calls it again for another season.
+        /// </summary>
+        private async void GetData()
+        {
+            await ExecutePointTableCommand(leaguid, 0);
+            await ExecuteScheduleCommand(leaguid, 1);
+            if (seasonlist.Count == 0 && fixturall.Value.Summaries != null)
+            {
+                seasonlist = fixturall.Value.Summaries.Select(x => x.SportEvent.SportEventContext.Season).GroupBy(x => x.Id).Select(x => x.First()).ToList();
+                seapicker.ItemsSource = seasonlist.Select(x => x.Name).ToList();
+            }
+            await ExecutePlayerStats(leaguid);
+            await GetPrediction(leaguid, 1);
+        }
+
+        /// <summary>
+        /// Fills the overall, home and away tables (standings 0, 1 and 2) of one group; a season
+        /// with more than one group shows the group picker.
+        /// </summary>
+        async Task ExecutePointTableCommand(string LeagueId, int GroupId)
+        {
+            try
+            {
+                BSeasonTable.Clear();
+                BSeasonTableHome.Clear();
+                BSeasonTableAway.Clear();
+                var lang = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                var table = JsonConvert.DeserializeObject<RootBasketballPointTable>(await new HttpClient().GetStringAsync("https://api.sportsnews.example/api/BasketballV2/SeasonTable/" + lang + "?SeasonId=" + LeagueId));
+                if (pckGruplar.SelectedIndex == -1 && table.Value.standings[0].groups.Count > 1)
+                {
+                    pckGruplar.ItemsSource = table.Value.standings[0].groups.Select(x => x.name).ToList();
+                    (pckGruplar.Parent as StackLayout).IsVisible = true;
+                }
+                groupid = table.Value.standings[0].groups[GroupId].id;
+                var tables = new[] { BSeasonTable, BSeasonTableHome, BSeasonTableAway };
+                for (int standing = 0; standing < tables.Length && standing < table.Value.standings.Count; standing++)
+                {
+                    foreach (var row in table.Value.standings[standing].groups[GroupId].standings)
+                    {
+                        tables[standing].Add(new SeasonTables.BasicSeasonTableLast
+                        {
+                            id = row.competitor.id,
+                            Flag = "https://images.sportsnews.example/images/Basketball/Teams/" + row.competitor.id.Split(':')[2] + ".png",
+                            ListNum = row.rank.ToString(),
+                            Team = row.competitor.name,
+                            Ended = row.played.ToString(),
+                            Winned = row.win.ToString(),
+                            Lossed = row.loss.ToString(),
+                            Golaed = row.points_for.ToString(),
+                            Eated = row.points_against.ToString(),
+                            Points = row.points.ToString(),
+                            OutComeColor = "#f8f8ff"
+                        });
+                    }
+                }
+                CouponCollectionView.ItemsSource = BSeasonTable;
+                CouponCollectionView.IsVisible = true;
+            }
+            catch (Exception)
+            {
+                CouponCollectionView.IsVisible = false;
+            }
+        }
+
+        /// <summary>
+        /// The season's leaders: the top rows of the first leader list (points).
+        /// </summary>
+        async Task ExecutePlayerStats(string LeagueId)
+        {
+            try
+            {
+                StatisticsTable.Clear();
+                var lang = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                var playerstats = JsonConvert.DeserializeObject<RootPlayerStats>(await new HttpClient().GetStringAsync(Data.baseUri + "BasketballV2/SeasonLeaders/" + lang + "?SeasonId=" + LeagueId));
+                foreach (var leader in playerstats.Value.Lists[0].Leaders)
+                {
+                    foreach (var player in leader.Players)
+                    {
+                        StatisticsTable.Add(new PlayerStatistics
+                        {
+                            Id = player.Id,
+                            PlayerId = player.Id,
+                            Name = player.Name,
+                            Rank = leader.Rank.ToString(),
+                            Statistcs1 = player.Competitors[0].Datapoints[0].Value.ToString(),
+                            Statisticsname1 = player.Competitors[0].Datapoints[0].Type
+                        });
+                    }
+                    if (StatisticsTable.Count > 10)
+                    {
+                        break;
+                    }
+                }
+                PlayerTable.ItemsSource = StatisticsTable;
+                PlayerTable.IsVisible = true;
+            }
+            catch (Exception)
+            {
+                PlayerTable.IsVisible = false;
+            }
+        }
+
+        /// <summary>
+        /// Another group of the season's table.
+        /// </summary>
+        private async void pckGruplar_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (pckGruplar.SelectedIndex >= 0)
+            {
+                await ExecutePointTableCommand(leaguid, pckGruplar.SelectedIndex);
+                btnAll_Clicked(btnAll, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>
+        /// Shows the overall standings; btnHome_Clicked and btnAway_Clicked do the same for home
+        /// and away.
+        /// </summary>
+        private void btnAll_Clicked(object sender, EventArgs e)
+        {
+            CouponCollectionView.ItemsSource = BSeasonTable;
+            frmgeneral.CornerRadius = 5;
+            frmgeneral.Padding = new Thickness(2, 2, 2, 2);
+            frmgeneral.OutlineColor = Color.DarkGoldenrod;
+            btnAll.BackgroundColor = Color.FromHex("#353b48");
+
+            frmhome.Padding = new Thickness(0, 0, 0, 0);
+            frmhome.OutlineColor = Color.FromHex("#000000");
+            btnHome.BackgroundColor = Color.FromHex("#101010");
+
+            frmaway.Padding = new Thickness(0, 0, 0, 0);
+            frmaway.OutlineColor = Color.FromHex("#000000");
+            btnAway.BackgroundColor = Color.FromHex("#101010");
+        }
+
         public async Task ExecuteScheduleCommand(String LeagueId, int Order)
         {
             try

@@ -12,7 +12,6 @@ using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
 using Xam.Plugin.TabView;
 using Xamarin.Forms;
-using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
 using Xamarin.Forms.Xaml;
 using Channel = jalraren.Models.SoccerEventLineupModel.Channel;
 

@@ -4,12 +4,12 @@ using jalraren.Models;
 using Newtonsoft.Json;
 using System.Net.Http;
 using System.Globalization;
-using jalraren.Models.NewGroupedMatchModel;
+using static jalraren.Models.NewGroupedMatchModel;
 using System.Net.Http.Headers;
 using System.Linq;
 using Rg.Plugins.Popup.Services;
 using jalraren.Resources;
-using jalraren.UserControls;
+using jalraren.Helper;
 
 namespace jalraren.Views
 {

@@ -1,7 +1,6 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using jalraren.Resources;
-using jalraren.Resources.Localization;
 using System.Net.Http;
 using Rg.Plugins.Popup.Extensions;
 using jalraren.ViewModels;
@@ -9,7 +8,6 @@ using FFImageLoading.Forms;
 
 namespace jalraren.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NewItemsPage : ContentPage
     {
 

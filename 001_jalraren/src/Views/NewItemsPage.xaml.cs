@@ -14,7 +14,7 @@ using Plugin.Connectivity;
 using Rg.Plugins.Popup.Services;
 using jalraren.Resources;
 using System.Collections.ObjectModel;
-using jalraren.Models.NewGroupedMatchModel;
+using static jalraren.Models.NewGroupedMatchModel;
 using System.Net.Http.Headers;
 using jalraren.Helper;
 
@@ -41,6 +41,8 @@ namespace jalraren.Views
             viewModel.Stop();         
             BDailySummaries = new ObservableCollection<NewMatchmodeldetailGroupedX>();
             InitializeComponent();
+            imageslider.ItemTemplate = CreateImageItemTemplate();
+            topmatches.ItemTemplate = new DataTemplate(CreateMatchRow);
             frmgame.BindingContext = this;
             // The task is not awaited here. The game frame becomes visible only if the task has
             // already completed when the constructor reaches this line, and the result reports

@@ -34,7 +34,7 @@ namespace jalraren.Views
                 var lang = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
 
                 var content = await _httpClient.GetStringAsync("https://api.matchdata.example/api/DailyV2/MBDailySummaries/" + lang + "?date=" + date);
-                var match = JsonConvert.DeserializeObject<GroupedMatchesModel.RootGrouped>(content);
+                var match = JsonConvert.DeserializeObject<Models.GroupedMatchesModel.RootGrouped>(content);
 
                 if (match != null)
                 {

@@ -30,19 +30,19 @@ namespace jalraren.Views
         {
             if (txtlastPass.Text == txtPassword.Text || txtlastPass.Text.Trim() == txtPassword.Text.Trim())
             {
-                await DisplayAlert(Resources.AppResources.HATA, Resources.AppResources.SIFRE_FARKLI, Resources.AppResources.KAPAT);
+                await DisplayAlert(jalraren.Resources.AppResources.HATA, jalraren.Resources.AppResources.SIFRE_FARKLI, jalraren.Resources.AppResources.KAPAT);
             }
             else if(txtPasswordRepeat.Text == null)
             {
-                await DisplayAlert(Resources.AppResources.HATA, Resources.AppResources.SIFRE_UYUSMAMA_HATA, Resources.AppResources.KAPAT);
+                await DisplayAlert(jalraren.Resources.AppResources.HATA, jalraren.Resources.AppResources.SIFRE_UYUSMAMA_HATA, jalraren.Resources.AppResources.KAPAT);
             }
             else if (txtPassword.Text.Trim() != txtPasswordRepeat.Text.Trim())
             {
-                await DisplayAlert(Resources.AppResources.HATA, Resources.AppResources.SIFRE_UYUSMAMA_HATA, Resources.AppResources.KAPAT);
+                await DisplayAlert(jalraren.Resources.AppResources.HATA, jalraren.Resources.AppResources.SIFRE_UYUSMAMA_HATA, jalraren.Resources.AppResources.KAPAT);
             }
             else if (txtPassword.Text.Trim().Length < 6)
             {
-                await DisplayAlert(Resources.AppResources.HATA, Resources.AppResources.SIFRE_KARAKTER_HATA, Resources.AppResources.KAPAT);
+                await DisplayAlert(jalraren.Resources.AppResources.HATA, jalraren.Resources.AppResources.SIFRE_KARAKTER_HATA, jalraren.Resources.AppResources.KAPAT);
             }
             else
             {
@@ -55,7 +55,7 @@ namespace jalraren.Views
 
                     if (!deserializedMyInformation.ProcessResult)
                     {
-                        await DisplayAlert(Resources.AppResources.HATA, deserializedMyInformation.ErrorMessage, Resources.AppResources.KAPAT);
+                        await DisplayAlert(jalraren.Resources.AppResources.HATA, deserializedMyInformation.ErrorMessage, jalraren.Resources.AppResources.KAPAT);
                     }
                     else
                     {
@@ -71,7 +71,7 @@ namespace jalraren.Views
                 }
                 catch (Exception)
                 {
-                    await DisplayAlert(Resources.AppResources.HATA, Resources.AppResources.KAYIT_HATA, Resources.AppResources.KAPAT);
+                    await DisplayAlert(jalraren.Resources.AppResources.HATA, jalraren.Resources.AppResources.KAYIT_HATA, jalraren.Resources.AppResources.KAPAT);
                 }
             }
         }

@@ -18,7 +18,7 @@ namespace jalraren.Views
         {
             InitializeComponent();
 
-            NavigationPage.SetBackButtonTitle(this, Resources.AppResources.GERI);
+            NavigationPage.SetBackButtonTitle(this, jalraren.Resources.AppResources.GERI);
 
             NewsList = new ObservableCollection<NewsListModel>();
             // A constructor cannot await, so the list fills in after the page is already showing.

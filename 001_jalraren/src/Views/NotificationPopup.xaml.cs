@@ -1,4 +1,4 @@
-using jalraren.Models.NotificationSettingsGroup;
+using static jalraren.Models.NotificationSettingsGroup;
 using jalraren.Resources;
 using Newtonsoft.Json;
 using Rg.Plugins.Popup.Animations;

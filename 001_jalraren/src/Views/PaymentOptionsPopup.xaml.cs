@@ -21,18 +21,18 @@ namespace jalraren.Views
             viewmodel = new ViewModels.LoadingViewModelcs();
             if (Device.RuntimePlatform == "Android")
             {
-                CreditText.Text = Resources.AppResources.ODEME_KREDI;
+                CreditText.Text = jalraren.Resources.AppResources.ODEME_KREDI;
                 CreditImage.Source = "credit_card_icon.png";
 
-                PayText.Text = "Google " + Resources.AppResources.ODEME_MOBIL;
+                PayText.Text = "Google " + jalraren.Resources.AppResources.ODEME_MOBIL;
                 PayImage.Source = "google_pay_icon.png";
             }
             if (Device.RuntimePlatform == "iOS")
             {
-                CreditText.Text = Resources.AppResources.ODEME_KREDI;
+                CreditText.Text = jalraren.Resources.AppResources.ODEME_KREDI;
                 CreditImage.Source = "credit_card_icon.png";
 
-                PayText.Text = "Apple " + Resources.AppResources.ODEME_MOBIL;
+                PayText.Text = "Apple " + jalraren.Resources.AppResources.ODEME_MOBIL;
                 PayImage.Source = "apple_pay_icon.png";
             }
         }

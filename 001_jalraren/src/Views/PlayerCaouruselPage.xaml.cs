@@ -62,16 +62,16 @@ namespace jalraren.Views
                     switch (_items.Value.player.type)
                     {
                         case "midfielder":
-                            ftipi = Resources.AppResources.ORTA_SAHA;
+                            ftipi = jalraren.Resources.AppResources.ORTA_SAHA;
                             break;
                         case "defender":
-                            ftipi = Resources.AppResources.DEFANS;
+                            ftipi = jalraren.Resources.AppResources.DEFANS;
                             break;
                         case "forward":
-                            ftipi = Resources.AppResources.FORVET;
+                            ftipi = jalraren.Resources.AppResources.FORVET;
                             break;
                         case "goalkeeper":
-                            ftipi = Resources.AppResources.KALECI;
+                            ftipi = jalraren.Resources.AppResources.KALECI;
                             break;
                     }
                     lblPlayerPosition.Text = ftipi;

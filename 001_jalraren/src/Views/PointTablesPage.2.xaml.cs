@@ -3,17 +3,13 @@ using Xamarin.Forms.Xaml;
 using Xamarin.Essentials;
 using Xamarin.Forms.Internals;
 using jalraren.Resources;
-using jalraren.Class;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using FFImageLoading.Forms;
 using Plugin.MtAdmob;
-using VideoPlayerX.Controls;
-using jalraren.Singleton;
 
 namespace jalraren.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PointTablesPage : ContentPage
     {
         /// <summary>

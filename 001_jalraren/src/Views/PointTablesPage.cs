@@ -2,6 +2,28 @@ namespace jalraren.Views
 {
     public partial class PointTablesPage : global::Xamarin.Forms.ContentPage
     {
+        // The named controls of the layout below.
+        private global::Xamarin.Forms.Grid loginGrid;
+        private global::Xamarin.Forms.ImageButton lblLogin;
+        private global::Xamarin.Forms.Image imgLeagueFlag;
+        private global::Xamarin.Forms.Label lblLeagueName;
+        private global::Xamarin.Forms.Picker pckGruplar;
+        private global::Xamarin.Forms.CollectionView CouponCollectionView;
+
+        /// <summary>
+        /// The standings list's row template: each row is built by CreatePointRow.
+        /// </summary>
+        private sealed class zt
+        {
+            internal object[] parentValues;
+            internal PointTablesPage root;
+
+            internal object LoadDataTemplate()
+            {
+                return root.CreatePointRow();
+            }
+        }
+
         /// <summary>
         /// Builds the page in code; names registered here resolve through this page's name scope.
         /// </summary>

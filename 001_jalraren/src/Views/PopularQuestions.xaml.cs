@@ -1,4 +1,4 @@
-using jalraren.Models.QuestionsModel;
+using static jalraren.Models.QuestionsModel;
 using jalraren.Resources;
 using Newtonsoft.Json;
 using System;

@@ -18,7 +18,7 @@ namespace jalraren.Views
         {
             InitializeComponent();
 
-            Title = Resources.AppResources.YENI_UYELIK;
+            Title = jalraren.Resources.AppResources.YENI_UYELIK;
         }
         async void btnRegister_Clicked(object sender, EventArgs e)
         {
@@ -26,7 +26,7 @@ namespace jalraren.Views
             // The phone and birth date are not required here; only these four fields are.
             if (string.IsNullOrWhiteSpace(dtName.Text) || string.IsNullOrWhiteSpace(dtuserName.Text) || string.IsNullOrWhiteSpace(dtEMail.Text) || string.IsNullOrWhiteSpace(dtPassword.Text))
 			{
-                await DisplayAlert(Resources.AppResources.UYARI, Resources.AppResources.TUM_BILGILER, Resources.AppResources.TAMAM, Resources.AppResources.VAZGEC);
+                await DisplayAlert(jalraren.Resources.AppResources.UYARI, jalraren.Resources.AppResources.TUM_BILGILER, jalraren.Resources.AppResources.TAMAM, jalraren.Resources.AppResources.VAZGEC);
             }
             else
 			{
@@ -35,7 +35,7 @@ namespace jalraren.Views
                     // Passwords shorter than 6 characters are rejected, so "abc12" fails.
                     if (dtPassword.Text == null || dtPassword.Text.Length < 6)
                     {
-                        await DisplayAlert(Resources.AppResources.UYARI, Resources.AppResources.SIFRE_MINIMUM, Resources.AppResources.KAPAT);
+                        await DisplayAlert(jalraren.Resources.AppResources.UYARI, jalraren.Resources.AppResources.SIFRE_MINIMUM, jalraren.Resources.AppResources.KAPAT);
                         return;
                     }
 					else
@@ -43,11 +43,11 @@ namespace jalraren.Views
 						// The phone is optional, but it is shown here together with the e-mail
 						// because, as the message says, both are used to contact prize winners and
 						// cannot be changed after registering.
-						string a = "Girmiş olduğunuz iletişim bilgileri, tahmin oyununda ödül kazanmanız halinde sizin ile iletişime geçilecek bilgilerdir ve kayıt olduktan sonra bunları değiştirmeniz mümkün değildir." + "\n\n" + Resources.AppResources.EPOSTA + ": \n" + dtEMail.Text 
-                                        + "\n" + Resources.AppResources.TELOFON_NO + " : \n" + dtPhone.Text;     
+						string a = "Girmiş olduğunuz iletişim bilgileri, tahmin oyununda ödül kazanmanız halinde sizin ile iletişime geçilecek bilgilerdir ve kayıt olduktan sonra bunları değiştirmeniz mümkün değildir." + "\n\n" + jalraren.Resources.AppResources.EPOSTA + ": \n" + dtEMail.Text 
+                                        + "\n" + jalraren.Resources.AppResources.TELOFON_NO + " : \n" + dtPhone.Text;     
 
 
-						if (await DisplayAlert(Resources.AppResources.UYARI, a, Resources.AppResources.ONAYLA, Resources.AppResources.VAZGEC) == false)
+						if (await DisplayAlert(jalraren.Resources.AppResources.UYARI, a, jalraren.Resources.AppResources.ONAYLA, jalraren.Resources.AppResources.VAZGEC) == false)
 						{
 							return;
 						}
@@ -89,13 +89,13 @@ namespace jalraren.Views
 
 							if (CurrentUser.Value == null)
 							{
-								await DisplayAlert(Resources.AppResources.HATA, CurrentUser.ErrorMessage.ToString(), Resources.AppResources.TAMAM, Resources.AppResources.VAZGEC);
+								await DisplayAlert(jalraren.Resources.AppResources.HATA, CurrentUser.ErrorMessage.ToString(), jalraren.Resources.AppResources.TAMAM, jalraren.Resources.AppResources.VAZGEC);
 								btnRegister.IsEnabled = true;
 							}
 						}
 						catch (Exception)
 						{
-							await DisplayAlert(Resources.AppResources.HATA, Resources.AppResources.KONTROL_BILGI, Resources.AppResources.TAMAM, Resources.AppResources.VAZGEC);
+							await DisplayAlert(jalraren.Resources.AppResources.HATA, jalraren.Resources.AppResources.KONTROL_BILGI, jalraren.Resources.AppResources.TAMAM, jalraren.Resources.AppResources.VAZGEC);
 							btnRegister.IsEnabled = true;
 						}
 					}
@@ -103,7 +103,7 @@ namespace jalraren.Views
 				}
 				else
 				{
-					await DisplayAlert(Resources.AppResources.UYARI, Resources.AppResources.KONTROL_EPOSTA, Resources.AppResources.TAMAM, Resources.AppResources.VAZGEC);
+					await DisplayAlert(jalraren.Resources.AppResources.UYARI, jalraren.Resources.AppResources.KONTROL_EPOSTA, jalraren.Resources.AppResources.TAMAM, jalraren.Resources.AppResources.VAZGEC);
 				}
 			}
 		}

@@ -1,4 +1,4 @@
-using jalraren.Models.RulesModel;
+using static jalraren.Models.RulesModel;
 using jalraren.Resources;
 using Newtonsoft.Json;
 using System;

@@ -1,10 +1,10 @@
 using jalraren.Models;
-using jalraren.Models.SimulationModel;
+using static jalraren.Models.SimulationModel;
 using jalraren.Resources;
-using FFImageLoading.Helpers;
 using Newtonsoft.Json;
 using System;
 using System.Globalization;
+using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Xamarin.CommunityToolkit.Extensions;
@@ -13,6 +13,7 @@ using Xamarin.Forms.Xaml;
 
 namespace jalraren.Views
 {
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SimulateAnimationPage : ContentPage
     {
         /// <summary>
@@ -20,6 +21,93 @@ namespace jalraren.Views
         /// throws and the outer catch swallows it, so nothing is shown.
         /// </summary>
         LatestSimulation latest;
+
+        /// <summary>
+        /// Ids come as "sr:competitor:N"; the simulation is asked for with the bare numbers. The
+        /// 90' clock runs while the simulation loads, and the result labels are filled when it
+        /// ends.
+        /// </summary>
+        public SimulateAnimationPage(string homeId, string awayId, string homeName, string awayName)
+        {
+            InitializeComponent();
+            Title = AppResources.SIMULASYON;
+            NavigationPage.SetBackButtonTitle(this, AppResources.GERI);
+            string home = homeId.Split(':').Last();
+            string away = awayId.Split(':').Last();
+            latest = new LatestSimulation();
+            // Not awaited; the date label fills in whenever the request finishes.
+            _ = GetDate();
+            // One tick per 100 ms and 80 per tick: 7200 gives 90 ticks, the clock ends at 90'.
+            RunTimer(7200, 0);
+            _ = ExecuteSimulationCommand(home, away);
+            homeTeamLogo.Source = "https://images.matchdata.example/images/Soccer/teams/" + home + ".png";
+            awayTeamLogo.Source = "https://images.matchdata.example/images/Soccer/teams/" + away + ".png";
+            homeTeamName.Text = homeName;
+            awayTeamName.Text = awayName;
+        }
+
+        private async Task GetDate()
+        {
+            try
+            {
+                var client = new HttpClient();
+                string date = await client.GetStringAsync("https://api.matchdata.example/api/Helper/GetDateTime");
+                if (!string.IsNullOrWhiteSpace(date))
+                {
+                    date = date.Replace("\"", "");
+                    if (DateTime.TryParse(date, out _))
+                    {
+                        lbldate.Text = date + " TSI";
+                        return;
+                    }
+                }
+                lbldate.Text = DateTime.Now.ToString("dd.MM.yyyy HH:mm") + " TSI";
+            }
+            catch (Exception)
+            {
+                lbldate.Text = DateTime.Now.ToString("dd.MM.yyyy HH:mm") + " TSI";
+            }
+        }
+
+        private void RunTimer(double time, double stay)
+        {
+            // Runs on the UI thread every 100 ms until the callback returns false.
+            Device.StartTimer(TimeSpan.FromMilliseconds(100), () =>
+            {
+                stay++;
+                time -= 80;
+                abcTimer.Text = stay.ToString() + "'";
+                if (time == 0)
+                {
+                    abcTimer.Text = AppResources.TAMAMLANDI;
+                    animationView.IsVisible = false;
+                    matchResult.Text = latest.HFTResult + " - " + latest.AFTResult;
+                    auLabel.Text = latest.underOver;
+                    kgLabel.Text = latest.goalYes;
+                    oynHLabel.Text = latest.HBallPosition + "%";
+                    oynTextLabel.Text = AppResources.TOP_OYNAMA;
+                    oynALabel.Text = latest.ABallPosition + "%";
+                    shotHLabel.Text = latest.HShotTotal.ToString();
+                    shotTextLabel.Text = AppResources.SUT;
+                    shotALabel.Text = latest.AShotTotal.ToString();
+                    cornerHLabel.Text = latest.Hcorner.ToString();
+                    cornerTextLabel.Text = AppResources.KORNER;
+                    cornerALabel.Text = latest.Acorner.ToString();
+                    offsideHLabel.Text = latest.HOffsides.ToString();
+                    offsideTextLabel.Text = AppResources.OFSAYT;
+                    offsideALabel.Text = latest.AOffsides.ToString();
+                    yellowHLabel.Text = latest.HyellowCard.ToString();
+                    yellowTextLabel.Text = AppResources.SARI_KARTLAR;
+                    yellowALabel.Text = latest.AyellowCard.ToString();
+                    redHLabel.Text = latest.HredCard.ToString();
+                    redTextLabel.Text = AppResources.KIRMIZI_KARTLAR;
+                    redALabel.Text = latest.AredCard.ToString();
+                    return false;
+                }
+                return true;
+            });
+        }
+
         private async Task ExecuteSimulationCommand(string hometeam, string awayteam)
         {
             int maxvalues = 100;

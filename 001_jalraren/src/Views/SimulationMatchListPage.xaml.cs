@@ -306,12 +306,9 @@ namespace jalraren.Views
                         }
                         else
                         {
-                            // Video playback has separate iOS and Android pages. Any platform that
-                            // is not iOS gets the Android page.
-                            if (Device.RuntimePlatform == "iOS")
-                                Navigation.PushAsync(new NewSimulationAnimationPage(splitted[2]));
-                            else
-                                Navigation.PushAsync(new NewSimulationAnimationPageAndroid(splitted[2]));
+                            // One video page serves every platform; MainActivity turns the
+                            // screen by its messages.
+                            Navigation.PushAsync(new NewSimulationAnimationPage(splitted[2]));
                         }
                     }
                     catch (Exception fd)

@@ -6,6 +6,8 @@ namespace jalraren.Views {
 	{
 		private sealed partial class abm
 		{
+			internal SoccerLeagueTable root;
+
 			/// <summary>
 			/// Builds one table row as a fresh view tree; a list calls this once per row, so
 			/// nothing built here is shared between rows. Children get their values through

@@ -1,18 +1,97 @@
 using System;
 using Xamarin.Forms;
 using System.Net.Http;
-using Services;
 using FFImageLoading;
 using jalraren.Models;
 using jalraren.Resources;
+using jalraren.ViewModels;
+using static jalraren.Models.SeasonTables;
 
 namespace jalraren.Views
 {
     public partial class SoccerLeagueTable : ContentPage
     {
+        // The named controls of the layout InitializeComponent builds.
+        private Image imgLeagueFlag;
+        private Label lblLeagueName;
+        private Picker pckGruplar;
+        private StackLayout btnlayout;
+        private Button btnAll;
+        private Button btnHome;
+        private Button btnAway;
+        private Frame frmgeneral;
+        private Frame frmhome;
+        private Frame frmaway;
+        private StackLayout header;
+        private CollectionView CouponCollectionView;
+        private ListView lvStandingStatus;
+        private StackLayout teamAdversite;
+
         public SoccerLeagueTable()
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// The standings list's row template: the row of abm (SoccerLeagueTable.2).
+        /// </summary>
+        private sealed class SeasonTableTemplateLoader
+        {
+            internal object[] parentValues;
+            internal SoccerLeagueTable root;
+
+            internal object LoadDataTemplate()
+            {
+                return new abm { root = root }.LoadDataTemplate();
+            }
+        }
+
+        /// <summary>
+        /// The legend's row template: the legend row of LeaguesPage.
+        /// </summary>
+        private sealed class StandingStatusTemplateLoader
+        {
+            internal object[] parentValues;
+            internal SoccerLeagueTable root;
+
+            internal object LoadDataTemplate()
+            {
+                return LeaguesPage.CreateStatusLegendTemplate().CreateContent();
+            }
+        }
+
+        private async void TapGestureRecognizer_Tapped(object sender, EventArgs e)
+        {
+            var lastStatistic = (BasicSeasonTableLast)((View)sender).BindingContext;
+            await Navigation.PushAsync(new TeamDetailsPage(new TeamDetailsView(lastStatistic)));
+        }
+
+        private void TapGestureRecognizer_Tapped_1(object sender, EventArgs e)
+        {
+            Device.OpenUri(new Uri("https://www.sportsfeed.example/socialmedia.html"));
+        }
+
+        private void TapGestureRecognizer_Tapped_2(object sender, EventArgs e)
+        {
+            pckGruplar.Focus();
+        }
+
+        // No code opens this page and it loads nothing: its only table is the BindingContext's
+        // BSeasonTable, so the group picker and the all/home/away buttons have nothing to switch.
+        private void Picker_SelectedIndexChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void btnAll_Clicked(object sender, EventArgs e)
+        {
+        }
+
+        private void btnHome_Clicked(object sender, EventArgs e)
+        {
+        }
+
+        private void btnAway_Clicked(object sender, EventArgs e)
+        {
         }
 
         /// <summary>

@@ -5,7 +5,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using jalraren.Models;
 using jalraren.Models.MainLeagues;
-using jalraren.Views.NavigationPages;
 using jalraren.ViewModels;
 using Newtonsoft.Json;
 
@@ -15,7 +14,6 @@ namespace jalraren.Views
     public partial class SoccerLeagues : ContentPage
     {
 
-        SoccerLeaguesView viewModel;
         public SoccerLeagues()
         {
             InitializeComponent();

@@ -1,3 +1,5 @@
+using jalraren.Resources;
+using jalraren.ViewModels;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -9,6 +11,20 @@ namespace jalraren.Views
 		public SoccerTeamDetails ()
 		{
 			InitializeComponent ();
+		}
+
+		/// <summary>
+		/// The same page as TeamDetailsPage(TeamDetailsView): flag and name from the standings row,
+		/// the squad from the view model, one row per player through PlayerTemplate.
+		/// </summary>
+		public SoccerTeamDetails (TeamDetailsView viewModel)
+		{
+			InitializeComponent ();
+			BindingContext = viewModel;
+			CouponCollectionView.ItemTemplate = PlayerTemplate;
+			imgTeamFlag.Source = viewModel.Item.Flag;
+			lblTeamName.Text = viewModel.Item.Team;
+			Title = AppResources.TAKIM_PROFIL;
 		}
 
 		/// <summary>

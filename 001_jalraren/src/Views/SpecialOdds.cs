@@ -1,6 +1,6 @@
 using System;
 using jalraren.Models;
-using jalraren.Models.TopListItems;
+using static jalraren.Models.TopListItems;
 using jalraren.ViewModels;
 using jalraren.Resources;
 using Xamarin.Forms;

@@ -1,28 +1,18 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Xamarin.CommunityToolkit.Extensions;
-using jalraren.LocalData;
-using jalraren.ModelData;
-using jalraren.Helpers;
 using Xam.Plugin.TabView;
 using Rg.Plugins.Popup.Services;
 using System.Web;
 using Microsoft.AspNet.SignalR.Client;
-using Microsoft.Azure.NotificationHubs;
 using Xamarin.Essentials;
 using Newtonsoft.Json;
 using Xamarin.CommunityToolkit.UI.Views;
 
 namespace jalraren.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TeamCaouruselPage : ContentPage
     {
-        public TeamCaouruselPage()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Builds the row template for one player: name, then matches played, assists, goals,
         /// yellow cards and red cards; each row's background comes from the bound item.

@@ -1,21 +1,44 @@
 using jalraren.Models;
 using System;
+using System.Collections.ObjectModel;
+using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
-using SignalRChat.Mobile.Services;
-using jalraren.Models.MatchDetailInMatchModel;
-using jalraren.Models.Customh2hModel;
+using static jalraren.Models.Customh2hModel;
 using jalraren.Resources;
 using static jalraren.Models.SoccerTeamSeasonalStatModel;
 using System.Net.Http;
 using Newtonsoft.Json;
 using System.Globalization;
-using jalraren.Models.TeamProfileModel;
 
 namespace jalraren.Views
 {
     public partial class TeamCaouruselPage : ContentPage
     {
+        ObservableCollection<teamStatistics> lastTeamStatistics = new ObservableCollection<teamStatistics>();
+        ObservableCollection<playerStatistic> lastPlayerStatistics = new ObservableCollection<playerStatistic>();
+
+        /// <summary>
+        /// teamId comes as "sr:competitor:N" and leagueId as the bare season number; the season
+        /// statistics are asked for with both bare numbers. groupId names the standings group.
+        /// </summary>
+        public TeamCaouruselPage(string teamId, string teamName, string leagueId, string groupId)
+        {
+            InitializeComponent();
+            string team = teamId.Split(':').Last();
+            Title = teamName;
+            lblTeamName.Text = teamName;
+            imgTeamLogo.Source = "https://images.sportsdata.example/images/Soccer/teams/" + team + ".png";
+
+            teamstatisticLst.ItemTemplate = new DataTemplate(LoadDataTemplate);
+            teamplayerstatisticLst.ItemTemplate = CreatePlayerStatsTemplate();
+            teamfixtureLst.GroupHeaderTemplate = CreateGroupHeaderTemplate();
+            teamfixtureLst.ItemTemplate = CreateMatchTemplate();
+            teamstandingLst.ItemTemplate = new DataTemplate(new ack().LoadDataTemplate);
+
+            _ = ExecuteTeamSeasonStatisticCommand(leagueId, team);
+        }
+
         /// <summary>
         /// Loads one team's season statistics for a league, fills the team and player lists, and
         /// binds them to the two list views.

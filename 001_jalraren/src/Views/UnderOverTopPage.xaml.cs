@@ -1,5 +1,5 @@
 using jalraren.Models;
-using jalraren.Models.TopListItems;
+using static jalraren.Models.TopListItems;
 using jalraren.Services;
 using jalraren.ViewModels;
 using Rg.Plugins.Popup.Services;

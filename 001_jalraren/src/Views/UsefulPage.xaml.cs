@@ -2,7 +2,7 @@ using Xamarin.Forms;
 
 namespace jalraren.Views
 {
-    public partial class Euro2020LeftPage : ContentPage
+    public partial class Euro2020LeftPage : LeaguesPage
     {
         private sealed class ia
         {

@@ -16,6 +16,19 @@ namespace jalraren.Views
         /// </summary>
         void pckstatus_SelectedIndexChanged(object sender, System.EventArgs e)
         {
+            // The same font styling as the date picker: 14 extra bold for a chosen value, 11
+            // regular for the bare title.
+            if (((Picker)sender).SelectedIndex != -1)
+            {
+                pckstatus.FontSize = 14;
+                pckstatus.FontFamily = "FontMontserratExtraBold";
+            }
+            else
+            {
+                pckstatus.FontSize = 11;
+                pckstatus.FontFamily = "FontMontserratRegular";
+            }
+
             // Index 0 keeps every status, and indexes 1 to 4 keep only coupons whose Status equals
             // the index. Any other index, including -1 when nothing is selected, leaves
             // savecoupons and playcoupons as they were.

@@ -1,28 +1,10 @@
-using jalraren.ViewModels;
-using Rg.Plugins.Popup.Services;
 using System;
-using System.Net;
 using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
-using static jalraren.ViewModels.UserCouponsViewModel;
-using Xamarin.CommunityToolkit.Extensions;
 using jalraren.Resources;
-using Xamarin.CommunityToolkit.UI.Views;
-using static jalraren.ViewModels.ShowCouponViewModel;
-using static jalraren.ViewModels.MyCouponsViewModel;
-using jalraren.Views.Popups.ShowCouponResult;
 using Xamarin.CommunityToolkit.Effects;
-using CarouselView.FormsPlugin.Abstractions;
-using Plugin.Connectivity;
-using jalraren.Views.Popups.Commons;
-using jalraren.Functions;
-using jalraren.StaticValues;
-using System.Timers;
-using FFImageLoading.Forms;
 
 namespace jalraren.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class UserCouponsPage : ContentPage
     {
         string wifiimagedata;
@@ -35,11 +17,6 @@ namespace jalraren.Views
         Frame savebtn;
         ListView playkuponlist;
         ListView savekuponlist;
-
-        public UserCouponsPage()
-        {
-            InitializeComponent();
-        }
 
         /// <summary>
         /// Builds the whole page in code. Both coupon lists share row 3 and the saved list starts
@@ -204,7 +181,7 @@ namespace jalraren.Views
                 VerticalScrollBarVisibility = ScrollBarVisibility.Never,
                 BackgroundColor = Color.Transparent,
                 HasUnevenRows = true,
-                ItemTemplate = new DataTemplate(LoadPlayedCouponTemplate)
+                ItemTemplate = new DataTemplate(CreateCouponCell)
             };
             Grid.SetRow(playkuponlist, 3);
             maingrid.Children.Add(playkuponlist);
@@ -217,7 +194,7 @@ namespace jalraren.Views
                 BackgroundColor = Color.Transparent,
                 HasUnevenRows = true,
                 SelectionMode = ListViewSelectionMode.None,
-                ItemTemplate = new DataTemplate(LoadSavedCouponTemplate)
+                ItemTemplate = new DataTemplate(CreateCouponCell)
             };
             Grid.SetRow(savekuponlist, 3);
             maingrid.Children.Add(savekuponlist);
@@ -332,56 +309,6 @@ namespace jalraren.Views
             Grid.SetColumn(label, 1);
             grid.Children.Add(label);
             return grid;
-        }
-
-        private void pckstatus_SelectedIndexChanged(object sender, EventArgs e)
-        {
-            // SelectedIndex is -1 when nothing is chosen and only the title shows. The title then
-            // drops to size 11 in regular weight; a chosen value shows at 14 in extra bold.
-            if (((Picker)sender).SelectedIndex != -1)
-            {
-                pckstatus.FontSize = 14;
-                pckstatus.FontFamily = "FontMontserratExtraBold";
-
-            }
-            else
-            {
-                pckstatus.FontSize = 11;
-                pckstatus.FontFamily = "FontMontserratRegular";
-            }
-        }
-
-        private void pckdate_SelectedIndexChanged(object sender, EventArgs e)
-        {
-            if (((Picker)sender).SelectedIndex != -1)
-            {
-                pckdate.FontSize = 14;
-                pckdate.FontFamily = "FontMontserratExtraBold";
-
-            }
-            else
-            {
-                pckdate.FontSize = 11;
-                pckdate.FontFamily = "FontMontserratRegular";
-            }
-        }
-
-        /// <summary>
-        /// Tapping the played tab leaves only the played frame visible. The visibility of the lists
-        /// is not changed here.
-        /// </summary>
-        private void Button_Clicked(object sender, EventArgs e)
-        {
-            savefrm.IsVisible = false;
-            playfrm.IsVisible = true;
-        }
-        /// <summary>
-        /// Mirrors the played tab handler for the saved tab.
-        /// </summary>
-        private void Button_Clicked_1(object sender, EventArgs e)
-        {
-            playfrm.IsVisible = false;
-            savefrm.IsVisible = true;
         }
     }
 }

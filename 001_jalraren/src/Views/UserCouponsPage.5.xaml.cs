@@ -1,4 +1,4 @@
-using jalraren.Models;
+using jalraren.Models.GameModel;
 using jalraren.Resources;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
@@ -6,12 +6,11 @@ using Xamarin.Forms.Xaml;
 
 namespace jalraren.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class UserCouponsPage : ContentPage
     {
         /// <summary>
         /// Builds one list row as a template: the bindings resolve against each row's
-        /// BindingContext, so every cell created here must be fed a Coupon-shaped item.
+        /// BindingContext, so every cell created here must be fed a GamesResponse.
         /// </summary>
         private ViewCell CreateCouponCell()
         {
@@ -46,7 +45,7 @@ namespace jalraren.Views
                 Padding = new Thickness(20, 5, 5, 5),
                 HorizontalOptions = LayoutOptions.Start
             };
-            title.SetBinding(Label.TextProperty, nameof(Coupon.GameName));
+            title.SetBinding(Label.TextProperty, nameof(GamesResponse.GameName));
             // NoWrap keeps long game names on one line so the row stays at the frame's 50 height
             // request.
             title.LineBreakMode = LineBreakMode.NoWrap;
@@ -66,7 +65,7 @@ namespace jalraren.Views
                 HasShadow = false
             };
             // Badge colour comes from the item, so each coupon's status tints its own badge.
-            frameStatus.SetBinding(Frame.BackgroundColorProperty, nameof(Coupon.StatusBG));
+            frameStatus.SetBinding(Frame.BackgroundColorProperty, nameof(GamesResponse.StatusBG));
 
 
             Label labelStatus = new Label
@@ -79,7 +78,7 @@ namespace jalraren.Views
             // The column is set on the label, but the label sits inside the frame, not the grid,
             // so it has no effect on layout; the frame's column is what places the badge.
             Grid.SetColumn(labelStatus, 1);
-            labelStatus.SetBinding(Label.TextProperty, nameof(Coupon.EndedTotal));
+            labelStatus.SetBinding(Label.TextProperty, nameof(GamesResponse.EndedTotal));
             labelStatus.LineBreakMode = LineBreakMode.NoWrap;
             labelStatus.SetDynamicResource(VisualElement.StyleProperty, "ListItemDetailTextStyle");
             labelStatus.FontSize = 18;

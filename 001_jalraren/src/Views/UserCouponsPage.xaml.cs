@@ -155,6 +155,19 @@ namespace jalraren.Views
         /// </summary>
         private void pckdate_SelectedIndexChanged(object sender, EventArgs e)
         {
+            // SelectedIndex is -1 when nothing is chosen and only the title shows. The title then
+            // drops to size 11 in regular weight; a chosen value shows at 14 in extra bold.
+            if (((Picker)sender).SelectedIndex != -1)
+            {
+                pckdate.FontSize = 14;
+                pckdate.FontFamily = "FontMontserratExtraBold";
+            }
+            else
+            {
+                pckdate.FontSize = 11;
+                pckdate.FontFamily = "FontMontserratRegular";
+            }
+
             // A SelectedIndex of -1 matches no case, which leaves savecoupons and playcoupons as
             // they were before the status filter narrows them.
             switch ((sender as Picker).SelectedIndex)

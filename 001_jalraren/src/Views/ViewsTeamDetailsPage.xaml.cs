@@ -1,7 +1,7 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using jalraren.ViewModels;
-using jalraren.Models.SeasonTables;
+using static jalraren.Models.SeasonTables;
 using jalraren.Resources;
 
 namespace jalraren.Views

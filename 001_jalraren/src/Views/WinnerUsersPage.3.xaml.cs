@@ -1,5 +1,3 @@
-using jalraren.Controller;
-using jalraren.Controller.GlobalControler;
 using jalraren.Models;
 using jalraren.Resources;
 using System.Collections.Generic;
@@ -9,7 +7,6 @@ using Xamarin.Forms.Xaml;
 
 namespace jalraren.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class WinnerUsersPage : ContentPage
     {
         private Label WeeksText;
@@ -31,11 +28,6 @@ namespace jalraren.Views
         private ContentView popupLoadingView;
         private ActivityIndicator activityIndicator;
         private Label lblLoadingText;
-
-        public WinnerUsersPage()
-        {
-            InitializeComponent();
-        }
 
         /// <summary>
         /// Builds the whole page in code. The fields above stay null until this runs.
@@ -329,10 +321,7 @@ namespace jalraren.Views
                 HasUnevenRows = true
             };
             Grid.SetRow(kuponlist, 5);
-            var kuponTemplateLoader = new KuponListTemplate { root = this };
-            var kuponTemplate = new DataTemplate(kuponTemplateLoader.LoadDataTemplate);
-            kuponTemplateLoader.parentValues = new object[] { kuponTemplate, kuponlist, grid, this };
-            kuponlist.ItemTemplate = kuponTemplate;
+            kuponlist.ItemTemplate = new DataTemplate(CreateWinnerCell);
             grid.Children.Add(kuponlist);
 
             // Error view

@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 using Newtonsoft.Json;
 using System.Net.Http;
 using jalraren.Models;
-using SignalRChat;
 namespace jalraren.Views
 {
     public partial class WinnerUsersPage : ContentPage

@@ -1,8 +1,8 @@
 using jalraren.Models;
 using jalraren.Models.GameModel;
 using jalraren.Models.LeagueGroups;
-using jalraren.Models.UserModel;
-using jalraren.Models.WinnerUserModel;
+using static jalraren.Models.UserModel;
+using static jalraren.Models.WinnerUserModel;
 using jalraren.Resources;
 using jalraren.ViewModels;
 using Newtonsoft.Json;

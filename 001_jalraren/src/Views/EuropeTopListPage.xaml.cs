@@ -1,0 +1,85 @@
+using jalraren.ViewModels;
+using System;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace jalraren.Views
+{
+    /// <summary>
+    /// The Europe top list, today's (MostLists/Europe) and yesterday's (MostLists/LastEurope), in
+    /// the shape of the dropping-odds page.
+    /// </summary>
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class EuropeTopListPage : ContentPage
+    {
+        EuropeTopListViewModel viewModel;
+        public EuropeTopListPage()
+        {
+            InitializeComponent();
+            BindingContext = viewModel = new EuropeTopListViewModel();
+            Title = jalraren.Resources.AppResources.AVRUPA_TOP_LIST;
+            viewModel.ExecuteLoadItemsCommand();
+        }
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+
+            // An empty list on appearing means the constructor's load is still running or returned
+            // nothing, so the busy indicator is raised here.
+            if (viewModel.TopListItems.Count == 0)
+            {
+                viewModel.IsBusy = true;
+            }
+        }
+        private async void ToolbarItem_Clicked(object sender, EventArgs e)
+        {
+            try
+            {
+                // Shown modally from the home page; when there is no modal to pop, the call throws
+                // and the page is popped from the navigation stack instead.
+                await Navigation.PopModalAsync();
+            }
+            catch (Exception)
+            {
+                await Navigation.PopAsync();
+            }
+        }
+
+        private async void btnLatest_Clicked(object sender, EventArgs e)
+        {
+            // Clearing first keeps yesterday's cards from showing while today's list loads.
+            viewModel.TopListItems.Clear();
+
+            btnLatest.Margin = 0;
+            btnLatest.Background = Resources["Gradient1"] as LinearGradientBrush;
+            btnCompleted.Background = Resources["DarkBG"] as LinearGradientBrush;
+            btnCompleted.Margin = new Thickness(-2);
+
+            await viewModel.ExecuteLoadItemsCommand();
+            ItemsCollectionView.ItemsSource = viewModel.TopListItems;
+        }
+
+        private async void btnCompleted_Clicked(object sender, EventArgs e)
+        {
+            viewModel.TopListItems.Clear();
+
+            btnCompleted.Margin = 0;
+            btnCompleted.Background = Resources["Gradient1"] as LinearGradientBrush;
+            btnLatest.Background = Resources["DarkBG"] as LinearGradientBrush;
+            btnLatest.Margin = new Thickness(-2);
+
+            await viewModel.ExecuteLoadLastItemsCommand();
+            ItemsCollectionView.ItemsSource = viewModel.TopListItems;
+        }
+
+        private void TapGestureRecognizer_Tapped(object sender, EventArgs e)
+        {
+            var cont = (Models.TopListItems.TopListL)((Grid)sender).BindingContext;
+        }
+
+        private void TapGestureRecognizer_Tapped_1(object sender, EventArgs e)
+        {
+            var cont = (Models.TopListItems.TopListL)((StackLayout)sender).BindingContext;
+        }
+    }
+}
