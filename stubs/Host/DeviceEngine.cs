@@ -410,6 +410,11 @@ namespace DeviceHost
             {
                 lines.Add($"[{Number(item)}] toolbar \"{item.Text}\" {Source(item.IconImageSource)}".TrimEnd());
             }
+            var titleView = NavigationPage.GetTitleView(leaf);
+            if (titleView != null)
+            {
+                Walk(titleView, lines);
+            }
             if (top is PopupPage popup)
             {
                 lines.Add($"[{Number(popup)}] (outside the popup)");

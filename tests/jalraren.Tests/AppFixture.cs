@@ -9,6 +9,11 @@ using Xunit;
 
 namespace jalraren.Tests
 {
+    [CollectionDefinition("app")]
+    public class AppCollection : ICollectionFixture<AppFixture>
+    {
+    }
+
     /// <summary>
     /// What the job tests run against: the backend stand-in in-process on a free loopback port, and the
     /// device that starts the app through its activity as the Host does. The app's data (saved
@@ -26,13 +31,27 @@ namespace jalraren.Tests
             Device = new DeviceEngine();
         }
 
-        /// <summary>Starts the activity with empty app data, as a fresh install; returns the first screen.</summary>
-        public string Start(Type activity)
+        /// <summary>Starts the app through MainActivity with empty app data, as a fresh install; returns the first screen.</summary>
+        public string Start()
         {
             var data = Path.Combine(Path.GetTempPath(), "jalraren-test-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(data);
             Environment.SetEnvironmentVariable("JALRAREN_DATA", data);
-            return Device.Start(activity);
+            return Device.Start(typeof(jalraren.Droid.MainActivity));
+        }
+
+        /// <summary>Starts the app again on the same app data, as after closing it.</summary>
+        public string Restart()
+        {
+            return Device.Start(typeof(jalraren.Droid.MainActivity));
+        }
+
+        /// <summary>Taps the first numbered item whose line holds the text; returns the new screen.</summary>
+        public string Tap(string text)
+        {
+            int number = Device.Find(text);
+            Assert.True(number > 0, $"nothing to tap holds \"{text}\" on:\n{Device.Text}");
+            return Device.Do("tap " + number);
         }
 
         public void Dispose()
