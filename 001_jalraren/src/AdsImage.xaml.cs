@@ -182,6 +182,7 @@ namespace jalraren
                                 // the parameters 17, a, b and c.
                                 string[] splitter = (this.BindingContext as Adversitement).AdLink.Split(';');
                                 c.Type = splitter[0];
+                                c.ParameterArray = new string[splitter.Length - 1];
                                 if (splitter.Length > 1)
                                 {
                                     for (int i = 1; i < splitter.Length; i++)

@@ -31,6 +31,13 @@ namespace jalraren.Api
             app.Services.GetRequiredService<LiveHub>().Map(app);
             HomeRoutes.Map(app);
             AccountRoutes.Map(app);
+            EditorsRoutes.Map(app);
+            FootballListsRoutes.Map(app);
+            LeaguesRoutes.Map(app);
+            SimulationRoutes.Map(app);
+            GameRoutes.Map(app);
+            FootballDetailRoutes.Map(app);
+            BasketballRoutes.Map(app);
             app.Start();
             return app;
         }

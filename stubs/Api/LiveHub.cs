@@ -1,6 +1,6 @@
 // The backend stand-in's live push: a plain SignalR 2.x server over long polling (negotiate, connect, start,
 // poll, send, abort, reconnect, ping) with one hub, "LiveSummaries", whose client method "pushLiveSummaries"
-// gets the current live football summaries as a JSON string, once after start and then whenever they change.
+// gets today's matches with their live scores as a JSON string, once after start and then whenever they change.
 using System.Collections.Concurrent;
 using System.Threading.Channels;
 using Newtonsoft.Json;
@@ -26,13 +26,26 @@ namespace jalraren.Api
         /// <summary>How long a poll is held open when there is nothing to send.</summary>
         public TimeSpan PollHold = TimeSpan.FromSeconds(20);
 
+        /// <summary>The clients connected now (a client's abort ends its connection).</summary>
+        public int Connections => connections.Count;
+
         public LiveHub(DataSet data)
         {
             this.data = data;
         }
 
-        /// <summary>The payload pushed: the live football summaries, as LivesummariesV2 answers them.</summary>
-        public string Payload() => JsonConvert.SerializeObject(HomeRoutes.LiveSummaries(data, "en"));
+        /// <summary>
+        /// The payload pushed: today's football as SoccerV2/AllEvents answers it (Value.LiveMatches, what the
+        /// bulletin's football socket reads), with today's basketball beside it as BasketballAllEvents answers
+        /// it (Value.myArray, what its basketball socket reads): both sockets listen on this one hub.
+        /// </summary>
+        public string Payload()
+        {
+            var today = data.Clock().Date;
+            var payload = JObject.FromObject(HomeRoutes.Summaries(data, "soccer", "en", (f, s) => s.KickOff.Date == today));
+            payload["Value"]["myArray"] = JArray.FromObject(FootballListsRoutes.BasketballLeagues(data, "en", (f, s) => s.KickOff.Date == today));
+            return payload.ToString(Formatting.None);
+        }
 
         public void Map(WebApplication app)
         {

@@ -46,14 +46,23 @@ namespace DeviceHost
         public TimeSpan SettleLimit { get; set; } = TimeSpan.FromSeconds(10);
         public TimeSpan Quiet { get; set; } = TimeSpan.FromMilliseconds(150);
 
+        // The device's language; each start begins in it, as a new process does, whatever the last run chose.
+        public CultureInfo Language { get; set; } = CultureInfo.CurrentUICulture;
+
         // Creates the activity and calls its OnCreate with the launch intent on the main thread, then shows the screen.
         public string Start(Type activityType, Intent intent = null)
         {
             logMark = log.Count;
             MainLooper.Send(() =>
             {
+                CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = Language;
                 Dialogs.Pending.Clear();
                 PopupNavigation.Instance.PopAllAsync(false);
+                // The old app's pages go away with it, as when Android ends the process.
+                foreach (var page in Enumerable.Reverse(shown))
+                {
+                    page.SendDisappearing();
+                }
                 shown = new List<Page>();
                 Activity = (Activity)Activator.CreateInstance(activityType);
                 Activity.Intent = intent ?? new Intent();
@@ -170,6 +179,8 @@ namespace DeviceHost
         {
             foreach (var line in Text.Split('\n'))
             {
+                // A part with no number (a label inside a tappable view) belongs to the last number before it.
+                int owner = 0;
                 foreach (var part in line.Split(" | "))
                 {
                     var at = part.IndexOf('[');
@@ -177,6 +188,15 @@ namespace DeviceHost
                     if (at >= 0 && close > at && part.Contains(text) && int.TryParse(part.Substring(at + 1, close - at - 1), out var number))
                     {
                         return number;
+                    }
+                    var last = part.LastIndexOf('[');
+                    if (last >= 0 && part.IndexOf("] ", last, StringComparison.Ordinal) > last && int.TryParse(part.Substring(last + 1, part.IndexOf("] ", last, StringComparison.Ordinal) - last - 1), out var inner))
+                    {
+                        owner = inner;
+                    }
+                    else if (owner > 0 && part.Contains(text))
+                    {
+                        return owner;
                     }
                 }
             }

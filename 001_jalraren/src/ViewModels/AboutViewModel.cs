@@ -10,9 +10,9 @@ namespace jalraren.ViewModels
         public  AboutViewModel()
         {
             Title = AppResources.HAKKIMIZDA;
-            // Opens the privacy policy in the platform browser; the command is created once, so
-            // the same address is always used.
-            OpenWebCommand = new Command(async () => await Browser.OpenAsync("https://www.sports-news.example/gizlilik-sozlesmesi/"));
+            // Opens the contact page ("bize ulaşın") in the platform browser; the command is created
+            // once, so the same address is always used.
+            OpenWebCommand = new Command(async () => await Browser.OpenAsync("https://www.sports-news.example/bize-ulasin/"));
         }
 
         public ICommand OpenWebCommand { get; }

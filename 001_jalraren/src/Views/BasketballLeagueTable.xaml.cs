@@ -85,7 +85,7 @@ namespace jalraren.Views
         private async void TapGestureRecognizer_Tapped(object sender, EventArgs e)
         {
             var data = (BasicSeasonTableLast)((Element)sender).BindingContext;
-            await Navigation.PushAsync(new SoccerTeamDetails(new TeamDetailsView(data)));
+            await Navigation.PushAsync(new TeamDetailsPage(new TeamDetailsView(data)));
         }
         private void TapGestureRecognizer_Tapped_2(object sender, EventArgs e)
         {

@@ -141,6 +141,14 @@ namespace jalraren.Views
                                 Statuss = "v";
 
                             }
+                            // A live match shows its quarter and clock (time) with the score.
+                            if (subItem.status == "live")
+                            {
+                                aa = subItem.time;
+                                hs = subItem.scoreHome;
+                                awayscore = subItem.scoreAway;
+                                Statuss = "-";
+                            }
                             if (subItem.status == "closed")
                             {
                                 aa = AppResources.KAP_KAPATILDI;

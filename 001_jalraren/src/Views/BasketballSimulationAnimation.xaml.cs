@@ -131,6 +131,9 @@ namespace jalraren.Views
                         for (int period = 0; period < 4; period++)
                         {
                             var score = meeting.sport_event_status.period_scores[period];
+                            // A meeting the simulated home team played away is read from its side.
+                            if (hometeam == secondIds[2])
+                                score = new BasketballSimulationModel.Period { home_score = score.away_score, away_score = score.home_score };
                             switch (period)
                             {
                                 case 0:

@@ -230,9 +230,5 @@ namespace jalraren.Views
             var sender2 = ((NewsListModel)((BindableObject)sender).BindingContext);
             await Navigation.PushAsync(new NewsPage(sender2.Id.ToString()));
         }
-        private async void ToolbarItem_Clicked(object sender, EventArgs e)
-        {
-            await Navigation.PopModalAsync();
-        }
     }
 }

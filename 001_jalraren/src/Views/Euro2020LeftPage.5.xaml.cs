@@ -8,7 +8,8 @@ namespace jalraren.Views
 
         /// <summary>
         /// Consumes the hardware back press so this page cannot be left that way; returning false
-        /// would let the default navigation pop it.
+        /// would let the default navigation pop it. The close button (LeaguesPage's
+        /// ToolbarItem_Clicked, modal or pushed) leaves it.
         /// </summary>
         protected override bool OnBackButtonPressed()
         {

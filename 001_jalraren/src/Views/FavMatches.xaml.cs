@@ -147,6 +147,13 @@ namespace jalraren.Views
                                         AwayScore = "";
                                         Status = "v";
                                     }
+                                    if (matchs.EventStatus == "live")
+                                    {
+                                        time = matchs.Time;
+                                        HomeScore = matchs.HomeFTScore;
+                                        AwayScore = matchs.AwayFTScore;
+                                        Status = "live";
+                                    }
                                     if (matchs.EventStatus == "closed")
                                     {
                                         time = AppResources.KAP_KAPATILDI;
@@ -302,6 +309,13 @@ namespace jalraren.Views
                                         HomeScore = "";
                                         AwayScore = "";
                                         Status = "v";
+                                    }
+                                    if (matchs.status == "live")
+                                    {
+                                        time = matchs.time;
+                                        HomeScore = matchs.scoreHome;
+                                        AwayScore = matchs.scoreAway;
+                                        Status = "live";
                                     }
                                     if (matchs.status == "closed")
                                     {
@@ -662,15 +676,15 @@ namespace jalraren.Views
                                 {
                                     // The loop walks backwards so RemoveAt(i) does not shift the
                                     // indices still to be visited. A match appearing in several
-                                    // responses, for example both live and daily, stays once per
-                                    // appearance.
+                                    // responses, for example both live and daily, stays once: as
+                                    // the first response lists it (live before today's daily).
                                     for (int i = Matches.Count - 1; i >= 0; i--)
                                     {
                                         // Favourites are stored without the "sr:sport_event:"
                                         // prefix, so it is stripped from the match id before
                                         // comparing. EventId must not be null here, or Replace
                                         // throws and the filter is abandoned.
-                                        if (favorites.Value.MyFavorites.Any(x => x.EventId == Matches[i].EventId.Replace("sr:sport_event:", "")))
+                                        if (favorites.Value.MyFavorites.Any(x => x.EventId == Matches[i].EventId.Replace("sr:sport_event:", "")) && !Matches.Take(i).Any(x => x.EventId == Matches[i].EventId))
                                         {
                                             Matches[i].IsFav = true;
                                             Matches[i].FavImage = "starfilled.png";

@@ -47,7 +47,7 @@ namespace jalraren.Views
             newlistitem = new ObservableCollection<Matches>();
             foreach (var item in tahminlist.Matches)
             {
-                newlistitem.Add(new Matches() { MatchName = listitem.Where(x => x.Id == item.MatchId).FirstOrDefault().MatchName, Choice = AppResources.MS_MAC_SONUCU + item.Choice.ToString() });
+                newlistitem.Add(new Matches() { MatchName = listitem.Where(x => x.Id == item.MatchId).FirstOrDefault().MatchName, Choice = AppResources.MS_MAC_SONUCU + (item.Choice == 0 ? "X" : item.Choice.ToString()) });
             }
             GameList.ItemsSource = newlistitem;
 
@@ -167,7 +167,7 @@ namespace jalraren.Views
                         if (t)
                         {
                             // Switches to a save and resends the same picks; the popup is closed
-                            // on success.
+                            // below.
                             this.tahminlist.GameType = 2;
                             HttpClient client2 = new HttpClient();
                             client2.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Application.Current.Properties["UserToken"].ToString());
@@ -178,18 +178,16 @@ namespace jalraren.Views
                             {
                                 viewmodel.Stop();
                                 DateSended?.Invoke(this, this.tahminlist.GameType);
-                                PopupNavigation.Instance.PopAsync(true);
                             }
                             else
                             {
                                 viewmodel.Stop();
-                                // Shows the message from the first response, not data2.
-                                this.DisplayAlert(AppResources.UYARI, data.ErrorMessage, AppResources.TAMAM);
+                                this.DisplayAlert(AppResources.UYARI, data2.ErrorMessage, AppResources.TAMAM);
                             }
                         }
                     }
-                    // Reached after every branch that does not throw, so the popup closes after a
-                    // successful play, a declined save, or a failed save.
+                    // Reached after every branch that does not throw, so the popup closes once after
+                    // a successful play or save, a declined save, or a failed save.
                     viewmodel.Stop();
                     PopupNavigation.Instance.PopAsync(true);
                 }

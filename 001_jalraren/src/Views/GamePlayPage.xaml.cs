@@ -47,7 +47,8 @@ namespace jalraren.Views
 
             popupLoadingView.BindingContext = loadingView;
 
-            // Shows the balance passed in at once; OnAppearing replaces it with the server amount.
+            // Shows the balance passed in at once; OnAppearing replaces it (and walletbalance) with
+            // the server amount.
             // Convert.ToInt32 rounds, so 2.5 becomes 2 (to even).
             bakiye.Text = AppResources.BAKIYE + " : " + Convert.ToInt32(balance).ToString();
 
@@ -292,7 +293,9 @@ namespace jalraren.Views
                 Device.BeginInvokeOnMainThread(async () =>
                 {
                     GameMatches game = (GameMatches)((BindableObject)sender).BindingContext;
-
+                    // Nothing opens from a row, so the overlay is taken down again.
+                    loadingView.Stop();
+                    animationview.StopAnimation();
                 });
             }
         }
@@ -347,8 +350,9 @@ namespace jalraren.Views
                                         var response = await httpClient2.PostAsync("https://api.predictiongame.example/api/Game/PlayGame", content);
                                         string result3 = await response.Content.ReadAsStringAsync();
                                         // The response body is read but not inspected; the list is
-                                        // reloaded whatever the server answered.
+                                        // reloaded whatever the server answered, without the old picks.
                                         await Application.Current.SavePropertiesAsync();
+                                        tahminlist.Matches.Clear();
                                         GetMathes();
                                     }
                                 }
@@ -452,6 +456,8 @@ namespace jalraren.Views
                 string url = "https://api.predictiongame.example/api/Balance/GetUserBalance";
                 string result = await httpClient.GetStringAsync(url);
                 var balance = JsonConvert.DeserializeObject<Models.UserModel.RootUserBalance>(result);
+                // The play/save choice follows the balance the server reports now.
+                walletbalance = balance.Value.Amount;
                 bakiye.Text = AppResources.BAKIYE + " : " + Convert.ToInt32(balance.Value.Amount).ToString();
 
 

@@ -21,9 +21,9 @@ namespace jalraren.Views
     {
         /// <summary>
         /// Loads every non-suspended fixture of the season, keeps those of stage `Order`, fills the
-        /// stage picker and shows the earliest round of that stage that still has an unstarted
-        /// match. Any exception, including a failed request or a null in the JSON, ends in the ad
-        /// banner with both round buttons disabled.
+        /// stage picker and shows the round of that stage that GetFixture chooses. Any exception,
+        /// including a failed request or a null in the JSON, ends in the ad banner with both round
+        /// buttons disabled.
         /// </summary>
         public async Task ExecuteScheduleCommand(string LeagueId, int Order)
         {
@@ -42,8 +42,8 @@ namespace jalraren.Views
                 // the stage picker nor in any round list.
                 fixturall.Value.Schedules = rootSchulde.Value.Schedules.Where(x => x.SportEventStatus.Status != "suspended").ToList();
                 // `order` is matched against `Stage.Order`, so it must be a stage number that
-                // occurs in the feed. A value with no match leaves this list empty, and reading
-                // `Schedules[0]` further down then throws into the catch.
+                // occurs in the feed. A value with no match leaves this list empty, and GetFixture
+                // below then shows an empty round with both round buttons disabled.
                 testReturner.Value.Schedules = fixturall.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Stage.Order == order).ToList();
 
                 List<string> fixpickerlıst = new List<string>();
@@ -90,212 +90,10 @@ namespace jalraren.Views
                 // runs when it is non-null. The else below is reached only if that changes.
                 if (testReturner != null)
                 {
-
-                    // Only unstarted matches choose the round. Rounds that are fully played, live
-                    // or postponed can never become the displayed round.
-                    var roundRomantictable = testReturner.Value.Schedules.Where(x => x.SportEventStatus.MatchStatus == "not_started").ToList();
-                    // 99 marks "not found yet", so round numbers of 99 or more are never picked.
-                    // If the sentinel stays, the else branch falls back to round 1.
-                    int roundnumberResult = 99;
-                    int roundnumberResultplayoff = 99;
-                    foreach (var item in roundRomantictable)
-                    {
-                        // A candidate round is accepted only if it holds at most one match of the
-                        // first fixture's group. `Groups[1]` on that first fixture must exist
-                        // whenever a candidate is checked, otherwise an IndexOutOfRange lands in
-                        // the catch.
-                        if (item.SportEvent.SportEventContext.Round.Number < roundnumberResult)
-                        {
-                            var roundromantable1 = testReturner.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Round.Number == item.SportEvent.SportEventContext.Round.Number).ToList();
-                            var listteam = roundromantable1.Where(x => x.SportEvent.SportEventContext.Groups[0].Id == testReturner.Value.Schedules[0].SportEvent.SportEventContext.Groups[0].Id).ToList();
-                            if (listteam.Count <= 1)
-                            {
-                                roundnumberResult = item.SportEvent.SportEventContext.Round.Number;
-
-                                var listteam1 = roundromantable1.Where(x => x.SportEvent.SportEventContext.Groups[0].Id == testReturner.Value.Schedules[0].SportEvent.SportEventContext.Groups[1].Id).ToList();
-                                if (listteam1.Count >= 1)
-                                {
-                                    roundnumberResultplayoff = item.SportEvent.SportEventContext.Round.Number;
-                                }
-                            }
-
-                        }
-                        else if (item.SportEvent.SportEventContext.Round.Number < roundnumberResultplayoff)
-                        {
-                            var roundromantable1 = testReturner.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Round.Number == item.SportEvent.SportEventContext.Round.Number).ToList();
-                            var listteam = roundromantable1.Where(x => x.SportEvent.SportEventContext.Groups[0].Id == testReturner.Value.Schedules[0].SportEvent.SportEventContext.Groups[1].Id).ToList();
-                            if (listteam.Count <= 1)
-                            {
-                                var listteam1 = roundromantable1.Where(x => x.SportEvent.SportEventContext.Groups[0].Id == testReturner.Value.Schedules[0].SportEvent.SportEventContext.Groups[0].Id).ToList();
-                                if (listteam1.Count >= 1)
-                                {
-                                    roundnumberResultplayoff = item.SportEvent.SportEventContext.Round.Number;
-                                }
-                            }
-                        }
-                    }
-                    // Both branches below build the same list. They differ only in the round used:
-                    // the found round, or round 1 when no eligible unstarted round exists.
-                    if (roundnumberResult != 99)
-                    {
-                        // The chosen round is kept in the `roundnumber` field, which the next and
-                        // previous checks below compare against.
-                        roundnumber = roundnumberResult;
-
-                        int CountId = 0;
-                        var MacList = testReturner.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Round.Number == roundnumberResult).ToList();
-                        foreach (var item in MacList)
-                        {
-                            string IYSonuc = ""; string MSSonuc = ""; string Asonuc = "";
-                            // Only `PeriodScores[0]` is read, so a non-null but empty list throws
-                            // and sends the whole fixture section to the banner.
-                            if (item.SportEventStatus.PeriodScores != null)
-                            {
-                                IYSonuc = AppResources.IY_ILK_YARI + " ( " + item.SportEventStatus.PeriodScores[0].HomeScore.ToString() + " - " + item.SportEventStatus.PeriodScores[0].AwayScore + " )";
-                            }
-                            // Full-time scores are filled only for statuses outside these four,
-                            // such as a live match. Finished ("closed") matches show the closed
-                            // label instead of a score.
-                            if (item.SportEventStatus.MatchStatus != "postponed" && item.SportEventStatus.MatchStatus != "canceled" && item.SportEventStatus.MatchStatus != "closed" && item.SportEventStatus.MatchStatus != "not_started")
-                            {
-                                MSSonuc = item.SportEventStatus.HomeScore.ToString();
-                                Asonuc = item.SportEventStatus.AwayScore.ToString();
-                            }
-                            // These status labels overwrite the half-time text set above, so
-                            // postponed, canceled or closed rows never show a half-time score.
-                            if (item.SportEventStatus.MatchStatus == "postponed")
-                            {
-                                IYSonuc = AppResources.ERT_ERTELENDİ;
-                            }
-                            if (item.SportEventStatus.MatchStatus == "canceled")
-                            {
-                                IYSonuc = AppResources.IPT_IPTAL_EDILDI;
-                            }
-                            if (item.SportEventStatus.MatchStatus == "closed")
-                            {
-                                IYSonuc = AppResources.KAP_KAPATILDI;
-                            }
-                            // `Competitors[0]` is taken as home and `[1]` as away, so every
-                            // fixture must carry at least two competitors.
-                            SchuldeTable.Add(new NewMatchmodeldetailGroupedX
-
-                            {
-                                EventId = item.SportEvent.Id,
-                                HomeId = item.SportEvent.Competitors[0].Id,
-                                AwayId = item.SportEvent.Competitors[1].Id,
-                                HomeName = item.SportEvent.Competitors[0].Name,
-                                AwayName = item.SportEvent.Competitors[1].Name,
-                                Time = item.SportEvent.StartTime.ToString("dd/MM/yy"),
-                                HomeHalfTimeScore = IYSonuc,
-                                AwayHalfTimeScore = "",
-                                HomeFTScore = MSSonuc,
-                                AwayFTScore = Asonuc,
-                                Itembgcolor = CountId % 2 == 0 ? "#d1d8e0" : "#FFFFFF",
-                                EventColor = item.SportEventStatus.Status == "live" ? "#FF0000" : "\t#000000",
-                                EventStatus = item.SportEventStatus.Status
-                            }) ;
-                            // `CountId` alternates the row background: even rows use the grey
-                            // shade, odd rows white.
-                            CountId++;
-                        }
-                        // A round number of 0 is shown as the playoff label instead of "0.".
-                        if (roundnumberResult != 0)
-                        {
-                            hafta.Text = roundnumberResult.ToString() + "." + AppResources.HAFTA;
-                        }
-                        else
-                        {
-                            hafta.Text = AppResources.PLAYOFF;
-                        }
-
-                        matches.ItemsSource = SchuldeTable;
-                        var nxtnumber = testReturner.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Round.Number == roundnumber + 1).ToList();
-                        // Only disabling happens here. A button left disabled by an earlier call
-                        // is never re-enabled by this method.
-                        if (nxtnumber == null || nxtnumber.Count == 0)
-                        {
-                            nextbtn.IsEnabled = false;
-                        }
-                        var prenumber = testReturner.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Round.Number == roundnumber - 1).ToList();
-                        if (prenumber == null || prenumber.Count == 0)
-                        {
-                            prebtn.IsEnabled = false;
-                        }
-
-                    }
-                    else
-                    {
-                        // Fallback when nothing qualified: round 1 is shown. If the stage has no
-                        // round 1, the list stays empty but no error is raised.
-                        roundnumberResult = 1;
-                        roundnumber = roundnumberResult;
-
-                        int CountId = 0;
-                        var MacList = testReturner.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Round.Number == roundnumberResult).ToList();
-                        foreach (var item in MacList)
-                        {
-                            string IYSonuc = ""; string MSSonuc = ""; string Asonuc = "";
-                            if (item.SportEventStatus.PeriodScores != null)
-                            {
-                                IYSonuc = AppResources.IY_ILK_YARI + " ( " + item.SportEventStatus.PeriodScores[0].HomeScore.ToString() + " - " + item.SportEventStatus.PeriodScores[0].AwayScore + " )";
-                            }
-                            if (item.SportEventStatus.MatchStatus != "postponed" && item.SportEventStatus.MatchStatus != "canceled" && item.SportEventStatus.MatchStatus != "closed" && item.SportEventStatus.MatchStatus != "not_started")
-                            {
-                                MSSonuc = item.SportEventStatus.HomeScore.ToString();
-                                Asonuc = item.SportEventStatus.AwayScore.ToString();
-                            }
-                            if (item.SportEventStatus.MatchStatus == "postponed")
-                            {
-                                IYSonuc = AppResources.ERT_ERTELENDİ;
-                            }
-                            if (item.SportEventStatus.MatchStatus == "canceled")
-                            {
-                                IYSonuc = AppResources.IPT_IPTAL_EDILDI;
-                            }
-                            if (item.SportEventStatus.MatchStatus == "closed")
-                            {
-                                IYSonuc = AppResources.KAP_KAPATILDI;
-                            }
-                            SchuldeTable.Add(new NewMatchmodeldetailGroupedX
-                            {
-                                EventId = item.SportEvent.Id,
-                                HomeId = item.SportEvent.Competitors[0].Id,
-                                AwayId = item.SportEvent.Competitors[1].Id,
-                                HomeName = item.SportEvent.Competitors[0].Name,
-                                AwayName = item.SportEvent.Competitors[1].Name,
-                                Time = item.SportEvent.StartTime.ToString("dd/MM/yy"),
-                                HomeHalfTimeScore = IYSonuc,
-                                AwayHalfTimeScore = "",
-                                HomeFTScore = MSSonuc,
-                                AwayFTScore = Asonuc,
-                                Itembgcolor = CountId % 2 == 0 ? "#d1d8e0" : "#FFFFFF",
-                                EventColor = item.SportEventStatus.Status == "live" ? "#FF0000" : "\t#000000",
-                                EventStatus = item.SportEventStatus.Status
-                            });
-
-                            CountId++;
-                        }
-                        if (roundnumberResult != 0)
-                        {
-                            hafta.Text = roundnumberResult.ToString() + "." + AppResources.HAFTA;
-                        }
-                        else
-                        {
-                            hafta.Text = AppResources.PLAYOFF;
-                        }
-
-                        matches.ItemsSource = SchuldeTable;
-                        var nxtnumber = testReturner.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Round.Number == roundnumber + 1).ToList();
-                        if (nxtnumber == null || nxtnumber.Count == 0)
-                        {
-                            nextbtn.IsEnabled = false;
-                        }
-                        var prenumber = testReturner.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Round.Number == roundnumber - 1).ToList();
-                        if (prenumber == null || prenumber.Count == 0)
-                        {
-                            prebtn.IsEnabled = false;
-                        }
-                    }
+                    // The round shown first and the previous/next buttons are those the stage
+                    // picker gives (GetFixture), so both paths show the same round and a reload
+                    // re-enables the buttons.
+                    GetFixture();
                 }
                 else
                 {

@@ -100,6 +100,13 @@ namespace jalraren.Views
 			await ExecutePointTableCommand(leaguid,0,0);
 			await ExecutePlayerStats(leaguid);
 			await ExecuteScheduleCommand(leaguid,order);
+			// The season picker lists the seasons the schedule names, as the basketball league
+			// centre does.
+			if(seasonlist.Count==0&&fixturall.Value.Schedules!=null)
+			{
+				seasonlist=fixturall.Value.Schedules.Select(x => x.SportEvent.SportEventContext.Season).GroupBy(x => x.Id).Select(x => x.First()).ToList();
+				seapicker.ItemsSource=seasonlist;
+			}
 			await GetPrediction(leaguid,order);
 		}
 

@@ -269,9 +269,9 @@ namespace jalraren.Views
                                 BDailySummaries.Insert(0, fea);
                             }
                             BDailySummaries[0].Add(item);
-                            // OrderBy is lazy and its result is never enumerated, so the
-                            // favourites group keeps insertion order.
-                            var sido = BDailySummaries[0].OrderBy(x => x.EventId);
+                            // The favourites group is put in EventId order.
+                            var sido = BDailySummaries[0].OrderBy(x => x.EventId).ToList();
+                            for (int i = 0; i < sido.Count; i++) { BDailySummaries[0].Move(BDailySummaries[0].IndexOf(sido[i]), i); }
                             await NotificationHelper.AddAsync(item.EventId.Replace("sr:sport_event:", ""), favorites);
                             favorites.Value.MyFavorites.Add(nmodel);
                         }
@@ -378,7 +378,8 @@ namespace jalraren.Views
                             BBDailySummaries.Insert(0, fea);
                         }
                         BBDailySummaries[0].Add(item);
-                        var sido = BBDailySummaries[0].OrderBy(x => x.EventId);
+                        var sido = BBDailySummaries[0].OrderBy(x => x.EventId).ToList();
+                        for (int i = 0; i < sido.Count; i++) { BBDailySummaries[0].Move(BBDailySummaries[0].IndexOf(sido[i]), i); }
 
                     }
                     else

@@ -119,13 +119,13 @@ namespace jalraren.Views
         {
             timerstate = "ON";
             base.OnAppearing();
+            // Both arguments are ignored. The interval is always 15 seconds.
+            RunTimer(900, 0);
             // On the first appearance the constructor has already started loading, so reloading
-            // and starting the timer only happen when data is already present.
+            // only happens when data is already present.
             if (BDailySummaries.Count > 0 || BBDailySummaries.Count > 0) {
                 ExecuteLiveSummariesCommand();
                 ExecuteBLiveSummariesCommand();
-                // Both arguments are ignored. The interval is always 15 seconds.
-                RunTimer(900, 0);
                 dailyFList.ItemsSource = BDailySummaries;
                 dailyBList.ItemsSource = BBDailySummaries;
             }
@@ -144,13 +144,15 @@ namespace jalraren.Views
             timerstate = "OFF";
         }
 
+        int timerRuns;
         async void RunTimer(double time, double stay)
         {
             // Returning false from the callback ends Device.StartTimer. Returning true schedules
-            // the next tick.
+            // the next tick. A timer left from an earlier appearance ends once a newer one runs.
+            var run = ++timerRuns;
             Device.StartTimer(TimeSpan.FromSeconds(15), () =>
             {
-                if (timerstate == "OFF")
+                if (timerstate == "OFF" || run != timerRuns)
                 {
                     return false;
                 }

@@ -177,6 +177,16 @@ namespace jalraren.Views {
                                 eSt = "v";
                             }
 
+                            // A running match shows its minute and score; eSt is the separator
+                            // drawn between the scores.
+                            if (subItem.EventStatus == "live")
+                            {
+                                eventTime = subItem.Time;
+                                homeScore = subItem.HomeFTScore;
+                                awayScore = subItem.AwayFTScore;
+                                eSt = "-";
+                            }
+
                             if (subItem.EventStatus == "closed")
                             {
                                 eventTime = AppResources.KAP_KAPATILDI;
@@ -471,9 +481,9 @@ namespace jalraren.Views {
 
         private void SetDateFromModalPage(object sender, DateTime selectedDate)
         {
-            // The reload only runs when the day or the month differs from the shown date. Picking
-            // the same day and month leaves the list as it is.
-            if ((selectedDate.Day != this.dateglobal.Day && selectedDate.Month == this.dateglobal.Month) || selectedDate.Month != this.dateglobal.Month)
+            // The reload only runs when the day differs from the shown date. Picking the same day
+            // leaves the list as it is.
+            if (selectedDate.Date != this.dateglobal.Date)
             {
                 this.dateglobal = selectedDate;
                 this.tarih.Text = this.dateglobal.ToString("dd.MM.yyyy");
@@ -536,7 +546,8 @@ namespace jalraren.Views {
                         // group, so later star changes show in both places.
                         this.BDailySummaries[0].Add(item);
 
-                        this.BDailySummaries[0].OrderBy(x => x.EventId);
+                        var sorted = this.BDailySummaries[0].OrderBy(x => x.EventId).ToList();
+                        for (int i = 0; i < sorted.Count; i++) { this.BDailySummaries[0].Move(this.BDailySummaries[0].IndexOf(sorted[i]), i); }
 
                         await Helper.NotificationHelper.AddAsync(item.EventId.Replace("sr:sport_event:", ""), this.favorites);
 
@@ -628,6 +639,15 @@ namespace jalraren.Views {
                     LeagueId = Convert.ToInt32(splitText[2])
 
                 };
+                // The id 58428 opens Euro2020LeftPage instead of the generic LeaguesPage.
+                if (league.LeagueId.ToString() != "58428")
+                {
+                    await this.Navigation.PushAsync(new LeaguesPage(league.LeagueId.ToString(), league.LeagueFlag, league.LeagueName, false));
+                }
+                else
+                {
+                    await this.Navigation.PushAsync(new Euro2020LeftPage(league.LeagueId.ToString()));
+                }
             }
             catch (Exception)
             {                

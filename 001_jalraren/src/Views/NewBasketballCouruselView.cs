@@ -110,9 +110,8 @@ namespace jalraren.Views
                         slLmtTitle.IsVisible = true;
                         matchStatus = "live";
                         livegif.IsVisible = true;
-                        // timerstate is cleared just before the check, so RunTimer(1800, 0,
-                        // eventId) runs on every load while the match is live.
-                        timerstate = "";
+                        // RunTimer(1800, 0, eventId) marks timerstate "running", so however
+                        // often the summary reloads, one refresh timer runs.
                         if (timerstate == "")
                         {
                             RunTimer(1800,0, eventId);
@@ -433,16 +432,16 @@ namespace jalraren.Views
                         });
                         hstatColor = "";
                         astatColor = "";
-                        int turnovers = summary.Value.statistics.totals.competitors[0].statistics.team_turnovers + summary.Value.statistics.totals.competitors[1].statistics.team_turnovers;
+                        int turnovers = summary.Value.statistics.totals.competitors[0].statistics.turnovers + summary.Value.statistics.totals.competitors[1].statistics.turnovers;
                         customStatistics.Add(new CustomStatisticModel()
                         {
                             hstatColor = hstatColor,
                             astatColor = astatColor,
-                            hstatItem = summary.Value.statistics.totals.competitors[0].statistics.team_turnovers + "",
-                            astatItem = summary.Value.statistics.totals.competitors[1].statistics.team_turnovers + "",
+                            hstatItem = summary.Value.statistics.totals.competitors[0].statistics.turnovers + "",
+                            astatItem = summary.Value.statistics.totals.competitors[1].statistics.turnovers + "",
                             statName = jalraren.Resources.AppResources.TOP_KAYBI,
-                            hstatValue = Convert.ToDouble(summary.Value.statistics.totals.competitors[0].statistics.team_turnovers) / Convert.ToDouble(turnovers),
-                            astatValue = Convert.ToDouble(summary.Value.statistics.totals.competitors[1].statistics.team_turnovers) / Convert.ToDouble(turnovers)
+                            hstatValue = Convert.ToDouble(summary.Value.statistics.totals.competitors[0].statistics.turnovers) / Convert.ToDouble(turnovers),
+                            astatValue = Convert.ToDouble(summary.Value.statistics.totals.competitors[1].statistics.turnovers) / Convert.ToDouble(turnovers)
                         });
                         hstatColor = "";
                         astatColor = "";

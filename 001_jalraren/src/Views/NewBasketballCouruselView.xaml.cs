@@ -343,9 +343,9 @@ namespace jalraren.Views
             ExecuteNationMatchStandingCommand();
         }
         /// <summary>
-        /// Shared click handler for every tab button. All tab frames go back to white, then only
-        /// the tapped tab's frame and content panel are shown. Each branch hides the other tabs'
-        /// button containers, so after a switch only the chosen tab button stays in its frame.
+        /// Shared click handler for every tab button. All tab frames go back to white and the
+        /// previous tab's text to black, then the tapped tab's frame is highlighted and only its
+        /// content panel is shown; every tab stays in the strip.
         /// </summary>
         async void Button_Clicked(System.Object sender, System.EventArgs e)
         {
@@ -369,7 +369,7 @@ namespace jalraren.Views
             {
                 if (lastbtn != null)
                 {
-                    ((ContentView)lastbtn.Parent).IsVisible = false;
+                    lastbtn.TextColor = Color.Black;
                 }
                 lastbtn = btn;
                 timelinetexts.Text = "";
@@ -384,90 +384,60 @@ namespace jalraren.Views
                 {
                     grid.IsVisible = true;
                     detaytab.IsVisible = true;
-                    ((ContentView)istatistikbtn.Parent).IsVisible = false;
                     istatistiktab.IsVisible = false;
-                    ((ContentView)skorbtn.Parent).IsVisible = false;
                     skortab.IsVisible = false;
-                    ((ContentView)puanbtn.Parent).IsVisible = false;
                     puantab.IsVisible = false;
-                    ((ContentView)karsilastirmabtn.Parent).IsVisible = false;
                     karsilastirmatab.IsVisible = false;
-                    ((ContentView)forumbtn.Parent).IsVisible = false;
                     forumtab.IsVisible = false;
 
                 }
                 else if (((Button)frm.Content).Text == "İstatistik")
                 {
-                    ((ContentView)detaybtn.Parent).IsVisible = false;
                     detaytab.IsVisible = false;
                     grid.IsVisible = false;
                     istatistiktab.IsVisible = true;
-                    ((ContentView)skorbtn.Parent).IsVisible = false;
                     skortab.IsVisible = false;
-                    ((ContentView)puanbtn.Parent).IsVisible = false;
                     puantab.IsVisible = false;
-                    ((ContentView)karsilastirmabtn.Parent).IsVisible = false;
                     karsilastirmatab.IsVisible = false;
-                    ((ContentView)forumbtn.Parent).IsVisible = false;
                     forumtab.IsVisible = false;
                 }
                 else if (((Button)frm.Content).Text == "Skor")
                 {
-                    ((ContentView)detaybtn.Parent).IsVisible = false;
                     detaytab.IsVisible = false;
                     grid.IsVisible = false;
-                    ((ContentView)istatistikbtn.Parent).IsVisible = false;
                     istatistiktab.IsVisible = false;
                     skortab.IsVisible = true;
-                    ((ContentView)puanbtn.Parent).IsVisible = false;
                     puantab.IsVisible = false;
-                    ((ContentView)karsilastirmabtn.Parent).IsVisible = false;
                     karsilastirmatab.IsVisible = false;
-                    ((ContentView)forumbtn.Parent).IsVisible = false;
                     forumtab.IsVisible = false;
                 }
                 else if (((Button)frm.Content).Text == "Puan")
                 {
-                    ((ContentView)detaybtn.Parent).IsVisible = false;
                     detaytab.IsVisible = false;
                     grid.IsVisible = false;
-                    ((ContentView)istatistikbtn.Parent).IsVisible = false;
                     istatistiktab.IsVisible = false;
-                    ((ContentView)skorbtn.Parent).IsVisible = false;
                     skortab.IsVisible = false;
                     puantab.IsVisible = true;
-                    ((ContentView)karsilastirmabtn.Parent).IsVisible = false;
                     karsilastirmatab.IsVisible = false;
-                    ((ContentView)forumbtn.Parent).IsVisible = false;
                     forumtab.IsVisible = false;
                 }
                 else if (((Button)frm.Content).Text == "Karşılaştırma")
                 {
-                    ((ContentView)detaybtn.Parent).IsVisible = false;
                     detaytab.IsVisible = false;
                     grid.IsVisible = false;
-                    ((ContentView)istatistikbtn.Parent).IsVisible = false;
                     istatistiktab.IsVisible = false;
-                    ((ContentView)skorbtn.Parent).IsVisible = false;
                     skortab.IsVisible = false;
-                    ((ContentView)puanbtn.Parent).IsVisible = false;
                     puantab.IsVisible = false;
                     karsilastirmatab.IsVisible = true;
-                    ((ContentView)forumbtn.Parent).IsVisible = false;
                     forumtab.IsVisible = false;
                 }
                 else if (((Button)frm.Content).Text == "Forum")
                 {
-                    ((ContentView)detaybtn.Parent).IsVisible = false;
                     detaytab.IsVisible = false;
                     grid.IsVisible = false;
-                    ((ContentView)istatistikbtn.Parent).IsVisible = false;
                     istatistiktab.IsVisible = false;
-                    ((ContentView)skorbtn.Parent).IsVisible = false;
                     skortab.IsVisible = false;
-                    ((ContentView)puanbtn.Parent).IsVisible = false;
                     puantab.IsVisible = false;
-                    ((ContentView)karsilastirmabtn.Parent).IsVisible = false;
                     karsilastirmatab.IsVisible = false;
                     forumtab.IsVisible = true;
                     // This flag is set before the forum label is filled and marks that the forum
@@ -485,7 +455,11 @@ namespace jalraren.Views
                     }
                     else
                     {
-                        lblForum.AutomationId = "maç";
+                        // AutomationId may be set only once: a later visit keeps it.
+                        if (lblForum.AutomationId == null)
+                        {
+                            lblForum.AutomationId = "maç";
+                        }
                         lblForum.Text = Mac + " 2022/12/02 10:00 Sport65 Casino" + sehir + " " + "MS 0-2 Galatasaray";
                     }
                 }
@@ -676,12 +650,11 @@ namespace jalraren.Views
             // This throws if iddaaframe is empty.
             if (((StackLayout)iddaaframe.Children[0]).IsVisible == true)
             {
+                int t = 0;
                 foreach (var view in iddaaframe.Children)
                 {
-                    // Here i is both the skip-first counter and the width sum. It is never
-                    // incremented in this loop, so the i > 0 test depends on the width left over
-                    // from an earlier pass.
-                    if (i > 0)
+                    // t skips the header (child 0), as in the branch below; i is the width sum.
+                    if (t > 0)
                     {
 
                         btnlayout.Children.Remove((ContentView)view);
@@ -699,6 +672,7 @@ namespace jalraren.Views
                         btnlayout.WidthRequest = i;
 
                     }
+                    t++;
                 }
             }
             else if (((StackLayout)iddaaframe.Children[0]).IsVisible == false)

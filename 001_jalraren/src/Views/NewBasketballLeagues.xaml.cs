@@ -196,9 +196,7 @@ namespace jalraren.Views
 
 
                 var lang = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
-                // The language segment of this request is fixed to "tr", so the current UI
-                // language read above does not change the request.
-                var json = await httpClient.GetStringAsync(Data.baseUri + "BasketballV2/SeasonSummary/tr?SeasonId=" + LeagueId);
+                var json = await httpClient.GetStringAsync(Data.baseUri + "BasketballV2/SeasonSummary/" + lang + "?SeasonId=" + LeagueId);
                 var schuldeRoot = JsonConvert.DeserializeObject<RootSchuldeBasketball>(json);
 
                 // Closed games are dropped before anything else, so both the stage picker and the
@@ -303,6 +301,10 @@ namespace jalraren.Views
                         }
                       
                     }
+                    // Both start enabled on every load (another season or stage); the checks
+                    // below disable the side with no round.
+                    nextbtn.IsEnabled = true;
+                    prebtn.IsEnabled = true;
                     // When no round qualified, the else branch shows round 1 instead.
                     if (minround!= 99)
                     {
@@ -381,8 +383,6 @@ namespace jalraren.Views
 
                         }
                         // With no earlier rounds in this stage the previous button is disabled.
-                        // Neither button is re-enabled here, so a later call with a different
-                        // stage keeps them disabled.
                         if (testReturner.Value.Summaries.Where(d => d.SportEvent.SportEventContext.Round.Number < minround).ToList() == null || testReturner.Value.Summaries.Where(d => d.SportEvent.SportEventContext.Round.Number < minround).ToList().Count == 0)
                         {
                             prebtn.IsEnabled = false;
@@ -511,9 +511,7 @@ namespace jalraren.Views
                 Estimatelist.Clear();
                 var httpClient = new HttpClient();
                 var lang = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
-                // The request uses the leaguid field, not the LeagueId parameter, and it does
-                // include the current UI language.
-                var json = await httpClient.GetStringAsync(Data.baseUri + "BasketballV2/SeasonProbabilitiy/" + lang + "?SeasonId=" + leaguid);
+                var json = await httpClient.GetStringAsync(Data.baseUri + "BasketballV2/SeasonProbabilitiy/" + lang + "?SeasonId=" + LeagueId);
 
 
                 estimateall = JsonConvert.DeserializeObject<RootEstimate>(json);

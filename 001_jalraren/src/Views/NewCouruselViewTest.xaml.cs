@@ -1,10 +1,13 @@
 using jalraren.Models;
 using static jalraren.Models.FunFactModel;
+using static jalraren.Models.CustomTeamFormationModel;
 using jalraren.Resources;
 using Newtonsoft.Json;
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
+using System.Threading.Tasks;
 using Xamarin.Forms;
 
 namespace jalraren.Views
@@ -24,6 +27,8 @@ namespace jalraren.Views
         bool iddaaSelected;
         double scrollX;
         Button lastbtn;
+        string homeTeamId;
+        string awayTeamId;
 
         /// <summary>
         /// Every caller passes the event as "sr:sport_event:N"; only N is kept, since GetFunFact
@@ -69,6 +74,9 @@ namespace jalraren.Views
                     Button_Clicked(iddaabtn, EventArgs.Empty);
                 }
             }
+            _ = ExecuteEventSummaryCommand(this.eventId);
+            _ = ExecuteEventTimelineCommand(this.eventId);
+            _ = ExecuteEventLineUpCommand(this.eventId);
             GetFunFact();
         }
 
@@ -157,6 +165,318 @@ namespace jalraren.Views
         }
 
         /// <summary>
+        /// Loads the match summary and fills the header (teams, score, state), the match details and
+        /// the statistics; its season and teams then give the prediction and the head-to-head.
+        /// Any failure leaves the page as it was.
+        /// </summary>
+        public async Task ExecuteEventSummaryCommand(string eventId)
+        {
+            try
+            {
+                HttpClient client = new HttpClient();
+                // Only the language part of the culture name is sent, e.g. "tr-TR" becomes "tr".
+                string lang = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                var summary = JsonConvert.DeserializeObject<SoccerEventSummaryModel.RootSoccerEvent>(await client.GetStringAsync("https://api.example/api/SoccerV2/EventSummary/" + lang + "?EventId=" + eventId));
+                if (summary == null || summary.Value == null)
+                {
+                    return;
+                }
+                var sportEvent = summary.Value.sport_event;
+                var eventStatus = summary.Value.sport_event_status;
+                // Competitor and season ids come as "sr:competitor:N" and "sr:season:N"; only N is kept.
+                homeTeamId = sportEvent.competitors[0].id.Split(':').Last();
+                awayTeamId = sportEvent.competitors[1].id.Split(':').Last();
+                seasonId = sportEvent.sport_event_context.season.id.Split(':').Last();
+                lblhomeTeamName.Text = sportEvent.competitors[0].name;
+                lblawayTeamName.Text = sportEvent.competitors[1].name;
+                imghomeTeamLogo.Source = "https://images.example/images/Soccer/teams/" + homeTeamId + ".png";
+                imgawayTeamLogo.Source = "https://images.example/images/Soccer/teams/" + awayTeamId + ".png";
+                lblSeasonLeague.Text = sportEvent.sport_event_context.season.name;
+
+                // Before kick-off the score line holds the start time. Once started it holds the
+                // score, with the minute (or HT / FT) above it and the first-half score below.
+                if (eventStatus.status == "not_started")
+                {
+                    lblState.Text = AppResources.BASLAMADI;
+                    lblMainScore.Text = sportEvent.start_time.ToString("HH:mm");
+                }
+                else
+                {
+                    lblMainScore.Text = eventStatus.home_score + " - " + eventStatus.away_score;
+                    if (eventStatus.match_status == "halftime")
+                    {
+                        lblState.Text = AppResources.IY_ILK_YARI;
+                    }
+                    else if (eventStatus.status == "live")
+                    {
+                        // The clock reads "62:00"; the minute is its first part.
+                        lblState.Text = eventStatus.clock.played.Split(':')[0] + "'";
+                    }
+                    else
+                    {
+                        lblState.Text = AppResources.MS_MAC_SONUCU;
+                    }
+                    if (eventStatus.period_scores != null && eventStatus.period_scores.Count > 0)
+                    {
+                        lblHomeHafTimeScore.Text = "( " + eventStatus.period_scores[0].home_score + " - " + eventStatus.period_scores[0].away_score + " )";
+                        lblHomeHafTimeScore.IsVisible = true;
+                    }
+                }
+
+                var details = new List<CustomMatchDetailModel>
+                {
+                    new CustomMatchDetailModel { imagePath = "https://images.example/images/General/country/" + sportEvent.sport_event_context.category.id.Split(':').Last() + ".png", labelText = sportEvent.sport_event_context.season.name },
+                    new CustomMatchDetailModel { imagePath = "livenewicon.png", labelText = sportEvent.start_time.ToString("dd MM yyyy HH:mm") }
+                };
+                if (sportEvent.venue != null)
+                {
+                    details.Add(new CustomMatchDetailModel { imagePath = "matchvenue.png", labelText = sportEvent.venue.name + ", " + sportEvent.venue.city_name });
+                }
+                if (sportEvent.sport_event_conditions != null && sportEvent.sport_event_conditions.referees != null && sportEvent.sport_event_conditions.referees.Count > 0)
+                {
+                    details.Add(new CustomMatchDetailModel { imagePath = "referee.png", labelText = sportEvent.sport_event_conditions.referees[0].name });
+                }
+                // Rows alternate grey and white, starting with grey.
+                for (int i = 0; i < details.Count; i++)
+                {
+                    details[i].itembgcolor = i % 2 == 0 ? "#d1d8e0" : "#FFFFFF";
+                }
+                lstMatchDetail.ItemsSource = details;
+                lstMatchDetail.HeightRequest = details.Count * 40;
+
+                // Statistics come once the match has started.
+                if (summary.Value.statistics != null)
+                {
+                    var home = summary.Value.statistics.totals.competitors[0].statistics;
+                    var away = summary.Value.statistics.totals.competitors[1].statistics;
+                    lststatistics.ItemsSource = new List<CustomStatisticModel>
+                    {
+                        StatisticRow(AppResources.TOPA_SAHIP_OLMA, Convert.ToInt32(home.ball_possession), Convert.ToInt32(away.ball_possession), "%"),
+                        StatisticRow(AppResources.SUT, home.shots_total, away.shots_total, ""),
+                        StatisticRow(AppResources.ISABETLI_SUT, home.shots_on_target, away.shots_on_target, ""),
+                        StatisticRow(AppResources.KORNER, home.corner_kicks, away.corner_kicks, ""),
+                        StatisticRow(AppResources.FAUL, home.fouls, away.fouls, ""),
+                        StatisticRow(AppResources.OFSAYT, home.offsides, away.offsides, ""),
+                        StatisticRow(AppResources.KURTARIS, home.shots_saved, away.shots_saved, ""),
+                        StatisticRow(AppResources.SARI_KART, home.yellow_cards, away.yellow_cards, ""),
+                        StatisticRow(AppResources.KIRMIZI_KART, home.red_cards, away.red_cards, "")
+                    };
+                }
+
+                GetPrediction();
+                await ExecuteH2hCommand();
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        /// <summary>
+        /// One statistics row. Each bar is that side's share of the two values, so 6 and 2 give 0.75
+        /// and 0.25; two zeros give empty bars.
+        /// </summary>
+        static CustomStatisticModel StatisticRow(string name, int home, int away, string prefix)
+        {
+            double total = home + away;
+            return new CustomStatisticModel
+            {
+                statName = name,
+                hstatItem = prefix + home,
+                astatItem = prefix + away,
+                hstatValue = total == 0 ? 0 : home / total,
+                astatValue = total == 0 ? 0 : away / total
+            };
+        }
+
+        /// <summary>
+        /// Loads the timeline: goals, cards and substitutions, newest first, each on its team's side
+        /// with the minute between. A row keeps its player for lstTimelineTap_Tapped.
+        /// </summary>
+        public async Task ExecuteEventTimelineCommand(string eventId)
+        {
+            try
+            {
+                HttpClient client = new HttpClient();
+                string lang = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                var timeline = JsonConvert.DeserializeObject<SportEventTimelineModel.RootSportEventTimeline>(await client.GetStringAsync("https://api.example/api/SoccerV2/EventTimeline/" + lang + "?EventId=" + eventId));
+                if (timeline == null || timeline.Value == null || timeline.Value.timeline == null)
+                {
+                    return;
+                }
+                var rows = new List<CustomTimelineModel>();
+                foreach (var item in timeline.Value.timeline.OrderByDescending(x => x.match_time))
+                {
+                    // Events without a player (period starts and ends) are not listed.
+                    if (item.players == null || item.players.Count == 0)
+                    {
+                        continue;
+                    }
+                    var player = item.players[0];
+                    string icon;
+                    string text = player.name;
+                    switch (item.type)
+                    {
+                        case "score_change":
+                            icon = "goal.png";
+                            if (item.method == "penalty")
+                            {
+                                text += " (" + AppResources.PEN_PENALTI + ")";
+                            }
+                            else if (item.method == "own_goal")
+                            {
+                                text += " (" + AppResources.KK_KENDI_KALESINE + ")";
+                            }
+                            break;
+                        case "yellow_card":
+                            icon = "yellowcard.png";
+                            break;
+                        case "red_card":
+                        case "yellow_red_card":
+                            icon = "redcard.png";
+                            break;
+                        case "substitution":
+                            // The player coming on first, then the one going off.
+                            icon = "substitution.png";
+                            if (item.players.Count > 1)
+                            {
+                                text += " / " + item.players[1].name;
+                            }
+                            break;
+                        default:
+                            continue;
+                    }
+                    bool home = item.competitor == "home";
+                    rows.Add(new CustomTimelineModel
+                    {
+                        homeNewsText = home ? text : "",
+                        homestateIcon = home ? icon : "",
+                        awayNewsText = home ? "" : text,
+                        awaystateIcon = home ? "" : icon,
+                        matchMinute = item.match_time + "'",
+                        evFont = "FontRoboto",
+                        lblVisibilty = "True",
+                        imgVisibility = "False",
+                        playerId = player.id,
+                        playerName = player.name,
+                        state = item.type
+                    });
+                }
+                lstTimeline.ItemsSource = rows;
+                // The timeline rows are 50 units tall.
+                lstTimeline.HeightRequest = rows.Count * 50;
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        /// <summary>
+        /// Loads the line-ups: each team's starters in lstTeam and its substitutes in
+        /// lstTeamSubstitute, one group per team, in the service's order.
+        /// </summary>
+        public async Task ExecuteEventLineUpCommand(string eventId)
+        {
+            try
+            {
+                HttpClient client = new HttpClient();
+                string lang = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                var lineup = JsonConvert.DeserializeObject<SoccerEventLineupModel.RootSoccerEventLineup>(await client.GetStringAsync("https://api.example/api/SoccerV2/EventLineUps/" + lang + "?EventId=" + eventId));
+                if (lineup == null || lineup.Value == null || lineup.Value.lineups == null || lineup.Value.lineups.competitors == null)
+                {
+                    return;
+                }
+                var starters = new List<CustomTeamFormationGrouped>();
+                var substitutes = new List<CustomTeamFormationGrouped>();
+                foreach (var team in lineup.Value.lineups.competitors)
+                {
+                    var teamStarters = new CustomTeamFormationGrouped { groupText = team.name, groupId = team.id };
+                    var teamSubstitutes = new CustomTeamFormationGrouped { groupText = team.name, groupId = team.id };
+                    foreach (var player in team.players.OrderBy(x => x.order))
+                    {
+                        var list = player.starter ? teamStarters : teamSubstitutes;
+                        list.Add(new CustomTeamFormation
+                        {
+                            number = player.jersey_number.ToString(),
+                            playerName = player.name,
+                            position = PositionName(player.type),
+                            // Rows alternate grey and white within each team, starting with grey.
+                            itembgcolorhex = list.Count % 2 == 0 ? "#d1d8e0" : "#FFFFFF",
+                            playerId = player.id,
+                            playerImage = "https://images.example/images/Soccer/Players/image_" + player.id.Split(':').Last() + ".png"
+                        });
+                    }
+                    starters.Add(teamStarters);
+                    substitutes.Add(teamSubstitutes);
+                }
+                lstTeam.ItemsSource = starters;
+                lstTeamSubstitute.ItemsSource = substitutes;
+                // One 40-unit row per player plus 40 for each team's header.
+                lstTeam.HeightRequest = starters.Sum(x => x.Count + 1) * 40;
+                lstTeamSubstitute.HeightRequest = substitutes.Sum(x => x.Count + 1) * 40;
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        /// <summary>
+        /// The position in the UI language; a type outside these four gives an empty text.
+        /// </summary>
+        static string PositionName(string type)
+        {
+            switch (type)
+            {
+                case "goalkeeper":
+                    return AppResources.KALECI;
+                case "defender":
+                    return AppResources.DEFANS;
+                case "midfielder":
+                    return AppResources.ORTA_SAHA;
+                case "forward":
+                    return AppResources.FORVET;
+            }
+            return "";
+        }
+
+        /// <summary>
+        /// Loads the earlier meetings of the two teams (the head-to-head reply of the simulation
+        /// query) into one group of lstH2h, newest first. Needs the team ids of the summary.
+        /// </summary>
+        public async Task ExecuteH2hCommand()
+        {
+            try
+            {
+                HttpClient client = new HttpClient();
+                string lang = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                var h2h = JsonConvert.DeserializeObject<SimulationModel.RootSimulation>(await client.GetStringAsync("https://api.example/api/SoccerV2/SimulationQuery/" + lang + "?fTeam=" + homeTeamId + "&tTeam=" + awayTeamId));
+                if (h2h == null || h2h.Value == null || h2h.Value.last_meetings == null)
+                {
+                    return;
+                }
+                var meetings = new Customh2hModel.MyArrayGrouped { groupText = lblhomeTeamName.Text + " - " + lblawayTeamName.Text };
+                foreach (var meeting in h2h.Value.last_meetings.OrderByDescending(x => x.sport_event.start_time))
+                {
+                    meetings.Add(new Customh2hModel.Customh2hMatchModel
+                    {
+                        eventId = meeting.sport_event.id,
+                        eventdate = meeting.sport_event.start_time.ToString("dd.MM.yy"),
+                        homeId = meeting.sport_event.competitors[0].id,
+                        awayId = meeting.sport_event.competitors[1].id,
+                        homeName = meeting.sport_event.competitors[0].name,
+                        awayName = meeting.sport_event.competitors[1].name,
+                        scoreHome = meeting.sport_event_status.home_score.ToString(),
+                        scoreAway = meeting.sport_event_status.away_score.ToString(),
+                        itembgcolorhex = meetings.Count % 2 == 0 ? "#d1d8e0" : "#FFFFFF"
+                    });
+                }
+                lstH2h.ItemsSource = new List<Customh2hModel.MyArrayGrouped> { meetings };
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        /// <summary>
         /// async void, so failures cannot reach the caller; any exception is swallowed and the page
         /// stays as it was.
         /// </summary>
@@ -175,15 +495,6 @@ namespace jalraren.Views
                 {
                     teamAdversites.IsVisible = false;
                     FunFactlyt.IsVisible = true;
-                    // This flips the live-match toggle rather than setting it, so each successful
-                    // fetch alternates the button text, icon and lmtSoccer visibility between
-                    // running and paused.
-                    lmtIsVisible = !lmtIsVisible;
-
-                    lblLmtText.Text = lmtIsVisible ? AppResources.DURDUR : AppResources.BASLAT;
-                    lmtImage.Source = lmtIsVisible ? "lmtpause.png" : "lmtplay.png";
-                    lmtSoccer.IsVisible = lmtIsVisible;
-
                     FunFactList.ItemsSource = getFunFact.Value.Facts;
                 }
             }

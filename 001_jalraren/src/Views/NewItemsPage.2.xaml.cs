@@ -54,9 +54,8 @@ namespace jalraren.Views
             {
                 viewModel.Start();
 
-                // Unlike Dusen_Clicked there is no try here, so a missing "UserToken" key throws
-                // out of the event handler and Run stays set.
-                if (Application.Current.Properties["UserToken"] != null)
+                // A missing "UserToken" key counts as a guest, as a null token does.
+                if (Application.Current.Properties.ContainsKey("UserToken") && Application.Current.Properties["UserToken"] != null)
                 {
                     CheckAgreement();
                 }

@@ -44,13 +44,14 @@ namespace jalraren.Views
             imageslider.ItemTemplate = CreateImageItemTemplate();
             topmatches.ItemTemplate = new DataTemplate(CreateMatchRow);
             frmgame.BindingContext = this;
-            // The task is not awaited here. The game frame becomes visible only if the task has
-            // already completed when the constructor reaches this line, and the result reports
-            // success with a setting value of "1". Otherwise the frame stays hidden for the life
-            // of the page.
-            var gamePlayable = GameHelper.GamePlayableAsync();
-            frmgame.IsVisible = gamePlayable.IsCompleted && gamePlayable.Result != null && gamePlayable.Result.ProcessResult &&
-                                gamePlayable.Result.Value != null && gamePlayable.Result.Value.SettingValue == "1";
+            // The game frame becomes visible once the server's answer reports success with a
+            // setting value of "1"; until then, and otherwise, it stays hidden.
+            Device.BeginInvokeOnMainThread(async () =>
+            {
+                var gamePlayable = await GameHelper.GamePlayableAsync();
+                frmgame.IsVisible = gamePlayable != null && gamePlayable.ProcessResult &&
+                                    gamePlayable.Value != null && gamePlayable.Value.SettingValue == "1";
+            });
 
 
             // Keeps only the language part of the UI culture name, so "tr-TR" becomes "tr". That
@@ -243,7 +244,8 @@ namespace jalraren.Views
 
         /// <summary>
         /// Runs every time the page comes back into view, not only on first display. Each time it
-        /// re-checks connectivity and the login state, and may refresh the balance.
+        /// re-checks connectivity and the login state, may refresh the balance and reloads the top
+        /// matches.
         /// </summary>
         protected override void OnAppearing()
         {
@@ -283,6 +285,8 @@ namespace jalraren.Views
             // Clears the busy flag set by the navigation handlers, so the buttons and slider
             // respond again after a pushed page is closed.
             viewModel.Stop();
+            // Loads the top matches carousel and starts its timer; OnDisappearing stops it.
+            ExecuteTopMatches();
 
             base.OnAppearing();
         }
@@ -363,7 +367,16 @@ namespace jalraren.Views
                 }
                 else if (item.Type == "SoccerStanding")
                 {
-
+                    // As the banner (AdsImage) does it: league 58428 opens its own modal page,
+                    // any other league its league centre with id, flag and name.
+                    if (item.ParameterArray.Length >= 2 && item.ParameterArray[0].Trim() == "58428")
+                    {
+                        Navigation.PushModalAsync(new NavigationPage(new Euro2020Page(item.ParameterArray[0].Trim(), item.ParameterArray[1].Trim() == "true")));
+                    }
+                    else if (item.ParameterArray.Length >= 3)
+                    {
+                        Navigation.PushAsync(new LeaguesPage(item.ParameterArray[0].Trim(), item.ParameterArray[1].Trim(), item.ParameterArray[2].Trim(), false));
+                    }
                 }
                 else if (item.Type == "BasketballStanding")
                 {
@@ -433,7 +446,7 @@ namespace jalraren.Views
                         // Coupon details are taken straight from the slider parameters in the
                         // order id, text, title, total odds and author photo. No request is made
                         // here.
-                        if (Application.Current.Properties["UserToken"] != null)
+                        if (Application.Current.Properties.ContainsKey("UserToken") && Application.Current.Properties["UserToken"] != null)
                         {
                             var cmbmodel = new Models.AuthorsItems.RootCombosing();
                             cmbmodel.Id = Convert.ToInt32(item.ParameterArray[0].Trim());
@@ -447,7 +460,7 @@ namespace jalraren.Views
                         else
                         {
                             DisplayAlert(AppResources.UYARI, AppResources.KUPON_UYARI, AppResources.TAMAM); ;
-
+                            viewModel.Stop();
                         }
                     }
                 }
@@ -461,7 +474,7 @@ namespace jalraren.Views
                     {
                         // Logged-in users are sent to the chosen top list. Guests instead get the
                         // warning that matches the same list type.
-                        if (Application.Current.Properties["UserToken"] != null)
+                        if (Application.Current.Properties.ContainsKey("UserToken") && Application.Current.Properties["UserToken"] != null)
                         {
                             var type = item.ParameterArray[0].Trim();
                             if (type == "UnderOver")
@@ -501,8 +514,8 @@ namespace jalraren.Views
                             {
                                 DisplayAlert(AppResources.UYARI, AppResources.ORANI_DUSENLER_GORME, AppResources.TAMAM); ;
                             }
-
-
+                            // No page is pushed, so the busy flag is cleared here.
+                            viewModel.Stop();
                         }
                     }
                 }
@@ -512,6 +525,7 @@ namespace jalraren.Views
                     {
                         Device.OpenUri(new System.Uri(item.ParameterArray[0].Trim()));
                     }
+                    viewModel.Stop();
                 }
                 else if (item.Type == "LiveListPage")
                 {
@@ -544,16 +558,20 @@ namespace jalraren.Views
                 }
                 else if (item.Type == "WinnersList")
                 {
-                    if (Application.Current.Properties["UserToken"] != null)
+                    if (Application.Current.Properties.ContainsKey("UserToken") && Application.Current.Properties["UserToken"] != null)
                     {
                         await Navigation.PushModalAsync(new NavigationPage(new WinnerUsersPage()));
 
+                    }
+                    else
+                    {
+                        viewModel.Stop();
                     }
                 }
                 else if (item.Type == "GamePlayPage")
                 {
 
-                    if (Application.Current.Properties["UserToken"] != null)
+                    if (Application.Current.Properties.ContainsKey("UserToken") && Application.Current.Properties["UserToken"] != null)
                     {
                         // Only logged-in users reach the game. CheckAgreement decides what happens
                         // next.
@@ -563,7 +581,7 @@ namespace jalraren.Views
                     else
                     {
                         Application.Current.MainPage.DisplayAlert(AppResources.UYARI, AppResources.UYE_OL_OYUN, AppResources.TAMAM);
-
+                        viewModel.Stop();
                     }
                 }
 
@@ -574,7 +592,7 @@ namespace jalraren.Views
 
                 else if (item.Type == "BuyCoinPage")
                 {
-                    if (Application.Current.Properties["UserToken"] != null)
+                    if (Application.Current.Properties.ContainsKey("UserToken") && Application.Current.Properties["UserToken"] != null)
                     {
                         // userid is 0 until getMyInformation has completed successfully.
                         Navigation.PushAsync(new BuyCoinPage(userid));
@@ -583,7 +601,7 @@ namespace jalraren.Views
                     else
                     {
                         Application.Current.MainPage.DisplayAlert(AppResources.UYARI, "Satın Alım Yapmak İçin Üye Olun!", AppResources.TAMAM);
-
+                        viewModel.Stop();
                     }
                 }
             }
@@ -635,6 +653,7 @@ namespace jalraren.Views
                 var Data = JsonConvert.DeserializeObject<Models.UserModel.RootUserBalance>(result);
 
                 Amount = Data.Value.Amount;
+                OnPropertyChanged(nameof(Amount));
 
                 // Persists Application.Current.Properties. This does not store Amount itself.
                 await Application.Current.SavePropertiesAsync();

@@ -320,8 +320,9 @@ namespace jalraren.Views
         }
 
         /// <summary>
-        /// Opens the soccer hub once and reuses it while it stays connected. Each push replaces
-        /// today's soccer list, updates favourites and rebuilds the live-only groups.
+        /// Opens the soccer hub once and reuses it while it stays connected (the live view starts
+        /// it and StopLiveMatches stops it). Each push replaces today's soccer list, updates
+        /// favourites and rebuilds the live-only groups, on the main thread.
         /// </summary>
         private async void GetSoccerMatches()
         {
@@ -329,8 +330,7 @@ namespace jalraren.Views
             {
                 if (SoccerSocket == null || SoccerSocket.State != ConnectionState.Connected)
                 {
-                    // The hub path here differs from the basketball hub path below.
-                    SoccerSocket = new HubConnection("https://api.matchcenter.example/signdasalr/hubs");
+                    SoccerSocket = new HubConnection("https://api.matchcenter.example/signalr/hubs");
                     var proxy = SoccerSocket.CreateHubProxy("LiveSummaries");
                     await SoccerSocket.Start();
 
@@ -338,15 +338,20 @@ namespace jalraren.Views
                     {
                         // The handler is registered only after a successful start, so a connection
                         // that fails to start never receives pushes.
-                        proxy.On<string>("pushLiveSummaries", response =>
+                        proxy.On<string>("pushLiveSummaries", response => Device.BeginInvokeOnMainThread(() =>
                         {
                             var userSelectionModel = JsonConvert.DeserializeObject<NewRootGrouped>(response);
                             // A push always rebuilds from scratch; unlike the fetch above, it does
-                            // not patch rows in place.
-                            AllSoccerMatches = new ObservableCollection<NewMyArrayGroupedX>(userSelectionModel.toNewMyArrayGroupedXList(favorites));
+                            // not patch rows in place. It carries today's matches, so it replaces
+                            // the football list only while that list shows today.
+                            var pushed = new ObservableCollection<NewMyArrayGroupedX>(userSelectionModel.toNewMyArrayGroupedXList(favorites));
+                            if (dateSoccerState == DateState.Now)
+                            {
+                                AllSoccerMatches = pushed;
+                            }
                             var newFavs = new ObservableCollection<NewMatchmodeldetailGroupedX>();
                             
-                            foreach (var item in AllSoccerMatches.Where((x) => x.Any((xr) => xr.IsFav == true)))
+                            foreach (var item in pushed.Where((x) => x.Any((xr) => xr.IsFav == true)))
                             {
                                 foreach (var subItem in item)
                                 {
@@ -379,7 +384,7 @@ namespace jalraren.Views
 
                             // Each live group gets a new header holding only that group's live
                             // rows, so ended matches in the same league are left out.
-                            foreach (var item in AllSoccerMatches.Where((x) => x.Any((xr) => xr.EventStatus == "live")))
+                            foreach (var item in pushed.Where((x) => x.Any((xr) => xr.EventStatus == "live")))
                             {
                                 var data = new NewMyArrayGroupedX
                                 {
@@ -425,11 +430,12 @@ namespace jalraren.Views
                                 matchList.ItemsSource = FavoriteMatches[0].OrderBy(x => match_types.IndexOf(x.EventStatus)).ToList();
                             }
                             // Live Mi Diğer Mi 
-                            else if (State == TabState.Soccer && liveState == LiveState.SoccerLive)
+                            else if (State == TabState.Live && liveState == LiveState.SoccerLive)
                             {
-                                matchList.ItemsSource = LiveSoccerMatches;
+                                // Through SetListSource, so the search text still applies.
+                                SetListSource(LiveSoccerMatches);
                             }
-                        });
+                        }));
                     }
                 }
             }
@@ -441,7 +447,9 @@ namespace jalraren.Views
 
         /// <summary>
         /// Opens a fresh basketball hub connection on every call, without checking for an existing
-        /// one. Pushes only replace AllBasketMatches and never touch the list on screen.
+        /// one. Pushes carry today's basketball matches in the basketball feed's shape (myArray);
+        /// they only replace AllBasketMatches, while it shows today, and never touch the list on
+        /// screen.
         /// </summary>
         private async void GetBasketMatches()
         {
@@ -453,17 +461,27 @@ namespace jalraren.Views
 
                 if (BasketSocket.State == ConnectionState.Connected)
                 {
-                    proxy.On<string>("pushLiveSummaries", response =>
+                    proxy.On<string>("pushLiveSummaries", response => Device.BeginInvokeOnMainThread(() =>
                     {
-                        var userSelectionModel = JsonConvert.DeserializeObject<NewRootGrouped>(response);
-                        AllBasketMatches = new ObservableCollection<NewMyArrayGroupedX>(userSelectionModel.toNewMyArrayGroupedXList(favorites));
-                    });
+                        var userSelectionModel = JsonConvert.DeserializeObject<Models.GroupedMatchesModel.RootGrouped>(response);
+                        if (dateBasketState == DateState.Now)
+                            AllBasketMatches = new ObservableCollection<NewMyArrayGroupedX>(userSelectionModel.toNewGrouped().toNewMyArrayGroupedXList(favorites));
+                    }));
                 }
             }
             catch (Exception)
             {
 
             }
+        }
+
+        /// <summary>
+        /// Stops both hub connections when the live view closes.
+        /// </summary>
+        private void StopLiveMatches()
+        {
+            SoccerSocket?.Stop();
+            BasketSocket?.Stop();
         }
     }
 }

@@ -90,6 +90,7 @@ namespace jalraren.Views
             if (State != TabState.Basket)
             {
                 viewModel.Start();
+                StopLiveMatches();
                 State = TabState.Basket;
                 #region renklendirme
                 favIcon.Source = "tabfavicon.png";

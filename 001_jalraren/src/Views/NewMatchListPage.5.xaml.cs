@@ -111,7 +111,7 @@ namespace jalraren.Views
                             // group, so the star state shown in both places stays in step.
                             AllSoccerMatches[0].Add(viewCell);
 
-                            AllSoccerMatches[0].OrderBy(x => x.EventId);
+                            foreach (var sorted in AllSoccerMatches[0].OrderBy(x => x.EventId).ToList()) { AllSoccerMatches[0].Move(AllSoccerMatches[0].IndexOf(sorted), AllSoccerMatches[0].Count - 1); }
 
                             // Setting ItemsSource again makes the list show the newly inserted
                             // header group.
@@ -135,7 +135,7 @@ namespace jalraren.Views
                                 {
                                     LiveSoccerMatches[0].Add(viewCell);
 
-                                    LiveSoccerMatches[0].OrderBy(x => x.EventId);
+                                    foreach (var sorted in LiveSoccerMatches[0].OrderBy(x => x.EventId).ToList()) { LiveSoccerMatches[0].Move(LiveSoccerMatches[0].IndexOf(sorted), LiveSoccerMatches[0].Count - 1); }
                                 }
                             }
                         }
@@ -152,7 +152,7 @@ namespace jalraren.Views
                             }
                             AllBasketMatches[0].Add(viewCell);
 
-                            AllBasketMatches[0].OrderBy(x => x.EventId);
+                            foreach (var sorted in AllBasketMatches[0].OrderBy(x => x.EventId).ToList()) { AllBasketMatches[0].Move(AllBasketMatches[0].IndexOf(sorted), AllBasketMatches[0].Count - 1); }
 
                             matchList.ItemsSource = AllBasketMatches;
 
@@ -171,7 +171,7 @@ namespace jalraren.Views
                                 {
                                     LiveBasketMatches[0].Add(viewCell);
 
-                                    LiveBasketMatches[0].OrderBy(x => x.EventId);
+                                    foreach (var sorted in LiveBasketMatches[0].OrderBy(x => x.EventId).ToList()) { LiveBasketMatches[0].Move(LiveBasketMatches[0].IndexOf(sorted), LiveBasketMatches[0].Count - 1); }
                                 }
                             }
                         }
@@ -191,7 +191,7 @@ namespace jalraren.Views
                             }
                             LiveSoccerMatches[0].Add(viewCell);
 
-                            LiveSoccerMatches[0].OrderBy(x => x.EventId);
+                            foreach (var sorted in LiveSoccerMatches[0].OrderBy(x => x.EventId).ToList()) { LiveSoccerMatches[0].Move(LiveSoccerMatches[0].IndexOf(sorted), LiveSoccerMatches[0].Count - 1); }
 
                             matchList.ItemsSource = LiveSoccerMatches;
                             // The full list may not contain this match at all. In that case only
@@ -216,7 +216,7 @@ namespace jalraren.Views
                                 {
                                     AllSoccerMatches[0].Add(viewCell);
 
-                                    AllSoccerMatches[0].OrderBy(x => x.EventId);
+                                    foreach (var sorted in AllSoccerMatches[0].OrderBy(x => x.EventId).ToList()) { AllSoccerMatches[0].Move(AllSoccerMatches[0].IndexOf(sorted), AllSoccerMatches[0].Count - 1); }
                                 }
                             }
                         }
@@ -233,7 +233,7 @@ namespace jalraren.Views
                             }
                             LiveBasketMatches[0].Add(viewCell);
 
-                            LiveBasketMatches[0].OrderBy(x => x.EventId);
+                            foreach (var sorted in LiveBasketMatches[0].OrderBy(x => x.EventId).ToList()) { LiveBasketMatches[0].Move(LiveBasketMatches[0].IndexOf(sorted), LiveBasketMatches[0].Count - 1); }
 
                             matchList.ItemsSource = LiveBasketMatches;
                             if (AllBasketMatches.Any(x => x.Any(xr => xr.EventId == viewCell.EventId)))
@@ -254,7 +254,7 @@ namespace jalraren.Views
                                 {
                                     AllBasketMatches[0].Add(viewCell);
 
-                                    AllBasketMatches[0].OrderBy(x => x.EventId);
+                                    foreach (var sorted in AllBasketMatches[0].OrderBy(x => x.EventId).ToList()) { AllBasketMatches[0].Move(AllBasketMatches[0].IndexOf(sorted), AllBasketMatches[0].Count - 1); }
                                 }
                             }
                         }

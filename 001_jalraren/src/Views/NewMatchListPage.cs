@@ -252,9 +252,8 @@ namespace jalraren.Views
             }
             else
             {
-                // Filters whatever the list currently shows, not the tab's full source. The cast
-                // requires ItemsSource to be an ObservableCollection of NewMyArrayGroupedX.
-                var newSoccerSource = (ObservableCollection<NewMyArrayGroupedX>)matchList.ItemsSource;
+                // Filters the tab's full source, so a shorter text widens the result again.
+                var newSoccerSource = State == TabState.Soccer ? AllSoccerMatches : State == TabState.Basket ? AllBasketMatches : State == TabState.Fav ? FavoriteMatches : liveState == LiveState.Soccer ? LiveSoccerMatches : LiveBasketMatches;
 
                 var __groups_collection = new ObservableCollection<NewMyArrayGroupedX>();
 
@@ -322,9 +321,9 @@ namespace jalraren.Views
             viewModel.Start();
             if (State == TabState.Soccer)
             {
-                // A reload happens only when the day or the month differs from the current date.
-                // Picking the same day and month is ignored.
-                if ((selectedDate.Day != dateSoccerGlobal.Day && selectedDate.Month == dateSoccerGlobal.Month) || selectedDate.Month != dateSoccerGlobal.Month)
+                // A reload happens only when the day differs from the current date. Picking the
+                // same day is ignored.
+                if (selectedDate.Date != dateSoccerGlobal.Date)
                 {
                     dateSoccerGlobal = selectedDate;
                     // Display uses dd.MM.yyyy, while the request below uses yyyy-MM-dd.
@@ -344,7 +343,7 @@ namespace jalraren.Views
             }
             else if (State == TabState.Basket)
             {
-                if ((selectedDate.Day != dateBasketGlobal.Day && selectedDate.Month == dateBasketGlobal.Month) || selectedDate.Month != dateBasketGlobal.Month)
+                if (selectedDate.Date != dateBasketGlobal.Date)
                 {
                     dateBasketGlobal = selectedDate;
                     tarih.Text = dateBasketGlobal.ToString("dd.MM.yyyy");
@@ -403,6 +402,9 @@ namespace jalraren.Views
                 // switch is shown instead.
                 dateLyt.IsVisible = false;
                 liveStateLyt.IsVisible = true;
+                // The live view follows the LiveSummaries hub while it is open.
+                GetSoccerMatches();
+                GetBasketMatches();
 
 		        Device.BeginInvokeOnMainThread(() =>
                 {
@@ -431,6 +433,7 @@ namespace jalraren.Views
             if (State != TabState.Fav)
             {
                 viewModel.Start();
+                StopLiveMatches();
 
                 State = TabState.Fav;
 
@@ -466,13 +469,12 @@ namespace jalraren.Views
                     // final data merged in.
                     var dddd = DateTime.Now;
                     dddd = dddd.AddDays(-1);
-                    // These calls are not awaited. The sort below works on FavoriteMatches[0] as
-                    // it stands when it runs.
-                    SoccerDailySummaries(dddd.ToString("yyyy-MM-dd"), true);
+                    // These calls are awaited, so the sort below takes in yesterday's favourites.
+                    await SoccerDailySummaries(dddd.ToString("yyyy-MM-dd"), true);
 
                     var dddd2 = DateTime.Now;
                     dddd2 = dddd2.AddDays(-1);
-                    BasketDailySummaries(dddd2.ToString("yyyy-MM-dd"), true);
+                    await BasketDailySummaries(dddd2.ToString("yyyy-MM-dd"), true);
 
                     // Sort order by EventStatus is "-", then "live", then "v". Any other status
                     // gets IndexOf -1 and sorts before all of them. Ties are ordered by EventId.
@@ -518,6 +520,7 @@ namespace jalraren.Views
             {
 
                 viewModel.Start();
+                StopLiveMatches();
 
                 State = TabState.Soccer;
                 favIcon.Source = "tabfavicon.png";

@@ -121,6 +121,12 @@ namespace jalraren.Views
                 await GetBasketLiveMatches();
                 return;
             });
+            // Back on the live view (after a match page, say), the hub is followed again.
+            if (State == TabState.Live)
+            {
+                GetSoccerMatches();
+                GetBasketMatches();
+            }
             StateTimer = TimerState.On;
             // This prevents a second timer. If the page reappears within 15 seconds of
             // disappearing, the old timer is still running with StateTimer back On, so it simply
@@ -211,8 +217,10 @@ namespace jalraren.Views
         protected override void OnDisappearing()
         {
             base.OnDisappearing();
-            // Only the timer flag is changed here; the timer itself ends on its next tick.
+            // The timer flag is changed here and the timer itself ends on its next tick; the live
+            // view's hub connections are stopped.
             StateTimer = TimerState.Off;
+            StopLiveMatches();
         }
 		#endregion
 

@@ -105,8 +105,11 @@ namespace jalraren.Views
         private void TapGestureRecognizer_Tapped(object sender, System.EventArgs e)
         {
             var tapped = (sender as Grid).BindingContext as NewsListModel;
-            // The tapped article replaces the one on the page; the strip keeps its items.
-            GetNews(tapped.Id.ToString());
+            // The tapped article replaces the one on the page, and the strip is rebuilt without it.
+            NewsId = tapped.Id.ToString();
+            NewsList.Clear();
+            GetNews(NewsId);
+            GetNewsList(NewsId);
         }
     }
 }

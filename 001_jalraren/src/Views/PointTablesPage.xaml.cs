@@ -55,29 +55,24 @@ namespace jalraren.Views
         {
             InitializeComponent();
             NavigationPage.SetBackButtonTitle(this, jalraren.Resources.AppResources.GERI);
-            BSeasonTable = new ObservableCollection<BasicSeasonTableLast>();
+            // The view model's table, which OnAppearing checks and the list is bound to.
+            BSeasonTable = viewModel.BSeasonTable;
             lastLeagueGroups = new List<CboViewModel>();
             BindingContext = this.viewModel = viewModel;
             imgLeagueFlag.Source = viewModel.Item.LeagueFlag;
             lblLeagueName.Text = viewModel.Item.LeagueName;
 
             this.Title = jalraren.Resources.AppResources.PUAN_DURUMU;
-            // Not awaited, so the constructor returns while the table is still loading.
+            // Not awaited, so the constructor returns while the table is still loading. The load
+            // shows the group picker when the season has more than one group.
+            pckGruplar.IsVisible = false;
             ExecuteDailySummariesCommand(viewModel.Item.LeagueId.ToString(), 0);
-            // The group picker is shown only for these two league ids; every other league uses
-            // group 0 alone.
-            if (viewModel.Item.LeagueId.ToString() == "77549" | viewModel.Item.LeagueId.ToString() == "77717" )
-            {
-                pckGruplar.IsVisible = true;
-            }
-            else { pckGruplar.IsVisible = false; }
         }
 
         protected override void OnAppearing()
         {
             base.OnAppearing();
-            // Sets busy only while the view model's own table is empty; loads here fill the page's
-            // BSeasonTable, not that one.
+            // Sets busy only while the table is still empty; the load clears it.
             if (viewModel.BSeasonTable.Count == 0)
                 viewModel.IsBusy = true;
         }
@@ -97,7 +92,8 @@ namespace jalraren.Views
 
         public async Task ExecuteDailySummariesCommand(string LeagueId, int GroupId)
         {
-            IsBusy = true;
+            // The view model's flag: the list's RefreshView shows it.
+            viewModel.IsBusy = true;
 
             try
             {
@@ -116,23 +112,23 @@ namespace jalraren.Views
                 if (LDSP != null)
                 {
                     int y = 0;
+                    // The groups are listed afresh on every load. The picker keeps the same list
+                    // instance, so a group switch leaves its items and selection as they are.
+                    lastLeagueGroups.Clear();
                     // Only standings[0] is read; an empty standings list throws here, and the
                     // catch leaves the table empty.
                     if (LDSP.Value.standings[0].groups.Count > 0)
                     {
                         foreach (var selection in LDSP.Value.standings[0].groups)
                         {
-                            // The group label is the text after the first comma; a name without a
-                            // comma throws on isim[1] and stops the whole load.
+                            // The group label is the text after the last comma ("..., Group A"
+                            // gives "Group A"), or the whole name when it has none.
                             var isim = selection.name.Split(',');
 
-                            // Groups are appended on every call and the list is never cleared, so
-                            // each reload or group switch adds the same names again to the picker
-                            // source.
                             lastLeagueGroups.Add(new CboViewModel()
                             {
                                 Id = y,
-                                Name = isim[1]
+                                Name = isim[isim.Length - 1].Trim()
                             });
                             y++;
                         }
@@ -163,6 +159,7 @@ namespace jalraren.Views
                         });
                     }
                     pckGruplar.ItemsSource = lastLeagueGroups;
+                    pckGruplar.IsVisible = lastLeagueGroups.Count > 1;
 
                     CouponCollectionView.ItemsSource = BSeasonTable;
                 }
@@ -172,7 +169,7 @@ namespace jalraren.Views
             }
             finally
             {
-                IsBusy = false;
+                viewModel.IsBusy = false;
             }
         }
 

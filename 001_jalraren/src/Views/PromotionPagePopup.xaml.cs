@@ -76,15 +76,16 @@ namespace jalraren.Views
             ClosePage?.Invoke(new Object(), new EventArgs());
             PopupNavigation.Instance.PopAsync(true);
             // ClosePage fires before the popup is removed, so the caller is told on every close
-            // path.
-            return base.OnBackButtonPressed();
+            // path. True: handled here, so the popup is not popped a second time.
+            return true;
         }
 
         protected override bool OnBackgroundClicked()
         {
             ClosePage?.Invoke(new Object(), new EventArgs());
             PopupNavigation.Instance.PopAsync(true);
-            return base.OnBackgroundClicked();
+            // False: closed above, not again by the background tap.
+            return false;
         }
 
         private void imgcarousel_PositionChanged(object sender, PositionChangedEventArgs e)

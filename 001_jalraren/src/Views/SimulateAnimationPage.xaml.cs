@@ -157,12 +157,14 @@ namespace jalraren.Views
                         var home = a.sport_event.competitors[0].id.Split(':');
                         var away = a.sport_event.competitors[1].id.Split(':');
 
+                        // Each team is credited with its own goals, whichever side it played on.
                         if (fteamvs == home[2]) { hftresultvalue = hftresultvalue + a.sport_event_status.home_score; tteamvs = away[2]; }
-                        if (fteamvs == away[2]) { hftresultvalue = hftresultvalue + a.sport_event_status.home_score; tteamvs = home[2]; }
-                        if (tteamvs != home[2]) { aftresultvalue = aftresultvalue + a.sport_event_status.away_score; }
-                        if (tteamvs != away[2]) { aftresultvalue = aftresultvalue + a.sport_event_status.away_score; }
-                        // Alternates between 1 and 2. The first competitor entry with statistics
-                        // feeds the home totals and the next one feeds the away totals.
+                        if (fteamvs == away[2]) { hftresultvalue = hftresultvalue + a.sport_event_status.away_score; tteamvs = home[2]; }
+                        if (tteamvs == home[2]) { aftresultvalue = aftresultvalue + a.sport_event_status.home_score; }
+                        if (tteamvs == away[2]) { aftresultvalue = aftresultvalue + a.sport_event_status.away_score; }
+                        // Alternates between 1 and 2. The first competitor entry with statistics is
+                        // the meeting's home side and the next one its away side; each feeds the
+                        // totals of the simulated team that played there.
                         int sayac2 = 1;
                         // A meeting with missing statistics only loses its stat contribution. It
                         // still counts in sayac, which pulls the averages down.
@@ -186,23 +188,23 @@ namespace jalraren.Views
                                 }
                                 else if (fteamvs == away[2] && sayac2 == 1)
                                 {
-                                    hposssesionvalue = hposssesionvalue + b.statistics.ball_possession;
-                                    hshottotalvalue = hshottotalvalue + b.statistics.shots_total;
-                                    hoffsidesvalue = hoffsidesvalue + b.statistics.offsides;
-                                    hcornervalue = hcornervalue + b.statistics.corner_kicks;
-                                    hyellowcardvalue = hyellowcardvalue + b.statistics.yellow_cards;
-                                    hredcardvalue = hredcardvalue + b.statistics.red_cards;
-
-                                    sayac2 = 2;
-                                }
-                                else if (tteamvs == home[2] && sayac2 == 2)
-                                {
                                     aposssesionvalue = aposssesionvalue + b.statistics.ball_possession;
                                     ashottotalvalue = ashottotalvalue + b.statistics.shots_total;
                                     aoffsidesvalue = aoffsidesvalue + b.statistics.offsides;
                                     acornervalue = acornervalue + b.statistics.corner_kicks;
                                     ayellowcardvalue = ayellowcardvalue + b.statistics.yellow_cards;
                                     aredcardvalue = aredcardvalue + b.statistics.red_cards;
+
+                                    sayac2 = 2;
+                                }
+                                else if (tteamvs == home[2] && sayac2 == 2)
+                                {
+                                    hposssesionvalue = hposssesionvalue + b.statistics.ball_possession;
+                                    hshottotalvalue = hshottotalvalue + b.statistics.shots_total;
+                                    hoffsidesvalue = hoffsidesvalue + b.statistics.offsides;
+                                    hcornervalue = hcornervalue + b.statistics.corner_kicks;
+                                    hyellowcardvalue = hyellowcardvalue + b.statistics.yellow_cards;
+                                    hredcardvalue = hredcardvalue + b.statistics.red_cards;
 
                                     sayac2 = 1;
                                 }
@@ -235,8 +237,8 @@ namespace jalraren.Views
                         // (45 + 55) * 100 = 45.
                         decimal aballvalue = ((decimal?)(aposssesionvalue / sayac) / (decimal?)(aposssesionvalue / sayac + hposssesionvalue / sayac) * maxvalues).Value;
                         decimal hballvalue = ((decimal?)(hposssesionvalue / sayac) / (decimal?)(aposssesionvalue / sayac + hposssesionvalue / sayac) * maxvalues).Value;
-                        latest.ABallPosition = Convert.ToInt32(hballvalue.ToString());
-                        latest.HBallPosition = Convert.ToInt32(aballvalue.ToString());
+                        latest.ABallPosition = Convert.ToInt32(aballvalue);
+                        latest.HBallPosition = Convert.ToInt32(hballvalue);
 
                     }
                     catch
@@ -277,8 +279,8 @@ namespace jalraren.Views
 
 
 
-                    latest.homeName = AppResources.TAKIM;
-                    latest.awayName = AppResources.TAKIM2;
+                    latest.homeName = homeTeamName.Text;
+                    latest.awayName = awayTeamName.Text;
 
                     // The order matters. The second check overwrites the first. With integer
                     // averages the two conditions are complementary, so exactly one label remains.

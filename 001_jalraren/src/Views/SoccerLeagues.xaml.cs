@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Xamarin.Forms;
@@ -40,7 +41,8 @@ namespace jalraren.Views
                 var request = JsonConvert.DeserializeObject<RootMainLeague>(await client.GetStringAsync("https://api.sportsleagues.example/api/MainLeagues/AllMainList"));
                 if (request != null)
                 {
-                    AuthorsCollectionView.ItemsSource = request.Value.mainLeagues;                   
+                    // The list holds every sport's leagues; this page lists the football ones.
+                    AuthorsCollectionView.ItemsSource = request.Value.mainLeagues.Where(x => x.Sport == "soccer").ToList();
                 }
             }
             catch (Exception)

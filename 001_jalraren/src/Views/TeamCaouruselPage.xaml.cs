@@ -37,6 +37,66 @@ namespace jalraren.Views
             teamstandingLst.ItemTemplate = new DataTemplate(new ack().LoadDataTemplate);
 
             _ = ExecuteTeamSeasonStatisticCommand(leagueId, team);
+            _ = ExecuteTeamSummariesCommand(team);
+        }
+
+        /// <summary>
+        /// The team's matches for the fixtures tab: results (newest first, with this team's W/D/L
+        /// badge) and the matches still to be played or being played (soonest first).
+        /// </summary>
+        public async Task ExecuteTeamSummariesCommand(string TeamId)
+        {
+            try
+            {
+                HttpClient client = new HttpClient();
+                string lang = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                var summaries = JsonConvert.DeserializeObject<SoccerTeamSummariesModel.RootTeamSummaries>(await client.GetStringAsync("https://api.footballstats.example/api/SoccerV2/TeamSummaries/" + lang + "?CompetitorId=" + TeamId));
+                var results = new MyArrayGrouped { groupText = AppResources.MAC_SONUCLARI };
+                var fixtures = new MyArrayGrouped { groupText = AppResources.FIKSTUR };
+                foreach (var item in summaries.Value.summaries.OrderBy(x => x.sport_event.start_time))
+                {
+                    var match = new Customh2hMatchModel
+                    {
+                        eventId = item.sport_event.id,
+                        eventdate = item.sport_event.start_time.ToString("dd.MM.yy"),
+                        homeId = item.sport_event.competitors[0].id,
+                        awayId = item.sport_event.competitors[1].id,
+                        homeName = item.sport_event.competitors[0].name,
+                        awayName = item.sport_event.competitors[1].name
+                    };
+                    if (item.sport_event_status.status == "closed" || item.sport_event_status.status == "ended")
+                    {
+                        match.scoreHome = item.sport_event_status.home_score.ToString();
+                        match.scoreAway = item.sport_event_status.away_score.ToString();
+                        bool won = item.sport_event_status.winner_id == "sr:competitor:" + TeamId;
+                        bool drawn = item.sport_event_status.winner_id == null;
+                        match.resulttext = won ? AppResources.G_GALIBIYET : drawn ? AppResources.B_BERABERLIK : AppResources.M_MAGLUBIYET;
+                        match.resultbackground = won ? System.Drawing.Color.Green : drawn ? System.Drawing.Color.Gray : System.Drawing.Color.Red;
+                        results.Insert(0, match);
+                    }
+                    else
+                    {
+                        fixtures.Add(match);
+                    }
+                }
+                var groups = new ObservableCollection<MyArrayGrouped>();
+                foreach (var group in new[] { results, fixtures })
+                {
+                    // Rows alternate grey and white within each group, starting with grey.
+                    for (int i = 0; i < group.Count; i++)
+                    {
+                        group[i].itembgcolorhex = i % 2 == 0 ? "#d1d8e0" : "#FFFFFF";
+                    }
+                    if (group.Count > 0)
+                    {
+                        groups.Add(group);
+                    }
+                }
+                teamfixtureLst.ItemsSource = groups;
+            }
+            catch (Exception)
+            {
+            }
         }
 
         /// <summary>

@@ -31,7 +31,7 @@ namespace jalraren.Views
             switch (Device.RuntimePlatform)
             {
                 case "Android":
-                    uristr = "https://play.google.com/store/apps/details?id=YOUR_PACKAGE_ID";
+                    uristr = "https://play.google.com/store/apps/details?id=" + App.PackageName;
                     break;
 
                 case "iOS":

@@ -44,6 +44,8 @@ namespace jalraren.Views
             imgTeamFlag.Source = viewModel.Item.Flag.ToString();
             lblTeamName.Text = viewModel.Item.Team.ToString();
             this.Title = AppResources.TAKIM_PROFIL;
+            // The manager and venue come with the profile, which loads after the page is built.
+            viewModel.BTeamTeamProfile.CollectionChanged += (sender, e) => WriteTeamMain();
         }
     }
 }

@@ -107,15 +107,15 @@ namespace jalraren.Views
                     // that value and the three buttons exclusive.
                     if (BtnTen.BackgroundColor == Color.FromHex("#444444"))
                     {
-                        // In a chosen week the three buttons map to 15, 14 and 13 correct guesses,
-                        // while the all-time view maps the same buttons to 10, 9 and 8; the two
-                        // methods differ only in these counts, the URL and the Alltime flag.
-                        if (WinnerUsers.Where(x => x.SuccessfulMatchCount == 15).ToList().Count > 0)
+                        // In a chosen week, as in the all-time view and the button handlers, the
+                        // three buttons map to 10, 9 and 8 correct guesses; the two methods differ
+                        // only in the URL and the Alltime flag.
+                        if (WinnerUsers.Where(x => x.SuccessfulMatchCount == 10).ToList().Count > 0)
                         {
                             ErrorLayout.IsVisible = false;
                             kuponlist.IsVisible = true;
                             headerlyt.IsVisible = true;
-                            kuponlist.ItemsSource = WinnerUsers.Where(x => x.SuccessfulMatchCount == 15).ToList();
+                            kuponlist.ItemsSource = WinnerUsers.Where(x => x.SuccessfulMatchCount == 10).ToList();
                         }
                         else
                         {
@@ -128,12 +128,12 @@ namespace jalraren.Views
                     }
                     else if (BtnNine.BackgroundColor == Color.FromHex("#444444"))
                     {
-                        if (WinnerUsers.Where(x => x.SuccessfulMatchCount == 14).ToList().Count > 0)
+                        if (WinnerUsers.Where(x => x.SuccessfulMatchCount == 9).ToList().Count > 0)
                         {
                             ErrorLayout.IsVisible = false;
                             kuponlist.IsVisible = true;
                             headerlyt.IsVisible = true;
-                            kuponlist.ItemsSource = WinnerUsers.Where(x => x.SuccessfulMatchCount == 14).ToList();
+                            kuponlist.ItemsSource = WinnerUsers.Where(x => x.SuccessfulMatchCount == 9).ToList();
                         }
                         else
                         {
@@ -146,12 +146,12 @@ namespace jalraren.Views
                     }
                     else if (BtnEight.BackgroundColor == Color.FromHex("#444444"))
                     {
-                        if (WinnerUsers.Where(x => x.SuccessfulMatchCount == 13).ToList().Count > 0)
+                        if (WinnerUsers.Where(x => x.SuccessfulMatchCount == 8).ToList().Count > 0)
                         {
                             ErrorLayout.IsVisible = false;
                             kuponlist.IsVisible = true;
                             headerlyt.IsVisible = true;
-                            kuponlist.ItemsSource = WinnerUsers.Where(x => x.SuccessfulMatchCount == 13).ToList();
+                            kuponlist.ItemsSource = WinnerUsers.Where(x => x.SuccessfulMatchCount == 8).ToList();
                         }
                         else
                         {
@@ -218,8 +218,7 @@ namespace jalraren.Views
                     WinnerUsers = new ObservableCollection<ValueWinner>(cuponlist.Value);
                     if (BtnTen.BackgroundColor == Color.FromHex("#444444"))
                     {
-                        // All-time counts are 10, 9 and 8, not the 15, 14 and 13 used for a single
-                        // week.
+                        // All-time counts are 10, 9 and 8, as for a single week.
                         if (WinnerUsers.Where(x => x.SuccessfulMatchCount == 10).ToList().Count > 0)
                         {
                             ErrorLayout.IsVisible = false;

@@ -1,0 +1,105 @@
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace jalraren.Tests
+{
+    /// <summary>C: the football match, team and player pages.</summary>
+    [Collection("app")]
+    public class FootballDetailTests
+    {
+        readonly AppFixture app;
+
+        public FootballDetailTests(AppFixture app)
+        {
+            this.app = app;
+        }
+
+        /// <summary>Taps the tap area ("[N] tap:") on the first line that holds the text.</summary>
+        string TapRow(string text)
+        {
+            var line = app.Device.Text.Split('\n').First(l => l.Contains(text) && l.Contains("] tap: "));
+            return app.Device.Do("tap " + Regex.Match(line, @"\[(\d+)\] tap: ").Groups[1].Value);
+        }
+
+        [Fact]
+        public void MatchDetailFromAPushShowsSummaryTimelineSquadsStatisticsComparisonOddsFactsAndPrediction()
+        {
+            app.Start();
+            var detail = app.Device.Do("push SoccerMatchDetail 41000017 6093");
+            Assert.Contains("(NewCouruselViewTest)", detail);
+            Assert.Contains("Liverpool\nFT\n2 - 1\n( 0 - 0 )\nManchester City", detail);
+            Assert.Contains("Premier League 2023/2024", detail);
+            Assert.Contains("Anfield, Liverpool", detail);
+            Assert.Contains("61' | image goal.png | Conor Foden", detail);
+            Assert.Contains("Liverpool have won 1 of their 2 matches in this competition so far this season, scoring 3 goals.", detail);
+            Assert.Contains("FT1: %43\nFT0: %28\nFT2: %29", detail);
+            // The fun facts leave the live tracker as it was: stopped.
+            Assert.Contains("Start\n[12] tap: image lmtplay.png", detail);
+            Assert.DoesNotContain("\nweb", detail);
+
+            Assert.Contains("%57 | Possession | %43", app.Tap("\"Statistics\""));
+            var squads = app.Tap("\"Squad\"");
+            Assert.Contains("# image leaguesbg.png | Manchester City", squads);
+            Assert.Contains("Marcus Walker | Goalkeeper", squads);
+            Assert.Contains("# image leaguesbg.png | Substitutes", squads);
+            Assert.Matches(@"Liverpool \| 2 \| - \| 1 \| Manchester City\n.*Manchester City \| 1 \| - \| 2 \| Liverpool\n.*Liverpool \| 1 \| - \| 2", app.Tap("\"Comparison\""));
+            Assert.Contains("web https://sportsfeed.example/Iddaa/liveiddaa?MatchCode=6093&Type=SOCCER&Live=True&lang=EN", app.Tap("\"Live betting\""));
+        }
+
+        [Fact]
+        public void ALiveMatchShowsItsMinuteWithTheFirstHalfScore()
+        {
+            app.Start();
+            Assert.Matches(@"Fenerbahce\n\d\d'\n\d - \d\n\( 2 - 0 \)\nTrabzonspor", app.Device.Do("push SoccerMatchDetail 41000039 8782"));
+        }
+
+        [Fact]
+        public void TeamPageFromAPushShowsSeasonStatisticsSquadAndFixtures()
+        {
+            app.Start();
+            var team = app.Device.Do("push SoccerTeamDetail 3061 Galatasaray 77805 0");
+            Assert.Contains("== Galatasaray (TeamCaouruselPage) ==", team);
+            Assert.Contains("Matches | 5", team);
+            Assert.Contains("Goals | 8", team);
+            Assert.Contains("Goals conceded | 7", team);
+            Assert.Contains("Cengiz Ozturk | 5 | 0 | 4 | 1 | 0", app.Tap("\"Squad\""));
+            var fixtures = app.Tap("\"Fixtures\"");
+            Assert.Contains("Fenerbahce | 1 | - | 2 | Galatasaray | W", fixtures);
+            Assert.Matches(@"# image leaguesbg.png \| Fixtures\n(.*\n)*.*Besiktas \| - \| Galatasaray", fixtures);
+        }
+
+        [Fact]
+        public void PlayerProfileFromTheSquadShowsHisClubsNewestFirst()
+        {
+            app.Start();
+            app.Device.Do("push SoccerTeamDetail 3061 Galatasaray 77805 0");
+            app.Tap("\"Squad\"");
+            var player = TapRow("Serdar Kara");
+            Assert.Contains("(PlayerCaouruselPage)", player);
+            Assert.Matches(@"image_100009.png\nSerdar Kara\nForward\n10.12.1990\n", player);
+            Assert.Matches(@"Galatasaray \| 2019\n.*Trabzonspor \| 2014 \| 2019\n.*Besiktas \| 2009 \| 2014", player);
+        }
+
+        [Fact]
+        public void TeamProfileFromTheStandingsListShowsManagerVenueAndSquad()
+        {
+            app.Start();
+            TapRow("soccermainlist.jpg");
+            TapRow("Super Lig");
+            var profile = TapRow("Konyaspor");
+            Assert.Contains("(TeamDetailsPage)", profile);
+            Assert.Contains("Konyaspor\nFahrettin Koca\nKonya Stadium", profile);
+            Assert.Contains("Salih Polat | forward | 19 | 1992-07-22 | 177 | 82", profile);
+        }
+
+        [Fact]
+        public void TeamPageForASeasonTheTeamDoesNotPlayShowsTheServersMessage()
+        {
+            app.Start();
+            var alert = app.Device.Do("push SoccerTeamDetail 3061 Galatasaray 79500 0");
+            Assert.Contains("== alert:", alert);
+            Assert.Contains("No statistics for this team in this season.", alert);
+        }
+    }
+}

@@ -1,0 +1,264 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using jalraren.Api;
+using Microsoft.Extensions.DependencyInjection;
+using Xamarin.Forms.Platform.Android;
+using Xunit;
+using Application = Xamarin.Forms.Application;
+
+namespace jalraren.Tests
+{
+    /// <summary>H: the prediction game and coins.</summary>
+    [Collection("app")]
+    public class GameTests
+    {
+        readonly AppFixture app;
+
+        public GameTests(AppFixture app)
+        {
+            this.app = app;
+        }
+
+        Accounts Accounts => app.Api.Services.GetRequiredService<Accounts>();
+
+        User Demo => Accounts.Find("demo");
+
+        /// <summary>A fresh start, logged in as the seeded member on the LoginPage.</summary>
+        string StartAsMember()
+        {
+            app.Start();
+            app.Tap("\"Log in\"");
+            app.Device.Do("type " + app.Device.Find("(E-mail or username)") + " demo");
+            app.Device.Do("type " + app.Device.Find("(Password)") + " demo1234");
+            return app.Tap("button \"Log in\"");
+        }
+
+        /// <summary>The game page through a "GamePlayPage" push, past the first-run promotion.</summary>
+        string OpenGame()
+        {
+            Assert.Contains("(PromotionPagePopup)", app.Device.Do("push GamePlayPage"));
+            return app.Tap("x.jpg");
+        }
+
+        /// <summary>Picks 1, X, 2, 1, ... down this week's matches (each row ends with its three choices).</summary>
+        void PickAll()
+        {
+            var rows = app.Device.Text.Split('\n').Where(l => l.Contains("row: ")).ToList();
+            for (int i = 0; i < rows.Count; i++)
+            {
+                var choice = rows[i].Split(" | ")[rows[i].Split(" | ").Length - 3 + i % 3];
+                app.Device.Do("tap " + choice.Trim().Substring(1, choice.Trim().IndexOf(']') - 1));
+            }
+        }
+
+        /// <summary>The number of the thing of that kind and text (a row's own tap, a picker), not its row's.</summary>
+        int Number(string kindAndText) => int.Parse(Regex.Match(app.Device.Text, @"\[(\d+)\] " + Regex.Escape(kindAndText)).Groups[1].Value);
+
+        string TapInRow(string text) => app.Device.Do("tap " + Number("tap: " + text));
+
+        /// <summary>Runs a step, then takes back demo's new balance entries (the server is shared by all tests).</summary>
+        void KeepingTheBalance(Action step)
+        {
+            var entries = Demo.Balance.Count;
+            try
+            {
+                step();
+            }
+            finally
+            {
+                lock (Accounts.Lock)
+                {
+                    Demo.Balance.RemoveRange(entries, Demo.Balance.Count - entries);
+                }
+            }
+        }
+
+        [Fact]
+        public void EnterTheGameFromTheHomeButtonAcceptingTheTerms()
+        {
+            StartAsMember();
+            var accepted = Demo.TermsAccepted;
+            Demo.TermsAccepted = null;
+            try
+            {
+                Assert.Contains("must read and accept the game agreement", app.Tap("Play the game"));
+                var terms = app.Device.Do("answer accept");
+                Assert.Contains("(AgreementPage)", terms);
+                Assert.Contains("2. Coins | Playing a game costs one coin; saving picks costs nothing.", terms);
+                Assert.Contains("read the agreement to the end", app.Tap("button \"Accept\""));
+                app.Device.Do("answer cancel");
+                app.Tap("checkbox off");
+                Assert.Contains("(PromotionPagePopup)", app.Tap("button \"Accept\""));
+                Assert.True(Demo.TermsAccepted);
+
+                // Back closes the promotion once; the game opens behind it.
+                var game = app.Device.Do("back");
+                Assert.Contains("(GamePlayPage)", game);
+                Assert.Contains("Balance : 13", game);
+                MainLooper.Send(() => Assert.True(Application.Current.Properties.ContainsKey("PromotionWatch")));
+            }
+            finally
+            {
+                Demo.TermsAccepted = accepted;
+            }
+        }
+
+        [Fact]
+        public void PlayThisWeeksPicksForOneCoin()
+        {
+            StartAsMember();
+            KeepingTheBalance(() =>
+            {
+                var game = OpenGame();
+                Assert.Contains("| Galatasaray - Sivasspor |", game);
+                Assert.Contains("| Konyaspor - Fenerbahce |", game);
+                PickAll();
+                var approval = app.Tap("tap: Play");
+                Assert.Contains("(GameApprovalPopup)", approval);
+                Assert.Contains("Galatasaray - Sivasspor | FT1", approval);
+                Assert.Contains("Manchester United - Manchester City | FTX", approval);
+
+                game = app.Tap("tap: Play");
+                Assert.Contains("Your game has been played.", game);
+                Assert.Contains("Balance : 12", game);
+                Assert.Equal(12, Demo.Amount);
+            });
+        }
+
+        [Fact]
+        public void PicksForAStartedMatchAreRefusedAndWithoutCoinsOnlySaved()
+        {
+            StartAsMember();
+            var data = app.Api.Services.GetRequiredService<DataSet>();
+            OpenGame();
+            PickAll();
+            var clock = data.Clock;
+            data.Clock = () => DateTime.Now.AddHours(3);
+            try
+            {
+                Assert.Contains("Some of the matches have already started.", app.Tap("tap: Play"));
+            }
+            finally
+            {
+                data.Clock = clock;
+            }
+            app.Device.Do("answer cancel");
+
+            KeepingTheBalance(() =>
+            {
+                Accounts.AddBalance(Demo, 1, -Demo.Amount, DateTime.Now);
+                StartAsMember();
+                Assert.Contains("Balance : 0", OpenGame());
+                PickAll();
+                Assert.Contains("Your balance is not enough to play.", app.Tap("tap: Play"));
+                Assert.Contains("(GamePlayPage)", app.Device.Do("answer accept"));
+                Assert.Equal(0, Demo.Amount);
+                app.Tap("My games");
+                Assert.Contains("0/8", app.Tap("tap: Saved"));
+            });
+        }
+
+        [Fact]
+        public void MyGamesByTabDateAndStatusAndReplayASavedGame()
+        {
+            StartAsMember();
+            KeepingTheBalance(() =>
+            {
+                OpenGame();
+                PickAll();
+                app.Tap("tap: Play");
+                Assert.Contains("Your game has been saved.", app.Tap("tap: Save"));
+
+                var mine = app.Tap("My games");
+                Assert.Contains("(UserCouponsPage)", mine);
+                Assert.Contains("Hafta 10 | 8/19", mine);
+                Assert.DoesNotContain("Hafta 9 ", mine);
+                mine = app.Device.Do("pick " + Number("picker \"Date\"") + " 1");
+                Assert.Contains("Hafta 9 | 14/14", mine);
+                mine = app.Device.Do("pick " + Number("picker \"Status\"") + " 3");
+                Assert.Contains("Hafta 9 | 14/14", mine);
+                Assert.DoesNotContain("Hafta 10 ", mine);
+
+                app.Device.Do("pick " + Number("picker \"Status\"") + " 1");
+                mine = app.Tap("tap: Saved");
+                Assert.DoesNotContain("Hafta 10 ", mine);
+                var saved = app.Tap("0/8");
+                Assert.Contains("(GameControlPage)", saved);
+                Assert.Contains("| Galatasaray - Sivasspor | 1 | -", saved);
+                Assert.Contains("| Manchester United - Manchester City | X | -", saved);
+                Assert.Contains("Your game has been played.", app.Tap("tap: Play"));
+                Assert.Equal(12, Demo.Amount);
+            });
+        }
+
+        [Fact]
+        public void WinnersByWeekAndCountAndAWinnersGames()
+        {
+            StartAsMember();
+            var winners = app.Device.Do("push WinnersList");
+            Assert.Contains("(WinnerUsersPage)", winners);
+            Assert.Contains("cimbom88 | 1", winners);
+            Assert.Contains("goalhunter | 1", winners);
+            winners = app.Tap("\"9 correct\"");
+            Assert.Contains("istanbulfan | 1", winners);
+            Assert.DoesNotContain("cimbom88", winners);
+            Assert.Contains("uzmanbey | 1", app.Tap("\"8 correct\""));
+
+            Assert.Contains("(PickerPopup)", app.Tap("new_rightarrow.png"));
+            winners = TapInRow("All time");
+            Assert.Contains("tap: All time", winners);
+            Assert.Contains("uzmanbey | 1", winners);
+            winners = app.Tap("\"10 correct\"");
+            Assert.Contains("goalhunter | 1", winners);
+
+            var popup = TapInRow("goalhunter");
+            Assert.Contains("(WinnerCouponPopup)", popup);
+            popup = TapInRow(app.Api.Services.GetRequiredService<DataSet>().Anchor.AddDays(-11).ToString("dd.MM.yyyy"));
+            Assert.Contains("Galatasaray - Konyaspor | 2", popup);
+            Assert.Contains("Chelsea - Liverpool | 1", popup);
+        }
+
+        [Fact]
+        public void AwardsFromAPush()
+        {
+            app.Start();
+            var awards = app.Device.Do("push GameAwardsPage");
+            Assert.Contains("(AwardsPage)", awards);
+            Assert.Contains("Weekly winner", awards);
+            Assert.Contains("100 coins", awards);
+        }
+
+        [Fact]
+        public void BuyCoinsTheCardPaymentIsRefused()
+        {
+            StartAsMember();
+            var shop = app.Device.Do("push BuyCoinPage");
+            Assert.Contains("Balance : 13", shop);
+            Assert.Contains("12 coins | 12 | 19,99₺", shop);
+            TapInRow("12 coins");
+            var card = app.Tap("Pay by credit card");
+            Assert.Contains("(CreditCardPaymentPage)", card);
+            app.Device.Do("type " + app.Device.Find("(- - - -") + " 4543601234567890");
+            app.Device.Do("type " + app.Device.Find("(AD SOYAD)") + " Demo User");
+            app.Device.Do("type " + app.Device.Find("(- - / - -)") + " 1230");
+            card = app.Device.Do("type " + app.Device.Find("(- - -)") + " 123");
+            Assert.Contains("images/banks/12.png", card);
+            Assert.Contains("The card payment was refused by the bank.", app.Tap("19,99₺ Buy"));
+            app.Tap("checkbox off");
+            Assert.Contains("The 3-D Secure payment was refused by the bank.", app.Tap("19,99₺ Buy"));
+
+            Assert.Contains("Balance : 13", app.Device.Do("back"));
+            Assert.Equal(13, Demo.Amount);
+        }
+
+        [Fact]
+        public void AGuestIsAskedToLogInToPlay()
+        {
+            app.Start();
+            Assert.Contains("You must log in to play the prediction game.", app.Tap("Play the game"));
+            app.Device.Do("answer cancel");
+            Assert.Contains("You must log in to play the prediction game.", app.Device.Do("push GamePlayPage"));
+        }
+    }
+}
