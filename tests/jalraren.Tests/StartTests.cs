@@ -210,7 +210,7 @@ namespace jalraren.Tests
             Assert.Contains("device: browser https://www.sample-news.example/gizlilik-sozlesmesi/", TapLine("\"Details\""));
             app.Device.Do("menu");
             TapLine("About us");
-            Assert.Contains("device: browser https://www.sports-news.example/bize-ulasin/", TapLine("\"Contact us\""));
+            Assert.Contains("device: browser mailto:support@sportsnews.example", TapLine("\"Contact us\""));
             app.Device.Do("menu");
             Assert.Contains("destek@contact.example", TapLine("Contact us"));
             Assert.Contains("(NewItemsPage)", TapLine("homeiconnew.png"));

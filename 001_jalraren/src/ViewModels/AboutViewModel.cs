@@ -10,9 +10,9 @@ namespace jalraren.ViewModels
         public  AboutViewModel()
         {
             Title = AppResources.HAKKIMIZDA;
-            // Opens the contact page ("bize ulaşın") in the platform browser; the command is created
-            // once, so the same address is always used.
-            OpenWebCommand = new Command(async () => await Browser.OpenAsync("https://www.sports-news.example/bize-ulasin/"));
+            // Opens the contact address the page names (ILETISIM) through the platform browser; the
+            // command is created once, so the same address is always used.
+            OpenWebCommand = new Command(async () => await Browser.OpenAsync("mailto:support@sportsnews.example"));
         }
 
         public ICommand OpenWebCommand { get; }
