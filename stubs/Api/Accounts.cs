@@ -189,6 +189,12 @@ namespace jalraren.Api
             return user;
         }
 
+        /// <summary>The member as RegisterV2 and RememberPasswordV2 answer it; Information adds TeamId and VerifyEmail.</summary>
+        public object Member(User u)
+        {
+            return new { u.Id, u.UserName, u.UserFullName, UserPassword = (string)null, UserRoles = "Member", u.UserEmail, u.UserPhone, u.CreateDate, u.IsActive };
+        }
+
         public object Information(User u)
         {
             return new
@@ -268,18 +274,7 @@ namespace jalraren.Api
                     {
                         return ApiServer.Envelope(null, "REGISTER_FAILED", error);
                     }
-                    return ApiServer.Envelope(new
-                    {
-                        user.Id,
-                        user.UserName,
-                        user.UserFullName,
-                        UserPassword = (string)null,
-                        UserRoles = "Member",
-                        user.UserEmail,
-                        user.UserPhone,
-                        CreateDate = (DateTime?)user.CreateDate,
-                        IsActive = (bool?)true,
-                    });
+                    return ApiServer.Envelope(accounts.Member(user));
                 }
             });
 
@@ -302,7 +297,7 @@ namespace jalraren.Api
                 var user = accounts.UserOf(request);
                 lock (accounts.Lock)
                 {
-                    return user == null ? ApiServer.Envelope(null, "401", "Authorization has been denied for this request.") : ApiServer.Envelope(accounts.Information(user));
+                    return user == null ? ApiServer.Denied() : ApiServer.Envelope(accounts.Information(user));
                 }
             });
 
@@ -316,18 +311,7 @@ namespace jalraren.Api
                         return ApiServer.Envelope(null, "USER_NOT_FOUND", "No member was found with this e-mail address.");
                     }
                     accounts.Send("mail", user.UserEmail, "Your user name is " + user.UserName + " and your password is " + user.UserPassword + ".");
-                    return ApiServer.Envelope(new
-                    {
-                        user.Id,
-                        user.UserName,
-                        user.UserFullName,
-                        UserPassword = (string)null,
-                        UserRoles = "Member",
-                        user.UserEmail,
-                        user.UserPhone,
-                        user.CreateDate,
-                        user.IsActive,
-                    });
+                    return ApiServer.Envelope(accounts.Member(user));
                 }
             });
 
@@ -359,7 +343,7 @@ namespace jalraren.Api
                 var user = accounts.UserOf(request);
                 lock (accounts.Lock)
                 {
-                    return user == null ? ApiServer.Envelope(null, "401", "Authorization has been denied for this request.") : ApiServer.Envelope(accounts.Deactivate(user, userComment));
+                    return user == null ? ApiServer.Denied() : ApiServer.Envelope(accounts.Deactivate(user, userComment));
                 }
             });
 
@@ -401,7 +385,7 @@ namespace jalraren.Api
                 {
                     if (user == null)
                     {
-                        return ApiServer.Envelope(null, "401", "Authorization has been denied for this request.");
+                        return ApiServer.Denied();
                     }
                     return ApiServer.Envelope(new
                     {
@@ -442,7 +426,7 @@ namespace jalraren.Api
                 {
                     if (user == null)
                     {
-                        return ApiServer.Envelope(null, "401", "Authorization has been denied for this request.");
+                        return ApiServer.Denied();
                     }
                     return ApiServer.Envelope(user.TermsAccepted == null ? null : new { Id = user.Id, UserId = user.Id, Accepted = user.TermsAccepted.Value, ProcessDate = user.TermsDate });
                 }

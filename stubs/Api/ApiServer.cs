@@ -48,9 +48,20 @@ namespace jalraren.Api
         }
 
         /// <summary>The API's answer envelope: {Value, ErrorCode, ErrorMessage, ProcessResult}.</summary>
-        public static IResult Envelope(object value, string errorCode = null, string errorMessage = null)
+        public static object Answer(object value, string errorCode = null, string errorMessage = null)
         {
-            return Json(new { Value = value, ErrorCode = errorCode, ErrorMessage = errorMessage, ProcessResult = errorCode == null });
+            return new { Value = value, ErrorCode = errorCode, ErrorMessage = errorMessage, ProcessResult = errorCode == null };
+        }
+
+        public static IResult Envelope(object value, string errorCode = null, string errorMessage = null, int status = 200)
+        {
+            return Json(Answer(value, errorCode, errorMessage), status);
+        }
+
+        /// <summary>The answer to a request without a member's token.</summary>
+        public static IResult Denied(int status = 200)
+        {
+            return Envelope(null, "401", "Authorization has been denied for this request.", status);
         }
 
         /// <summary>"images.sportsnews.example" for a request to "api.sportsnews.example".</summary>

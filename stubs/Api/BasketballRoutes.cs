@@ -15,29 +15,29 @@ namespace jalraren.Api
 
             app.MapGet("/api/BasketballV2/EventSummary/{lang}", (string lang, string EventId) =>
             {
-                var f = data.Fixture(int.TryParse((EventId ?? "").Split(':').Last(), out var id) ? id : 0);
+                var f = data.Fixture(DataSet.IdOf(EventId));
                 return f == null || f.Sport != "basketball" ? NotFound("match") : ApiServer.Envelope(Summary(data, f, lang, true));
             });
 
             app.MapGet("/api/BasketballV2/SeasonSummary/{lang}", (string lang, int? SeasonId) =>
             {
-                var league = Basketball(data, SeasonId);
+                var league = data.Season(SeasonId, "basketball");
                 return league == null ? NotFound("season") : ApiServer.Envelope(new
                 {
                     generated_at = data.Clock(),
-                    summaries = Fixtures(data, league).Select(f => Summary(data, f, lang, false)).ToList(),
+                    summaries = data.SeasonFixtures(league).Select(f => Summary(data, f, lang, false)).ToList(),
                 });
             });
 
             app.MapGet("/api/BasketballV2/SeasonTable/{lang}", (string lang, int? SeasonId) =>
             {
-                var league = Basketball(data, SeasonId);
+                var league = data.Season(SeasonId, "basketball");
                 return league == null ? NotFound("season") : ApiServer.Envelope(new { generated_at = data.Clock(), standings = Standings(data, league, lang) });
             });
 
             app.MapGet("/api/BasketballV2/SeasonLeaders/{lang}", (string lang, int? SeasonId) =>
             {
-                var league = Basketball(data, SeasonId);
+                var league = data.Season(SeasonId, "basketball");
                 return league == null ? NotFound("season") : ApiServer.Envelope(new
                 {
                     generated_at = data.Clock(),
@@ -45,30 +45,11 @@ namespace jalraren.Api
                 });
             });
 
-            // As the app spells it.
+            // As the app spells it. Home, then away: basketball has no draw.
             app.MapGet("/api/BasketballV2/SeasonProbabilitiy/{lang}", (string lang, int? SeasonId) =>
             {
-                var league = Basketball(data, SeasonId);
-                return league == null ? NotFound("season") : ApiServer.Envelope(new
-                {
-                    SportEventProbabilities = Fixtures(data, league).Where(f => f.Probabilities != null).Select(f => new
-                    {
-                        SportEvent = new
-                        {
-                            Id = "sr:sport_event:" + f.Id,
-                            StartTime = data.KickOff(f),
-                            Competitors = new[] { f.Home, f.Away }.Select(t => new { Id = "sr:competitor:" + t, Name = DataSet.Text(data.Team(t).Name, lang) }).ToList(),
-                            SportEventContext = new
-                            {
-                                Stage = new { Order = 1 },
-                                Round = new { Number = f.Round },
-                                Groups = new[] { new { Id = GroupId(league, f.Group), Name = GroupName(league, f.Group, lang) } },
-                            },
-                        },
-                        // Home, then away: basketball has no draw.
-                        Markets = new[] { new { Outcomes = new[] { "home", "away" }.Select(o => new { Probability = (double)f.Probabilities[o] }).ToList() } },
-                    }).ToList(),
-                });
+                var league = data.Season(SeasonId, "basketball");
+                return league == null ? NotFound("season") : ApiServer.Envelope(LeaguesRoutes.Probabilities(data, league, lang, "home", "away"));
             });
 
             app.MapGet("/api/BasketballV2/TeamProfile/{lang}", (string lang, string CompetitorId) =>
@@ -110,32 +91,11 @@ namespace jalraren.Api
 
         static IResult NotFound(string what) => ApiServer.Envelope(null, "NOT_FOUND", "No such basketball " + what + ".");
 
-        static League Basketball(DataSet data, int? season)
-        {
-            var league = data.League(season ?? 0);
-            return league != null && league.Sport == "basketball" ? league : null;
-        }
-
         static Team Team(DataSet data, string competitorId)
         {
-            var team = data.Team(int.TryParse((competitorId ?? "").Split(':').Last(), out var id) ? id : 0);
+            var team = data.Team(DataSet.IdOf(competitorId));
             return team != null && team.Sport == "basketball" ? team : null;
         }
-
-        static IEnumerable<Fixture> Fixtures(DataSet data, League league)
-        {
-            return data.Fixtures.Where(f => f.LeagueId == league.Id).OrderBy(f => data.KickOff(f)).ThenBy(f => f.Id);
-        }
-
-        /// <summary>"sr:group:911000" for the first group of 91100; a league without groups has one, numbered 0.</summary>
-        static string GroupId(League league, string group)
-        {
-            return "sr:group:" + (league.Id * 10 + (group == null ? 0 : league.Groups.IndexOf(group)));
-        }
-
-        static string SeasonName(League league, string lang) => DataSet.Text(league.Name, lang) + " " + league.Season;
-
-        static string GroupName(League league, string group, string lang) => SeasonName(league, lang) + (group == null ? "" : ", Group " + group);
 
         static object Competitor(Team team, string lang, string qualifier = null)
         {
@@ -164,8 +124,8 @@ namespace jalraren.Api
                 type,
                 groups = tables.Select(t => new
                 {
-                    id = GroupId(league, (string)t["group"]),
-                    name = GroupName(league, (string)t["group"], lang),
+                    id = league.GroupId((string)t["group"]),
+                    name = league.GroupName((string)t["group"], lang),
                     standings = Table(data, t, type, lang),
                 }).ToList(),
             }).ToList();
@@ -257,10 +217,10 @@ namespace jalraren.Api
                         sport = new { id = "sr:sport:2", name = "Basketball" },
                         category = new { id = "sr:category:" + league.CategoryId, name = DataSet.Text(league.Country, lang), country_code = league.CountryCode },
                         competition = new { id = "sr:competition:" + league.TournamentId, name = DataSet.Text(league.Name, lang) },
-                        season = new { id = "sr:season:" + league.Id, name = SeasonName(league, lang), year = league.Season, competition_id = "sr:competition:" + league.TournamentId },
+                        season = new { id = "sr:season:" + league.Id, name = league.SeasonName(lang), year = league.Season, competition_id = "sr:competition:" + league.TournamentId },
                         stage = new { order = 1, type = league.Type, phase = f.Group == null ? "regular season" : "group_stage", year = league.Season },
                         round = new { number = f.Round },
-                        groups = new[] { new { id = GroupId(league, f.Group), name = GroupName(league, f.Group, lang) } },
+                        groups = new[] { new { id = league.GroupId(f.Group), name = league.GroupName(f.Group, lang) } },
                     },
                     competitors = new[] { Competitor(home, lang, "home"), Competitor(data.Team(f.Away), lang, "away") },
                     venue = new { id = "sr:venue:" + home.Id, name = home.Venue, city_name = home.City, country_code = home.CountryCode },

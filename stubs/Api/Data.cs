@@ -1,5 +1,6 @@
 // The backend stand-in's data set: data/*.json read once, and the match clock that turns a fixture's
 // day offset and kick-off into its status, minute and score at the moment of the request.
+using System.Globalization;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
@@ -20,6 +21,25 @@ namespace jalraren.Api
         public List<string> Groups { get; set; }
 
         public string Flag => "https://flags.example/main_flags/" + CategoryId + ".png";
+
+        /// <summary>"Super Lig 2023/2024"; a name that already ends with the season ("Euro 2020") stays as it is.</summary>
+        public string SeasonName(string lang)
+        {
+            var name = DataSet.Text(Name, lang);
+            return name.EndsWith(Season) ? name : name + " " + Season;
+        }
+
+        /// <summary>"sr:group:584280" for the first group of 58428; a league without groups has one, numbered 0.</summary>
+        public string GroupId(string group)
+        {
+            return "sr:group:" + (Id * 10 + (group == null ? 0 : Groups.IndexOf(group)));
+        }
+
+        /// <summary>"Euro 2020, Group A"; a league without groups is named after its season.</summary>
+        public string GroupName(string group, string lang)
+        {
+            return SeasonName(lang) + (group == null ? "" : ", Group " + group);
+        }
     }
 
     public class Team
@@ -174,7 +194,36 @@ namespace jalraren.Api
             return byLang[Lang(lang)] ?? byLang["en"];
         }
 
+        /// <summary>N from "sr:sport_event:N" (or any "sr:kind:N") or N; 0 when neither.</summary>
+        public static int IdOf(string id)
+        {
+            return int.TryParse((id ?? "").Split(':').Last(), out var n) ? n : 0;
+        }
+
+        /// <summary>A "yyyy-MM-dd" date.</summary>
+        public static bool TryDay(string date, out DateTime day)
+        {
+            return DateTime.TryParseExact(date, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out day);
+        }
+
+        /// <summary>The "yyyy-MM-dd" date asked for, else the server's today.</summary>
+        public DateTime Day(string date) => TryDay(date, out var d) ? d : Clock().Date;
+
         public League League(int id) => Leagues.FirstOrDefault(l => l.Id == id);
+
+        /// <summary>The league with this season id if it is of this sport, else null.</summary>
+        public League Season(int? id, string sport)
+        {
+            var league = League(id ?? 0);
+            return league != null && league.Sport == sport ? league : null;
+        }
+
+        /// <summary>A season's fixtures by kick-off.</summary>
+        public IEnumerable<Fixture> SeasonFixtures(League league)
+        {
+            return Fixtures.Where(f => f.LeagueId == league.Id).OrderBy(f => KickOff(f)).ThenBy(f => f.Id);
+        }
+
         public Team Team(int id) => Teams.FirstOrDefault(t => t.Id == id);
         public Fixture Fixture(int id) => Fixtures.FirstOrDefault(f => f.Id == id);
 

@@ -15,7 +15,7 @@ namespace jalraren.Api
 
             app.MapGet("/api/Combo/CombosByAuthor", (int authorId, string date) =>
             {
-                var day = DateTime.TryParseExact(date, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var d) ? d : data.Clock().Date;
+                var day = data.Day(date);
                 var author = data.Authors.FirstOrDefault(a => (int)a["UserId"] == authorId);
                 return ApiServer.Envelope(data.Coupons.Where(c => (int)c["author"] == authorId && data.Anchor.Date.AddDays((int)c["day"]) == day)
                     .OrderByDescending(c => (string)c["time"])
@@ -84,7 +84,7 @@ namespace jalraren.Api
             {
                 if (accounts.UserOf(request) == null)
                 {
-                    return ApiServer.Envelope(null, "401", "Authorization has been denied for this request.");
+                    return ApiServer.Denied();
                 }
                 var last = list.StartsWith("Last") && list.Length > 4;
                 var name = last ? list.Substring(4) : list;

@@ -98,7 +98,7 @@ namespace jalraren.Api
             // Each side's record in the season's matches before this one, in the request's language.
             app.MapGet("/api/FunFactV2/SoccerEventFunFacts/{lang}", (string lang, string eventId) => WithMatch(data, eventId, (f, s) =>
             {
-                var wording = detail["funFacts"][DataSet.Lang(lang)] ?? detail["funFacts"]["en"];
+                var wording = DataSet.Text(detail["funFacts"], lang);
                 var facts = new List<object>();
                 foreach (var t in new[] { f.Home, f.Away })
                 {
@@ -114,7 +114,7 @@ namespace jalraren.Api
 
             app.MapGet("/api/SoccerV2/TeamProfile/{lang}", (string lang, string team) =>
             {
-                var t = data.Team(Id(team));
+                var t = data.Team(DataSet.IdOf(team));
                 if (t == null)
                 {
                     return ApiServer.Envelope(null, "NOT_FOUND", "No such team.");
@@ -144,8 +144,8 @@ namespace jalraren.Api
             // The team's and its players' figures over the season's ended matches in the data set.
             app.MapGet("/api/SoccerV2/TeamSeasonStatistics/{lang}", (string lang, string season, string team) =>
             {
-                var league = data.League(Id(season));
-                var t = data.Team(Id(team));
+                var league = data.League(DataSet.IdOf(season));
+                var t = data.Team(DataSet.IdOf(team));
                 if (league == null || t == null || !t.Leagues.Contains(league.Id))
                 {
                     return ApiServer.Envelope(null, "NOT_FOUND", "No statistics for this team in this season.");
@@ -200,7 +200,7 @@ namespace jalraren.Api
 
             app.MapGet("/api/SoccerV2/TeamSummaries/{lang}", (string lang, string competitorId) =>
             {
-                var t = data.Team(Id(competitorId));
+                var t = data.Team(DataSet.IdOf(competitorId));
                 if (t == null)
                 {
                     return ApiServer.Envelope(null, "NOT_FOUND", "No such team.");
@@ -220,7 +220,7 @@ namespace jalraren.Api
             // current one, joined when the last earlier spell ended or, with none, in the summer he turned 18.
             app.MapGet("/api/PlayerV2/PlayerProfile/{lang}", (string lang, string player) =>
             {
-                var p = data.Players.FirstOrDefault(x => x.Id == Id(player));
+                var p = data.Players.FirstOrDefault(x => x.Id == DataSet.IdOf(player));
                 if (p == null)
                 {
                     return ApiServer.Envelope(null, "NOT_FOUND", "No such player.");
@@ -258,15 +258,9 @@ namespace jalraren.Api
             });
         }
 
-        /// <summary>N from "sr:sport_event:N" or N; 0 when neither.</summary>
-        static int Id(string id)
-        {
-            return int.TryParse((id ?? "").Split(':').Last(), out var n) ? n : 0;
-        }
-
         static IResult WithMatch(DataSet data, string eventId, Func<Fixture, MatchState, object> answer)
         {
-            var f = data.Fixture(Id(eventId));
+            var f = data.Fixture(DataSet.IdOf(eventId));
             return f == null || f.Sport != "soccer" ? ApiServer.Envelope(null, "NOT_FOUND", "No such football match.") : ApiServer.Envelope(answer(f, data.State(f)));
         }
 

@@ -2,8 +2,6 @@
 // football in the grouped shape the app reads as NewRootGrouped, basketball in the older shape it reads as
 // RootGrouped ({Value: {myArray: [league {leagueId, leagueName, srLeagueId, matchmodeldetails}]}}), each
 // computed from the data set, the match clock, the requested day and the language.
-using System.Globalization;
-
 namespace jalraren.Api
 {
     public static class FootballListsRoutes
@@ -14,42 +12,29 @@ namespace jalraren.Api
 
             app.MapGet("/api/SoccerV2/AllEvents/{lang}", (string lang, string date) =>
             {
-                var day = Day(data, date);
+                var day = data.Day(date);
                 return ApiServer.Json(HomeRoutes.Summaries(data, "soccer", lang, (f, s) => s.KickOff.Date == day));
             });
 
             // The app writes the language straight after the name, with no slash: LiveSummariesen.
             app.MapGet("/api/NBasketball/LiveSummaries{lang}", (string lang) =>
-                ApiServer.Json(Basketball(data, lang, (f, s) => s.Status == "live")));
+                ApiServer.Envelope(new { myArray = BasketballLeagues(data, lang, (f, s) => s.Status == "live") }));
 
-            app.MapGet("/api/DailyV2/MBDailySummaries/{lang}", (string lang, string date) =>
+            // Two names for one list: a day's basketball.
+            foreach (var path in new[] { "/api/DailyV2/MBDailySummaries/{lang}", "/api/BasketballV2/BasketballAllEvents/{lang}" })
             {
-                var day = Day(data, date);
-                return ApiServer.Json(Basketball(data, lang, (f, s) => s.KickOff.Date == day));
-            });
-
-            app.MapGet("/api/BasketballV2/BasketballAllEvents/{lang}", (string lang, string date) =>
-            {
-                var day = Day(data, date);
-                return ApiServer.Json(Basketball(data, lang, (f, s) => s.KickOff.Date == day));
-            });
-        }
-
-        /// <summary>The "yyyy-MM-dd" date asked for, else the server's today.</summary>
-        public static DateTime Day(DataSet data, string date)
-        {
-            return DateTime.TryParseExact(date, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var d) ? d : data.Clock().Date;
+                app.MapGet(path, (string lang, string date) =>
+                {
+                    var day = data.Day(date);
+                    return ApiServer.Envelope(new { myArray = BasketballLeagues(data, lang, (f, s) => s.KickOff.Date == day) });
+                });
+            }
         }
 
         /// <summary>
-        /// The basketball matches that pass <paramref name="filter"/>, grouped by league, in the shape the app
-        /// reads as RootGrouped.
+        /// The basketball matches that pass <paramref name="filter"/>, grouped by league, as the app reads
+        /// RootGrouped's Value.myArray.
         /// </summary>
-        public static object Basketball(DataSet data, string lang, Func<Fixture, MatchState, bool> filter)
-        {
-            return new { Value = new { myArray = BasketballLeagues(data, lang, filter) }, ErrorCode = (string)null, ErrorMessage = (string)null, ProcessResult = true };
-        }
-
         public static List<object> BasketballLeagues(DataSet data, string lang, Func<Fixture, MatchState, bool> filter)
         {
             var groups = new List<object>();

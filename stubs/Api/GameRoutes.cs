@@ -100,10 +100,8 @@ namespace jalraren.Api
                     SuccessfulMatchCount = x.Key.Right,
                     WinCount = x.Count(),
                 }).ToList();
-            bool Day(string s, out DateTime day) => DateTime.TryParseExact(s, "yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out day);
-
-            IResult Denied() => ApiServer.Json(new { Value = (object)null, ErrorCode = "401", ErrorMessage = "Authorization has been denied for this request.", ProcessResult = false }, 401);
-            IResult Refused(string code, string message) => ApiServer.Json(new { Value = (object)null, ErrorCode = code, ErrorMessage = message, ProcessResult = false }, 400);
+            IResult Denied() => ApiServer.Denied(401);
+            IResult Refused(string code, string message) => ApiServer.Envelope(null, code, message, 400);
 
             // This week's game matches that have not started, by the server's clock.
             app.MapGet("/api/Game/GetBulletinMatches", (HttpRequest request) =>
@@ -237,7 +235,7 @@ namespace jalraren.Api
                 {
                     return Denied();
                 }
-                if (!Day(startDate, out var from) || !Day(endDate, out var to))
+                if (!DataSet.TryDay(startDate, out var from) || !DataSet.TryDay(endDate, out var to))
                 {
                     return ApiServer.Envelope(null, "BAD_REQUEST", "StartDate and EndDate are yyyy-MM-dd.");
                 }
@@ -278,7 +276,7 @@ namespace jalraren.Api
                 BestGames(request, userId, successfulMatchCount, null, null));
 
             app.MapGet("/api/Game/GetBestGamesByDateAndUserId", (int? userId, int? successfulMatchCount, string startDate, string endDate, HttpRequest request) =>
-                !Day(startDate, out var from) || !Day(endDate, out var to)
+                !DataSet.TryDay(startDate, out var from) || !DataSet.TryDay(endDate, out var to)
                     ? ApiServer.Envelope(null, "BAD_REQUEST", "StartDate and EndDate are yyyy-MM-dd.")
                     : BestGames(request, userId, successfulMatchCount, from, to));
 
@@ -308,7 +306,7 @@ namespace jalraren.Api
 
             app.MapGet("/api/Sss/Rules/{lang}", (string lang) =>
             {
-                var rules = data.Content["rules"][DataSet.Lang(lang)] ?? data.Content["rules"]["en"];
+                var rules = DataSet.Text(data.Content["rules"], lang);
                 return ApiServer.Envelope(rules.Select((r, i) => new
                 {
                     RuleName = (string)r[0],

@@ -23,11 +23,11 @@ namespace jalraren.Api
 
             app.MapGet("/api/General/GamePlayable", () => Setting(data, "GamePlayable"));
 
-            app.MapGet("/api/SoccerV2/LivesummariesV2/{lang}", (string lang) => ApiServer.Json(LiveSummaries(data, lang)));
+            app.MapGet("/api/SoccerV2/LivesummariesV2/{lang}", (string lang) => ApiServer.Json(Summaries(data, "soccer", lang, (f, s) => s.Status == "live")));
 
             app.MapGet("/api/SoccerV2/DailySummariesV2/{lang}", (string lang, string date) =>
             {
-                var day = DateTime.TryParseExact(date, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var d) ? d : data.Clock().Date;
+                var day = data.Day(date);
                 return ApiServer.Json(Summaries(data, "soccer", lang, (f, s) => s.KickOff.Date == day));
             });
 
@@ -63,9 +63,8 @@ namespace jalraren.Api
             app.MapGet("/api/AppPromotions/{lang}", (string lang, HttpRequest request) =>
             {
                 var l = DataSet.Lang(lang);
-                var list = data.Content["promotions"][l] ?? data.Content["promotions"]["en"];
                 var folder = data.Content["promotions"][l] != null ? l : "en";
-                return ApiServer.Envelope(list.Select(p => new
+                return ApiServer.Envelope(data.Content["promotions"][folder].Select(p => new
                 {
                     Name = (string)p[0],
                     FilePath = "https://" + ApiServer.ImageHost(request) + "/images/Promotions/" + folder + "/" + (int)p[1] + ".jpg",
@@ -151,11 +150,6 @@ namespace jalraren.Api
             return total.ToString("0.00", CultureInfo.InvariantCulture);
         }
 
-        public static object LiveSummaries(DataSet data, string lang)
-        {
-            return Summaries(data, "soccer", lang, (f, s) => s.Status == "live");
-        }
-
         /// <summary>
         /// The matches of one sport that pass <paramref name="filter"/>, grouped by league in the data's
         /// league order, in the list shape the app reads (NewRootGrouped).
@@ -176,7 +170,7 @@ namespace jalraren.Api
                     groups.Add(new { LeagueName = DataSet.Text(league.Name, lang), LeagueId = league.Flag, SrLeagueId = "sr:season:" + league.Id, LiveMatches = matches });
                 }
             }
-            return new { Value = new { LiveMatches = groups }, ErrorCode = (string)null, ErrorMessage = (string)null, ProcessResult = true };
+            return ApiServer.Answer(new { LiveMatches = groups });
         }
 
         static object Summary(DataSet data, League league, Fixture f, MatchState s, string lang)

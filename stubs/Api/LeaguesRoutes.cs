@@ -13,23 +13,23 @@ namespace jalraren.Api
 
             app.MapGet("/api/StatisticsV2/Leagues/SeasonTable/{lang}", (string lang, int? SeasonId) =>
             {
-                var league = Soccer(data, SeasonId);
+                var league = data.Season(SeasonId, "soccer");
                 return league == null ? NotFound() : ApiServer.Envelope(new { generated_at = data.Clock(), standings = Standings(data, league, lang) });
             });
 
             app.MapGet("/api/StatisticsV2/Leagues/SeasonSchulde/{lang}", (string lang, int? SeasonId) =>
             {
-                var league = Soccer(data, SeasonId);
+                var league = data.Season(SeasonId, "soccer");
                 return league == null ? NotFound() : ApiServer.Envelope(new
                 {
                     generated_at = data.Clock(),
-                    schedules = Fixtures(data, league).Select(f => Schedule(data, league, f, lang)).ToList(),
+                    schedules = data.SeasonFixtures(league).Select(f => Schedule(data, league, f, lang)).ToList(),
                 });
             });
 
             app.MapGet("/api/SoccerV2/SeasonLeaders/{lang}", (string lang, int? season) =>
             {
-                var league = Soccer(data, season);
+                var league = data.Season(season, "soccer");
                 return league == null ? NotFound() : ApiServer.Envelope(new
                 {
                     generated_at = data.Clock(),
@@ -37,29 +37,11 @@ namespace jalraren.Api
                 });
             });
 
+            // The app reads the outcomes as home, away, draw.
             app.MapGet("/api/SoccerV2/SeasonProbability/{lang}", (string lang, int? season) =>
             {
-                var league = Soccer(data, season);
-                return league == null ? NotFound() : ApiServer.Envelope(new
-                {
-                    SportEventProbabilities = Fixtures(data, league).Where(f => f.Probabilities != null).Select(f => new
-                    {
-                        SportEvent = new
-                        {
-                            Id = "sr:sport_event:" + f.Id,
-                            StartTime = data.KickOff(f),
-                            Competitors = new[] { f.Home, f.Away }.Select(t => new { Id = "sr:competitor:" + t, Name = DataSet.Text(data.Team(t).Name, lang) }).ToList(),
-                            SportEventContext = new
-                            {
-                                Stage = new { Order = 1 },
-                                Round = new { Number = f.Round },
-                                Groups = new[] { new { Id = GroupId(league, f.Group), Name = GroupName(league, f.Group, lang) } },
-                            },
-                        },
-                        // The app reads the outcomes as home, away, draw.
-                        Markets = new[] { new { Outcomes = new[] { "home", "away", "draw" }.Select(o => new { Probability = (double)f.Probabilities[o] }).ToList() } },
-                    }).ToList(),
-                });
+                var league = data.Season(season, "soccer");
+                return league == null ? NotFound() : ApiServer.Envelope(Probabilities(data, league, lang, "home", "away", "draw"));
             });
 
             app.MapGet("/api/MainLeagues/AllMainList", (HttpRequest request) => ApiServer.Envelope(new
@@ -77,33 +59,28 @@ namespace jalraren.Api
 
         static IResult NotFound() => ApiServer.Envelope(null, "NOT_FOUND", "No such football season.");
 
-        static League Soccer(DataSet data, int? season)
+        /// <summary>The season's match probabilities, the outcomes in the order given.</summary>
+        public static object Probabilities(DataSet data, League league, string lang, params string[] outcomes)
         {
-            var league = data.League(season ?? 0);
-            return league != null && league.Sport == "soccer" ? league : null;
-        }
-
-        static IEnumerable<Fixture> Fixtures(DataSet data, League league)
-        {
-            return data.Fixtures.Where(f => f.LeagueId == league.Id).OrderBy(f => data.KickOff(f)).ThenBy(f => f.Id);
-        }
-
-        /// <summary>"sr:group:584280" for the first group of 58428; a league without groups has one, numbered 0.</summary>
-        static string GroupId(League league, string group)
-        {
-            return "sr:group:" + (league.Id * 10 + (group == null ? 0 : league.Groups.IndexOf(group)));
-        }
-
-        /// <summary>"Euro 2020, Group A"; a league without groups is named after its season.</summary>
-        static string GroupName(League league, string group, string lang)
-        {
-            return SeasonName(league, lang) + (group == null ? "" : ", Group " + group);
-        }
-
-        static string SeasonName(League league, string lang)
-        {
-            var name = DataSet.Text(league.Name, lang);
-            return name.EndsWith(league.Season) ? name : name + " " + league.Season;
+            return new
+            {
+                SportEventProbabilities = data.SeasonFixtures(league).Where(f => f.Probabilities != null).Select(f => new
+                {
+                    SportEvent = new
+                    {
+                        Id = "sr:sport_event:" + f.Id,
+                        StartTime = data.KickOff(f),
+                        Competitors = new[] { f.Home, f.Away }.Select(t => new { Id = "sr:competitor:" + t, Name = DataSet.Text(data.Team(t).Name, lang) }).ToList(),
+                        SportEventContext = new
+                        {
+                            Stage = new { Order = 1 },
+                            Round = new { Number = f.Round },
+                            Groups = new[] { new { Id = league.GroupId(f.Group), Name = league.GroupName(f.Group, lang) } },
+                        },
+                    },
+                    Markets = new[] { new { Outcomes = outcomes.Select(o => new { Probability = (double)f.Probabilities[o] }).ToList() } },
+                }).ToList(),
+            };
         }
 
         /// <summary>
@@ -124,8 +101,8 @@ namespace jalraren.Api
                 round = league.Round,
                 groups = tables.Select(t => new
                 {
-                    id = GroupId(league, (string)t["group"]),
-                    name = GroupName(league, (string)t["group"], lang),
+                    id = league.GroupId((string)t["group"]),
+                    name = league.GroupName((string)t["group"], lang),
                     group_name = (string)t["group"],
                     stage = new { order = 1, type = league.Type, phase = t["group"] == null ? "regular season" : "group_stage", year = league.Season },
                     standings = Table(data, t, type, lang),
@@ -219,10 +196,10 @@ namespace jalraren.Api
                         sport = new { id = "sr:sport:1", name = "Soccer" },
                         category = new { id = "sr:category:" + league.CategoryId, name = DataSet.Text(league.Country, lang) },
                         competition = new { id = "sr:competition:" + league.TournamentId, name = DataSet.Text(league.Name, lang) },
-                        season = new { id = "sr:season:" + league.Id, name = SeasonName(league, lang), year = league.Season, competition_id = "sr:competition:" + league.TournamentId },
+                        season = new { id = "sr:season:" + league.Id, name = league.SeasonName(lang), year = league.Season, competition_id = "sr:competition:" + league.TournamentId },
                         stage = new { order = 1, type = league.Type, phase = f.Group == null ? "regular season" : "group_stage", year = league.Season },
                         round = new { number = f.Round },
-                        groups = new[] { new { id = GroupId(league, f.Group), name = GroupName(league, f.Group, lang) } },
+                        groups = new[] { new { id = league.GroupId(f.Group), name = league.GroupName(f.Group, lang) } },
                     },
                     competitors = new[] { Competitor(data.Team(f.Home), lang, "home"), Competitor(data.Team(f.Away), lang, "away") },
                 },

@@ -87,7 +87,7 @@ namespace jalraren.Api
         /// <summary>The day's matches of one sport by league, in the older grouped shape (RootGrouped).</summary>
         static object Daily(DataSet data, string sport, string lang, string date)
         {
-            var day = DateTime.TryParseExact(date, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var d) ? d : data.Clock().Date;
+            var day = data.Day(date);
             var groups = new List<object>();
             foreach (var league in data.Leagues.Where(l => l.Sport == sport))
             {
@@ -118,7 +118,7 @@ namespace jalraren.Api
                     groups.Add(new { leagueId = league.Flag, leagueName = DataSet.Text(league.Name, lang), srLeagueId = "sr:season:" + league.Id, matchmodeldetails = matches });
                 }
             }
-            return new { Value = new { myArray = groups }, ErrorCode = (string)null, ErrorMessage = (string)null, ProcessResult = true };
+            return ApiServer.Answer(new { myArray = groups });
         }
 
         static bool Pair(string sport, int home, int away, string wanted, string fTeam, string tTeam)

@@ -1,9 +1,5 @@
 using System;
-using jalraren.Api;
-using Microsoft.Extensions.DependencyInjection;
-using Xamarin.Forms.Platform.Android;
 using Xunit;
-using Application = Xamarin.Forms.Application;
 
 namespace jalraren.Tests
 {
@@ -18,24 +14,10 @@ namespace jalraren.Tests
             this.app = app;
         }
 
-        /// <summary>Fills the open LoginPage and taps its button; returns the screen after it.</summary>
-        string LogIn(string user, string password, bool remember = false)
-        {
-            app.Device.Do("type " + app.Device.Find("(E-mail or username)") + " " + user);
-            app.Device.Do("type " + app.Device.Find("(Password)") + " " + password);
-            if (remember)
-            {
-                app.Tap("checkbox");
-            }
-            return app.Tap("button \"Log in\"");
-        }
-
         /// <summary>A fresh start, logged in as the seeded member, on my account.</summary>
         string OpenMyAccount()
         {
-            app.Start();
-            app.Tap("\"Log in\"");
-            LogIn("demo", "demo1234");
+            app.StartAsMember();
             return app.Tap("DEMO");
         }
 
@@ -47,15 +29,6 @@ namespace jalraren.Tests
             app.Device.Do("type " + app.Device.Find("(Password)") + " " + password);
             return app.Tap("button \"Register\"");
         }
-
-        static object Property(string key)
-        {
-            object value = null;
-            MainLooper.Send(() => Application.Current.Properties.TryGetValue(key, out value));
-            return value;
-        }
-
-        User Demo => app.Api.Services.GetRequiredService<Accounts>().Find("demo");
 
         [Fact]
         public void RegisterFromTheHeaderThenTheSameEMailFromTheLoginPageIsRefused()
@@ -74,7 +47,7 @@ namespace jalraren.Tests
 
             app.Device.Do("answer cancel");
             app.Tap("Log in");
-            Assert.Contains(user.ToUpperInvariant(), LogIn(user, "secret99"));
+            Assert.Contains(user.ToUpperInvariant(), app.LogIn(user, "secret99"));
         }
 
         [Fact]
@@ -82,15 +55,16 @@ namespace jalraren.Tests
         {
             app.Start();
             Assert.Contains("(LoginPage)", app.Tap("\"Log in\""));
-            var home = LogIn("demo", "demo1234", remember: true);
+            app.Tap("checkbox");
+            var home = app.LogIn();
 
             Assert.Contains("(NewItemsPage)", home);
             Assert.Contains("tap: DEMO", home);
             Assert.Matches(@"\d+ BGJ", home);
             Assert.DoesNotContain("\"Log in\"", home);
-            Assert.NotNull(Property("UserToken"));
-            Assert.Equal("demo", Property("UserEmail"));
-            Assert.Equal("demo1234", Property("UserPass"));
+            Assert.NotNull(app.Property("UserToken"));
+            Assert.Equal("demo", app.Property("UserEmail"));
+            Assert.Equal("demo1234", app.Property("UserPass"));
             Assert.Contains("tap: DEMO", app.Restart());
         }
 
@@ -143,16 +117,16 @@ namespace jalraren.Tests
                 app.Device.Do("type 3 newpass99");
                 var home = app.Tap("\"Save\"");
                 Assert.Contains("\"Log in\"", home);
-                Assert.Null(Property("UserToken"));
+                Assert.Null(app.Property("UserToken"));
 
                 app.Tap("\"Log in\"");
-                Assert.Contains("Your e-mail address or password is incorrect.", LogIn("demo", "demo1234"));
+                Assert.Contains("Your e-mail address or password is incorrect.", app.LogIn());
                 app.Device.Do("answer cancel");
-                Assert.Contains("tap: DEMO", LogIn("demo", "newpass99"));
+                Assert.Contains("tap: DEMO", app.LogIn("demo", "newpass99"));
             }
             finally
             {
-                Demo.UserPassword = "demo1234";
+                app.Demo.UserPassword = "demo1234";
             }
         }
 
@@ -166,11 +140,11 @@ namespace jalraren.Tests
                 Assert.Contains("Your account has been deleted.", app.Tap("button \"Delete my account\""));
                 app.Device.Do("answer cancel");
                 app.Tap("\"Log in\"");
-                Assert.Contains("Your e-mail address or password is incorrect.", LogIn("demo", "demo1234"));
+                Assert.Contains("Your e-mail address or password is incorrect.", app.LogIn());
             }
             finally
             {
-                Demo.IsActive = true;
+                app.Demo.IsActive = true;
             }
         }
 
@@ -189,7 +163,7 @@ namespace jalraren.Tests
             app.Tap("Log in");
             Assert.Contains("Please enter your e-mail address and password.", app.Tap("button \"Log in\""));
             app.Device.Do("answer cancel");
-            Assert.Contains("Your e-mail address or password is incorrect.", LogIn("demo", "wrong99"));
+            Assert.Contains("Your e-mail address or password is incorrect.", app.LogIn("demo", "wrong99"));
         }
     }
 }

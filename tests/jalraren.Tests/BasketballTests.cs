@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Net.Http;
-using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using jalraren.Api;
-using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -24,27 +22,13 @@ namespace jalraren.Tests
             this.app = app;
         }
 
-        DataSet Data => app.Api.Services.GetRequiredService<DataSet>();
+        DataSet Data => app.Data;
 
         /// <summary>Stops the server's match clock <paramref name="minutes"/> after the fixture's kick-off; Dispose lets it run again.</summary>
         IDisposable At(int fixture, int minutes)
         {
             var moment = Data.KickOff(Data.Fixture(fixture)).AddMinutes(minutes);
-            Data.Clock = () => moment;
-            return new Restore(() => Data.Clock = () => DateTime.Now);
-        }
-
-        /// <summary>Taps what the first line holding <paramref name="text"/> marks with <paramref name="what"/> (by default its first tap).</summary>
-        string TapLine(string text, string what = "tap:")
-        {
-            var line = app.Device.Text.Split('\n').First(l => l.Contains(text));
-            return app.Device.Do("tap " + Regex.Match(line, @"\[(\d+)\] " + Regex.Escape(what)).Groups[1].Value);
-        }
-
-        /// <summary>The number the screen gives the first thing it shows as <paramref name="what"/> ("picker").</summary>
-        int Number(string what)
-        {
-            return int.Parse(Regex.Match(app.Device.Text, @"\[(\d+)\] " + Regex.Escape(what)).Groups[1].Value);
+            return app.Clock(() => moment);
         }
 
         [Fact]
@@ -68,24 +52,22 @@ namespace jalraren.Tests
             // Another day from the date popup, then the arrow back to today.
             var today = DateTime.Now.Date;
             var other = today.Day > 1 ? today.AddDays(-1) : today.AddDays(1);
-            app.Tap(today.ToString("dd.MM.yyyy"));
-            app.Device.Do("tap " + Regex.Match(app.Device.Text, @"\[(\d+)\] tap: " + other.Day + "$", RegexOptions.Multiline).Groups[1].Value);
-            var picked = app.Tap("\"OK\"");
+            var picked = app.PickDate(today, other);
             var match = Data.Fixtures.First(f => f.Sport == "basketball" && Data.KickOff(f).Date == other);
             Assert.Contains(other.ToString("dd.MM.yyyy"), picked);
             Assert.Contains("| " + Data.Team(match.Home).Name["en"] + " | ", picked);
             Assert.Contains(today.ToString("dd.MM.yyyy"), app.Tap(other < today ? "new_rightarrow.png" : "new_leftarrow.png"));
 
-            var starred = TapLine("| Turk Telekom | v | Fenerbahce Beko", "tap: image star.png");
+            var starred = app.TapIn("| Turk Telekom | v | Fenerbahce Beko", "tap: image star.png");
             Assert.Contains("| My favourites", starred);
-            var favourites = app.Api.Services.GetRequiredService<Accounts>().Favorites[Plugin.DeviceInfo.CrossDeviceInfo.Current.Id];
+            var favourites = app.Accounts.Favorites[Plugin.DeviceInfo.CrossDeviceInfo.Current.Id];
             Assert.Equal("41000071", (string)favourites.Single()["EventId"]);
-            Assert.DoesNotContain("My favourites", TapLine("| Turk Telekom | v | Fenerbahce Beko", "tap: image starfilled.png"));
+            Assert.DoesNotContain("My favourites", app.TapIn("| Turk Telekom | v | Fenerbahce Beko", "tap: image starfilled.png"));
             Assert.Empty(favourites);
 
-            Assert.Contains("(NewBasketballCouruselView)", TapLine("| Anadolu Efes | "));
+            Assert.Contains("(NewBasketballCouruselView)", app.TapIn("| Anadolu Efes | "));
             app.Device.Do("back");
-            Assert.Contains("(NewBasketballLeagues)", TapLine("| Basketball Super League"));
+            Assert.Contains("(NewBasketballLeagues)", app.TapIn("| Basketball Super League"));
         }
 
         [Fact]
@@ -149,10 +131,10 @@ namespace jalraren.Tests
             Assert.Contains("| Karsiyaka | - | Galatasaray", centre);
             app.Tap("◀");
             Assert.Contains("26.Week", app.Tap("◀"));
-            Assert.Contains("28.Week", app.Device.Do("pick " + Number("picker \"Period\"") + " 0"));
+            Assert.Contains("28.Week", app.Device.Do("pick " + app.Number("picker \"Period\"") + " 0"));
             Assert.Contains("27.Week", app.Tap("◀"));
             Assert.Contains("| Darussafaka | 12 | 10 | 2 | 984 | 924 | 22", app.Tap("\"Home\""));
-            Assert.Contains("(PlayerCaouruselPage)", TapLine("| Hakan Polat |"));
+            Assert.Contains("(PlayerCaouruselPage)", app.TapIn("| Hakan Polat |"));
         }
 
         [Fact]
@@ -177,12 +159,12 @@ namespace jalraren.Tests
             Assert.Contains("(BasketballLeagues)", list);
             Assert.Contains("| Basketball Super League", list);
             Assert.DoesNotContain("Premier League", list);
-            var table = TapLine("| EuroCup");
+            var table = app.TapIn("| EuroCup");
             Assert.Contains("| Anadolu Efes | 4 | 3 | 1 | 330 | 310 | 7", table);
-            Assert.Contains("| Darussafaka | 4 | 3 | 1 | 340 | 300 | 7", app.Device.Do("pick " + Number("picker") + " 1"));
+            Assert.Contains("| Darussafaka | 4 | 3 | 1 | 340 | 300 | 7", app.Device.Do("pick " + app.Number("picker") + " 1"));
             Assert.Contains("| Darussafaka | 2 | 2 | 0 | 170 | 150 | 4", app.Tap("\"Home\""));
             Assert.Contains("| Darussafaka | 2 | 1 | 1 | 170 | 150 | 3", app.Tap("\"Away\""));
-            Assert.Contains("(BasketballTeamDetails)", TapLine("| Darussafaka |"));
+            Assert.Contains("(BasketballTeamDetails)", app.TapIn("| Darussafaka |"));
         }
 
         [Fact]
@@ -255,18 +237,6 @@ namespace jalraren.Tests
             public void OnError(Exception error)
             {
             }
-        }
-
-        class Restore : IDisposable
-        {
-            readonly Action action;
-
-            public Restore(Action action)
-            {
-                this.action = action;
-            }
-
-            public void Dispose() => action();
         }
     }
 }

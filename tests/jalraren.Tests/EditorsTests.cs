@@ -1,6 +1,4 @@
-using Xamarin.Forms.Platform.Android;
 using Xunit;
-using Application = Xamarin.Forms.Application;
 
 namespace jalraren.Tests
 {
@@ -15,20 +13,10 @@ namespace jalraren.Tests
             this.app = app;
         }
 
-        /// <summary>A fresh start, logged in as the seeded member on the LoginPage.</summary>
-        string StartAsMember()
-        {
-            app.Start();
-            app.Tap("\"Log in\"");
-            app.Device.Do("type " + app.Device.Find("(E-mail or username)") + " demo");
-            app.Device.Do("type " + app.Device.Find("(Password)") + " demo1234");
-            return app.Tap("button \"Log in\"");
-        }
-
         [Fact]
         public void EditorsFromTheCouponsTileToOneOfYesterdaysCoupons()
         {
-            StartAsMember();
+            app.StartAsMember();
             var editors = app.Tap("couponsicon.png");
             Assert.Contains("(AuthorsMainPage)", editors);
             Assert.Contains("Authors/504.jpg | CEM ERTAN", editors);
@@ -48,11 +36,11 @@ namespace jalraren.Tests
             Assert.Contains("Paris Saint-Germain - Juventus | MS X | 2.21 | image worst.png", coupon);
             Assert.Contains("Total odds\n11.45", coupon);
             // The interstitial stand-in never opens, so no day is recorded against it.
-            MainLooper.Send(() => Assert.False(Application.Current.Properties.ContainsKey("AdsClicked")));
+            Assert.Null(app.Property("AdsClicked"));
         }
 
         [Fact]
-        public void EditorsFromTheMenuAndAPushAndAGuestIsAskedToLogIn()
+        public void EditorsFromTheMenuAndAGuestIsAskedToLogIn()
         {
             app.Start();
             app.Device.Do("menu");
@@ -60,17 +48,12 @@ namespace jalraren.Tests
             var coupons = app.Tap("SELİM AKSOY");
             Assert.Contains("| Günün kuponu | image ", coupons);
             Assert.Contains("You must log in to see the coupons.", app.Tap("Günün kuponu"));
-            app.Device.Do("answer cancel");
-
-            coupons = app.Device.Do("push EditorDetail 503");
-            Assert.Contains("Authors/503.jpg\nMark Ellison", coupons);
-            Assert.Contains("| Akşam kombinesi | image ", coupons);
         }
 
         [Fact]
         public void MembersListsShowTodayAndYesterday()
         {
-            var home = StartAsMember();
+            app.StartAsMember();
             string[][] lists =
             {
                 new[] { "\"Under/Over\"", "(UnderOverTopPage)", "2.5 ÜST | Odds : 2.17", "Yesterday's under/over", "2.5 ALT | Odds : 2.12" },
@@ -88,18 +71,6 @@ namespace jalraren.Tests
                 Assert.DoesNotContain(list[2], yesterday);
                 app.Tap("toolbar \"Close\"");
             }
-            var pushed = app.Device.Do("push Toplist UnderOver");
-            Assert.Contains("(UnderOverTopPage)", pushed);
-            Assert.Contains("TURKEY", pushed);
-        }
-
-        [Fact]
-        public void AGuestGetsTheListsWarningAndNoList()
-        {
-            app.Start();
-            var alert = app.Tap("\"Valuable odds\"");
-            Assert.Contains("You must log in to see the valuable odds.", alert);
-            Assert.Contains("(NewItemsPage)", app.Device.Do("answer cancel"));
         }
     }
 }

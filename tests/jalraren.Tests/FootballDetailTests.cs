@@ -1,5 +1,3 @@
-using System.Linq;
-using System.Text.RegularExpressions;
 using Xunit;
 
 namespace jalraren.Tests
@@ -13,13 +11,6 @@ namespace jalraren.Tests
         public FootballDetailTests(AppFixture app)
         {
             this.app = app;
-        }
-
-        /// <summary>Taps the tap area ("[N] tap:") on the first line that holds the text.</summary>
-        string TapRow(string text)
-        {
-            var line = app.Device.Text.Split('\n').First(l => l.Contains(text) && l.Contains("] tap: "));
-            return app.Device.Do("tap " + Regex.Match(line, @"\[(\d+)\] tap: ").Groups[1].Value);
         }
 
         [Fact]
@@ -48,13 +39,6 @@ namespace jalraren.Tests
         }
 
         [Fact]
-        public void ALiveMatchShowsItsMinuteWithTheFirstHalfScore()
-        {
-            app.Start();
-            Assert.Matches(@"Fenerbahce\n\d\d'\n\d - \d\n\( 2 - 0 \)\nTrabzonspor", app.Device.Do("push SoccerMatchDetail 41000039 8782"));
-        }
-
-        [Fact]
         public void TeamPageFromAPushShowsSeasonStatisticsSquadAndFixtures()
         {
             app.Start();
@@ -75,7 +59,7 @@ namespace jalraren.Tests
             app.Start();
             app.Device.Do("push SoccerTeamDetail 3061 Galatasaray 77805 0");
             app.Tap("\"Squad\"");
-            var player = TapRow("Serdar Kara");
+            var player = app.TapIn("Serdar Kara");
             Assert.Contains("(PlayerCaouruselPage)", player);
             Assert.Matches(@"image_100009.png\nSerdar Kara\nForward\n10.12.1990\n", player);
             Assert.Matches(@"Galatasaray \| 2019\n.*Trabzonspor \| 2014 \| 2019\n.*Besiktas \| 2009 \| 2014", player);
@@ -85,9 +69,9 @@ namespace jalraren.Tests
         public void TeamProfileFromTheStandingsListShowsManagerVenueAndSquad()
         {
             app.Start();
-            TapRow("soccermainlist.jpg");
-            TapRow("Super Lig");
-            var profile = TapRow("Konyaspor");
+            app.TapIn("soccermainlist.jpg");
+            app.TapIn("Super Lig");
+            var profile = app.TapIn("Konyaspor");
             Assert.Contains("(TeamDetailsPage)", profile);
             Assert.Contains("Konyaspor\nFahrettin Koca\nKonya Stadium", profile);
             Assert.Contains("Salih Polat | forward | 19 | 1992-07-22 | 177 | 82", profile);

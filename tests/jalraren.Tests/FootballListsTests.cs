@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Text.RegularExpressions;
 using jalraren.Api;
 using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json.Linq;
@@ -20,8 +19,6 @@ namespace jalraren.Tests
             this.app = app;
         }
 
-        DataSet Data => app.Api.Services.GetRequiredService<DataSet>();
-
         /// <summary>The list row of the match between the two teams on the last screen.</summary>
         string Row(string home, string away)
         {
@@ -31,26 +28,21 @@ namespace jalraren.Tests
         /// <summary>Taps the row's own item that shows the text (its star, its betting icon) or, by default, its time.</summary>
         string TapIn(string home, string away, string text = "tap: ")
         {
-            return app.Device.Do("tap " + Regex.Match(Row(home, away), @"\[(\d+)\] " + Regex.Escape(text)).Groups[1].Value);
+            return app.TapIn(Row(home, away), text);
         }
 
         /// <summary>The minute the list shows for a live fixture at the server's clock.</summary>
         string Minute(int fixture)
         {
-            return Data.State(Data.Fixture(fixture)).Minute;
+            return app.Data.State(app.Data.Fixture(fixture)).Minute;
         }
 
         /// <summary>Lets the server's match clock run <paramref name="minutes"/> ahead while the action runs.</summary>
         string Later(int minutes, string action)
         {
-            Data.Clock = () => DateTime.Now.AddMinutes(minutes);
-            try
+            using (app.Clock(() => DateTime.Now.AddMinutes(minutes)))
             {
                 return app.Device.Do(action);
-            }
-            finally
-            {
-                Data.Clock = () => DateTime.Now;
             }
         }
 
@@ -90,7 +82,7 @@ namespace jalraren.Tests
         {
             app.Start();
             // Wales - Switzerland, yesterday, was starred before it started.
-            var accounts = app.Api.Services.GetRequiredService<Accounts>();
+            var accounts = app.Accounts;
             lock (accounts.Lock)
             {
                 accounts.Favorites[Plugin.DeviceInfo.CrossDeviceInfo.Current.Id] = new List<JObject> { new JObject { ["EventId"] = "41000035" } };
@@ -133,13 +125,7 @@ namespace jalraren.Tests
             Assert.Contains("tap: FT | image  | Sivasspor | 0 | - | 1 | Basaksehir", yesterday);
 
             var day = DateTime.Today.AddDays(-2);
-            Assert.Contains("(DatePickerPopup)", app.Tap(DateTime.Today.AddDays(-1).ToString("dd.MM.yyyy")));
-            if (day.Month != DateTime.Today.AddDays(-1).Month)
-            {
-                app.Tap("arrowleft.png");
-            }
-            app.Tap("] tap: " + day.Day);
-            var picked = app.Tap("\"OK\"");
+            var picked = app.PickDate(DateTime.Today.AddDays(-1), day);
             Assert.Contains("tap: " + day.ToString("dd.MM.yyyy"), picked);
             Assert.Contains("Besiktas | 1 | - | 1 | Fenerbahce", picked);
             Assert.DoesNotContain("Sivasspor", picked);

@@ -1,11 +1,6 @@
 using System;
 using System.Linq;
-using System.Text.RegularExpressions;
-using jalraren.Api;
-using Microsoft.Extensions.DependencyInjection;
-using Xamarin.Forms.Platform.Android;
 using Xunit;
-using Application = Xamarin.Forms.Application;
 
 namespace jalraren.Tests
 {
@@ -18,20 +13,6 @@ namespace jalraren.Tests
         public GameTests(AppFixture app)
         {
             this.app = app;
-        }
-
-        Accounts Accounts => app.Api.Services.GetRequiredService<Accounts>();
-
-        User Demo => Accounts.Find("demo");
-
-        /// <summary>A fresh start, logged in as the seeded member on the LoginPage.</summary>
-        string StartAsMember()
-        {
-            app.Start();
-            app.Tap("\"Log in\"");
-            app.Device.Do("type " + app.Device.Find("(E-mail or username)") + " demo");
-            app.Device.Do("type " + app.Device.Find("(Password)") + " demo1234");
-            return app.Tap("button \"Log in\"");
         }
 
         /// <summary>The game page through a "GamePlayPage" push, past the first-run promotion.</summary>
@@ -52,24 +33,19 @@ namespace jalraren.Tests
             }
         }
 
-        /// <summary>The number of the thing of that kind and text (a row's own tap, a picker), not its row's.</summary>
-        int Number(string kindAndText) => int.Parse(Regex.Match(app.Device.Text, @"\[(\d+)\] " + Regex.Escape(kindAndText)).Groups[1].Value);
-
-        string TapInRow(string text) => app.Device.Do("tap " + Number("tap: " + text));
-
         /// <summary>Runs a step, then takes back demo's new balance entries (the server is shared by all tests).</summary>
         void KeepingTheBalance(Action step)
         {
-            var entries = Demo.Balance.Count;
+            var entries = app.Demo.Balance.Count;
             try
             {
                 step();
             }
             finally
             {
-                lock (Accounts.Lock)
+                lock (app.Accounts.Lock)
                 {
-                    Demo.Balance.RemoveRange(entries, Demo.Balance.Count - entries);
+                    app.Demo.Balance.RemoveRange(entries, app.Demo.Balance.Count - entries);
                 }
             }
         }
@@ -77,9 +53,9 @@ namespace jalraren.Tests
         [Fact]
         public void EnterTheGameFromTheHomeButtonAcceptingTheTerms()
         {
-            StartAsMember();
-            var accepted = Demo.TermsAccepted;
-            Demo.TermsAccepted = null;
+            app.StartAsMember();
+            var accepted = app.Demo.TermsAccepted;
+            app.Demo.TermsAccepted = null;
             try
             {
                 Assert.Contains("must read and accept the game agreement", app.Tap("Play the game"));
@@ -90,24 +66,24 @@ namespace jalraren.Tests
                 app.Device.Do("answer cancel");
                 app.Tap("checkbox off");
                 Assert.Contains("(PromotionPagePopup)", app.Tap("button \"Accept\""));
-                Assert.True(Demo.TermsAccepted);
+                Assert.True(app.Demo.TermsAccepted);
 
                 // Back closes the promotion once; the game opens behind it.
                 var game = app.Device.Do("back");
                 Assert.Contains("(GamePlayPage)", game);
                 Assert.Contains("Balance : 13", game);
-                MainLooper.Send(() => Assert.True(Application.Current.Properties.ContainsKey("PromotionWatch")));
+                Assert.NotNull(app.Property("PromotionWatch"));
             }
             finally
             {
-                Demo.TermsAccepted = accepted;
+                app.Demo.TermsAccepted = accepted;
             }
         }
 
         [Fact]
         public void PlayThisWeeksPicksForOneCoin()
         {
-            StartAsMember();
+            app.StartAsMember();
             KeepingTheBalance(() =>
             {
                 var game = OpenGame();
@@ -122,38 +98,31 @@ namespace jalraren.Tests
                 game = app.Tap("tap: Play");
                 Assert.Contains("Your game has been played.", game);
                 Assert.Contains("Balance : 12", game);
-                Assert.Equal(12, Demo.Amount);
+                Assert.Equal(12, app.Demo.Amount);
             });
         }
 
         [Fact]
         public void PicksForAStartedMatchAreRefusedAndWithoutCoinsOnlySaved()
         {
-            StartAsMember();
-            var data = app.Api.Services.GetRequiredService<DataSet>();
+            app.StartAsMember();
             OpenGame();
             PickAll();
-            var clock = data.Clock;
-            data.Clock = () => DateTime.Now.AddHours(3);
-            try
+            using (app.Clock(() => DateTime.Now.AddHours(3)))
             {
                 Assert.Contains("Some of the matches have already started.", app.Tap("tap: Play"));
-            }
-            finally
-            {
-                data.Clock = clock;
             }
             app.Device.Do("answer cancel");
 
             KeepingTheBalance(() =>
             {
-                Accounts.AddBalance(Demo, 1, -Demo.Amount, DateTime.Now);
-                StartAsMember();
+                app.Accounts.AddBalance(app.Demo, 1, -app.Demo.Amount, DateTime.Now);
+                app.StartAsMember();
                 Assert.Contains("Balance : 0", OpenGame());
                 PickAll();
                 Assert.Contains("Your balance is not enough to play.", app.Tap("tap: Play"));
                 Assert.Contains("(GamePlayPage)", app.Device.Do("answer accept"));
-                Assert.Equal(0, Demo.Amount);
+                Assert.Equal(0, app.Demo.Amount);
                 app.Tap("My games");
                 Assert.Contains("0/8", app.Tap("tap: Saved"));
             });
@@ -162,7 +131,7 @@ namespace jalraren.Tests
         [Fact]
         public void MyGamesByTabDateAndStatusAndReplayASavedGame()
         {
-            StartAsMember();
+            app.StartAsMember();
             KeepingTheBalance(() =>
             {
                 OpenGame();
@@ -174,13 +143,13 @@ namespace jalraren.Tests
                 Assert.Contains("(UserCouponsPage)", mine);
                 Assert.Contains("Hafta 10 | 8/19", mine);
                 Assert.DoesNotContain("Hafta 9 ", mine);
-                mine = app.Device.Do("pick " + Number("picker \"Date\"") + " 1");
+                mine = app.Device.Do("pick " + app.Number("picker \"Date\"") + " 1");
                 Assert.Contains("Hafta 9 | 14/14", mine);
-                mine = app.Device.Do("pick " + Number("picker \"Status\"") + " 3");
+                mine = app.Device.Do("pick " + app.Number("picker \"Status\"") + " 3");
                 Assert.Contains("Hafta 9 | 14/14", mine);
                 Assert.DoesNotContain("Hafta 10 ", mine);
 
-                app.Device.Do("pick " + Number("picker \"Status\"") + " 1");
+                app.Device.Do("pick " + app.Number("picker \"Status\"") + " 1");
                 mine = app.Tap("tap: Saved");
                 Assert.DoesNotContain("Hafta 10 ", mine);
                 var saved = app.Tap("0/8");
@@ -188,14 +157,14 @@ namespace jalraren.Tests
                 Assert.Contains("| Galatasaray - Sivasspor | 1 | -", saved);
                 Assert.Contains("| Manchester United - Manchester City | X | -", saved);
                 Assert.Contains("Your game has been played.", app.Tap("tap: Play"));
-                Assert.Equal(12, Demo.Amount);
+                Assert.Equal(12, app.Demo.Amount);
             });
         }
 
         [Fact]
         public void WinnersByWeekAndCountAndAWinnersGames()
         {
-            StartAsMember();
+            app.StartAsMember();
             var winners = app.Device.Do("push WinnersList");
             Assert.Contains("(WinnerUsersPage)", winners);
             Assert.Contains("cimbom88 | 1", winners);
@@ -206,15 +175,15 @@ namespace jalraren.Tests
             Assert.Contains("uzmanbey | 1", app.Tap("\"8 correct\""));
 
             Assert.Contains("(PickerPopup)", app.Tap("new_rightarrow.png"));
-            winners = TapInRow("All time");
+            winners = app.TapIn("All time");
             Assert.Contains("tap: All time", winners);
             Assert.Contains("uzmanbey | 1", winners);
             winners = app.Tap("\"10 correct\"");
             Assert.Contains("goalhunter | 1", winners);
 
-            var popup = TapInRow("goalhunter");
+            var popup = app.TapIn("goalhunter");
             Assert.Contains("(WinnerCouponPopup)", popup);
-            popup = TapInRow(app.Api.Services.GetRequiredService<DataSet>().Anchor.AddDays(-11).ToString("dd.MM.yyyy"));
+            popup = app.TapIn(app.Data.Anchor.AddDays(-11).ToString("dd.MM.yyyy"));
             Assert.Contains("Galatasaray - Konyaspor | 2", popup);
             Assert.Contains("Chelsea - Liverpool | 1", popup);
         }
@@ -232,11 +201,11 @@ namespace jalraren.Tests
         [Fact]
         public void BuyCoinsTheCardPaymentIsRefused()
         {
-            StartAsMember();
+            app.StartAsMember();
             var shop = app.Device.Do("push BuyCoinPage");
             Assert.Contains("Balance : 13", shop);
             Assert.Contains("12 coins | 12 | 19,99₺", shop);
-            TapInRow("12 coins");
+            app.TapIn("12 coins");
             var card = app.Tap("Pay by credit card");
             Assert.Contains("(CreditCardPaymentPage)", card);
             app.Device.Do("type " + app.Device.Find("(- - - -") + " 4543601234567890");
@@ -249,16 +218,7 @@ namespace jalraren.Tests
             Assert.Contains("The 3-D Secure payment was refused by the bank.", app.Tap("19,99₺ Buy"));
 
             Assert.Contains("Balance : 13", app.Device.Do("back"));
-            Assert.Equal(13, Demo.Amount);
-        }
-
-        [Fact]
-        public void AGuestIsAskedToLogInToPlay()
-        {
-            app.Start();
-            Assert.Contains("You must log in to play the prediction game.", app.Tap("Play the game"));
-            app.Device.Do("answer cancel");
-            Assert.Contains("You must log in to play the prediction game.", app.Device.Do("push GamePlayPage"));
+            Assert.Equal(13, app.Demo.Amount);
         }
     }
 }

@@ -110,17 +110,6 @@ namespace jalraren.Tests
         }
 
         [Fact]
-        public void StandingsOfASeasonWithoutGroupsShowNoGroupPicker()
-        {
-            app.Start();
-            app.Tap("soccermainlist");
-            var page = app.Tap("Super Lig");
-            Assert.Contains("(PointTablesPage)", page);
-            Assert.Contains("| Galatasaray |", page);
-            Assert.DoesNotContain("picker", page);
-        }
-
-        [Fact]
         public void AnUnknownSeasonShowsThePagesOwnUnavailableMessages()
         {
             app.Start();

@@ -1,4 +1,3 @@
-using System.Text.RegularExpressions;
 using Xunit;
 
 namespace jalraren.Tests
@@ -14,21 +13,10 @@ namespace jalraren.Tests
             this.app = app;
         }
 
-        /// <summary>Starts the app, logs in as the seeded member on the LoginPage and opens the simulation tile.</summary>
         string OpenSimulationsAsMember()
         {
-            app.Start();
-            app.Tap("\"Log in\"");
-            app.Device.Do("type " + app.Device.Find("(E-mail or username)") + " demo");
-            app.Device.Do("type " + app.Device.Find("(Password)") + " demo1234");
-            app.Tap("button \"Log in\"");
+            app.StartAsMember();
             return app.Tap("gradyenb.png");
-        }
-
-        /// <summary>Taps the match row (its tap area, not the list row) that starts with the text.</summary>
-        string TapMatch(string text)
-        {
-            return app.Device.Do("tap " + Regex.Match(app.Device.Text, @"\[(\d+)\] tap: " + Regex.Escape(text)).Groups[1].Value);
         }
 
         /// <summary>Lets the simulation clock run until the page says it is completed.</summary>
@@ -53,7 +41,7 @@ namespace jalraren.Tests
 
             var found = app.Device.Do("type " + app.Device.Find("(Match name)") + " sivas");
             Assert.DoesNotContain("Tottenham", found);
-            TapMatch("Galatasaray");
+            app.TapIn("Galatasaray");
             var result = WaitUntilCompleted();
             // Galatasaray won 3-1 away and 2-0 at home: averages 2 - 0; possession 59/40 of 99.
             Assert.Contains("(SimulateAnimationPage)", result);
@@ -68,7 +56,7 @@ namespace jalraren.Tests
         {
             OpenSimulationsAsMember();
             app.Tap("futbolsimicon.png");
-            var video = TapMatch("Croatia");
+            var video = app.TapIn("Croatia");
             Assert.Contains("(NewSimulationAnimationPage)", video);
             Assert.Contains("device: orientation: Landscape", video);
             Assert.Contains("device: play video https://simulation.matchcenter.example/41000045.mp4", video);
@@ -86,7 +74,7 @@ namespace jalraren.Tests
             Assert.Contains("Turk Telekom | v | Anadolu Efes", app.Tap("new_rightarrow.png"));
             Assert.Contains("Galatasaray | v | Karsiyaka", app.Tap("new_leftarrow.png"));
 
-            TapMatch("Galatasaray | v | Karsiyaka");
+            app.TapIn("Galatasaray | v | Karsiyaka");
             var result = WaitUntilCompleted();
             // Galatasaray's quarters from its side of both meetings: 19-23, 19-24, 20-22, 21-22.
             Assert.Contains("Galatasaray\nKarsiyaka", result);

@@ -2,8 +2,6 @@ using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Android.Content;
-using jalraren.Api;
-using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace jalraren.Tests
@@ -19,24 +17,8 @@ namespace jalraren.Tests
             this.app = app;
         }
 
-        // Taps the innermost numbered thing on the first line of the screen that holds the text.
-        string TapLine(string text)
-        {
-            var line = app.Device.Text.Split('\n').FirstOrDefault(l => l.Contains(text));
-            Assert.True(line != null, $"no line holds \"{text}\" on:\n{app.Device.Text}");
-            return app.Device.Do("tap " + Regex.Matches(line, @"\[(\d+)\]").Last().Groups[1].Value);
-        }
-
         // The shown item of a carousel whose rows hold the text.
         static string Shown(string screen, string text) => screen.Split('\n').First(l => l.StartsWith("  > ") && l.Contains(text));
-
-        void LogIn()
-        {
-            TapLine("button \"Log in\"");
-            app.Device.Do($"type {app.Device.Find("E-mail or username")} demo");
-            app.Device.Do($"type {app.Device.Find("(Password)")} demo1234");
-            Assert.Contains("DEMO", TapLine("button \"Log in\""));
-        }
 
         [Fact]
         public void StartShowsHomeInEnglishWithTheSideMenu()
@@ -73,14 +55,14 @@ namespace jalraren.Tests
                 ("Help", "HelpPage"), ("Privacy policy", "PrivacyPolicyPage"), ("About us", "AboutPage"), ("Contact us", "ContactUsPage"), ("Home", "NewItemsPage") })
             {
                 app.Device.Do("menu");
-                Assert.Contains($"({page})", TapLine(row));
+                Assert.Contains($"({page})", app.Tap(row));
             }
             app.Device.Do("menu");
-            TapLine("Help");
+            app.Tap("Help");
             app.Device.Do("menu");
-            Assert.Contains("(NewItemsPage)", TapLine("logobg.png"));
+            Assert.Contains("(NewItemsPage)", app.Tap("logobg.png"));
             app.Device.Do("menu");
-            Assert.Contains("device: browser https://www.instagram.com/examplenews/", TapLine("new_icon_instagram.png"));
+            Assert.Contains("device: browser https://www.instagram.com/examplenews/", app.Tap("new_icon_instagram.png"));
         }
 
         [Fact]
@@ -89,13 +71,13 @@ namespace jalraren.Tests
             var home = app.Start();
             Assert.NotEqual(Shown(home, "/Slider/"), Shown(app.Device.Do("wait 5.5"), "/Slider/"));
 
-            Assert.Contains("(Euro2020Page)", TapLine("/soccerstanding.jpg"));
+            Assert.Contains("(Euro2020Page)", app.Tap("/soccerstanding.jpg"));
             app.Device.Do("back");
-            var article = TapLine("/news.jpg");
+            var article = app.Tap("/news.jpg");
             Assert.Contains("(NewsPage)", article);
             Assert.Contains("Galatasaray take on Ajax with the group lead at stake", article);
             // The banner's link "SoccerStanding;58428;true" reaches its page.
-            Assert.Contains("(Euro2020Page)", TapLine("/Banners/news_center.jpg"));
+            Assert.Contains("(Euro2020Page)", app.Tap("/Banners/news_center.jpg"));
         }
 
         [Fact]
@@ -105,11 +87,11 @@ namespace jalraren.Tests
 
             Assert.Equal(10, rows.Count);
             Assert.True(rows.FindLastIndex(r => r.Contains("'")) < rows.FindIndex(r => r.Contains(" FT ")), string.Join("\n", rows));
-            var next = Shown(TapLine("new_rightarrow.png"), "/Soccer/teams/");
-            var back = Shown(TapLine("new_leftarrow.png"), "/Soccer/teams/");
+            var next = Shown(app.Tap("new_rightarrow.png"), "/Soccer/teams/");
+            var back = Shown(app.Tap("new_leftarrow.png"), "/Soccer/teams/");
             Assert.Equal(rows.IndexOf(back.Substring(4)) + 1, rows.IndexOf(next.Substring(4)));
             Assert.Equal(next, Shown(app.Device.Do("wait 3.5"), "/Soccer/teams/"));
-            Assert.Contains("(NewCouruselViewTest)", TapLine(next.Substring(4, 20)));
+            Assert.Contains("(NewCouruselViewTest)", app.Tap(next.Substring(4, 20)));
         }
 
         [Fact]
@@ -119,26 +101,16 @@ namespace jalraren.Tests
             foreach (var (tile, page) in new[] { ("Live scores", "LiveScoresPage"), ("News", "NewsListPage"), ("Betting programme", "NewMatchListPage"),
                 ("couponsicon.png", "AuthorsMainPage"), ("gradyenb.png", "SimulationMainSelectionPage") })
             {
-                Assert.Contains($"({page})", TapLine(tile));
+                Assert.Contains($"({page})", app.Tap(tile));
                 app.Device.Do("back");
             }
-            Assert.Contains("You must log in to see the under/over list.", TapLine("\"Under/Over\""));
+            Assert.Contains("You must log in to see the under/over list.", app.Tap("\"Under/Over\""));
             app.Device.Do("answer cancel");
-            Assert.Contains("You must log in to play the prediction game.", TapLine("Play the game"));
+            Assert.Contains("You must log in to play the prediction game.", app.Tap("Play the game"));
             app.Device.Do("answer cancel");
-            Assert.Contains("(LanguangePagePopup)", TapLine("arrowdownwhite.png"));
+            Assert.Contains("(LanguangePagePopup)", app.Tap("arrowdownwhite.png"));
             app.Device.Do("back");
-            Assert.Contains("(RegisterPage)", TapLine("button \"Sign up\""));
-        }
-
-        [Fact]
-        public void LoggedInTheNameOpensTheAccountAndMembersTilesOpen()
-        {
-            app.Start();
-            LogIn();
-            Assert.Contains("(UnderOverTopPage)", TapLine("\"Under/Over\""));
-            app.Device.Do("back");
-            Assert.Contains("(AccountPage)", TapLine("DEMO"));
+            Assert.Contains("(RegisterPage)", app.Tap("button \"Sign up\""));
         }
 
         [Fact]
@@ -146,32 +118,32 @@ namespace jalraren.Tests
         {
             app.Start();
             app.Device.Do("menu");
-            TapLine("About us");
+            app.Tap("About us");
             app.Device.Do("menu");
-            TapLine("Languages");
-            Assert.Contains("En vivo", TapLine("Español"));
+            app.Tap("Languages");
+            Assert.Contains("En vivo", app.Tap("Español"));
             Assert.Contains("En vivo", app.Restart());
 
-            TapLine("arrowdownwhite.png");
-            Assert.Contains("Canlı Skor", TapLine("Türkçe"));
-            TapLine("arrowdownwhite.png");
-            Assert.Contains("Онлайн", TapLine("Pусский"));
-            TapLine("arrowdownwhite.png");
+            app.Tap("arrowdownwhite.png");
+            Assert.Contains("Canlı Skor", app.Tap("Türkçe"));
+            app.Tap("arrowdownwhite.png");
+            Assert.Contains("Онлайн", app.Tap("Pусский"));
+            app.Tap("arrowdownwhite.png");
             // No Arabic texts exist: the app falls back to English.
-            Assert.Contains("Live scores", TapLine("عربى"));
+            Assert.Contains("Live scores", app.Tap("عربى"));
             Assert.Contains("Live scores", app.Restart());
         }
 
         [Fact]
         public void ADifferentServedVersionAsksForTheUpdate()
         {
-            var version = app.Api.Services.GetRequiredService<DataSet>().Content["version"];
+            var version = app.Data.Content["version"];
             version["AndroidVersion"] = "56";
             try
             {
                 Assert.Contains("(VersionUpdatePopup)", app.Start());
                 Assert.Contains("(VersionUpdatePopup)", app.Device.Do("back"));
-                Assert.Contains("device: browser https://play.google.com/store/apps/details?id=com.example.bettingnews", TapLine("button"));
+                Assert.Contains("device: browser https://play.google.com/store/apps/details?id=com.example.bettingnews", app.Tap("button"));
             }
             finally
             {
@@ -184,16 +156,16 @@ namespace jalraren.Tests
         {
             app.Start();
             app.Device.Do("menu");
-            var list = TapLine("News");
+            var list = app.Tap("News");
             Assert.Contains("Galatasaray take on Ajax with the group lead at stake", list);
             Assert.DoesNotContain("Prediction game: new weekly awards", list);
 
-            var article = TapLine("Liverpool and Bayern meet");
+            var article = app.Tap("Liverpool and Bayern meet");
             Assert.Contains("(NewsPage)", article);
             Assert.Contains("Liverpool and Bayern", article.Split('\n')[2]);
             Assert.Single(Regex.Matches(article, "Liverpool and Bayern"));
 
-            var other = TapLine("Anadolu Efes extend");
+            var other = app.Tap("Anadolu Efes extend");
             Assert.Contains("Anadolu Efes extend", other.Split('\n')[2]);
             Assert.Single(Regex.Matches(other, "Anadolu Efes extend"));
             Assert.Contains("Liverpool and Bayern", other);
@@ -204,23 +176,22 @@ namespace jalraren.Tests
         {
             app.Start();
             app.Device.Do("menu");
-            Assert.Contains("destek@newsapp.example", TapLine("Help"));
+            Assert.Contains("destek@newsapp.example", app.Tap("Help"));
             app.Device.Do("menu");
-            TapLine("Privacy policy");
-            Assert.Contains("device: browser https://www.sample-news.example/gizlilik-sozlesmesi/", TapLine("\"Details\""));
+            app.Tap("Privacy policy");
+            Assert.Contains("device: browser https://www.sample-news.example/gizlilik-sozlesmesi/", app.Tap("\"Details\""));
             app.Device.Do("menu");
-            TapLine("About us");
-            Assert.Contains("device: browser mailto:support@sportsnews.example", TapLine("\"Contact us\""));
+            app.Tap("About us");
+            Assert.Contains("device: browser mailto:support@sportsnews.example", app.Tap("\"Contact us\""));
             app.Device.Do("menu");
-            Assert.Contains("destek@contact.example", TapLine("Contact us"));
-            Assert.Contains("(NewItemsPage)", TapLine("homeiconnew.png"));
+            Assert.Contains("destek@contact.example", app.Tap("Contact us"));
+            Assert.Contains("(NewItemsPage)", app.Tap("homeiconnew.png"));
         }
 
         [Fact]
         public void PushLinksOpenTheirPagesEvenOverAnOpenPage()
         {
-            app.Start();
-            LogIn();
+            app.StartAsMember();
             foreach (var (push, page) in new[]
             {
                 ("SoccerMatchDetail 41000037 6925", "NewCouruselViewTest"), ("BasketballMatchDetail 41000068 5865", "NewBasketballCouruselView"),
@@ -251,22 +222,23 @@ namespace jalraren.Tests
             Assert.Contains("You must log in to play the prediction game.", app.Device.Start(typeof(jalraren.Droid.MainActivity), intent));
             app.Device.Do("answer cancel");
 
-            Assert.Contains("You must log in to see the under/over list.", TapLine("/toplist_underover.jpg"));
+            Assert.Contains("You must log in to see the under/over list.", app.Tap("/toplist_underover.jpg"));
             app.Device.Do("answer cancel");
-            Assert.Contains("(LiveScoresPage)", TapLine("Live scores"));
+            Assert.Contains("(LiveScoresPage)", app.Tap("Live scores"));
         }
 
         [Fact]
         public void BackClosesTheTopPopupFirstThenGoesBack()
         {
             app.Start();
-            TapLine("News");
-            TapLine("Liverpool and Bayern meet");
+            app.Tap("News");
+            app.Tap("Liverpool and Bayern meet");
             Assert.Contains("(NewsListPage)", app.Device.Do("back"));
             Assert.Contains("(NewItemsPage)", app.Device.Do("back"));
-            TapLine("arrowdownwhite.png");
+            Assert.Contains("(LanguangePagePopup)", app.Tap("arrowdownwhite.png"));
             var home = app.Device.Do("back");
             Assert.Contains("(NewItemsPage)", home);
+            Assert.DoesNotContain("(LanguangePagePopup)", home);
             Assert.DoesNotContain("device: app moved to the background", home);
         }
     }

@@ -149,8 +149,8 @@ namespace jalraren.Views
 
                     }
                     // For a match that has not started, the start time in HH:mm replaces the score
-                    // set at line 62. A timer is started only when timerstate is empty, so an
-                    // upcoming match also refreshes itself.
+                    // set above. A timer is started only when timerstate is empty, so an upcoming
+                    // match also refreshes itself.
                     if (summary.Value.sport_event_status.match_status == "not_started")
                     {
                         matchStatus = "not_started";
