@@ -192,6 +192,15 @@ namespace jalraren.Tests
         public void PushLinksOpenTheirPagesEvenOverAnOpenPage()
         {
             app.StartAsMember();
+            // A push on home that opens nothing (no such page, too few parameters) leaves home usable.
+            foreach (var push in new[] { "FooBar 1", "SoccerStanding 77805", "BasketballStanding 91000" })
+            {
+                var home = app.Device.Do("push " + push);
+                Assert.Contains("(NewItemsPage)", home);
+                Assert.DoesNotContain("unhandled exception", home);
+                Assert.Contains("(LiveScoresPage)", app.Tap("Live scores"));
+                app.Device.Do("back");
+            }
             foreach (var (push, page) in new[]
             {
                 ("SoccerMatchDetail 41000037 6925", "NewCouruselViewTest"), ("BasketballMatchDetail 41000068 5865", "NewBasketballCouruselView"),

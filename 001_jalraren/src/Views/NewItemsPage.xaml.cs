@@ -335,8 +335,8 @@ namespace jalraren.Views
 
         /// <summary>
         /// Dispatches a slider tap on the item's Type string. ParameterArray carries the arguments
-        /// for that type in a fixed order. Each branch checks only the array length it states, and
-        /// unknown types do nothing.
+        /// for that type in a fixed order. Each branch checks the array length it reads; unknown
+        /// types and too short arrays open nothing and clear the busy flag.
         /// </summary>
         public async void TapGestureRecognizer_Tapped_1(object sender, EventArgs e)
         {
@@ -355,6 +355,10 @@ namespace jalraren.Views
                         // the fourth constructor argument.
                         Navigation.PushAsync(new NewCouruselViewTest("sr:sport_event:" + item.ParameterArray[0], "v", "", item.ParameterArray[1], "SOCCER", "YES", false));                       
                     }
+                    else
+                    {
+                        viewModel.Stop();
+                    }
 
                 }
                 else if (item.Type == "BasketballMatchDetail")
@@ -362,6 +366,10 @@ namespace jalraren.Views
                     if (item.ParameterArray.Length >= 2)
                     {
                         Navigation.PushAsync(new NewBasketballCouruselView("sr:sport_event:" + item.ParameterArray[0], "v", "", item.ParameterArray[1], "BASKETBALL", "YES", false));
+                    }
+                    else
+                    {
+                        viewModel.Stop();
                     }
 
                 }
@@ -377,19 +385,27 @@ namespace jalraren.Views
                     {
                         Navigation.PushAsync(new LeaguesPage(item.ParameterArray[0].Trim(), item.ParameterArray[1].Trim(), item.ParameterArray[2].Trim(), false));
                     }
+                    else
+                    {
+                        viewModel.Stop();
+                    }
                 }
                 else if (item.Type == "BasketballStanding")
                 {
 
                     // Reads three parameters in order: league id (parsed as an integer), flag, and
                     // name.
-                    if (item.ParameterArray.Length != 0)
+                    if (item.ParameterArray.Length >= 3)
                     {
                         var league = new Models.MainLeagues.MainLeague();
                         league.LeagueId = Convert.ToInt32(item.ParameterArray[0]);
                         league.LeagueFlag = item.ParameterArray[1];
                         league.LeagueName = item.ParameterArray[2];
                         Navigation.PushAsync(new NewBasketballLeagues(league.LeagueId.ToString(), league.LeagueFlag, league.LeagueName, false));
+                    }
+                    else
+                    {
+                        viewModel.Stop();
                     }
 
                 }
@@ -402,6 +418,10 @@ namespace jalraren.Views
                         // id is prefixed with "sr:competitor:".
                         Navigation.PushAsync(new TeamCaouruselPage("sr:competitor:" + item.ParameterArray[0].Trim(), item.ParameterArray[1].Trim(), item.ParameterArray[2].Trim(), item.ParameterArray[3].Trim()));
                     }
+                    else
+                    {
+                        viewModel.Stop();
+                    }
 
                 }
                 else if (item.Type == "BasketballTeamDetail")
@@ -411,6 +431,10 @@ namespace jalraren.Views
 
                         Navigation.PushAsync(new BasketballTeamDetails("sr:competitor:" + item.ParameterArray[0].Trim(), item.ParameterArray[1].Trim(), item.ParameterArray[2].Trim(), item.ParameterArray[3].Trim()));
                     }
+                    else
+                    {
+                        viewModel.Stop();
+                    }
 
                 }
                 else if (item.Type == "News")
@@ -418,6 +442,10 @@ namespace jalraren.Views
                     if (item.ParameterArray.Length != 0)
                     {
                         Navigation.PushModalAsync(new NavigationPage(new NewsPage(item.ParameterArray[0].Trim())));
+                    }
+                    else
+                    {
+                        viewModel.Stop();
                     }
                 }
                 else if (item.Type == "NewsList")
@@ -438,10 +466,14 @@ namespace jalraren.Views
                         // navigation asynchronously.
                         GetAuthor(Convert.ToInt32(item.ParameterArray[0].Trim()));
                     }
+                    else
+                    {
+                        viewModel.Stop();
+                    }
                 }
                 else if (item.Type == "EditorCoupon")
                 {
-                    if (item.ParameterArray.Length != 0)
+                    if (item.ParameterArray.Length >= 5)
                     {
                         // Coupon details are taken straight from the slider parameters in the
                         // order id, text, title, total odds and author photo. No request is made
@@ -462,6 +494,10 @@ namespace jalraren.Views
                             DisplayAlert(AppResources.UYARI, AppResources.KUPON_UYARI, AppResources.TAMAM); ;
                             viewModel.Stop();
                         }
+                    }
+                    else
+                    {
+                        viewModel.Stop();
                     }
                 }
                 else if (item.Type == "Simulation")
@@ -493,6 +529,10 @@ namespace jalraren.Views
                             {
                                 Navigation.PushModalAsync(new NavigationPage(new PopularBetsPage()));
                             }
+                            else
+                            {
+                                viewModel.Stop();
+                            }
 
                         }
                         else
@@ -517,6 +557,10 @@ namespace jalraren.Views
                             // No page is pushed, so the busy flag is cleared here.
                             viewModel.Stop();
                         }
+                    }
+                    else
+                    {
+                        viewModel.Stop();
                     }
                 }
                 else if (item.Type == "UrlRedirect")
@@ -603,6 +647,10 @@ namespace jalraren.Views
                         Application.Current.MainPage.DisplayAlert(AppResources.UYARI, "Satın Alım Yapmak İçin Üye Olun!", AppResources.TAMAM);
                         viewModel.Stop();
                     }
+                }
+                else
+                {
+                    viewModel.Stop();
                 }
             }
         }
