@@ -86,6 +86,8 @@ namespace jalraren.Api
         public int Player { get; set; }
         public int? Assist { get; set; }
         public int? PlayerOut { get; set; }
+        /// <summary>"head" for a headed goal; other goals are by foot.</summary>
+        public string By { get; set; }
 
         public bool IsGoal => Type == "goal" || Type == "penalty_goal" || Type == "own_goal";
     }

@@ -1,7 +1,8 @@
 // The backend stand-in's football detail answers (the match, team and player pages): a match's summary,
-// timeline, line-ups and fun facts; a team's profile, season statistics and matches; a player's profile.
+// timeline, line-ups, missing players and fun facts; a team's profile, season statistics and matches; a
+// player's profile.
 // Computed from the data set's fixtures (at the moment of the request), teams and players, and from
-// data/football-detail.json (the fun facts' wording, earlier clubs of some players).
+// data/football-detail.json (the fun facts' wording, earlier clubs of some players, missing players).
 using Newtonsoft.Json.Linq;
 
 namespace jalraren.Api
@@ -95,6 +96,20 @@ namespace jalraren.Api
                 },
             }));
 
+            // The players a match misses, by team, as data/football-detail.json lists them.
+            app.MapGet("/api/SoccerV2/EventMissingPlayers/{lang}", (string lang, string eventId) => WithMatch(data, eventId, (f, s) => new
+            {
+                generated_at = data.Clock(),
+                competitors = new[] { f.Home, f.Away }.Select(t => new
+                {
+                    id = "sr:competitor:" + t,
+                    name = DataSet.Text(data.Team(t).Name, lang),
+                    abbreviation = data.Team(t).Abbr,
+                    players = detail["missing"].Where(m => (int)m["match"] == f.Id && data.Players.Any(p => p.Id == (int)m["player"] && p.TeamId == t))
+                        .Select(m => new { id = "sr:player:" + (int)m["player"], name = data.Players.First(p => p.Id == (int)m["player"]).Name, reason = (string)m["reason"], status = "out" }).ToList(),
+                }).ToList(),
+            }));
+
             // Each side's record in the season's matches before this one, in the request's language.
             app.MapGet("/api/FunFactV2/SoccerEventFunFacts/{lang}", (string lang, string eventId) => WithMatch(data, eventId, (f, s) =>
             {
@@ -174,6 +189,8 @@ namespace jalraren.Api
                             goals_scored = mine.Count(e => e.IsGoal),
                             goals_scored_first_half = mine.Count(e => e.IsGoal && e.Minute <= 45),
                             goals_scored_second_half = mine.Count(e => e.IsGoal && e.Minute > 45),
+                            goals_by_head = mine.Count(e => e.IsGoal && e.By == "head"),
+                            goals_by_foot = mine.Count(e => e.IsGoal && e.By != "head"),
                             goals_conceded = theirs.Count(e => e.IsGoal),
                             goals_conceded_first_half = theirs.Count(e => e.IsGoal && e.Minute <= 45),
                             goals_conceded_second_half = theirs.Count(e => e.IsGoal && e.Minute > 45),
@@ -327,6 +344,7 @@ namespace jalraren.Api
                     competition = new { id = "sr:competition:" + league.TournamentId, name = DataSet.Text(league.Name, lang) },
                     season = new { id = "sr:season:" + league.Id, name = DataSet.Text(league.Name, lang) + " " + league.Season, year = league.Season, competition_id = "sr:competition:" + league.TournamentId },
                     round = new { number = f.Round },
+                    groups = new[] { new { id = league.GroupId(f.Group), name = league.GroupName(f.Group, lang) } },
                 },
                 venue = string.IsNullOrEmpty(home.Venue) ? null : new { name = home.Venue, city_name = home.City, country_code = home.CountryCode },
                 sport_event_conditions = new

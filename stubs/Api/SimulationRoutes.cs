@@ -27,9 +27,9 @@ namespace jalraren.Api
             app.MapGet("/api/SoccerV2/SimulationDailySummaries/{lang}", (string lang, string date) => ApiServer.Json(Daily(data, "soccer", lang, date)));
             app.MapGet("/api/BasketballV2/SimulationDailySummaries/{lang}", (string lang, string date) => ApiServer.Json(Daily(data, "basketball", lang, date)));
 
-            app.MapGet("/api/SoccerV2/SimulationQuery/{lang}", (string lang, string fTeam, string tTeam) =>
+            app.MapGet("/api/SoccerV2/SimulationQuery/{lang}", (string lang, string fTeam, string tTeam, string eventId) =>
             {
-                var meetings = Meetings(data, history, "soccer", fTeam, tTeam);
+                var meetings = Meetings(data, history, "soccer", fTeam, tTeam, eventId);
                 return ApiServer.Envelope(new
                 {
                     generated_at = data.Clock(),
@@ -49,15 +49,16 @@ namespace jalraren.Api
                 });
             });
 
-            app.MapGet("/api/BasketballV2/SimulationQuery/{lang}", (string lang, string fTeam, string tTeam) => ApiServer.Json(new
+            app.MapGet("/api/BasketballV2/SimulationQuery/{lang}", (string lang, string fTeam, string tTeam, string eventId) => ApiServer.Json(new
             {
                 Value = new
                 {
-                    last_meetings = Meetings(data, history, "basketball", fTeam, tTeam).Select(m => new
+                    last_meetings = Meetings(data, history, "basketball", fTeam, tTeam, eventId).Select(m => new
                     {
                         sport_event = new
                         {
                             id = "sr:sport_event:" + m.Id,
+                            start_time = m.KickOff,
                             competitors = new[] { Competitor(data, m.Home.ToString(), "home", lang), Competitor(data, m.Away.ToString(), "away", lang) },
                         },
                         sport_event_status = new
@@ -127,9 +128,13 @@ namespace jalraren.Api
             return sport == wanted && fTeam != tTeam && teams.Contains(fTeam) && teams.Contains(tTeam);
         }
 
-        /// <summary>The ended matches between the two teams, newest first: the data set's and the older ones of the history.</summary>
-        static List<Meeting> Meetings(DataSet data, JObject history, string sport, string fTeam, string tTeam)
+        /// <summary>
+        /// The ended matches between the two teams, newest first: the data set's and the older ones of the history.
+        /// Given a match (eventId, from its match page), only those that kicked off before it.
+        /// </summary>
+        static List<Meeting> Meetings(DataSet data, JObject history, string sport, string fTeam, string tTeam, string eventId)
         {
+            var match = data.Fixture(DataSet.IdOf(eventId));
             var meetings = new List<Meeting>();
             foreach (var f in data.Fixtures.Where(f => Pair(f.Sport, f.Home, f.Away, sport, fTeam, tTeam)))
             {
@@ -166,7 +171,7 @@ namespace jalraren.Api
                     Quarters = quarters,
                 });
             }
-            return meetings.OrderByDescending(m => m.KickOff).Take(10).ToList();
+            return meetings.Where(m => match == null || m.KickOff < data.State(match).KickOff).OrderByDescending(m => m.KickOff).Take(10).ToList();
         }
 
         static object Competitor(DataSet data, string id, string qualifier, string lang)

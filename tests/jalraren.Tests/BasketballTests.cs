@@ -89,6 +89,8 @@ namespace jalraren.Tests
             app.Tap("\"Skor\"");
             Assert.Contains($"row: {player["name"]} | {player["statistics"]["minutes"]} | {player["statistics"]["points"]} |", app.Tap("\"Galatasaray\""));
             Assert.Contains("| Turk Telekom | 25 | 20 | 5 | 2100 | 2150 | 45", app.Tap("\"Puan\""));
+            Assert.Contains("| Galatasaray | 83 | - | 89 | Anadolu Efes", app.Tap("\"Karşılaştırma\""));
+            Assert.Contains("web https://sportsfeed.example/Iddaa/IddaaPage.aspx?MatchCode=sr:sport_event:41000068&Type=BASKETBALL", app.Tap("tap: Betting"));
 
             // The forum tab a second time does not crash, and every tab stays in the strip.
             app.Tap("\"Forum\"");

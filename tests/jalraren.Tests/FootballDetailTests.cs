@@ -25,6 +25,7 @@ namespace jalraren.Tests
             Assert.Contains("61' | image goal.png | Conor Foden", detail);
             Assert.Contains("Liverpool have won 1 of their 2 matches in this competition so far this season, scoring 3 goals.", detail);
             Assert.Contains("FT1: %43\nFT0: %28\nFT2: %29", detail);
+            Assert.Contains("Reece Chilwell | Liverpool", detail);
             // The fun facts leave the live tracker as it was: stopped.
             Assert.Contains("Start\n[12] tap: image lmtplay.png", detail);
             Assert.DoesNotContain("\nweb", detail);
@@ -34,7 +35,9 @@ namespace jalraren.Tests
             Assert.Contains("# image leaguesbg.png | Manchester City", squads);
             Assert.Contains("Marcus Walker | Goalkeeper", squads);
             Assert.Contains("# image leaguesbg.png | Substitutes", squads);
-            Assert.Matches(@"Liverpool \| 2 \| - \| 1 \| Manchester City\n.*Manchester City \| 1 \| - \| 2 \| Liverpool\n.*Liverpool \| 1 \| - \| 2", app.Tap("\"Comparison\""));
+            Assert.Contains("| Liverpool | 32 | 24 | 5 | 3 | 57 | 12 | 45 | 77", app.Tap("\"Standings\""));
+            // The ended match is not among its own earlier meetings.
+            Assert.Matches(@"Liverpool - Manchester City\n.*Manchester City \| 1 \| - \| 2 \| Liverpool\n.*Liverpool \| 1 \| - \| 2", app.Tap("\"Comparison\""));
             Assert.Contains("web https://sportsfeed.example/Iddaa/liveiddaa?MatchCode=6093&Type=SOCCER&Live=True&lang=EN", app.Tap("\"Live betting\""));
         }
 
@@ -51,6 +54,7 @@ namespace jalraren.Tests
             var fixtures = app.Tap("\"Fixtures\"");
             Assert.Contains("Fenerbahce | 1 | - | 2 | Galatasaray | W", fixtures);
             Assert.Matches(@"# image leaguesbg.png \| Fixtures\n(.*\n)*.*Besiktas \| - \| Galatasaray", fixtures);
+            Assert.Contains("| Galatasaray | 29 | 17 | 0 | 12 | 38 | 30 | 8 | 51", app.Tap("\"Standings\""));
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Linq;
@@ -687,6 +688,39 @@ namespace jalraren.Views
                 lstStanding.IsVisible = false;
                 puanerrorbanner.AdPlace = "BasketballMatchCenter";
                 puanerrorbanner.IsVisible = true;
+            }
+        }
+
+        /// <summary>
+        /// The comparison tab: the two teams' earlier meetings before this match, newest first, in
+        /// one group of lstH2h (team ids from the summary).
+        /// </summary>
+        async void karsilastirmabtn_Clicked(object sender, EventArgs e)
+        {
+            try
+            {
+                string ln = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                var h2h = JsonConvert.DeserializeObject<BasketballSimulationModel.RootBasketballSimulation>(await new HttpClient().GetStringAsync("https://api.sportsim.example/api/BasketballV2/SimulationQuery/" + ln + "?fTeam=" + homeTeamId + "&tTeam=" + awayTeamId + "&eventId=" + eventId.Split(':').Last()));
+                var meetings = new Customh2hModel.MyArrayGrouped { groupText = homeTeamName + " - " + awayTeamName };
+                foreach (var meeting in h2h.Value.last_meetings.OrderByDescending(x => x.sport_event.start_time))
+                {
+                    meetings.Add(new Customh2hModel.Customh2hMatchModel
+                    {
+                        eventId = meeting.sport_event.id,
+                        eventdate = meeting.sport_event.start_time.ToString("dd.MM.yy"),
+                        homeId = meeting.sport_event.competitors[0].id,
+                        awayId = meeting.sport_event.competitors[1].id,
+                        homeName = meeting.sport_event.competitors[0].name,
+                        awayName = meeting.sport_event.competitors[1].name,
+                        scoreHome = meeting.sport_event_status.home_score.ToString(),
+                        scoreAway = meeting.sport_event_status.away_score.ToString(),
+                        itembgcolorhex = meetings.Count % 2 == 0 ? "#d1d8e0" : "#FFFFFF"
+                    });
+                }
+                lstH2h.ItemsSource = new List<Customh2hModel.MyArrayGrouped> { meetings };
+            }
+            catch (Exception)
+            {
             }
         }
 

@@ -77,6 +77,7 @@ namespace jalraren.Views
             istatistikbtn.Clicked += istatistikbtn_Clicked;
             skorbtn.Clicked += skorbtn_Clicked;
             puanbtn.Clicked += puanbtn_Clicked;
+            karsilastirmabtn.Clicked += karsilastirmabtn_Clicked;
             forumbtn.Clicked += forumbtn_Clicked;
 
             if (string.IsNullOrEmpty(iddaaCode))
@@ -350,6 +351,8 @@ namespace jalraren.Views
         async void Button_Clicked(System.Object sender, System.EventArgs e)
         {
             ForumClear();
+            // The odds view (iddaafrm_Tapped) gives way to the chosen tab.
+            iddaaframe.IsVisible = false;
             scrollbar.ScrollToAsync(btnlayout.WidthRequest, 0, true);
             detayfrm.BackgroundColor = Color.White;
             istatistikfrm.BackgroundColor = Color.White;
@@ -598,11 +601,14 @@ namespace jalraren.Views
         private bool drawerrun;
         private double scrollX;
         /// <summary>
-        /// Tap handler for the odds tab. Comparing the saved scrollX with the current ScrollX
-        /// decides the direction: a current offset at or beyond the saved one counts as scrolled.
+        /// Tap handler for the odds tab: the odds view is loaded into iddaaframe. Comparing the
+        /// saved scrollX with the current ScrollX decides the direction: a current offset at or
+        /// beyond the saved one counts as scrolled.
         /// </summary>
         async void iddaafrm_Tapped(object sender, EventArgs e)
         {
+            iddaabtn_Clicked(sender, e);
+            iddaaframe.IsVisible = true;
             if (scrollX > scrollbar.ScrollX)
             {
                 scrollSelected = false;

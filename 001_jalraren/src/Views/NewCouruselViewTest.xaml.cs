@@ -77,6 +77,7 @@ namespace jalraren.Views
             _ = ExecuteEventSummaryCommand(this.eventId);
             _ = ExecuteEventTimelineCommand(this.eventId);
             _ = ExecuteEventLineUpCommand(this.eventId);
+            _ = ExecuteMissingPlayersCommand(this.eventId);
             GetFunFact();
         }
 
@@ -166,7 +167,8 @@ namespace jalraren.Views
 
         /// <summary>
         /// Loads the match summary and fills the header (teams, score, state), the match details and
-        /// the statistics; its season and teams then give the prediction and the head-to-head.
+        /// the statistics; its season, group and teams then give the prediction, the head-to-head and
+        /// the standings.
         /// Any failure leaves the page as it was.
         /// </summary>
         public async Task ExecuteEventSummaryCommand(string eventId)
@@ -187,6 +189,10 @@ namespace jalraren.Views
                 homeTeamId = sportEvent.competitors[0].id.Split(':').Last();
                 awayTeamId = sportEvent.competitors[1].id.Split(':').Last();
                 seasonId = sportEvent.sport_event_context.season.id.Split(':').Last();
+                if (sportEvent.sport_event_context.groups != null && sportEvent.sport_event_context.groups.Count > 0)
+                {
+                    groupId = sportEvent.sport_event_context.groups[0].id;
+                }
                 lblhomeTeamName.Text = sportEvent.competitors[0].name;
                 lblawayTeamName.Text = sportEvent.competitors[1].name;
                 imghomeTeamLogo.Source = "https://images.example/images/Soccer/teams/" + homeTeamId + ".png";
@@ -265,6 +271,7 @@ namespace jalraren.Views
 
                 GetPrediction();
                 await ExecuteH2hCommand();
+                await ExecuteMatchStandingCommand();
             }
             catch (Exception)
             {
@@ -439,8 +446,9 @@ namespace jalraren.Views
         }
 
         /// <summary>
-        /// Loads the earlier meetings of the two teams (the head-to-head reply of the simulation
-        /// query) into one group of lstH2h, newest first. Needs the team ids of the summary.
+        /// Loads the earlier meetings of the two teams before this match (the head-to-head reply of
+        /// the simulation query) into one group of lstH2h, newest first. Needs the team ids of the
+        /// summary.
         /// </summary>
         public async Task ExecuteH2hCommand()
         {
@@ -448,7 +456,7 @@ namespace jalraren.Views
             {
                 HttpClient client = new HttpClient();
                 string lang = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
-                var h2h = JsonConvert.DeserializeObject<SimulationModel.RootSimulation>(await client.GetStringAsync("https://api.example/api/SoccerV2/SimulationQuery/" + lang + "?fTeam=" + homeTeamId + "&tTeam=" + awayTeamId));
+                var h2h = JsonConvert.DeserializeObject<SimulationModel.RootSimulation>(await client.GetStringAsync("https://api.example/api/SoccerV2/SimulationQuery/" + lang + "?fTeam=" + homeTeamId + "&tTeam=" + awayTeamId + "&eventId=" + eventId));
                 if (h2h == null || h2h.Value == null || h2h.Value.last_meetings == null)
                 {
                     return;
@@ -470,6 +478,77 @@ namespace jalraren.Views
                     });
                 }
                 lstH2h.ItemsSource = new List<Customh2hModel.MyArrayGrouped> { meetings };
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        /// <summary>
+        /// Loads the match's league table (season and group of the summary) into lstStanding, the
+        /// two teams of the match marked, and the outcome colours (in LeaguesPage's order) into
+        /// lstStandingColor.
+        /// </summary>
+        public async Task ExecuteMatchStandingCommand()
+        {
+            try
+            {
+                HttpClient client = new HttpClient();
+                string lang = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                var table = JsonConvert.DeserializeObject<SeasonTables.RootSeason>(await client.GetStringAsync("https://api.example/api/StatisticsV2/Leagues/SeasonTable/" + lang + "?SeasonId=" + seasonId));
+                var group = table.Value.standings[0].groups.FirstOrDefault(x => x.id == groupId) ?? table.Value.standings[0].groups[0];
+                var colors = new List<string> { "#004682", "#1ea8ec", "#7f0029", "#b8860b", "#bd0000", "#ff4141" };
+                var outcomes = group.standings.Where(x => x.current_outcome != null).Select(x => x.current_outcome).Distinct().ToList();
+                var rows = new List<SeasonTables.BasicSeasonTableLast>();
+                foreach (var row in group.standings)
+                {
+                    bool matchTeam = row.competitor.id == "sr:competitor:" + homeTeamId || row.competitor.id == "sr:competitor:" + awayTeamId;
+                    rows.Add(new SeasonTables.BasicSeasonTableLast
+                    {
+                        id = row.competitor.id,
+                        Flag = "https://images.example/images/Soccer/teams/" + row.competitor.id.Split(':').Last() + ".png",
+                        ListNum = row.rank.ToString(),
+                        Team = row.competitor.name,
+                        Ended = row.played.ToString(),
+                        Winned = row.win.ToString(),
+                        Drawed = row.draw.ToString(),
+                        Lossed = row.loss.ToString(),
+                        Golaed = row.goals_for.ToString(),
+                        Eated = row.goals_against.ToString(),
+                        Averaged = row.goals_diff.ToString(),
+                        Points = row.points.ToString(),
+                        OutComeColor = row.current_outcome == null ? "#f8f8ff" : colors[Math.Min(outcomes.IndexOf(row.current_outcome), colors.Count - 1)],
+                        itembgcolor = matchTeam ? "#fbc531" : (rows.Count % 2 == 0 ? "#d1d8e0" : "#FFFFFF")
+                    });
+                }
+                lstStanding.ItemsSource = rows;
+                lstStandingColor.ItemsSource = outcomes.Select((x, i) => new StandingColorList { BgColor = colors[Math.Min(i, colors.Count - 1)], Status = x }).ToList();
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        /// <summary>
+        /// Loads the players the match misses into lstMissingPlayers: one row a player with his
+        /// team's name, rows alternating grey and white.
+        /// </summary>
+        public async Task ExecuteMissingPlayersCommand(string eventId)
+        {
+            try
+            {
+                HttpClient client = new HttpClient();
+                string lang = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                var missing = JsonConvert.DeserializeObject<MissingPlayerModel.RootMissingPlayer>(await client.GetStringAsync("https://api.example/api/SoccerV2/EventMissingPlayers/" + lang + "?EventId=" + eventId));
+                var rows = new List<MissingPlayerModel.PlayerTeam>();
+                foreach (var team in missing.Value.Competitors)
+                {
+                    foreach (var player in team.Players)
+                    {
+                        rows.Add(new MissingPlayerModel.PlayerTeam { Id = player.Id, Name = player.Name, Team = team.Name, bgcolor = rows.Count % 2 == 0 ? "#d1d8e0" : "#FFFFFF" });
+                    }
+                }
+                lstMissingPlayers.ItemsSource = rows;
             }
             catch (Exception)
             {

@@ -38,6 +38,46 @@ namespace jalraren.Views
 
             _ = ExecuteTeamSeasonStatisticCommand(leagueId, team);
             _ = ExecuteTeamSummariesCommand(team);
+            _ = ExecuteTeamStandingCommand(leagueId, groupId, team);
+        }
+
+        /// <summary>
+        /// The standings tab: the table of the league and group the page is given (the league's
+        /// first group when no group has that id, e.g. "0"), this team's row marked.
+        /// </summary>
+        public async Task ExecuteTeamStandingCommand(string LeagueId, string GroupId, string TeamId)
+        {
+            try
+            {
+                HttpClient client = new HttpClient();
+                string lang = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                var table = JsonConvert.DeserializeObject<SeasonTables.RootSeason>(await client.GetStringAsync("https://api.example/api/StatisticsV2/Leagues/SeasonTable/" + lang + "?SeasonId=" + LeagueId));
+                var group = table.Value.standings[0].groups.FirstOrDefault(x => x.id == GroupId) ?? table.Value.standings[0].groups[0];
+                var rows = new ObservableCollection<SeasonTables.BasicSeasonTableLast>();
+                foreach (var row in group.standings)
+                {
+                    rows.Add(new SeasonTables.BasicSeasonTableLast
+                    {
+                        id = row.competitor.id,
+                        Flag = "https://images.sportsdata.example/images/Soccer/teams/" + row.competitor.id.Split(':').Last() + ".png",
+                        ListNum = row.rank.ToString(),
+                        Team = row.competitor.name,
+                        Ended = row.played.ToString(),
+                        Winned = row.win.ToString(),
+                        Drawed = row.draw.ToString(),
+                        Lossed = row.loss.ToString(),
+                        Golaed = row.goals_for.ToString(),
+                        Eated = row.goals_against.ToString(),
+                        Averaged = row.goals_diff.ToString(),
+                        Points = row.points.ToString(),
+                        itembgcolor = row.competitor.id == "sr:competitor:" + TeamId ? "#fbc531" : (rows.Count % 2 == 0 ? "#d1d8e0" : "#FFFFFF")
+                    });
+                }
+                teamstandingLst.ItemsSource = rows;
+            }
+            catch (Exception)
+            {
+            }
         }
 
         /// <summary>
