@@ -1,8 +1,8 @@
 // The backend stand-in's basketball answers: a match summary (status, period scores, team and player statistics),
-// a season's schedule, table, leaders and probabilities, and a team's profile and matches, computed from the data
-// set (basketball leagues, teams, players, fixtures, standings) and the request (ids, language). Finished matches
-// read "closed", as the feed has them once confirmed. (The day's list, DailyV2/MBDailySummaries, is in
-// FootballListsRoutes.)
+// a season's schedule, table, leaders and probabilities, its competition's seasons, and a team's profile and
+// matches, computed from the data set (basketball leagues, teams, players, fixtures, standings) and the request
+// (ids, language). Finished matches read "closed", as the feed has them once confirmed. (The day's list,
+// DailyV2/MBDailySummaries, is in FootballListsRoutes.)
 using Newtonsoft.Json.Linq;
 
 namespace jalraren.Api
@@ -33,6 +33,12 @@ namespace jalraren.Api
             {
                 var league = data.Season(SeasonId, "basketball");
                 return league == null ? NotFound("season") : ApiServer.Envelope(new { generated_at = data.Clock(), standings = Standings(data, league, lang) });
+            });
+
+            app.MapGet("/api/BasketballV2/Seasons/{lang}", (string lang, int? SeasonId) =>
+            {
+                var league = data.Season(SeasonId, "basketball");
+                return league == null ? NotFound("season") : ApiServer.Envelope(LeaguesRoutes.Seasons(data, league, lang));
             });
 
             app.MapGet("/api/BasketballV2/SeasonLeaders/{lang}", (string lang, int? SeasonId) =>
@@ -161,11 +167,17 @@ namespace jalraren.Api
             }).ToList();
         }
 
-        /// <summary>One leader list of the season's players (those of its teams): season totals, ties sharing a rank.</summary>
+        /// <summary>
+        /// One leader list of the season's players (those of its teams): season totals, ties sharing a rank. The players'
+        /// averages are the current season's; an earlier season's totals are its ended matches' box scores added up.
+        /// </summary>
         static object Leaders(DataSet data, League league, string type, string lang)
         {
-            int Value(Player p) => (int)Math.Round((type == "points" ? p.Points : type == "rebounds" ? p.Rebounds : p.Assists) * p.Apps);
-            var players = data.Players.Where(p => data.Team(p.TeamId)?.Leagues?.Contains(league.Id) == true && Value(p) > 0)
+            var box = data.Current(league) ? null : data.SeasonFixtures(league).Select(f => (f, s: data.State(f))).Where(x => x.s.Status == "ended")
+                .SelectMany(x => Totals(data, x.f.Home, x.s.Home, x.s, lang, "home")["players"].Concat(Totals(data, x.f.Away, x.s.Away, x.s, lang, "away")["players"])).ToList();
+            int Value(Player p) => box != null ? box.Where(b => (string)b["id"] == "sr:player:" + p.Id).Sum(b => (int)b["statistics"][type == "rebounds" ? "total_rebounds" : type])
+                : (int)Math.Round((type == "points" ? p.Points : type == "rebounds" ? p.Rebounds : p.Assists) * p.Apps);
+            var players = data.Players.Where(p => (box != null || data.Team(p.TeamId)?.Leagues?.Contains(league.Id) == true) && Value(p) > 0)
                 .OrderByDescending(Value).ThenBy(p => p.Name).ToList();
             return new
             {

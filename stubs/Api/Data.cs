@@ -142,7 +142,10 @@ namespace jalraren.Api
         public List<League> Leagues;
         public List<Team> Teams;
         public List<Player> Players;
+        /// <summary>The current seasons' fixtures: the ones the day lists, team pages, meetings and games read.</summary>
         public List<Fixture> Fixtures;
+        /// <summary>An earlier season's fixtures: read only by that season's answers and its matches' own pages.</summary>
+        public List<Fixture> EarlierFixtures;
         public JArray Standings, News, Authors, Coupons, TopLists, Users, Games, Slides, Ads;
         public JObject Content;
 
@@ -157,7 +160,7 @@ namespace jalraren.Api
         {
             T Read<T>(string name) => JsonConvert.DeserializeObject<T>(File.ReadAllText(Path.Combine(folder, name)));
             var now = DateTime.Now;
-            return new DataSet
+            var set = new DataSet
             {
                 Leagues = Read<List<League>>("leagues.json"),
                 Teams = Read<List<Team>>("teams.json"),
@@ -175,6 +178,9 @@ namespace jalraren.Api
                 Content = Read<JObject>("content.json"),
                 Anchor = new DateTime(now.Year, now.Month, now.Day, now.Hour, now.Minute, 0),
             };
+            set.EarlierFixtures = set.Fixtures.Where(f => !set.Current(set.League(f.LeagueId))).ToList();
+            set.Fixtures = set.Fixtures.Except(set.EarlierFixtures).ToList();
+            return set;
         }
 
         /// <summary>The request's language if the data has it, else English.</summary>
@@ -211,6 +217,9 @@ namespace jalraren.Api
 
         public League League(int id) => Leagues.FirstOrDefault(l => l.Id == id);
 
+        /// <summary>Whether the league is its competition's newest season (an earlier one has the same TournamentId).</summary>
+        public bool Current(League league) => !Leagues.Any(l => l.TournamentId == league.TournamentId && string.CompareOrdinal(l.Season, league.Season) > 0);
+
         /// <summary>The league with this season id if it is of this sport, else null.</summary>
         public League Season(int? id, string sport)
         {
@@ -221,11 +230,11 @@ namespace jalraren.Api
         /// <summary>A season's fixtures by kick-off.</summary>
         public IEnumerable<Fixture> SeasonFixtures(League league)
         {
-            return Fixtures.Where(f => f.LeagueId == league.Id).OrderBy(f => KickOff(f)).ThenBy(f => f.Id);
+            return Fixtures.Concat(EarlierFixtures).Where(f => f.LeagueId == league.Id).OrderBy(f => KickOff(f)).ThenBy(f => f.Id);
         }
 
         public Team Team(int id) => Teams.FirstOrDefault(t => t.Id == id);
-        public Fixture Fixture(int id) => Fixtures.FirstOrDefault(f => f.Id == id);
+        public Fixture Fixture(int id) => Fixtures.Concat(EarlierFixtures).FirstOrDefault(f => f.Id == id);
 
         public DateTime KickOff(Fixture f)
         {

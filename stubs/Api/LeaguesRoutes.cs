@@ -1,6 +1,7 @@
 // The backend stand-in's football league answers: a season's standings (overall, home, away per group),
-// fixtures, leaders and match probabilities, and the list of main leagues, computed from the data set
-// (leagues, standings, fixtures, teams, players) and the request (season id, language).
+// fixtures, leaders and match probabilities, its competition's seasons, and the list of main leagues (current
+// seasons only), computed from the data set (leagues, standings, fixtures, teams, players) and the request
+// (season id, language).
 using Newtonsoft.Json.Linq;
 
 namespace jalraren.Api
@@ -44,9 +45,15 @@ namespace jalraren.Api
                 return league == null ? NotFound() : ApiServer.Envelope(Probabilities(data, league, lang, "home", "away", "draw"));
             });
 
+            app.MapGet("/api/StatisticsV2/Leagues/Seasons/{lang}", (string lang, int? SeasonId) =>
+            {
+                var league = data.Season(SeasonId, "soccer");
+                return league == null ? NotFound() : ApiServer.Envelope(Seasons(data, league, lang));
+            });
+
             app.MapGet("/api/MainLeagues/AllMainList", (HttpRequest request) => ApiServer.Envelope(new
             {
-                mainLeagues = data.Leagues.Select((l, i) => new
+                mainLeagues = data.Leagues.Where(data.Current).Select((l, i) => new
                 {
                     Id = i + 1,
                     LeagueId = l.Id,
@@ -58,6 +65,13 @@ namespace jalraren.Api
         }
 
         static IResult NotFound() => ApiServer.Envelope(null, "NOT_FOUND", "No such football season.");
+
+        /// <summary>The seasons of the league's competition, newest first, named as the schedule names them.</summary>
+        public static List<object> Seasons(DataSet data, League league, string lang)
+        {
+            return data.Leagues.Where(l => l.TournamentId == league.TournamentId).OrderByDescending(l => l.Season)
+                .Select(l => (object)new { id = "sr:season:" + l.Id, name = l.SeasonName(lang), year = l.Season, competition_id = "sr:competition:" + l.TournamentId }).ToList();
+        }
 
         /// <summary>The season's match probabilities, the outcomes in the order given.</summary>
         public static object Probabilities(DataSet data, League league, string lang, params string[] outcomes)
@@ -217,12 +231,15 @@ namespace jalraren.Api
 
         /// <summary>
         /// One leader list of the season's players (those of its teams): ranked by the statistic, ties
-        /// sharing a rank, with the other statistic as the second datapoint.
+        /// sharing a rank, with the other statistic as the second datapoint. The players' totals are the
+        /// current season's; an earlier season's figures are counted from its ended matches.
         /// </summary>
         static object Leaders(DataSet data, League league, string type, string other, string lang)
         {
-            int Value(Player p, string t) => t == "goals" ? p.Goals : (int)p.Assists;
-            var players = data.Players.Where(p => data.Team(p.TeamId)?.Leagues?.Contains(league.Id) == true && Value(p, type) > 0)
+            var events = data.Current(league) ? null : data.SeasonFixtures(league).Where(f => data.State(f).Status == "ended").SelectMany(f => f.Events).ToList();
+            int Value(Player p, string t) => events != null ? events.Count(e => t == "goals" ? e.IsGoal && e.Type != "own_goal" && e.Player == p.Id : e.Assist == p.Id)
+                : t == "goals" ? p.Goals : (int)p.Assists;
+            var players = data.Players.Where(p => (events != null || data.Team(p.TeamId)?.Leagues?.Contains(league.Id) == true) && Value(p, type) > 0)
                 .OrderByDescending(p => Value(p, type)).ThenBy(p => p.Name).ToList();
             return new
             {

@@ -131,7 +131,10 @@ namespace jalraren.Tests
             Assert.Contains("| Karsiyaka | - | Galatasaray", centre);
             app.Tap("◀");
             Assert.Contains("26.Week", app.Tap("◀"));
+            // The earlier season has its own table; the current one brings its table and rounds back.
+            Assert.Contains("| Anadolu Efes | 30 | 24 | 6 | 2550 | 2280 | 54", app.Device.Do("pick " + app.Number("picker \"Period\"") + " 1"));
             Assert.Contains("28.Week", app.Device.Do("pick " + app.Number("picker \"Period\"") + " 0"));
+            Assert.Contains("| Turk Telekom | 25 | 20 | 5 | 2100 | 2150 | 45", app.Device.Text);
             Assert.Contains("27.Week", app.Tap("◀"));
             Assert.Contains("| Darussafaka | 12 | 10 | 2 | 984 | 924 | 22", app.Tap("\"Home\""));
             Assert.Contains("(PlayerCaouruselPage)", app.TapIn("| Hakan Polat |"));

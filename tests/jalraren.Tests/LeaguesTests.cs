@@ -50,11 +50,15 @@ namespace jalraren.Tests
             Assert.Contains("(NewCouruselViewTest)", app.Tap("Real Madrid"));
             app.Device.Do("back");
 
-            // Another season reloads every tab: the standings start again at the first group.
+            // Another season reloads every tab, the standings again at the first group; the current one comes back.
             app.Tap("Standings");
-            page = Pick("UEFA Champions League 2023/2024]", 0);
-            Assert.Contains("[>UEFA Champions League 2023/2024, Group A<", page);
-            Assert.Contains("| Bayern Munich |", page);
+            page = Pick("UEFA Champions League 2023/2024, UEFA Champions League 2022/2023]", 1);
+            Assert.Contains("[>UEFA Champions League 2022/2023, Group A<", page);
+            Assert.Contains("| Bayern Munich | 6 | 5 | 1 | 0 | 18 | 2 | 16 | 16", page);
+            Assert.Contains("| Bayern Munich | 3 | - | 0 | Paris Saint-Germain", app.Tap("Fixtures"));
+            app.Tap("Standings");
+            page = Pick("UEFA Champions League 2023/2024, >UEFA Champions League 2022/2023<]", 0);
+            Assert.Contains("| Bayern Munich | 4 | 3 | 1 | 0 | 10 | 1 | 9 | 10", page);
         }
 
         [Fact]

@@ -100,12 +100,19 @@ namespace jalraren.Views
 			await ExecutePointTableCommand(leaguid,0,0);
 			await ExecutePlayerStats(leaguid);
 			await ExecuteScheduleCommand(leaguid,order);
-			// The season picker lists the seasons the schedule names, as the basketball league
-			// centre does.
-			if(seasonlist.Count==0&&fixturall.Value.Schedules!=null)
+			// The season picker lists the competition's seasons, newest first.
+			if(seasonlist.Count==0)
 			{
-				seasonlist=fixturall.Value.Schedules.Select(x => x.SportEvent.SportEventContext.Season).GroupBy(x => x.Id).Select(x => x.First()).ToList();
-				seapicker.ItemsSource=seasonlist;
+				try
+				{
+					HttpClient client=new HttpClient();
+					var lang=CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+					seasonlist=Newtonsoft.Json.JsonConvert.DeserializeObject<BaseModel<List<Season>>>(await client.GetStringAsync("https://api.example/api/StatisticsV2/Leagues/Seasons/"+lang+"?SeasonId="+leaguid)).Value;
+					seapicker.ItemsSource=seasonlist;
+				}
+				catch(Exception ex)
+				{
+				}
 			}
 			await GetPrediction(leaguid,order);
 		}

@@ -221,6 +221,7 @@ namespace jalraren.Views
 
             (pckGruplar.Parent as StackLayout).IsVisible = false;
             fiksturpicker.IsVisible = false;
+            pckGruplar.ItemsSource = null;
             GetData();
         }
 

@@ -35,7 +35,7 @@ namespace jalraren.Views
         ObservableCollection<SeasonTables.BasicSeasonTableLast> BSeasonTableHome = new ObservableCollection<SeasonTables.BasicSeasonTableLast>();
         ObservableCollection<SeasonTables.BasicSeasonTableLast> BSeasonTableAway = new ObservableCollection<SeasonTables.BasicSeasonTableLast>();
         ObservableCollection<PlayerStatistics> StatisticsTable = new ObservableCollection<PlayerStatistics>();
-        // The seasons the schedule names; the season picker lists their names.
+        // The competition's seasons, newest first; the season picker lists their names.
         List<Season> seasonlist = new List<Season>();
         // fixturall: the season's games not yet closed; testReturner: those of the chosen stage.
         RootSchuldeBasketball fixturall = new RootSchuldeBasketball { Value = new SchuldeBasketball.Value() };
@@ -56,10 +56,18 @@ namespace jalraren.Views
         {
             await ExecutePointTableCommand(leaguid, 0);
             await ExecuteScheduleCommand(leaguid, 1);
-            if (seasonlist.Count == 0 && fixturall.Value.Summaries != null)
+            // The season picker lists the competition's seasons, newest first.
+            if (seasonlist.Count == 0)
             {
-                seasonlist = fixturall.Value.Summaries.Select(x => x.SportEvent.SportEventContext.Season).GroupBy(x => x.Id).Select(x => x.First()).ToList();
-                seapicker.ItemsSource = seasonlist.Select(x => x.Name).ToList();
+                try
+                {
+                    var lang = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                    seasonlist = JsonConvert.DeserializeObject<BaseModel<List<Season>>>(await new HttpClient().GetStringAsync(Data.baseUri + "BasketballV2/Seasons/" + lang + "?SeasonId=" + leaguid)).Value;
+                    seapicker.ItemsSource = seasonlist.Select(x => x.Name).ToList();
+                }
+                catch (Exception)
+                {
+                }
             }
             await ExecutePlayerStats(leaguid);
             await GetPrediction(leaguid, 1);
