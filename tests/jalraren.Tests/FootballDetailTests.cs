@@ -49,6 +49,7 @@ namespace jalraren.Tests
             Assert.Contains("== Galatasaray (TeamCaouruselPage) ==", team);
             Assert.Contains("Matches | 5", team);
             Assert.Contains("Goals | 8", team);
+            Assert.Matches(@"Headed goals \| 2\n.*Goals by foot \| 6", team);
             Assert.Contains("Goals conceded | 7", team);
             Assert.Contains("Cengiz Ozturk | 5 | 0 | 4 | 1 | 0", app.Tap("\"Squad\""));
             var fixtures = app.Tap("\"Fixtures\"");

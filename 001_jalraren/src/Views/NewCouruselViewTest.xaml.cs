@@ -503,23 +503,12 @@ namespace jalraren.Views
                 foreach (var row in group.standings)
                 {
                     bool matchTeam = row.competitor.id == "sr:competitor:" + homeTeamId || row.competitor.id == "sr:competitor:" + awayTeamId;
-                    rows.Add(new SeasonTables.BasicSeasonTableLast
+                    var item = StandingRow(row, "https://images.example/images/Soccer/teams/" + row.competitor.id.Split(':').Last() + ".png", matchTeam ? "#fbc531" : (rows.Count % 2 == 0 ? "#d1d8e0" : "#FFFFFF"));
+                    if (row.current_outcome != null)
                     {
-                        id = row.competitor.id,
-                        Flag = "https://images.example/images/Soccer/teams/" + row.competitor.id.Split(':').Last() + ".png",
-                        ListNum = row.rank.ToString(),
-                        Team = row.competitor.name,
-                        Ended = row.played.ToString(),
-                        Winned = row.win.ToString(),
-                        Drawed = row.draw.ToString(),
-                        Lossed = row.loss.ToString(),
-                        Golaed = row.goals_for.ToString(),
-                        Eated = row.goals_against.ToString(),
-                        Averaged = row.goals_diff.ToString(),
-                        Points = row.points.ToString(),
-                        OutComeColor = row.current_outcome == null ? "#f8f8ff" : colors[Math.Min(outcomes.IndexOf(row.current_outcome), colors.Count - 1)],
-                        itembgcolor = matchTeam ? "#fbc531" : (rows.Count % 2 == 0 ? "#d1d8e0" : "#FFFFFF")
-                    });
+                        item.OutComeColor = colors[Math.Min(outcomes.IndexOf(row.current_outcome), colors.Count - 1)];
+                    }
+                    rows.Add(item);
                 }
                 lstStanding.ItemsSource = rows;
                 lstStandingColor.ItemsSource = outcomes.Select((x, i) => new StandingColorList { BgColor = colors[Math.Min(i, colors.Count - 1)], Status = x }).ToList();
@@ -527,6 +516,28 @@ namespace jalraren.Views
             catch (Exception)
             {
             }
+        }
+
+        /// <summary>One row of a league table as the standings lists show it, no outcome colour.</summary>
+        internal static SeasonTables.BasicSeasonTableLast StandingRow(SeasonTables.Standing2 row, string flag, string itembgcolor)
+        {
+            return new SeasonTables.BasicSeasonTableLast
+            {
+                id = row.competitor.id,
+                Flag = flag,
+                ListNum = row.rank.ToString(),
+                Team = row.competitor.name,
+                Ended = row.played.ToString(),
+                Winned = row.win.ToString(),
+                Drawed = row.draw.ToString(),
+                Lossed = row.loss.ToString(),
+                Golaed = row.goals_for.ToString(),
+                Eated = row.goals_against.ToString(),
+                Averaged = row.goals_diff.ToString(),
+                Points = row.points.ToString(),
+                OutComeColor = "#f8f8ff",
+                itembgcolor = itembgcolor
+            };
         }
 
         /// <summary>

@@ -56,22 +56,7 @@ namespace jalraren.Views
                 var rows = new ObservableCollection<SeasonTables.BasicSeasonTableLast>();
                 foreach (var row in group.standings)
                 {
-                    rows.Add(new SeasonTables.BasicSeasonTableLast
-                    {
-                        id = row.competitor.id,
-                        Flag = "https://images.sportsdata.example/images/Soccer/teams/" + row.competitor.id.Split(':').Last() + ".png",
-                        ListNum = row.rank.ToString(),
-                        Team = row.competitor.name,
-                        Ended = row.played.ToString(),
-                        Winned = row.win.ToString(),
-                        Drawed = row.draw.ToString(),
-                        Lossed = row.loss.ToString(),
-                        Golaed = row.goals_for.ToString(),
-                        Eated = row.goals_against.ToString(),
-                        Averaged = row.goals_diff.ToString(),
-                        Points = row.points.ToString(),
-                        itembgcolor = row.competitor.id == "sr:competitor:" + TeamId ? "#fbc531" : (rows.Count % 2 == 0 ? "#d1d8e0" : "#FFFFFF")
-                    });
+                    rows.Add(NewCouruselViewTest.StandingRow(row, "https://images.sportsdata.example/images/Soccer/teams/" + row.competitor.id.Split(':').Last() + ".png", row.competitor.id == "sr:competitor:" + TeamId ? "#fbc531" : (rows.Count % 2 == 0 ? "#d1d8e0" : "#FFFFFF")));
                 }
                 teamstandingLst.ItemsSource = rows;
             }
