@@ -131,7 +131,6 @@ namespace jalraren.Models
         public class SportEvent
         {
             public string id { get; set; }
-            public System.DateTime start_time { get; set; }
             public Competitor[] competitors { get; set; }
         }
         /// <summary>

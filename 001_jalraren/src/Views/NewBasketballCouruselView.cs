@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Linq;
@@ -700,24 +699,7 @@ namespace jalraren.Views
             try
             {
                 string ln = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
-                var h2h = JsonConvert.DeserializeObject<BasketballSimulationModel.RootBasketballSimulation>(await new HttpClient().GetStringAsync("https://api.sportsim.example/api/BasketballV2/SimulationQuery/" + ln + "?fTeam=" + homeTeamId + "&tTeam=" + awayTeamId + "&eventId=" + eventId.Split(':').Last()));
-                var meetings = new Customh2hModel.MyArrayGrouped { groupText = homeTeamName + " - " + awayTeamName };
-                foreach (var meeting in h2h.Value.last_meetings.OrderByDescending(x => x.sport_event.start_time))
-                {
-                    meetings.Add(new Customh2hModel.Customh2hMatchModel
-                    {
-                        eventId = meeting.sport_event.id,
-                        eventdate = meeting.sport_event.start_time.ToString("dd.MM.yy"),
-                        homeId = meeting.sport_event.competitors[0].id,
-                        awayId = meeting.sport_event.competitors[1].id,
-                        homeName = meeting.sport_event.competitors[0].name,
-                        awayName = meeting.sport_event.competitors[1].name,
-                        scoreHome = meeting.sport_event_status.home_score.ToString(),
-                        scoreAway = meeting.sport_event_status.away_score.ToString(),
-                        itembgcolorhex = meetings.Count % 2 == 0 ? "#d1d8e0" : "#FFFFFF"
-                    });
-                }
-                lstH2h.ItemsSource = new List<Customh2hModel.MyArrayGrouped> { meetings };
+                lstH2h.ItemsSource = await NewCouruselViewTest.Meetings("https://api.sportsim.example/api/BasketballV2/SimulationQuery/" + ln + "?fTeam=" + homeTeamId + "&tTeam=" + awayTeamId + "&eventId=" + eventId.Split(':').Last(), homeTeamName + " - " + awayTeamName);
             }
             catch (Exception)
             {

@@ -454,34 +454,46 @@ namespace jalraren.Views
         {
             try
             {
-                HttpClient client = new HttpClient();
                 string lang = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
-                var h2h = JsonConvert.DeserializeObject<SimulationModel.RootSimulation>(await client.GetStringAsync("https://api.example/api/SoccerV2/SimulationQuery/" + lang + "?fTeam=" + homeTeamId + "&tTeam=" + awayTeamId + "&eventId=" + eventId));
-                if (h2h == null || h2h.Value == null || h2h.Value.last_meetings == null)
+                var meetings = await Meetings("https://api.example/api/SoccerV2/SimulationQuery/" + lang + "?fTeam=" + homeTeamId + "&tTeam=" + awayTeamId + "&eventId=" + eventId, lblhomeTeamName.Text + " - " + lblawayTeamName.Text);
+                if (meetings != null)
                 {
-                    return;
+                    lstH2h.ItemsSource = meetings;
                 }
-                var meetings = new Customh2hModel.MyArrayGrouped { groupText = lblhomeTeamName.Text + " - " + lblawayTeamName.Text };
-                foreach (var meeting in h2h.Value.last_meetings.OrderByDescending(x => x.sport_event.start_time))
-                {
-                    meetings.Add(new Customh2hModel.Customh2hMatchModel
-                    {
-                        eventId = meeting.sport_event.id,
-                        eventdate = meeting.sport_event.start_time.ToString("dd.MM.yy"),
-                        homeId = meeting.sport_event.competitors[0].id,
-                        awayId = meeting.sport_event.competitors[1].id,
-                        homeName = meeting.sport_event.competitors[0].name,
-                        awayName = meeting.sport_event.competitors[1].name,
-                        scoreHome = meeting.sport_event_status.home_score.ToString(),
-                        scoreAway = meeting.sport_event_status.away_score.ToString(),
-                        itembgcolorhex = meetings.Count % 2 == 0 ? "#d1d8e0" : "#FFFFFF"
-                    });
-                }
-                lstH2h.ItemsSource = new List<Customh2hModel.MyArrayGrouped> { meetings };
             }
             catch (Exception)
             {
             }
+        }
+
+        /// <summary>
+        /// The earlier meetings a simulation query (football or basketball) answers, newest first, as
+        /// the one group of a head-to-head list; null when the answer has none.
+        /// </summary>
+        internal static async Task<List<Customh2hModel.MyArrayGrouped>> Meetings(string url, string groupText)
+        {
+            var h2h = JsonConvert.DeserializeObject<SimulationModel.RootSimulation>(await new HttpClient().GetStringAsync(url));
+            if (h2h == null || h2h.Value == null || h2h.Value.last_meetings == null)
+            {
+                return null;
+            }
+            var meetings = new Customh2hModel.MyArrayGrouped { groupText = groupText };
+            foreach (var meeting in h2h.Value.last_meetings.OrderByDescending(x => x.sport_event.start_time))
+            {
+                meetings.Add(new Customh2hModel.Customh2hMatchModel
+                {
+                    eventId = meeting.sport_event.id,
+                    eventdate = meeting.sport_event.start_time.ToString("dd.MM.yy"),
+                    homeId = meeting.sport_event.competitors[0].id,
+                    awayId = meeting.sport_event.competitors[1].id,
+                    homeName = meeting.sport_event.competitors[0].name,
+                    awayName = meeting.sport_event.competitors[1].name,
+                    scoreHome = meeting.sport_event_status.home_score.ToString(),
+                    scoreAway = meeting.sport_event_status.away_score.ToString(),
+                    itembgcolorhex = meetings.Count % 2 == 0 ? "#d1d8e0" : "#FFFFFF"
+                });
+            }
+            return new List<Customh2hModel.MyArrayGrouped> { meetings };
         }
 
         /// <summary>
