@@ -59,7 +59,8 @@ namespace jalraren.Api
                 return new { generated_at = data.Clock(), sport_event = SportEvent(data, f, s, lang), sport_event_status = Status(f, s), timeline };
             }));
 
-            // The first eleven of a squad (in the data's order) start; the rest are substitutes.
+            // The first eleven of a squad (in the data's order) start; the rest are substitutes. The players
+            // the match misses (data/football-detail.json) are left out.
             app.MapGet("/api/SoccerV2/EventLineUps/{lang}", (string lang, string eventId) => WithMatch(data, eventId, (f, s) => new
             {
                 generated_at = data.Clock(),
@@ -78,7 +79,7 @@ namespace jalraren.Api
                             qualifier = side == 0 ? "home" : "away",
                             formation = new { type = team.Formation },
                             manager = new { name = team.Manager },
-                            players = Squad(data, t).Select((p, i) => new
+                            players = Squad(data, t).Where(p => !detail["missing"].Any(m => (int)m["match"] == f.Id && (int)m["player"] == p.Id)).Select((p, i) => new
                             {
                                 id = "sr:player:" + p.Id,
                                 name = p.Name,
@@ -156,12 +157,13 @@ namespace jalraren.Api
                 });
             });
 
-            // The team's and its players' figures over the season's ended matches in the data set.
+            // The team's and its players' figures over the season's ended matches in the data set: a season its
+            // entry names or one whose fixtures it plays in (an earlier one).
             app.MapGet("/api/SoccerV2/TeamSeasonStatistics/{lang}", (string lang, string season, string team) =>
             {
                 var league = data.League(DataSet.IdOf(season));
                 var t = data.Team(DataSet.IdOf(team));
-                if (league == null || t == null || !t.Leagues.Contains(league.Id))
+                if (league == null || t == null || !t.Leagues.Contains(league.Id) && !data.SeasonFixtures(league).Any(f => f.Home == t.Id || f.Away == t.Id))
                 {
                     return ApiServer.Envelope(null, "NOT_FOUND", "No statistics for this team in this season.");
                 }
@@ -320,7 +322,7 @@ namespace jalraren.Api
         /// <summary>The team's ended matches of the season, oldest first.</summary>
         static List<(Fixture f, MatchState s)> Played(DataSet data, int team, int league)
         {
-            return data.Fixtures.Where(f => f.LeagueId == league && (f.Home == team || f.Away == team))
+            return data.Fixtures.Concat(data.EarlierFixtures).Where(f => f.LeagueId == league && (f.Home == team || f.Away == team))
                 .Select(f => (f, s: data.State(f)))
                 .Where(x => x.s.Status == "ended")
                 .OrderBy(x => x.s.KickOff)

@@ -35,6 +35,8 @@ namespace jalraren.Tests
             Assert.Contains("# image leaguesbg.png | Manchester City", squads);
             Assert.Contains("Marcus Walker | Goalkeeper", squads);
             Assert.Contains("# image leaguesbg.png | Substitutes", squads);
+            // Reece Chilwell (100152) misses the match: he is not in Liverpool's line-up.
+            Assert.DoesNotContain("image_100152.png", squads);
             Assert.Contains("| Liverpool | 32 | 24 | 5 | 3 | 57 | 12 | 45 | 77", app.Tap("\"Standings\""));
             // The ended match is not among its own earlier meetings.
             Assert.Matches(@"Liverpool - Manchester City\n.*Manchester City \| 1 \| - \| 2 \| Liverpool\n.*Liverpool \| 1 \| - \| 2", app.Tap("\"Comparison\""));
@@ -83,9 +85,14 @@ namespace jalraren.Tests
         }
 
         [Fact]
-        public void TeamPageForASeasonTheTeamDoesNotPlayShowsTheServersMessage()
+        public void TeamPageForAnEarlierSeasonItPlayedShowsItsFiguresAndForASeasonItDoesNotPlayTheServersMessage()
         {
             app.Start();
+            var earlier = app.Device.Do("push SoccerTeamDetail 2672 Bayern 79200 0");
+            Assert.DoesNotContain("== alert:", earlier);
+            Assert.Contains("Matches | 1", earlier);
+            Assert.Contains("Goals | 3", earlier);
+            Assert.Contains("Manuel Kimmich | 1 | 1 | 1 | 0 | 0", app.Tap("\"Squad\""));
             var alert = app.Device.Do("push SoccerTeamDetail 3061 Galatasaray 79500 0");
             Assert.Contains("== alert:", alert);
             Assert.Contains("No statistics for this team in this season.", alert);
