@@ -13,6 +13,7 @@ namespace jalraren.Api
         {
             var data = app.Services.GetRequiredService<DataSet>();
             var detail = JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data", "football-detail.json")));
+            IEnumerable<JToken> Missing(Fixture f) => detail["missing"].Where(m => (int)m["match"] == f.Id);
 
             app.MapGet("/api/SoccerV2/EventSummary/{lang}", (string lang, string eventId) => WithMatch(data, eventId, (f, s) => new
             {
@@ -79,7 +80,7 @@ namespace jalraren.Api
                             qualifier = side == 0 ? "home" : "away",
                             formation = new { type = team.Formation },
                             manager = new { name = team.Manager },
-                            players = Squad(data, t).Where(p => !detail["missing"].Any(m => (int)m["match"] == f.Id && (int)m["player"] == p.Id)).Select((p, i) => new
+                            players = Squad(data, t).Where(p => !Missing(f).Any(m => (int)m["player"] == p.Id)).Select((p, i) => new
                             {
                                 id = "sr:player:" + p.Id,
                                 name = p.Name,
@@ -106,7 +107,7 @@ namespace jalraren.Api
                     id = "sr:competitor:" + t,
                     name = DataSet.Text(data.Team(t).Name, lang),
                     abbreviation = data.Team(t).Abbr,
-                    players = detail["missing"].Where(m => (int)m["match"] == f.Id && data.Players.Any(p => p.Id == (int)m["player"] && p.TeamId == t))
+                    players = Missing(f).Where(m => data.Players.Any(p => p.Id == (int)m["player"] && p.TeamId == t))
                         .Select(m => new { id = "sr:player:" + (int)m["player"], name = data.Players.First(p => p.Id == (int)m["player"]).Name, reason = (string)m["reason"], status = "out" }).ToList(),
                 }).ToList(),
             }));
@@ -322,10 +323,9 @@ namespace jalraren.Api
         /// <summary>The team's ended matches of the season, oldest first.</summary>
         static List<(Fixture f, MatchState s)> Played(DataSet data, int team, int league)
         {
-            return data.Fixtures.Concat(data.EarlierFixtures).Where(f => f.LeagueId == league && (f.Home == team || f.Away == team))
+            return data.SeasonFixtures(data.League(league)).Where(f => f.Home == team || f.Away == team)
                 .Select(f => (f, s: data.State(f)))
                 .Where(x => x.s.Status == "ended")
-                .OrderBy(x => x.s.KickOff)
                 .ToList();
         }
 
