@@ -61,9 +61,10 @@ namespace jalraren.Views
                             }
                         }
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
-                        // On failure the page closes without signing out.
+                        // On failure the user is shown the error, then the page closes without signing out.
+                        await DisplayAlert(jalraren.Resources.AppResources.UYARI, ex.Message, jalraren.Resources.AppResources.TAMAM);
                         await Navigation.PopModalAsync();
                     }
                 }
