@@ -3,6 +3,7 @@ using Newtonsoft.Json;
 using System;
 using System.Collections.ObjectModel;
 using System.Net.Http;
+using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -25,7 +26,19 @@ namespace jalraren.Views
         {
             HttpClient client = new HttpClient();
 
-            string allawards = await client.GetStringAsync("https://api.sportsnews.example/api/GameAwards");
+            string allawards;
+            try
+            {
+                allawards = await client.GetStringAsync("https://api.sportsnews.example/api/GameAwards");
+            }
+            catch (HttpRequestException)
+            {
+                return;
+            }
+            catch (TaskCanceledException)
+            {
+                return;
+            }
 
             RootAwards rootAwards = JsonConvert.DeserializeObject<RootAwards>(allawards);
 
