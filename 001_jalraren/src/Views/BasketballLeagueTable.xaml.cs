@@ -132,10 +132,11 @@ namespace jalraren.Views
                     // the names and ids themselves come from standings[0].
                     if (SeasonTable.Value.standings[standing].groups.Count>1)
                     {
+                        lastLeagueGroups.Clear();
                         foreach (var item in SeasonTable.Value.standings[0].groups)
                         {
-                            // lastLeagueGroups is never cleared here, so every reload triggered by
-                            // the picker appends the groups again.
+                            // lastLeagueGroups is cleared above, so every reload triggered by
+                            // the picker lists the groups once.
                             string[] spllited = item.id.Split(':');
                             // The picker id is the third colon-separated part of the group id,
                             // parsed as an integer; a non-numeric part throws and the whole load
