@@ -25,6 +25,11 @@ namespace jalraren.Views
         /// </summary>
         DateTime max;
 
+        /// <summary>
+        /// Incremented on each load; a load whose number is no longer current drops its response.
+        /// </summary>
+        int loadVersion;
+
         public ObservableCollection<MyArrayGroupedX> BBDailySummaries { get; set; }
         public List<MatchmodeldetailGrouped> BBlastModel { get; set; }
         public List<MatchmodeldetailGrouped> BBlastModel1 { get; set; }
@@ -56,6 +61,7 @@ namespace jalraren.Views
         public async Task ExecuteDailySummariesCommand(String date)
         {
             IsBusy = true;
+            int version = ++loadVersion;
             try
             {
                 // Cleared before the request so a failed load leaves an empty list rather than the
@@ -67,6 +73,8 @@ namespace jalraren.Views
                 String[] LanguageCodeArray = CultureInfo.CurrentUICulture.Name.ToString().Split('-');
                 var LanguageCode = LanguageCodeArray[0];
                 var responseString = await httpClient.GetStringAsync("https://api.sportsdata.example/api/BasketballV2/SimulationDailySummaries/" + LanguageCode + "?date=" + date);
+                if (version != loadVersion)
+                    return;
                 var MyArray = JsonConvert.DeserializeObject<RootGrouped>(responseString);
 
                 if (MyArray != null)
