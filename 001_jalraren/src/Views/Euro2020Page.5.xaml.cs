@@ -176,13 +176,28 @@ namespace jalraren.Views
 
             httpClient1.DefaultRequestHeaders.Add("Accept", "application/json");
 
-            HttpResponseMessage response1 = await httpClient1.GetAsync(requestString1);
+            try
+            {
+                HttpResponseMessage response1 = await httpClient1.GetAsync(requestString1);
+                response1.EnsureSuccessStatusCode();
 
-            // The body is always decoded as UTF-8, whatever charset the response declares.
-            var responseString1 = System.Text.Encoding.UTF8.GetString(
-                await response1.Content.ReadAsByteArrayAsync());
+                // The body is always decoded as UTF-8, whatever charset the response declares.
+                var responseString1 = System.Text.Encoding.UTF8.GetString(
+                    await response1.Content.ReadAsByteArrayAsync());
 
-            cupModel = JsonConvert.DeserializeObject<CupModel>(responseString1);
+                cupModel = JsonConvert.DeserializeObject<CupModel>(responseString1);
+            }
+            catch (Exception)
+            {
+                cupModel = null;
+            }
+
+            if (cupModel == null)
+            {
+                indicatorView.IsRunning = false;
+                indicatorView.IsVisible = false;
+                return;
+            }
 
 
 
@@ -204,6 +219,7 @@ namespace jalraren.Views
             // example, "4/6" sets the title to the group title plus " 4" and the second label to
             // "/ 6".
             var count = cupModel.Total[3].ToString().Split('/');
+            total = count.ToList();
 
 
             GroupCountTitleLabel.Text = GroupCountTitle + " " + count[0]; 
