@@ -27,6 +27,7 @@ namespace jalraren.Views
         public string IddaaTypeC = "";
         public string state = "";
         public bool last = true;
+        private int timerGen;
         /// <summary>
         /// Builds the page and starts the 15-second refresh timer. FavMatchList is still null when
         /// it is bound here, so the list shows nothing until the first GetFavMatches pass assigns a
@@ -51,6 +52,10 @@ namespace jalraren.Views
         protected override void OnAppearing()
         {
             last = true;
+            if (timerstate == "OFF")
+            {
+                RunTimer(900, 0);
+            }
             timerstate = "ON";
             Matches.Clear();
             // Yesterday is taken from the device's local clock. The "yyyy-MM-dd" pattern is the
@@ -60,16 +65,22 @@ namespace jalraren.Views
             ExecuteDailySummariesCommand(dxc.ToString("yyyy-MM-dd"));
             base.OnAppearing();
         }
+        protected override void OnDisappearing()
+        {
+            timerstate = "OFF";
+            base.OnDisappearing();
+        }
         /// <summary>
         /// Xamarin.Forms calls the timer callback on the UI thread every 15 seconds for as long as
-        /// it returns true. It returns false only when timerstate is "OFF", which stops the timer
-        /// for good, so a new timer would then have to be started.
+        /// it returns true. It returns false when timerstate is "OFF" or a newer timer has replaced
+        /// it, which stops the timer for good, so a new timer would then have to be started.
         /// </summary>
         private async void RunTimer(double time, double stay)
         {
+            var gen = ++timerGen;
             Device.StartTimer(TimeSpan.FromSeconds(15), () =>
             {
-                if (timerstate == "OFF")
+                if (timerstate == "OFF" || gen != timerGen)
                 {
                     return false;
                 }
@@ -96,8 +107,8 @@ namespace jalraren.Views
         /// </summary>
         public async Task ExecuteDailySummariesCommand(string date)
         {
-            // IsBusy is set here and cleared only in the basketball-daily finally once last is
-            // false. It therefore spans the whole chain, including the nested second daily pass.
+            // IsBusy is set here and cleared in the basketball-daily finally once last is false,
+            // or when a step fails. It therefore spans the whole chain, including the nested second daily pass.
             IsBusy = true;
             try
             {
@@ -256,6 +267,7 @@ namespace jalraren.Views
             }
             catch (Exception)
             {
+                IsBusy = false;
             }
         }
         /// <summary>
@@ -406,6 +418,7 @@ namespace jalraren.Views
             }
             catch (Exception)
             {
+                IsBusy = false;
             }
             finally
             {
