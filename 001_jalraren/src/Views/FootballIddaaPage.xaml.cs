@@ -19,6 +19,8 @@ namespace jalraren.Views
 
 		public List<MatchmodeldetailGrouped> lastModel1 { get; set; }
 
+		private int fetchVersion;
+
 		/// <summary>
 		/// The picker allows dates up to three days ahead, and today's matches load at once without
 		/// awaiting the fetch.
@@ -42,6 +44,7 @@ namespace jalraren.Views
 		public async Task ExecuteDailySummariesCommand(string date)
 		{
 			base.IsBusy = true;
+			int version = ++this.fetchVersion;
 			try
 			{
 				this.BDailySummaries.Clear();
@@ -52,6 +55,10 @@ namespace jalraren.Views
 				// Any fetch or parse failure is swallowed below, leaving the list empty or partly
 				// filled.
 				RootGrouped rootgrouped = Newtonsoft.Json.JsonConvert.DeserializeObject<RootGrouped>(await httpClient.GetStringAsync("https://api.matchdata.example/api/DailyV2/MDailySummaries/" + lang + "?date=" + date));
+				if (version != this.fetchVersion)
+				{
+					return;
+				}
 				if (rootgrouped != null)
 				{
 					int alternatecolor = 1;
@@ -178,7 +185,10 @@ namespace jalraren.Views
 			}
 			finally
 			{
-				base.IsBusy = false;
+				if (version == this.fetchVersion)
+				{
+					base.IsBusy = false;
+				}
 			}
 		}
 
