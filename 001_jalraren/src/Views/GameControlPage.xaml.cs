@@ -53,20 +53,26 @@ namespace jalraren.Views
 
         private async void GetBalance()
         {
-            var httpClient = new HttpClient();
-            // Each request reads the bearer token from Application.Current.Properties. If
-            // "UserToken" is absent, the indexer throws.
-            httpClient.DefaultRequestHeaders.Authorization =
-            new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", Application.Current.Properties["UserToken"].ToString());
+            try
+            {
+                var httpClient = new HttpClient();
+                // Each request reads the bearer token from Application.Current.Properties. If
+                // "UserToken" is absent, the indexer throws.
+                httpClient.DefaultRequestHeaders.Authorization =
+                new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", Application.Current.Properties["UserToken"].ToString());
 
-            var url = string.Format("https://api.matchpicks.example/api/Balance/GetUserBalance");
+                var url = string.Format("https://api.matchpicks.example/api/Balance/GetUserBalance");
 
-            var uri = new Uri(url);
+                var uri = new Uri(url);
 
-            var response = await httpClient.GetStringAsync(uri);
+                var response = await httpClient.GetStringAsync(uri);
 
-            RootUserBalance root = JsonConvert.DeserializeObject<RootUserBalance>(response);
-            Amount = root.Value.Amount;
+                RootUserBalance root = JsonConvert.DeserializeObject<RootUserBalance>(response);
+                Amount = root.Value.Amount;
+            }
+            catch (Exception)
+            {
+            }
             GetMatches();
         }
         void SetUI()
