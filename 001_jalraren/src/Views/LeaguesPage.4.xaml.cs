@@ -46,16 +46,15 @@ namespace jalraren.Views
 
                     if (schedules[i].SportEvent.SportEventContext.Stage != null)
                     {
-                        // Each pass re-filters the whole list to Stage-bearing matches from the
-                        // last 24 hours onward. The Min below is taken over that filtered set, not
-                        // over schedules[i].
-                        var item = schedules.Where(x => x.SportEvent.SportEventContext.Stage != null && x.SportEvent.StartTime > DateTime.Now.AddDays(-1));
+                        // Each pass takes the stage name of schedules[i] when that match starts
+                        // no earlier than 24 hours ago.
+                        var item = schedules[i].SportEvent.SportEventContext.Stage.Name;
 
                         // Contains keeps each name at most once, however many matches share the
-                        // same Min.
-                        if (groups.Contains(item.Min(x => x.SportEvent.SportEventContext.Stage.Name)) == false)
+                        // same stage.
+                        if (schedules[i].SportEvent.StartTime > DateTime.Now.AddDays(-1) && groups.Contains(item) == false)
                         {
-                            groups.Add(item.Min(x => x.SportEvent.SportEventContext.Stage.Name));
+                            groups.Add(item);
                         }
                     }
                 }
@@ -126,8 +125,7 @@ namespace jalraren.Views
                     if (schedules[i].SportEvent.SportEventContext.Round != null && schedules[i].SportEvent.StartTime > DateTime.Now.AddDays(-1)
                         && schedules[i].SportEventStatus.MatchStatus != "ended")
                     {
-                        var item = schedules.Where(x => x.SportEvent.SportEventContext.Round != null
-                              && x.SportEvent.StartTime > DateTime.Now.AddDays(-1) && x.SportEventStatus.MatchStatus != "ended").Min(x => x.SportEvent.SportEventContext.Round.Name);
+                        var item = schedules[i].SportEvent.SportEventContext.Round.Name;
 
                         if (data.Contains(item) == false)
                         {
@@ -136,7 +134,7 @@ namespace jalraren.Views
                     }
                 }
                 // The prediction picker lists round names. Its handlers read the round number from
-                // the last character of the selected text.
+                // the trailing digits of the selected text.
                 prepicker.ItemsSource = data;
                 if (prepicker.ItemsSource != null)
                 {
@@ -211,7 +209,7 @@ namespace jalraren.Views
                 PointTable.IsVisible = false;
                 // Grouping runs after sorting by start time, so the matches inside each round stay
                 // in time order. The groups are then sorted by round name.
-                CouponCollectionView.ItemsSource = schedules.Where(x => x.SportEventStatus.MatchStatus != "ended").OrderBy(x => x.SportEvent.StartTime).GroupBy(t => t.SportEvent.SportEventContext.Round.Name).Select(ss => new DataGrouping<string, Schulde>(ss.Key, ss.Select(sss => sss))).OrderBy(x => x.Key);
+                CouponCollectionView.ItemsSource = schedules.Where(x => x.SportEvent.SportEventContext.Round != null && x.SportEventStatus.MatchStatus != "ended").OrderBy(x => x.SportEvent.StartTime).GroupBy(t => t.SportEvent.SportEventContext.Round.Name).Select(ss => new DataGrouping<string, Schulde>(ss.Key, ss.Select(sss => sss))).OrderBy(x => x.Key);
                 CouponCollectionView.IsVisible = true;
             }
         }
@@ -392,11 +390,11 @@ namespace jalraren.Views
                 // 0.
                 lvStandingStatus.ItemsSource = categoryTab.CategoryTable.Where(x => x.GroupName == group);
                 lvStandingStatus.IsVisible = true;
-                await Navigation.PopPopupAsync();
                 imgLeagueFlag.Source = ImageSource.FromUri(new Uri("https://media.sportfiles.example/competition_image/" + schedules[0].SportEvent.SportEventContext.Category.Id + ".svg"));
                 // The league name comes from the first standings row, so an empty table lands in
                 // the catch and shows ErrLabel.
                 lblLeagueName.Text = categoryTab.CategoryTable[0].Category.Name;
+                await Navigation.PopPopupAsync();
 
             }
             catch (Exception)
@@ -430,9 +428,9 @@ namespace jalraren.Views
                 }
                 else
                 {
-                    // The round number is the last character of the picker text. For example,
-                    // "Round 7" gives 7.
-                    int round = int.Parse(prepicker.SelectedItem.ToString().Substring(prepicker.SelectedItem.ToString().Length - 1));
+                    // The round number is the trailing digits of the picker text. For example,
+                    // "Round 12" gives 12.
+                    int round = GetRoundNumber(prepicker.SelectedItem.ToString());
                     // When the chosen round is not loaded yet, the page fetches around the highest
                     // loaded round. PastDate is used if that round is non-zero, otherwise
                     // NextDate.
@@ -474,7 +472,7 @@ namespace jalraren.Views
             }
             else
             {
-                int round = int.Parse(prepicker.SelectedItem.ToString().Substring(prepicker.SelectedItem.ToString().Length - 1));
+                int round = GetRoundNumber(prepicker.SelectedItem.ToString());
 
                 // Paging back fetches only when no loaded match belongs to round - 1. The fetch
                 // spans the first to last start time of the current round.
@@ -497,7 +495,7 @@ namespace jalraren.Views
             }
             else
             {
-                int round = int.Parse(prepicker.SelectedItem.ToString().Substring(prepicker.SelectedItem.ToString().Length - 1));
+                int round = GetRoundNumber(prepicker.SelectedItem.ToString());
                 // Paging forward fetches only when round + 1 is absent from the loaded matches.
                 if (DataTable.ExistingMatches.Any(x => x.SportEvent.SportEventContext.Round.Number == round + 1) == false)
                 {
@@ -506,6 +504,15 @@ namespace jalraren.Views
                 CouponCollectionView.ItemsSource = DataTable.ExistingMatches.Where(x => IsPastDate(int.Parse(x.SportEvent.SportEventContext.Stage.Order.ToString() + x.SportEvent.SportEventContext.Round.Number.ToString("0#"))) &&
                         x.SportEvent.SportEventContext.Round.Number == round);
             }
+        }
+        private int GetRoundNumber(string text)
+        {
+            string digits = new string(text.Reverse().TakeWhile(char.IsDigit).Reverse().ToArray());
+            if (digits.Length > 0)
+            {
+                return int.Parse(digits);
+            }
+            return DataTable.ExistingMatches.Where(x => x.SportEvent.SportEventContext.Round != null && x.SportEvent.SportEventContext.Round.Name == text).Select(x => x.SportEvent.SportEventContext.Round.Number).FirstOrDefault();
         }
         bool IsPastDate(int order)
         {
