@@ -64,7 +64,7 @@ namespace jalraren.Tests
             Assert.DoesNotContain("\"Log in\"", home);
             Assert.NotNull(app.Property("UserToken"));
             Assert.Equal("demo", app.Property("UserEmail"));
-            Assert.Equal("demo1234", app.Property("UserPass"));
+            Assert.Null(app.Property("UserPass"));
             Assert.Contains("tap: DEMO", app.Restart());
         }
 

@@ -90,7 +90,7 @@ namespace jalraren.Views
                     if (rememberme.IsChecked)
                     {
                         Application.Current.Properties["UserEmail"] = dtLEMail.Text;
-                        Application.Current.Properties["UserPass"] = dtLPassword.Text;
+                        Application.Current.Properties.Remove("UserPass");
                     }
 
                     await Application.Current.SavePropertiesAsync();
