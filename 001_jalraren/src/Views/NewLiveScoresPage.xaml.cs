@@ -87,8 +87,8 @@ namespace jalraren.Views
         protected override void OnAppearing()
         {
             base.OnAppearing();
-            // A refresh on return is done only when soccer data was already loaded. With no data,
-            // the page is only marked busy.
+            // A refresh on return is done when soccer data was already loaded. With no data,
+            // the load is requested again.
             if (BDailySummaries.Count > 0)
             {
                 ExecuteLiveSummariesCommand();
@@ -104,7 +104,7 @@ namespace jalraren.Views
             }
             if (BDailySummaries.Count == 0)
             {
-                IsBusy = true;
+                ExecuteLiveSummariesCommand();
             }
 
 
