@@ -172,6 +172,14 @@ namespace jalraren.Tests
             Assert.Contains("tap: " + DateTime.Today.AddDays(1).ToString("dd.MM.yyyy"), tomorrow);
             Assert.Contains("| Turk Telekom | Anadolu Efes |", tomorrow);
             Assert.Contains("tap: " + DateTime.Today.ToString("dd.MM.yyyy"), app.Tap("Futbol"));
+
+            // A live match starred on the football tab is starred on the live tab too, so a tap there does not add it twice.
+            app.Start();
+            app.Tap("Betting programme");
+            TapIn("Galatasaray", "Ajax", "tap: image star.png");
+            var starred = app.Tap("Canlı").Split('\n').Where(l => l.Contains("| Galatasaray | Ajax |")).ToList();
+            Assert.Equal(2, starred.Count);
+            Assert.All(starred, l => Assert.Contains("image starfilled.png", l));
         }
 
         [Fact]

@@ -129,6 +129,8 @@ namespace jalraren.Views
                                     };
                                     LiveSoccerMatches.Insert(0, g);
                                 }
+                                var liveRow = LiveSoccerMatches.Where(x => x.LeagueName != AppResources.FAVORILERIM).SelectMany(x => x).FirstOrDefault(x => x.EventId == viewCell.EventId);
+                                if (liveRow != null) { liveRow.IsFav = true; liveRow.FavImage = "starfilled.png"; }
                                 // The live list may already hold this match in its favourites
                                 // group, so it is added only when its EventId is not there yet.
                                 if (!LiveSoccerMatches[0].Any(x => x.EventId == viewCell.EventId))
@@ -167,6 +169,8 @@ namespace jalraren.Views
                                     };
                                     LiveBasketMatches.Insert(0, g);
                                 }
+                                var liveRow = LiveBasketMatches.Where(x => x.LeagueName != AppResources.FAVORILERIM).SelectMany(x => x).FirstOrDefault(x => x.EventId == viewCell.EventId);
+                                if (liveRow != null) { liveRow.IsFav = true; liveRow.FavImage = "starfilled.png"; }
                                 if (!LiveBasketMatches[0].Any(x => x.EventId == viewCell.EventId))
                                 {
                                     LiveBasketMatches[0].Add(viewCell);
@@ -270,6 +274,8 @@ namespace jalraren.Views
                     }
                     catch (Exception ex)
                     {
+                        viewCell.IsFav = false;
+                        viewCell.FavImage = "star.png";
                         return;
                     }
                 }
@@ -445,7 +451,11 @@ namespace jalraren.Views
 
                         }
                     }
-                    catch (Exception ex) { }
+                    catch (Exception ex)
+                    {
+                        viewCell.IsFav = true;
+                        viewCell.FavImage = "starfilled.png";
+                    }
                 }
 
             }
