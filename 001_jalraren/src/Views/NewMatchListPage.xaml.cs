@@ -119,6 +119,7 @@ namespace jalraren.Views
                 await GetAllBasketballMatches(dateBasketGlobal.ToString("yyyy-MM-dd"));
                 await GetSoccerLiveMatches();
                 await GetBasketLiveMatches();
+                viewModel.Stop();
                 return;
             });
             // Back on the live view (after a match page, say), the hub is followed again.
@@ -201,8 +202,8 @@ namespace jalraren.Views
                         await GetBasketLiveMatches();
                         return;
                     });
-                    // The loading popup started in the constructor is only stopped on the first
-                    // tick, about 15 seconds after the timer starts.
+                    // The loading popup started in the constructor is stopped once the first
+                    // loads finish; stopping it again on each tick is harmless.
                     viewModel.Stop();
                     TimerIsRun = true;
                     return true;
