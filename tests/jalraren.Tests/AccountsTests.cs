@@ -112,9 +112,12 @@ namespace jalraren.Tests
             {
                 OpenMyAccount();
                 app.Tap("Password settings");
-                app.Device.Do("type 1 demo1234");
                 app.Device.Do("type 2 newpass99");
                 app.Device.Do("type 3 newpass99");
+                // Without the current password the change is refused, and the page stays.
+                Assert.Contains("Your changes could not be saved.", app.Tap("\"Save\""));
+                app.Device.Do("answer cancel");
+                app.Device.Do("type 1 demo1234");
                 var home = app.Tap("\"Save\"");
                 Assert.Contains("\"Log in\"", home);
                 Assert.Null(app.Property("UserToken"));

@@ -28,7 +28,7 @@ namespace jalraren.Views
 
         private async void btnUpdate_Clicked(object sender, EventArgs e)
         {
-            if (txtlastPass.Text == txtPassword.Text || txtlastPass.Text.Trim() == txtPassword.Text.Trim())
+            if (txtlastPass.Text == txtPassword.Text || (txtlastPass.Text ?? string.Empty).Trim() == (txtPassword.Text ?? string.Empty).Trim())
             {
                 await DisplayAlert(jalraren.Resources.AppResources.HATA, jalraren.Resources.AppResources.SIFRE_FARKLI, jalraren.Resources.AppResources.KAPAT);
             }
