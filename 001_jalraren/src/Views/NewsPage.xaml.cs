@@ -37,16 +37,22 @@ namespace jalraren.Views
         }
 
         async void GetNews(string id) {
-            HttpClient httpClient = new HttpClient();
-
-            RootNews newsItem = Newtonsoft.Json.JsonConvert.DeserializeObject<RootNews> (await httpClient.GetStringAsync("https://api.sportsnews.example/api/News/"+id));
-            // When the response or its Value is null, the page keeps its current content.
-            if (newsItem != null && newsItem.Value!=null)
+            try
             {
-                Banner.Source = newsItem.Value.NewsMainBanner;
-                Header.Text = newsItem.Value.NewsHeader;
-                Body.Text = newsItem.Value.NewsDetail;
-                Date.Text = newsItem.Value.NewsCreateDate.ToString("dd/MM/yyyy");
+                HttpClient httpClient = new HttpClient();
+
+                RootNews newsItem = Newtonsoft.Json.JsonConvert.DeserializeObject<RootNews> (await httpClient.GetStringAsync("https://api.sportsnews.example/api/News/"+id));
+                // When the response or its Value is null, the page keeps its current content.
+                if (newsItem != null && newsItem.Value!=null)
+                {
+                    Banner.Source = newsItem.Value.NewsMainBanner;
+                    Header.Text = newsItem.Value.NewsHeader;
+                    Body.Text = newsItem.Value.NewsDetail;
+                    Date.Text = newsItem.Value.NewsCreateDate.ToString("dd/MM/yyyy");
+                }
+            }
+            catch (System.Exception)
+            {
             }
         }
         private async void ToolbarItem_Clicked(object sender, System.EventArgs e)
