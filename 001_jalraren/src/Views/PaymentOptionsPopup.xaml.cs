@@ -88,8 +88,8 @@ namespace jalraren.Views
                 datachanged?.Invoke(new object(), 0);
                 Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopAsync(true);
             }
-            // Returning false here too; the popup closes only through the PopAsync above.
-            return false;
+            // Returning true marks the press as handled; the popup closes only through the PopAsync above.
+            return true;
         }
     }
 }
