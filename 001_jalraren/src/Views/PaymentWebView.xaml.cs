@@ -23,9 +23,9 @@ namespace jalraren.Views
 
         private async void myBrowser_Navigating(object sender, WebNavigatingEventArgs e)
         {
-            // Parsed before the empty check, so a relative or empty URL throws here instead of
-            // being skipped.
-            var uri = new Uri(e.Url, UriKind.Absolute);
+            // Parsed before the empty check, so a relative or empty URL is skipped here.
+            if (!Uri.TryCreate(e.Url, UriKind.Absolute, out var uri))
+                return;
 
             if (e.Url != "")
             {
