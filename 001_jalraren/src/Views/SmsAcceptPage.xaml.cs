@@ -39,7 +39,17 @@ namespace jalraren.Views
             IsBusy = true;
 
             HttpClient client = new HttpClient();
-            string results = await client.GetStringAsync("https://api.sportsnews.example/api/Users/ActivateMember?liner=" + phone + "&typer=" + password);
+            string results;
+            try
+            {
+                results = await client.GetStringAsync("https://api.sportsnews.example/api/Users/ActivateMember?liner=" + phone + "&typer=" + password);
+            }
+            catch (Exception)
+            {
+                IsBusy = false;
+                DisplayAlert(AppResources.HATA, AppResources.HATALI_GIRIS, AppResources.TAMAM);
+                return;
+            }
 
 
             if (results != null)
@@ -75,7 +85,17 @@ namespace jalraren.Views
             {
                 btnSmsCheck.IsEnabled = false;
                 HttpClient client = new HttpClient();
-                string results = await client.GetStringAsync("https://api.sportsnews.example/api/Users/ActivateSMSMember?Member=" + xPhoneNumber);
+                string results;
+                try
+                {
+                    results = await client.GetStringAsync("https://api.sportsnews.example/api/Users/ActivateSMSMember?Member=" + xPhoneNumber);
+                }
+                catch (Exception)
+                {
+                    btnSmsCheck.IsEnabled = true;
+                    DisplayAlert(AppResources.HATA, AppResources.HATALI_GIRIS, AppResources.TAMAM);
+                    return;
+                }
 
 
                 if (results != null)
