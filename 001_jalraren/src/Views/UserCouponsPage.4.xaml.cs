@@ -247,6 +247,7 @@ namespace jalraren.Views
             {
                 var tap = new TapGestureRecognizer();
                 tap.Tapped += TapGestureRecognizer_Tapped;
+                tap.SetBinding(TapGestureRecognizer.CommandParameterProperty, ".");
 
                 var nameLabel = new Label
                 {
