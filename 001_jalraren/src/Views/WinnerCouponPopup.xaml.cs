@@ -126,8 +126,11 @@ namespace jalraren.Views
                 {
                     matches = new List<GameResponseMatches>(root.Value);
                 }
-                // Assigned even when Value is null, so a coupon with no matches shows the previous
-                // coupon's matches instead of an empty list.
+                else
+                {
+                    matches = new List<GameResponseMatches>();
+                }
+                // Assigned even when Value is null, so a coupon with no matches shows an empty list.
                 MatchList.ItemsSource = matches;
 
             }
