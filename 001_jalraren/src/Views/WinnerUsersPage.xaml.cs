@@ -64,21 +64,32 @@ namespace jalraren.Views
 
         private async void GetWeeks()
         {
-            HttpClient cli = new HttpClient();
-            var result = await cli.GetStringAsync("https://api.matchpicks.example/api/General/GetWeeks");
-            resultweeks = JsonConvert.DeserializeObject<RootWeeks>(result);
-            if (resultweeks != null && resultweeks.Value != null)
+            try
             {
-                // The all-time entry is always first with Id 0, which Pickerview_DateSelected
-                // relies on to tell it apart from real weeks.
-                weeks.Add(new CboViewModel { Id = 0, Name = AppResources.TUM_ZAMANLAR });
-                foreach (var item in resultweeks.Value)
+                HttpClient cli = new HttpClient();
+                var result = await cli.GetStringAsync("https://api.matchpicks.example/api/General/GetWeeks");
+                resultweeks = JsonConvert.DeserializeObject<RootWeeks>(result);
+                if (resultweeks != null && resultweeks.Value != null)
                 {
-                    weeks.Add(new CboViewModel { Id = item.WeekNumber, Name = item.StartDate.ToString("dd MMMM") + " - " + item.EndDate.ToString("dd MMMM") });
+                    // The all-time entry is always first with Id 0, which Pickerview_DateSelected
+                    // relies on to tell it apart from real weeks.
+                    weeks.Add(new CboViewModel { Id = 0, Name = AppResources.TUM_ZAMANLAR });
+                    foreach (var item in resultweeks.Value)
+                    {
+                        weeks.Add(new CboViewModel { Id = item.WeekNumber, Name = item.StartDate.ToString("dd MMMM") + " - " + item.EndDate.ToString("dd MMMM") });
+                    }
+                    // The first week returned by the server is loaded as the default view, so the page
+                    // opens on that week rather than on all time.
+                    if (resultweeks.Value.Any())
+                        GetWinners(resultweeks.Value[0]);
                 }
-                // The first week returned by the server is loaded as the default view, so the page
-                // opens on that week rather than on all time.
-                GetWinners(resultweeks.Value[0]);
+            }
+            catch (Exception)
+            {
+                ErrorLayout.IsVisible = true;
+                kuponlist.IsVisible = false;
+                headerlyt.IsVisible = false;
+                errmsg.Text = "Bir Hata Oluştu. Daha Sonra Tekrar Deneyiniz.";
             }
         }
 
