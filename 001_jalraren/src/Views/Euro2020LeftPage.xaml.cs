@@ -36,7 +36,7 @@ namespace jalraren.Views
             leaguid = LeagueId;
             InitializeComponent();
             UseLeagueControls();
-            // This page has row layouts of its own (Euro2020LeftPage.4 to .8 and UsefulPage).
+            // This page has row layouts of its own (Euro2020LeftPage's row template pieces and UsefulPage).
             CouponCollectionView.ItemTemplate = new DataTemplate(new hu { root = this }.LoadDataTemplate);
             lvStandingStatus.ItemTemplate = CreateStatusItemTemplate();
             matches.ItemTemplate = CreateMatchItemTemplate();

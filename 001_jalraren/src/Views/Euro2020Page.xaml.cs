@@ -40,7 +40,7 @@ namespace jalraren.Views
             leaguid = LeagueId;
             InitializeComponent();
             UseLeagueControls();
-            // The standings row is this page's own (Euro2020Page.3); the other lists keep
+            // The standings row is this page's own (Euro2020Page.StandingsRowTemplate); the other lists keep
             // LeaguesPage's rows.
             CouponCollectionView.ItemTemplate = new DataTemplate(LoadDataTemplate);
             NavigationPage.SetBackButtonTitle(this, AppResources.GERI);

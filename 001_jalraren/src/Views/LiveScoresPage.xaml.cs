@@ -29,7 +29,7 @@ namespace jalraren.Views
         public LiveScoresPage()
         {
             this.InitializeComponent();
-            // One league header (.4) and one match row (.5) serve both sports' lists.
+            // One league header (LiveScoresPage.LeagueHeaderTemplate) and one match row (LiveScoresPage.MatchRowTemplate) serve both sports' lists.
             dailyFList.GroupHeaderTemplate = LeagueHeaderTemplate();
             dailyFList.ItemTemplate = CreateLiveScoreItemTemplate();
             dailyBList.GroupHeaderTemplate = LeagueHeaderTemplate();

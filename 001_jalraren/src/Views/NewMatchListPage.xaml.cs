@@ -57,7 +57,7 @@ namespace jalraren.Views
         public NewMatchListPage()
         {
             InitializeComponent();
-            // The league header (.7) and the match row (.8) are built in code.
+            // The league header (NewMatchListPage.LeagueHeaderTemplate) and the match row (NewMatchListPage.MatchRowTemplate) are built in code.
             matchList.GroupHeaderTemplate = (DataTemplate)LoadDataTemplate();
             matchList.ItemTemplate = new DataTemplate(LoadMatchItemTemplate);
             // The list height is derived from the main page height minus a fixed offset per

@@ -33,7 +33,7 @@ namespace jalraren.Views
         }
 
         /// <summary>
-        /// The standings list's row template: the row of abm (SoccerLeagueTable.2).
+        /// The standings list's row template: the row of abm (SoccerLeagueTable.StandingRowTemplate).
         /// </summary>
         private sealed class SeasonTableTemplateLoader
         {
