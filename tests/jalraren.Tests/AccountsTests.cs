@@ -3,7 +3,7 @@ using Xunit;
 
 namespace jalraren.Tests
 {
-    /// <summary>F: register, log in, forgotten password, my account.</summary>
+    /// <summary>Register, log in, forgotten password, my account.</summary>
     [Collection("app")]
     public class AccountsTests
     {

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace jalraren.Tests
 {
-    /// <summary>E: basketball, a day's matches, the match centre, the league centre, the team page and the standings list.</summary>
+    /// <summary>Basketball, a day's matches, the match centre, the league centre, the team page and the standings list.</summary>
     [Collection("app")]
     public class BasketballTests
     {

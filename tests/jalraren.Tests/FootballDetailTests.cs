@@ -2,7 +2,7 @@ using Xunit;
 
 namespace jalraren.Tests
 {
-    /// <summary>C: the football match, team and player pages.</summary>
+    /// <summary>The football match, team and player pages.</summary>
     [Collection("app")]
     public class FootballDetailTests
     {

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace jalraren.Tests
 {
-    /// <summary>B: live scores, favourites, a day's football and the bulletin with its live push.</summary>
+    /// <summary>Live scores, favourites, a day's football and the bulletin with its live push.</summary>
     [Collection("app")]
     public class FootballListsTests
     {

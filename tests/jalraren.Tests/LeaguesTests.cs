@@ -3,7 +3,7 @@ using Xunit;
 
 namespace jalraren.Tests
 {
-    /// <summary>D: the league centre, the Euro 2020 centre and the football standings list.</summary>
+    /// <summary>The league centre, the Euro 2020 centre and the football standings list.</summary>
     [Collection("app")]
     public class LeaguesTests
     {

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace jalraren.Tests
 {
-    /// <summary>A: the start, the shell and the home screen.</summary>
+    /// <summary>The start, the shell and the home screen.</summary>
     [Collection("app")]
     public class StartTests
     {
