@@ -8,7 +8,7 @@ using Xunit;
 namespace jalraren.Tests
 {
     /// <summary>
-    /// The grouping every match list rests on (B2, B4, E1): the basketball feed converted to the
+    /// The grouping every match list rests on: the basketball feed converted to the
     /// football shape, favourites copied into a first group, statuses turned into the time column.
     /// </summary>
     public class MatchListGroupingTests
