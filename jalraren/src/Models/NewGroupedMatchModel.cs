@@ -268,21 +268,21 @@ namespace jalraren.Models
                                 {
                                     // A non-numeric score throws FormatException and the whole
                                     // list falls back to empty via the catch.
-                                    var chsc = Convert.ToInt32(groupedItem.HomeFTScore);
-                                    var achsc = Convert.ToInt32(groupedItem.AwayFTScore);
+                                    var homeScore = Convert.ToInt32(groupedItem.HomeFTScore);
+                                    var awayScore = Convert.ToInt32(groupedItem.AwayFTScore);
 
                                     // On a draw only the league row is reset; the favourites copy
                                     // already holds the medium font from its initialiser.
-                                    if (chsc == achsc)
+                                    if (homeScore == awayScore)
                                     {
                                         groupedItem.HomeFontAttr = groupedItem.AwayFontAttr = "FontMontserratMedium";
                                     }
                                     else
                                     {
-                                        groupedItem.HomeFontAttr = chsc > achsc ? "FontMontserratBold" : "FontMontserratMedium";
-                                        groupedItem.AwayFontAttr = achsc > chsc ? "FontMontserratBold" : "FontMontserratMedium";
-                                        favGroupedItem.HomeFontAttr = chsc > achsc ? "FontMontserratBold" : "FontMontserratMedium";
-                                        favGroupedItem.AwayFontAttr = achsc > chsc ? "FontMontserratBold" : "FontMontserratMedium";
+                                        groupedItem.HomeFontAttr = homeScore > awayScore ? "FontMontserratBold" : "FontMontserratMedium";
+                                        groupedItem.AwayFontAttr = awayScore > homeScore ? "FontMontserratBold" : "FontMontserratMedium";
+                                        favGroupedItem.HomeFontAttr = homeScore > awayScore ? "FontMontserratBold" : "FontMontserratMedium";
+                                        favGroupedItem.AwayFontAttr = awayScore > homeScore ? "FontMontserratBold" : "FontMontserratMedium";
                                     }
                                 }
                             }
@@ -329,14 +329,14 @@ namespace jalraren.Models
                     // is appended to the last group instead.
                     if (lastPosition <= 3 && resultArray.Count > 0)
                     {
-                        var btn = new NewMatchmodeldetailGroupedX()
+                        var endAdItem = new NewMatchmodeldetailGroupedX()
                         {
                             AdVisible = true,
                             AdPlace = "SoccerMatchListCenter",
                             HomeName = "",
                             AwayName = ""
                         };
-                        resultArray[resultArray.Count - 1].Add(btn);
+                        resultArray[resultArray.Count - 1].Add(endAdItem);
                         isAd = true;
                     }
 
