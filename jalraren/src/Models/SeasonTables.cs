@@ -255,14 +255,14 @@ namespace jalraren.Models
         /// Maps a standing-status code to a trend icon. Anything other than "G", "M" or "B" yields
         /// null, so no icon is shown.
         /// </summary>
-        private static string StandingIcon(string diff)
+        private static string StandingIcon(string statusCode)
         {
             string image = null;
-            if (string.IsNullOrWhiteSpace(diff))
+            if (string.IsNullOrWhiteSpace(statusCode))
             {
                 return image;
             }
-            switch (diff)
+            switch (statusCode)
             {
                 case "G":
                     image = "arrowwin.png";
