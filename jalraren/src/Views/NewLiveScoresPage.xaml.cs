@@ -174,9 +174,9 @@ namespace jalraren.Views
 
                 // Only the language part of the UI culture goes into the request, so "tr-TR"
                 // requests ".../LiveSummariesV2/tr".
-                string lcid = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                string languageCode = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
 
-                string uri = "https://api.livescores.example/api/SoccerV2/LiveSummariesV2/" + lcid;
+                string uri = "https://api.livescores.example/api/SoccerV2/LiveSummariesV2/" + languageCode;
 
                 var jsonResponse = await httpClient.GetStringAsync(uri);
 
@@ -264,34 +264,34 @@ namespace jalraren.Views
                         // newitemContainer, not to this list.
                         lastModel1 = new List<NewMatchmodeldetailGrouped>();
 
-                        string lsttxt = "";
+                        string timeText = "";
 
                         foreach (var item in itemContainer.LiveMatches)
                         {
 
                             // Later checks override earlier ones. Any status not listed here keeps
                             // the raw time from the service.
-                            lsttxt = item.Time;
+                            timeText = item.Time;
 
                             if (item.EventStatus == "postponed")
                             {
-                                lsttxt = AppResources.ERT_ERTELENDİ;
+                                timeText = AppResources.ERT_ERTELENDİ;
                             }
                             if (item.EventStatus == "not_started")
                             {
-                                lsttxt = item.Time;
+                                timeText = item.Time;
                             }
                             if (item.EventStatus == "closed")
                             {
-                                lsttxt = AppResources.KAP_KAPATILDI;
+                                timeText = AppResources.KAP_KAPATILDI;
                             }
                             if (item.EventStatus == "ended")
                             {
-                                lsttxt = AppResources.MS_MAC_SONUCU;
+                                timeText = AppResources.MS_MAC_SONUCU;
                             }
                             if (item.EventStatus == "canceled")
                             {
-                                lsttxt = AppResources.IPT_IPTAL_EDILDI;
+                                timeText = AppResources.IPT_IPTAL_EDILDI;
                             }
 
 
@@ -322,7 +322,7 @@ namespace jalraren.Views
                                 LeagueId = item.LeagueId,
                                 Minute = item.Minute,
                                 Statistics = item.Statistics,
-                                Time = lsttxt
+                                Time = timeText
 
 
                             });
