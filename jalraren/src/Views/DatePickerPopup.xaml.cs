@@ -25,7 +25,7 @@ namespace jalraren.Views
         /// </summary>
         public event EventHandler<DateTime> DateSelected;
         CustomCalendarStackLayout selectedLayout;
-        Int32 wed = -1;
+        Int32 allowedDayOfWeek = -1;
         DateTime selectedDate;
         Int32 max_row_year = 4, max_col_year = 3;
         CalendarViewModel cvm;
@@ -59,8 +59,8 @@ namespace jalraren.Views
             BindingContext = cvm;
             // The month names must be set before MonthLayout runs, because the header indexes them
             // by Month - 1.
-            monts = new List<String> { AppResources.OCA_OCAK, AppResources.SUB_SUBAT, AppResources.MAR_MART, AppResources.NIS_NISAN, AppResources.MAY_MAYIS, AppResources.HAZ_HAZIRAN, AppResources.TEM_TEMMUZ, AppResources.AGU_AGUSTOS, AppResources.EYL_EYLUL, AppResources.EKI_EKIM, AppResources.KAS_KASIM, AppResources.ARA_ARALIK };
-            cvm.CurrentDate = String.Format("{0}, {1}", monts[date.Month - 1], date.Year);
+            monthNames = new List<String> { AppResources.OCA_OCAK, AppResources.SUB_SUBAT, AppResources.MAR_MART, AppResources.NIS_NISAN, AppResources.MAY_MAYIS, AppResources.HAZ_HAZIRAN, AppResources.TEM_TEMMUZ, AppResources.AGU_AGUSTOS, AppResources.EYL_EYLUL, AppResources.EKI_EKIM, AppResources.KAS_KASIM, AppResources.ARA_ARALIK };
+            cvm.CurrentDate = String.Format("{0}, {1}", monthNames[date.Month - 1], date.Year);
             // A single recognizer is shared by every tappable cell, and this handler tells cells
             // apart by the sender.
             tapGestureRecognizer.Tapped += CalendarDateSelected;
@@ -96,7 +96,7 @@ namespace jalraren.Views
                 year_layout.IsVisible = false;
 
             }
-            cvm.CurrentDate = String.Format("{0}, {1}", monts[dt.Month - 1], dt.Year);
+            cvm.CurrentDate = String.Format("{0}, {1}", monthNames[dt.Month - 1], dt.Year);
             // The grid is built only once. Later calls just show it again, and MonthView rewrites
             // the text and state of every cell.
             if (month_layout == null)
@@ -130,15 +130,15 @@ namespace jalraren.Views
                     for (Int32 j = 0; j < 7; j++)
                     {
                         CustomCalendarStackLayout sl = new CustomCalendarStackLayout { VerticalOptions = LayoutOptions.FillAndExpand, HorizontalOptions = LayoutOptions.FillAndExpand, BackgroundColor = Color.Transparent };
-                        Label m = new Label { VerticalOptions = LayoutOptions.FillAndExpand, HorizontalOptions = LayoutOptions.FillAndExpand, VerticalTextAlignment = TextAlignment.Center, HorizontalTextAlignment = TextAlignment.Center, TextColor = Color.DarkGray };
-                        sl.Children.Add(m);
+                        Label label = new Label { VerticalOptions = LayoutOptions.FillAndExpand, HorizontalOptions = LayoutOptions.FillAndExpand, VerticalTextAlignment = TextAlignment.Center, HorizontalTextAlignment = TextAlignment.Center, TextColor = Color.DarkGray };
+                        sl.Children.Add(label);
                         month_ccsl.Add(sl);
                         month_layout.Children.Add(sl, j, i);
                         if (i == 0)
                         {
                             GlobalVar gv = new GlobalVar();
-                            m.Text = gv.GetWeekDaysLabelOfIndex(j);
-                            m.TextColor = Color.Goldenrod;
+                            label.Text = gv.GetWeekDaysLabelOfIndex(j);
+                            label.TextColor = Color.Goldenrod;
                         }
                     }
                 }
@@ -208,14 +208,14 @@ namespace jalraren.Views
                 for (int j = 0; j < max_col_year; j++)
                 {
                     CustomCalendarStackLayout sl = year_ccsl[k];
-                    Label m = sl.Children[0] as Label;
+                    Label label = sl.Children[0] as Label;
                     GlobalVar gv = new GlobalVar();
                     // k runs from 0 to 11 and sets both the label and the month number, k + 1.
-                    m.Text = gv.GetMonthsLabelOfIndex(k);
+                    label.Text = gv.GetMonthsLabelOfIndex(k);
                     sl.DateTimeInfo = new DateTime(calendarUI_DT.Year, k + 1, 1);
                     sl.dateType = "yearview";
-                    m.TextColor = Color.Black;
-                    m.VerticalTextAlignment = TextAlignment.Center;
+                    label.TextColor = Color.Black;
+                    label.VerticalTextAlignment = TextAlignment.Center;
                     // Each month cell starts out disabled. CheckIfValid switches it to
                     // activatedColor if the month is valid, and the selected-month highlight below
                     // overrides both.
@@ -226,7 +226,7 @@ namespace jalraren.Views
                     if (k + 1 == lastSelectedMonth.Month && dt.Year == lastSelectedMonth.Year)
                     {
                         sl.BackgroundColor = selectedDateColor;
-                        m.TextColor = Color.White;
+                        label.TextColor = Color.White;
 
                     }
                     k++;
@@ -238,7 +238,7 @@ namespace jalraren.Views
         {
             try
             {
-                int newMaxDate;
+                int maxDay;
                 // Cells are reused every time the view changes, so their old tap handlers are
                 // dropped first. Otherwise a cell that is out of range now would keep the tap it
                 // had in the previous view.
@@ -251,21 +251,20 @@ namespace jalraren.Views
                         // is checked only up to 10 June.
                         if (DateTime.DaysInMonth(sl.DateTimeInfo.Year, sl.DateTimeInfo.Month) > maxDateRange.Day)
                         {
-                            newMaxDate = maxDateRange.Day;
+                            maxDay = maxDateRange.Day;
 
                         }
                         else
                         {
-                            newMaxDate = DateTime.DaysInMonth(sl.DateTimeInfo.Year, sl.DateTimeInfo.Month);
+                            maxDay = DateTime.DaysInMonth(sl.DateTimeInfo.Year, sl.DateTimeInfo.Month);
 
                         }
-                        int Day2 = newMaxDate;
                         DateTime newMinDate = new DateTime(sl.DateTimeInfo.Year, sl.DateTimeInfo.Month, sl.DateTimeInfo.Day);
-                        DateTime newMaxDate2 = new DateTime(sl.DateTimeInfo.Year, sl.DateTimeInfo.Month, Day2);
+                        DateTime newMaxDate = new DateTime(sl.DateTimeInfo.Year, sl.DateTimeInfo.Month, maxDay);
                         // A month is tappable only when both ends of that span fall inside the
                         // range. If minDateRange is 15 March, March stays disabled because 1 March
                         // is earlier.
-                        if ((newMinDate.Date >= minDateRange.Date) && (newMaxDate2.Date <= maxDateRange.Date))
+                        if ((newMinDate.Date >= minDateRange.Date) && (newMaxDate.Date <= maxDateRange.Date))
                         {
                             sl.GestureRecognizers.Add(tapGestureRecognizer);
                             sl.BackgroundColor = activatedColor;
@@ -276,9 +275,9 @@ namespace jalraren.Views
                         {
                             if (sl.DateTimeInfo.Date <= maxDateRange.Date)
                             {
-                                // When wed is -1, every weekday passes. Any other value allows
+                                // When allowedDayOfWeek is -1, every weekday passes. Any other value allows
                                 // only the day whose DayOfWeek number equals it.
-                                if (wed == -1 || (wed != -1 && ((int)sl.DateTimeInfo.DayOfWeek) == wed))
+                                if (allowedDayOfWeek == -1 || (allowedDayOfWeek != -1 && ((int)sl.DateTimeInfo.DayOfWeek) == allowedDayOfWeek))
                                 {
                                     // Only days of the displayed month get a tap handler. Leading
                                     // and trailing days stay gray even when they are within range.
@@ -314,7 +313,7 @@ namespace jalraren.Views
             // calendarUI_DT must hold the displayed month before the loop, because CheckIfValid
             // compares each cell's month against it.
             calendarUI_DT = dt;
-            cvm.CurrentDate = String.Format("{0}, {1}", monts[dt.Month - 1], dt.Year);
+            cvm.CurrentDate = String.Format("{0}, {1}", monthNames[dt.Month - 1], dt.Year);
             
             Int32 currentMonthDays = DateTime.DaysInMonth(dt.Year, dt.Month);
             // DayOfWeek counts Sunday as 0. Subtracting 1 puts Monday in column 0, and Sunday,
@@ -331,7 +330,7 @@ namespace jalraren.Views
 
             //Reset all
             Int32 k = 0;
-            Int32 m = 1;
+            Int32 trailingDay = 1;
 
             for (int i = 0; i < 7; i++)
             {
@@ -369,10 +368,10 @@ namespace jalraren.Views
                         {
                             // Trailing cells number the next month's days from 1, one per
                             // remaining cell.
-                            Int32 nextMonth = (m++);
-                            lbl.Text = nextMonth.ToString();
+                            Int32 nextMonthDay = (trailingDay++);
+                            lbl.Text = nextMonthDay.ToString();
                             sl.BackgroundColor = Color.White;
-                            sl.DateTimeInfo = new DateTime(calendarUI_DT.AddMonths(1).Year, calendarUI_DT.AddMonths(1).Month, nextMonth);
+                            sl.DateTimeInfo = new DateTime(calendarUI_DT.AddMonths(1).Year, calendarUI_DT.AddMonths(1).Month, nextMonthDay);
                         }
 
                         CheckIfValid(sl);
@@ -460,7 +459,7 @@ namespace jalraren.Views
             // Closes the popup without raising DateSelected.
             PopupNavigation.Instance.PopAsync(true);
         }
-        List<string> monts;
+        List<string> monthNames;
         private void Button_Clicked_1(object sender, EventArgs e)
         {
             // If no day was tapped, selectedDate is still the date given to the constructor. The
