@@ -75,112 +75,111 @@ namespace jalraren.Views
                 var responseString = await httpClient.GetStringAsync("https://api.sportsdata.example/api/BasketballV2/SimulationDailySummaries/" + LanguageCode + "?date=" + date);
                 if (version != loadVersion)
                     return;
-                var MyArray = JsonConvert.DeserializeObject<RootGrouped>(responseString);
+                var dailySummaries = JsonConvert.DeserializeObject<RootGrouped>(responseString);
 
-                if (MyArray != null)
+                if (dailySummaries != null)
                 {
                     // Row colour toggle; it runs across all leagues, so shading continues from one
                     // league to the next instead of restarting per group.
-                    int scvar = 1;
-                    string colorhexx = "#d1d8e0";
-                    foreach (var opt in MyArray.Value.myArray)
+                    int rowType = 1;
+                    string currentColor = "#d1d8e0";
+                    foreach (var league in dailySummaries.Value.myArray)
                     {
-                        string stats_ = "";
+                        string notStartedStatus = "";
                         // A league is listed only if at least one of its matches is "not_started";
                         // leagues whose matches all ended, were postponed or canceled are skipped
                         // entirely.
-                        foreach (MatchmodeldetailGrouped MatchmodeldetailGroupedList in opt.matchmodeldetails)
+                        foreach (MatchmodeldetailGrouped match in league.matchmodeldetails)
                         {
 
-                            if (MatchmodeldetailGroupedList.status == "not_started")
+                            if (match.status == "not_started")
                             {
-                                stats_ = MatchmodeldetailGroupedList.status;
+                                notStartedStatus = match.status;
                                
                             }
                         }
-                        if (stats_ != "")
+                        if (notStartedStatus != "")
                         {
-                            MyArrayGroupedX bahislist = new MyArrayGroupedX { leagueId = opt.leagueId, leagueName = opt.leagueName };
+                            MyArrayGroupedX bahislist = new MyArrayGroupedX { leagueId = league.leagueId, leagueName = league.leagueName };
                             BBlastModel1 = new List<MatchmodeldetailGrouped>();
-                            string stats_s = "";
-                            string stats_s1 = "";
-                            string stats_s2 = "";
-                            foreach (var opt1 in opt.matchmodeldetails)
+                            string timeText = "";
+                            string homeScore = "";
+                            string awayScore = "";
+                            foreach (var match in league.matchmodeldetails)
                             {
                                 // Default label when the status matches none of the known values.
-                                stats_s = AppResources.ERT_ERTELENDİ;
-                                stats_s1 = "";
-                                stats_s2 = "";
-                                if (opt1.status == "postponed")
+                                timeText = AppResources.ERT_ERTELENDİ;
+                                homeScore = "";
+                                awayScore = "";
+                                if (match.status == "postponed")
                                 {
-                                    stats_s = AppResources.ERT_ERTELENDİ;
-                                    stats_s1 = "";
-                                    stats_s2 = "";
+                                    timeText = AppResources.ERT_ERTELENDİ;
+                                    homeScore = "";
+                                    awayScore = "";
                                 }
-                                if (opt1.status == "not_started")
+                                if (match.status == "not_started")
                                 {
-                                    stats_s = opt1.time;
-                                    stats_s1 = "";
-                                    stats_s2 = "";
+                                    timeText = match.time;
+                                    homeScore = "";
+                                    awayScore = "";
                                 }
-                                if (opt1.status == "closed")
+                                if (match.status == "closed")
                                 {
-                                    stats_s = AppResources.KAP_KAPATILDI;
-                                    stats_s1 = "";
-                                    stats_s2 = "";
+                                    timeText = AppResources.KAP_KAPATILDI;
+                                    homeScore = "";
+                                    awayScore = "";
                                 }
-                                if (opt1.status == "ended")
+                                if (match.status == "ended")
                                 {
-                                    stats_s = AppResources.MS_MAC_SONUCU;
-                                    stats_s1 = opt1.scoreHome;
-                                    stats_s2 = opt1.scoreAway;
+                                    timeText = AppResources.MS_MAC_SONUCU;
+                                    homeScore = match.scoreHome;
+                                    awayScore = match.scoreAway;
                                 }
-                                if (opt1.status == "canceled")
+                                if (match.status == "canceled")
                                 {
-                                    stats_s = AppResources.IPT_IPTAL_EDILDI;
-                                    stats_s1 = "";
-                                    stats_s2 = "";
+                                    timeText = AppResources.IPT_IPTAL_EDILDI;
+                                    homeScore = "";
+                                    awayScore = "";
                                 }
 
 
                                 // The colour flips for every match, including ones that are not
                                 // added below, so two visible neighbours can end up with the same
                                 // shade.
-                                switch (scvar)
+                                switch (rowType)
                                 {
                                     case 1:
-                                        colorhexx = "#d1d8e0";
-                                        scvar = 2;
+                                        currentColor = "#d1d8e0";
+                                        rowType = 2;
                                         break;
                                     case 2:
-                                        colorhexx = "#FFFFFF";
-                                        scvar = 1;
+                                        currentColor = "#FFFFFF";
+                                        rowType = 1;
                                         break;
                                 }
                                 // Only not-started matches reach the list, so the score fields
                                 // here are always empty and time holds the start time.
-                                if (opt1.status == "not_started")
+                                if (match.status == "not_started")
                                 {
                                     bahislist.Add(new MatchmodeldetailGroupedX
                                     {
-                                        homeName = opt1.homeName,
-                                        awayName = opt1.awayName,
-                                        homeId = opt1.homeId,
-                                        awayId = opt1.awayId,
-                                        scoreHome = stats_s1,
-                                        scoreAway = stats_s2,
-                                        eventId = opt1.eventId,
-                                        isIddaaLive = opt1.isIddaaLive,
-                                        IddaaId = opt1.IddaaId,
-                                        time = stats_s,
-                                        isIddaa = opt1.isIddaa,
-                                        itembgcolorhex = colorhexx,
-                                        seasonId = opt1.leagueId
+                                        homeName = match.homeName,
+                                        awayName = match.awayName,
+                                        homeId = match.homeId,
+                                        awayId = match.awayId,
+                                        scoreHome = homeScore,
+                                        scoreAway = awayScore,
+                                        eventId = match.eventId,
+                                        isIddaaLive = match.isIddaaLive,
+                                        IddaaId = match.IddaaId,
+                                        time = timeText,
+                                        isIddaa = match.isIddaa,
+                                        itembgcolorhex = currentColor,
+                                        seasonId = match.leagueId
                                      });
                                 }
                             }
                             BBDailySummaries.Add(bahislist);
-                            var leagueselector = opt.leagueId;
                         }
                     }
                     // ItemsSource is reassigned each load so that any active search filter from
@@ -188,7 +187,7 @@ namespace jalraren.Views
                     dailyFList.ItemsSource = BBDailySummaries;
                 }
             }
-            catch (Exception exxx)
+            catch (Exception ex)
             {
 
             }
@@ -241,28 +240,28 @@ namespace jalraren.Views
                 // Case-insensitive substring match on either team name; leagues without a hit are
                 // dropped, and leagues with a hit keep only matching rows. A null team name would
                 // throw here.
-                foreach (var matchmodel in BBDailySummaries.Where
-                         (x => x.Any(xr =>
-                                      xr.homeName.ToLower().Contains(e.NewTextValue.ToLower()) ||
-                                      xr.awayName.ToLower().Contains(e.NewTextValue.ToLower())
+                foreach (var league in BBDailySummaries.Where
+                         (x => x.Any(match =>
+                                      match.homeName.ToLower().Contains(e.NewTextValue.ToLower()) ||
+                                      match.awayName.ToLower().Contains(e.NewTextValue.ToLower())
                          )))
                 {
-                    var toadd1 = new MyArrayGroupedX();
-                    toadd1.leagueId = matchmodel.leagueId;
+                    var filteredLeague = new MyArrayGroupedX();
+                    filteredLeague.leagueId = league.leagueId;
                     // The filtered groups are new objects, so league fields needed by the group
                     // header are copied over.
-                    toadd1.SrLeagueId = matchmodel.SrLeagueId;
-                    toadd1.leagueName = matchmodel.leagueName;
-                    foreach (var matchs in matchmodel)
+                    filteredLeague.SrLeagueId = league.SrLeagueId;
+                    filteredLeague.leagueName = league.leagueName;
+                    foreach (var match in league)
                     {
-                        if (matchs.homeName.ToLower().Contains(e.NewTextValue.ToLower()) ||
-                            matchs.awayName.ToLower().Contains(e.NewTextValue.ToLower()))
+                        if (match.homeName.ToLower().Contains(e.NewTextValue.ToLower()) ||
+                            match.awayName.ToLower().Contains(e.NewTextValue.ToLower()))
                         {
-                            toadd1.Add(matchs);
+                            filteredLeague.Add(match);
 
                         }
                     }
-                    filteredGroup.Add(toadd1);
+                    filteredGroup.Add(filteredLeague);
                 }
 
                 dailyFList.ItemsSource = filteredGroup;
@@ -273,8 +272,8 @@ namespace jalraren.Views
         void tappedDailyA_Tapped(object sender, EventArgs e)
         {
             // The tapped row's binding context is the match item built in the load method.
-            var scores = (MatchmodeldetailGroupedX)((BindableObject)sender).BindingContext;
-            Navigation.PushAsync(new BasketballSimulationAnimation(scores.homeId, scores.awayId, scores.homeName, scores.awayName, scores.seasonId));
+            var match = (MatchmodeldetailGroupedX)((BindableObject)sender).BindingContext;
+            Navigation.PushAsync(new BasketballSimulationAnimation(match.homeId, match.awayId, match.homeName, match.awayName, match.seasonId));
 
 
         }
