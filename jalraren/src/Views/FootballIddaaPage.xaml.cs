@@ -64,21 +64,21 @@ namespace jalraren.Views
 					int alternatecolor = 1;
 					string itembgcolor = "#d1d8e0";
 					// A league is listed only if at least one of its matches is not_started;
-					// MIddaa ends as the IddaaId of the last such match, and an empty IddaaId
+					// lastIddaaId ends as the IddaaId of the last such match, and an empty IddaaId
 					// there drops the league.
 					IEnumerator<MyArrayGrouped> enumerator = rootgrouped.Value.myArray.GetEnumerator();
 					while (enumerator.MoveNext())
 					{
 						MyArrayGrouped currentdata = enumerator.Current;
-						string MIddaa = "";
-						foreach (MatchmodeldetailGrouped item4 in currentdata.matchmodeldetails)
+						string lastIddaaId = "";
+						foreach (MatchmodeldetailGrouped match in currentdata.matchmodeldetails)
 						{
-							if (item4.status == "not_started")
+							if (match.status == "not_started")
 							{
-								MIddaa = item4.IddaaId;
+								lastIddaaId = match.IddaaId;
 							}
 						}
-						if (MIddaa != "")
+						if (lastIddaaId != "")
 						{
 							MyArrayGroupedX MyLeagueMatches = new MyArrayGroupedX()
 							{
@@ -89,48 +89,48 @@ namespace jalraren.Views
 							// next.
 							lastModel1 = new List<MatchmodeldetailGrouped>();
 							string time = "";
-							string SH = "";
-							string SA = "";
+							string homeScore = "";
+							string awayScore = "";
 							string state = "";
 							foreach (MatchmodeldetailGrouped item in currentdata.matchmodeldetails)
 							{
 								time = jalraren.Resources.AppResources.ERT_ERTELENDİ;
-								SH = "";
-								SA = "";
+								homeScore = "";
+								awayScore = "";
 								state = "v";
 								if (item.status == "postponed")
 								{
 									time = jalraren.Resources.AppResources.ERT_ERTELENDİ;
-									SH = "";
-									SA = "";
+									homeScore = "";
+									awayScore = "";
 									state = "v";
 								}
 								if (item.status == "not_started")
 								{
 									time = item.time;
-									SH = "";
-									SA = "";
+									homeScore = "";
+									awayScore = "";
 									state = "v";
 								}
 								if (item.status == "closed")
 								{
 									time = jalraren.Resources.AppResources.KAP_KAPATILDI;
-									SH = "";
-									SA = "";
+									homeScore = "";
+									awayScore = "";
 									state = "-";
 								}
 								if (item.status == "ended")
 								{
 									time = jalraren.Resources.AppResources.MS_MAC_SONUCU;
-									SH = item.scoreHome;
-									SA = item.scoreAway;
+									homeScore = item.scoreHome;
+									awayScore = item.scoreAway;
 									state = "-";
 								}
 								if (item.status == "canceled")
 								{
 									time = jalraren.Resources.AppResources.IPT_IPTAL_EDILDI;
-									SH = "";
-									SA = "";
+									homeScore = "";
+									awayScore = "";
 									state = "v";
 								}
 								if (item.IddaaId != "")
@@ -158,8 +158,8 @@ namespace jalraren.Views
 										{
 											homeName = item.homeName,
 											awayName = item.awayName,
-											scoreHome = SH,
-											scoreAway = SA,
+											scoreHome = homeScore,
+											scoreAway = awayScore,
 											eventId = item.eventId,
 											isIddaaLive = item.isIddaaLive,
 											IddaaId = item.IddaaId,
@@ -255,13 +255,13 @@ namespace jalraren.Views
 		{
 			// The tapped cell's binding context is the match row built in the fetch, carrying the
 			// event and betting ids for the detail page.
-			MatchmodeldetailGroupedX Params = (MatchmodeldetailGroupedX)((BindableObject)sender).BindingContext;
-			await base.Navigation.PushAsync(new IddaaDetailPage(Params.eventId, Params.IddaaId));
+			MatchmodeldetailGroupedX match = (MatchmodeldetailGroupedX)((BindableObject)sender).BindingContext;
+			await base.Navigation.PushAsync(new IddaaDetailPage(match.eventId, match.IddaaId));
 		}
 
 		private void dateiconX_Tapped(object sender, EventArgs e)
 		{
-			((VisualElement)this.dpDailyresult).Focus();
+			this.dpDailyresult.Focus();
 		}
 	}
 }
