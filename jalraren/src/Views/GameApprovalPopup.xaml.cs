@@ -150,8 +150,7 @@ namespace jalraren.Views
                     client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Application.Current.Properties["UserToken"].ToString());
                     StringContent content = new StringContent(JsonConvert.SerializeObject(tahminlist), Encoding.UTF8, "application/json");
                     var response = await client.PostAsync("https://api.gamehost.example/api/Game/PlayGame", content);
-                    var recevedjson = await response.Content.ReadAsStringAsync();
-                    var data = JsonConvert.DeserializeObject<RootGameMatches>(recevedjson);
+                    var data = JsonConvert.DeserializeObject<RootGameMatches>(await response.Content.ReadAsStringAsync());
                     if (data.ProcessResult)
                     {
 
@@ -163,8 +162,8 @@ namespace jalraren.Views
                     {
                         // DisplayAlert returns true for the accept button (KAYDET), so true means
                         // save.
-                        var t = await this.DisplayAlert("", data.ErrorMessage, AppResources.KAYDET, AppResources.KAPAT.ToUpper());
-                        if (t)
+                        var saveChosen = await this.DisplayAlert("", data.ErrorMessage, AppResources.KAYDET, AppResources.KAPAT.ToUpper());
+                        if (saveChosen)
                         {
                             // Switches to a save and resends the same picks; the popup is closed
                             // below.
