@@ -12,10 +12,10 @@ namespace jalraren.Views
     {
         public string SmsKod = "";
         public string xPhoneNumber = "";
-        public SmsAcceptPage(string name)
+        public SmsAcceptPage(string phoneNumber)
         {
             InitializeComponent();
-            xPhoneNumber = name;
+            xPhoneNumber = phoneNumber;
 
             Title = AppResources.SMS_ONAY;
             SmsKod = CreateRandomSmsPassword();
