@@ -31,10 +31,10 @@ namespace jalraren.Views
                 var httpclient = new HttpClient();
                 // Only the language part of the UI culture is sent, so "tr-TR" requests "tr"; a
                 // culture with no hyphen is sent whole.
-                var c = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
-                var getlist = JsonConvert.DeserializeObject<PromotionModel.Root>(await httpclient.GetStringAsync("https://api.promotions.example/api/AppPromotions/" + c));
-                if (getlist != null && getlist.Value != null) {
-                    imagelist = new ObservableCollection<PromotionModel.Value>(getlist.Value);
+                var languageCode = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                var promotions = JsonConvert.DeserializeObject<PromotionModel.Root>(await httpclient.GetStringAsync("https://api.promotions.example/api/AppPromotions/" + languageCode));
+                if (promotions != null && promotions.Value != null) {
+                    imagelist = new ObservableCollection<PromotionModel.Value>(promotions.Value);
                     imgcarousel.ItemsSource = imagelist;
                 }
 
