@@ -75,9 +75,9 @@ namespace jalraren.Views
 		{
             // The sender is the Grid inside the row template, so its BindingContext is the
             // HomeMenuItem of the tapped row. Any other sender would fail here.
-            var id = (HomeMenuItem)(sender as BindableObject).BindingContext;
+            var menuItem = (HomeMenuItem)(sender as BindableObject).BindingContext;
 
-            await RootPage.NavigateFromMenu(id.Id);
+            await RootPage.NavigateFromMenu(menuItem.Id);
 
         }
 
