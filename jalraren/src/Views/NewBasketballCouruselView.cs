@@ -596,7 +596,7 @@ namespace jalraren.Views
                     istatistikheader.IsVisible = false;
                     istatistiklyt.IsVisible = false;
                 }
-                string ss = e.Message;
+                string message = e.Message;
             }
         }
 

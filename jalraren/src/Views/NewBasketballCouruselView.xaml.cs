@@ -633,12 +633,12 @@ namespace jalraren.Views
                 {
                     // The scroll back is floored at 0, so a strip already near the left edge does
                     // not get a negative offset.
-                    var scoll = scrollbar.ScrollX - 375;
-                    if (scoll < 0)
+                    var scrollTarget = scrollbar.ScrollX - 375;
+                    if (scrollTarget < 0)
                     {
-                        scoll = 0;
+                        scrollTarget = 0;
                     }
-                    await scrollbar.ScrollToAsync(scoll, 0, true);
+                    await scrollbar.ScrollToAsync(scrollTarget, 0, true);
 
                 }
             }
@@ -646,7 +646,7 @@ namespace jalraren.Views
             // check.
             scrollX = scrollbar.ScrollX;
 
-            int i = 0;
+            int stripWidth = 0;
             // This clears the flag right after the first-tap branch set it, once its 500 ms delay
             // has run. A timer tick only sees true during that delay.
             iddaaSelected = false;
@@ -659,23 +659,23 @@ namespace jalraren.Views
                 int t = 0;
                 foreach (var view in iddaaframe.Children)
                 {
-                    // t skips the header (child 0), as in the branch below; i is the width sum.
+                    // t skips the header (child 0), as in the branch below; stripWidth is the width sum.
                     if (t > 0)
                     {
 
                         btnlayout.Children.Remove((ContentView)view);
 
-                        i = 0;
+                        stripWidth = 0;
 
                         foreach (var subView in btnlayout.Children)
                         {
                             // The strip width is recomputed as the sum of each child's
                             // WidthRequest truncated to int, so the horizontal ScrollView matches
                             // its content. Three tabs of 120.5 give 360.
-                            i = i + (int)subView.WidthRequest;
+                            stripWidth = stripWidth + (int)subView.WidthRequest;
 
                         }
-                        btnlayout.WidthRequest = i;
+                        btnlayout.WidthRequest = stripWidth;
 
                     }
                     t++;
@@ -692,14 +692,14 @@ namespace jalraren.Views
                         // the tab strip with the width recomputed after each add.
                         btnlayout.Children.Add((ContentView)view);
 
-                        i = 0;
+                        stripWidth = 0;
 
                         foreach (var subView in btnlayout.Children)
                         {
-                            i = i + (int)subView.WidthRequest;
+                            stripWidth = stripWidth + (int)subView.WidthRequest;
 
                         }
-                        btnlayout.WidthRequest = i;
+                        btnlayout.WidthRequest = stripWidth;
 
 
 
@@ -717,14 +717,14 @@ namespace jalraren.Views
                         {
                             btnlayout.Children.Add((ContentView)view);
 
-                            i = 0;
+                            stripWidth = 0;
 
                             foreach (var subView in btnlayout.Children)
                             {
-                                i = i + (int)subView.WidthRequest;
+                                stripWidth = stripWidth + (int)subView.WidthRequest;
 
                             }
-                            btnlayout.WidthRequest = i;
+                            btnlayout.WidthRequest = stripWidth;
 
 
 
@@ -738,14 +738,14 @@ namespace jalraren.Views
                         {
                             btnlayout.Children.Add((ContentView)view);
 
-                            i = 0;
+                            stripWidth = 0;
 
                             foreach (var subView in btnlayout.Children)
                             {
-                                i = i + (int)subView.WidthRequest;
+                                stripWidth = stripWidth + (int)subView.WidthRequest;
 
                             }
-                            btnlayout.WidthRequest = i;
+                            btnlayout.WidthRequest = stripWidth;
 
 
 
@@ -764,28 +764,28 @@ namespace jalraren.Views
         /// tab was the active one, selection falls back to the Detay tab. Any exception is
         /// swallowed.
         /// </summary>
-        async void RemoveTabFrame(Frame obj)
+        async void RemoveTabFrame(Frame tabFrame)
         {
             try
             {
-                btnlayout.Children.Remove(obj);
+                btnlayout.Children.Remove(tabFrame);
 
-                int i = 0;
+                int stripWidth = 0;
 
                 foreach (var subView in btnlayout.Children)
                 {
-                    i = i + (int)subView.WidthRequest;
+                    stripWidth = stripWidth + (int)subView.WidthRequest;
 
                 }
-                btnlayout.WidthRequest = i;
+                btnlayout.WidthRequest = stripWidth;
 
                 // The frame's Content is the tab's button, which is what lastbtn stores.
-                if (lastbtn == obj.Content)
+                if (lastbtn == tabFrame.Content)
                 {
                     Button_Clicked(detaybtn, new EventArgs());
                 }
             }
-            catch (Exception exe)
+            catch (Exception exception)
             {
 
             }
@@ -845,22 +845,22 @@ namespace jalraren.Views
                     if (iddaafrm.IsVisible)
                     {
                         double width = Application.Current.MainPage.Width;
-                        var scoll = scrollbar.ScrollX + 375;
+                        var scrollTarget = scrollbar.ScrollX + 375;
 
                         // Clamp so the right edge of the viewport never passes the summed tab
                         // width. With a page width of 400, a strip width of 1200 and ScrollX 600,
                         // the target is 975, and 975 + 400 > 1200 clamps it to 800.
-                        if (scoll + width > btnlayout.WidthRequest)
+                        if (scrollTarget + width > btnlayout.WidthRequest)
                         {
-                            scoll = btnlayout.WidthRequest - width;
+                            scrollTarget = btnlayout.WidthRequest - width;
                         }
                         // A strip narrower than the page gives a negative target, so it is floored
                         // at 0.
-                        if (scoll < 0)
+                        if (scrollTarget < 0)
                         {
-                            scoll = 0;
+                            scrollTarget = 0;
                         }
-                        scrollbar.ScrollToAsync(scoll, 0, true);
+                        scrollbar.ScrollToAsync(scrollTarget, 0, true);
                     }
                     // Once the strip has moved away from the position saved by the last tap, the
                     // flag is dropped and this tick's return value stops the timer.
@@ -872,7 +872,7 @@ namespace jalraren.Views
                 return iddaaSelected;
             });
             }
-            catch (Exception exe)
+            catch (Exception exception)
             {
 
             }
@@ -889,7 +889,7 @@ namespace jalraren.Views
                 // because nothing shown starts it again.
                 Device.StartTimer(TimeSpan.FromSeconds(45), cou);
             }
-            catch (Exception exe)
+            catch (Exception exception)
             {
 
             }
