@@ -153,7 +153,7 @@ namespace jalraren.Views
                 Grid.SetColumn(lblAway, 5);
                 lblAway.HorizontalOptions = LayoutOptions.Start;
 
-                StackLayout leftLayout = new StackLayout
+                StackLayout badgeLayout = new StackLayout
                 {
                     Orientation = StackOrientation.Horizontal,
                     VerticalOptions = LayoutOptions.Center,
@@ -161,8 +161,8 @@ namespace jalraren.Views
                 };
                 // The badge group goes in the last and widest trailing column, right-aligned by
                 // End.
-                Grid.SetColumn(leftLayout, 6);
-                Grid.SetRow(leftLayout, 0);
+                Grid.SetColumn(badgeLayout, 6);
+                Grid.SetRow(badgeLayout, 0);
 
                 Label lblHalfTime = new Label
                 {
@@ -175,29 +175,29 @@ namespace jalraren.Views
                 lblHalfTime.TextColor = new Color(0, 0, 0, 1);
                 lblHalfTime.SetBinding(Label.TextProperty, "halftimeHome");
 
-                leftLayout.Children.Add(lblHalfTime);
+                badgeLayout.Children.Add(lblHalfTime);
 
-                Label lblBtn = new Label
+                Label lblBadge = new Label
                 {
                     VerticalOptions = LayoutOptions.Center,
                     FontSize = 10,
                     FontFamily = "FontRobotoR"
                 };
 
-                lblBtn.SetBinding(Label.TextProperty, "matchResult");
-                lblBtn.SetBinding(Label.BackgroundColorProperty, "matchResultColor");
+                lblBadge.SetBinding(Label.TextProperty, "matchResult");
+                lblBadge.SetBinding(Label.BackgroundColorProperty, "matchResultColor");
                 // The item can hide the badge, for example when a match has no result yet.
-                lblBtn.SetBinding(Label.IsVisibleProperty, "matchResultVisible");
-                lblBtn.TextColor = Color.White;
+                lblBadge.SetBinding(Label.IsVisibleProperty, "matchResultVisible");
+                lblBadge.TextColor = Color.White;
                 // The fixed width of 20 keeps badges the same size on every row, so they line up
                 // down the list.
-                lblBtn.WidthRequest = 20;
-                lblBtn.VerticalTextAlignment = TextAlignment.Center;
-                lblBtn.HorizontalTextAlignment = TextAlignment.Center;
-                lblBtn.HorizontalOptions = LayoutOptions.End;
+                lblBadge.WidthRequest = 20;
+                lblBadge.VerticalTextAlignment = TextAlignment.Center;
+                lblBadge.HorizontalTextAlignment = TextAlignment.Center;
+                lblBadge.HorizontalOptions = LayoutOptions.End;
 
-                leftLayout.Children.Add(lblBtn);
-                grid.Children.Add(leftLayout);
+                badgeLayout.Children.Add(lblBadge);
+                grid.Children.Add(badgeLayout);
 
 
                 stackLayout.Children.Add(grid);

@@ -35,9 +35,9 @@ namespace jalraren.Views
 
                 // The tab title follows the same live test as the URL, so title and page always
                 // agree.
-                var iddaawww = new TabItem((IsIddaaLive == "NO" || IsIddaaLive == null) ? AppResources.IDDAA : AppResources.CANLI_IDDAA, iddaaWebview);
+                var iddaaTab = new TabItem((IsIddaaLive == "NO" || IsIddaaLive == null) ? AppResources.IDDAA : AppResources.CANLI_IDDAA, iddaaWebview);
                 scPuan.IsVisible = true;
-                tabviewMain.AddTab(iddaawww);
+                tabviewMain.AddTab(iddaaTab);
 
             }
             catch (Exception ex)

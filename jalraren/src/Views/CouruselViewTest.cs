@@ -20,8 +20,8 @@ public partial class CouruselViewTest : ContentPage
   /// </summary>
   private DataTemplate LoadDataTemplate()
   {
-    DataTemplate dataTemplateee;
-    dataTemplateee = new DataTemplate(() =>
+    DataTemplate dataTemplate;
+    dataTemplate = new DataTemplate(() =>
     {
     TapGestureRecognizer lstTimelineTap;
     ColumnDefinition col1;
@@ -156,7 +156,7 @@ public partial class CouruselViewTest : ContentPage
       viewCell.View = sl;
       return viewCell;
     });
-    return dataTemplateee;
+    return dataTemplate;
   }
 }
 }

@@ -42,7 +42,7 @@ namespace jalraren.Views
                     CustomTeamFormationGrouped thomeTeamSubsList = new CustomTeamFormationGrouped() { groupText = homeTeamName, groupId = homeTeamId };
                     CustomTeamFormationGrouped tawayTeamSubsList = new CustomTeamFormationGrouped() { groupText = awayTeamName, groupId = awayTeamId };
 
-                    int tempAlpha = 1;
+                    int rowColorToggle = 1;
                     var itembgcolorhex = "#d1d8e0";
 
                     // With no lineup data the details section is hidden and teamAdversite is shown
@@ -118,15 +118,15 @@ namespace jalraren.Views
                                 // The colour toggle is shared by the home and away loops and is
                                 // not reset between them. With 18 home players the away list
                                 // starts again on #d1d8e0; with 17 it starts on white.
-                                if (tempAlpha == 1)
+                                if (rowColorToggle == 1)
                                 {
                                     itembgcolorhex = "#d1d8e0";
-                                    tempAlpha = 2;
+                                    rowColorToggle = 2;
                                 }
-                                else if (tempAlpha == 2)
+                                else if (rowColorToggle == 2)
                                 {
                                     itembgcolorhex = "#FFFFFF";
-                                    tempAlpha = 1;
+                                    rowColorToggle = 1;
                                 }
 
                                 if (item.starter)
@@ -177,15 +177,15 @@ namespace jalraren.Views
                                     positionName = AppResources.FORVET;
                                 }
 
-                                if (tempAlpha == 1)
+                                if (rowColorToggle == 1)
                                 {
                                     itembgcolorhex = "#d1d8e0";
-                                    tempAlpha = 2;
+                                    rowColorToggle = 2;
                                 }
-                                else if (tempAlpha == 2)
+                                else if (rowColorToggle == 2)
                                 {
                                     itembgcolorhex = "#FFFFFF";
-                                    tempAlpha = 1;
+                                    rowColorToggle = 1;
                                 }
 
 
@@ -270,30 +270,30 @@ namespace jalraren.Views
                         {
                             var teamHome = _soccerEvent.Value.lineups.competitors.FirstOrDefault(x => x.id == "sr:competitor:" + homeTeamId);
                             var teamAway = _soccerEvent.Value.lineups.competitors.FirstOrDefault(x => x.id == "sr:competitor:" + awayTeamId);
-                            string ahome = "";
-                            string aaway = "";
+                            string homeFormationType = "";
+                            string awayFormationType = "";
                             if (teamHome != null && teamHome.formation != null && !string.IsNullOrWhiteSpace(teamHome.formation.type))
                             {
-                                ahome = teamHome.formation.type;
+                                homeFormationType = teamHome.formation.type;
                             }
                             if (teamAway != null && teamAway.formation != null && !string.IsNullOrWhiteSpace(teamAway.formation.type))
                             {
-                                aaway = teamAway.formation.type;
+                                awayFormationType = teamAway.formation.type;
                             }
 
                             // The pitch is drawn only when both sides have a formation; one
                             // missing formation hides the whole drawing.
-                            if (!string.IsNullOrWhiteSpace(ahome) && !string.IsNullOrWhiteSpace(aaway))
+                            if (!string.IsNullOrWhiteSpace(homeFormationType) && !string.IsNullOrWhiteSpace(awayFormationType))
                             {
-                                var teams = _soccerEvent.Value.lineups.competitors.FirstOrDefault(x => x.id == "sr:competitor:" + homeTeamId);
-                                var teama = _soccerEvent.Value.lineups.competitors.FirstOrDefault(x => x.id == "sr:competitor:" + awayTeamId);
+                                var homeLineup = _soccerEvent.Value.lineups.competitors.FirstOrDefault(x => x.id == "sr:competitor:" + homeTeamId);
+                                var awayLineup = _soccerEvent.Value.lineups.competitors.FirstOrDefault(x => x.id == "sr:competitor:" + awayTeamId);
 
-                                if (teams != null && teama != null)
+                                if (homeLineup != null && awayLineup != null)
                                 {
-                                    var tapHomeImageGestureRecognizer = new TapGestureRecognizer();
+                                    var tapPlayerImageGestureRecognizer = new TapGestureRecognizer();
                                     // One recognizer is shared by every photo on both sides, so
                                     // the tapped Image is identified through sender.
-                                    tapHomeImageGestureRecognizer.Tapped += (sender, e) =>
+                                    tapPlayerImageGestureRecognizer.Tapped += (sender, e) =>
                                     {
                                         // ClassId holds the full player id, then "_", then the
                                         // full name. split[0] is the id, such as
@@ -312,8 +312,8 @@ namespace jalraren.Views
                                     // then by order, so goalkeeper comes first, then defender,
                                     // midfielder and forward. A type missing from the list gets
                                     // IndexOf -1 and sorts ahead of the goalkeeper.
-                                    var team1Players = teams.players.Where(x => x.starter == true).OrderBy(x => player_types.IndexOf(x.type)).ThenBy(x => x.order).ToList();
-                                    var team2Players = teama.players.Where(x => x.starter == true).OrderBy(x => player_types.IndexOf(x.type)).ThenBy(x => x.order).ToList();
+                                    var team1Players = homeLineup.players.Where(x => x.starter == true).OrderBy(x => player_types.IndexOf(x.type)).ThenBy(x => x.order).ToList();
+                                    var team2Players = awayLineup.players.Where(x => x.starter == true).OrderBy(x => player_types.IndexOf(x.type)).ThenBy(x => x.order).ToList();
                                     // Names arrive as "Surname, Given", and only the part before
                                     // the comma is shown. The label below trims it to at most 10
                                     // characters.
@@ -362,7 +362,7 @@ namespace jalraren.Views
                                         Aspect = Aspect.Fill,
                                         ClassId = team1Players[0].id + "_" + team1Players[0].name
                                     };
-                                    homeGKImage.GestureRecognizers.Add(tapHomeImageGestureRecognizer);
+                                    homeGKImage.GestureRecognizers.Add(tapPlayerImageGestureRecognizer);
 
                                     Frame homeGKFrame = new Frame
                                     {
@@ -404,22 +404,22 @@ namespace jalraren.Views
                                     // in the loop below runs past the list.
                                     team1Players = team1Players.Where(x => x != team1Players[0]).ToList();
                                     int m = 0;
-                                    var hformationSplit = ahome.Split('-');
+                                    var hformationSplit = homeFormationType.Split('-');
                                     // Three-line formations get a 21 unit gap between rows and
                                     // longer ones get 9, so both fit the same pitch height.
                                     // "4-3-3" splits into 3 parts and gives 21; "4-2-3-1" splits
                                     // into 4 and gives 9.
-                                    int zmr = hformationSplit.Length == 3 ? 21 : 9;
+                                    int homeLineSpacing = hformationSplit.Length == 3 ? 21 : 9;
 
                                     // Home lines are added in formation order, defenders first,
                                     // moving away from the keeper.
                                     for (int a = 0; a < hformationSplit.Length; a++)
                                     {
-                                        StackLayout slb = new StackLayout
+                                        StackLayout lineRow = new StackLayout
                                         {
                                             Orientation = StackOrientation.Horizontal,
                                             HorizontalOptions = LayoutOptions.Center,
-                                            Margin = new Thickness(0, zmr, 0, 0),
+                                            Margin = new Thickness(0, homeLineSpacing, 0, 0),
                                             HeightRequest = 35
                                         };
 
@@ -456,7 +456,7 @@ namespace jalraren.Views
                                                 Aspect = Aspect.Fill,
                                                 ClassId = team1Players[m].id + "_" + team1Players[m].name
                                             };
-                                            homeSlImage.GestureRecognizers.Add(tapHomeImageGestureRecognizer);
+                                            homeSlImage.GestureRecognizers.Add(tapPlayerImageGestureRecognizer);
 
                                             Frame homeSLFrame = new Frame
                                             {
@@ -493,12 +493,12 @@ namespace jalraren.Views
                                             slaGrid.Children.Add(homeSLFrame);
                                             slaGrid.Children.Add(homeLabel);
 
-                                            slb.Children.Add(slaGrid);
+                                            lineRow.Children.Add(slaGrid);
                                             // m moves on across all lines, so each outfield
                                             // starter is placed exactly once, in sorted order.
                                             m++;
                                         }
-                                        homeRoot.Add(slb);
+                                        homeRoot.Add(lineRow);
                                     }
 
                                     List<StackLayout> awayRoot = new List<StackLayout>();
@@ -509,25 +509,25 @@ namespace jalraren.Views
                                     team2Players = team2Players.Where(x => x != team2Players[0]).ToList();
 
                                     m = 0;
-                                    var aawayayFormationSplit = aaway.Split('-');
+                                    var awayFormationSplit = awayFormationType.Split('-');
                                     // This is the same spacing rule as the home side, but applied
                                     // as a bottom margin because away rows stack downward toward
                                     // their keeper.
-                                    int fca = aawayayFormationSplit.Length == 3 ? 21 : 9;
+                                    int awayLineSpacing = awayFormationSplit.Length == 3 ? 21 : 9;
                                     // Away rows are built from the last formation line back to the
                                     // first, so the away side is drawn mirrored: forwards at the
                                     // top of awayFormation and the keeper at the bottom, facing
                                     // the home side.
-                                    for (int c = aawayayFormationSplit.Length - 1; c >= 0; c--)
+                                    for (int c = awayFormationSplit.Length - 1; c >= 0; c--)
                                     {
-                                        StackLayout slb = new StackLayout
+                                        StackLayout lineRow = new StackLayout
                                         {
                                             Orientation = StackOrientation.Horizontal,
                                             HorizontalOptions = LayoutOptions.Center,
-                                            Margin = new Thickness(0, 0, 0, fca),
+                                            Margin = new Thickness(0, 0, 0, awayLineSpacing),
                                             HeightRequest = 35
                                         };
-                                        int linePlayerCount = Convert.ToInt32(aawayayFormationSplit[c]);
+                                        int linePlayerCount = Convert.ToInt32(awayFormationSplit[c]);
                                         for (int j = 0; j < linePlayerCount; j++)
                                         {
                                             // Away players are read from the end of the sorted
@@ -548,7 +548,7 @@ namespace jalraren.Views
                                             };
 
 
-                                            Image homeSlImage = new Image
+                                            Image awaySlImage = new Image
                                             {
                                                 Source = ImageSource.FromUri(new Uri("https://images.sportsdata.example/images/Soccer/Players/image_" + player_id + ".png")),
                                                 HorizontalOptions = LayoutOptions.Center,
@@ -557,9 +557,9 @@ namespace jalraren.Views
                                                 Aspect = Aspect.Fill,
                                                 ClassId = team2Players[team2Players.Count - m - 1].id + "_" + team2Players[team2Players.Count - m - 1].name
                                             };
-                                            homeSlImage.GestureRecognizers.Add(tapHomeImageGestureRecognizer);
+                                            awaySlImage.GestureRecognizers.Add(tapPlayerImageGestureRecognizer);
 
-                                            Frame homeSLFrame = new Frame
+                                            Frame awaySLFrame = new Frame
                                             {
                                                 BorderColor = Color.DarkGoldenrod,
                                                 IsClippedToBounds = true,
@@ -568,14 +568,14 @@ namespace jalraren.Views
                                                 Margin = 0,
                                                 Padding = 0,
                                                 BackgroundColor = Color.White,
-                                                Content = homeSlImage
+                                                Content = awaySlImage
 
                                             };
 
 
                                             player_name = team2Players[team2Players.Count - m - 1].name.Split(',')[0];
 
-                                            Label homeLabel = new Label
+                                            Label awayLabel = new Label
                                             {
                                                 Text = player_name.Substring(0, player_name.Length > 10 ? 10 : player_name.Length),
                                                 HeightRequest = 15,
@@ -589,13 +589,13 @@ namespace jalraren.Views
                                                 Padding = new Thickness(4, 1, 4, 1)
                                             };
 
-                                            slaGrid.Children.Add(homeSLFrame);
-                                            slaGrid.Children.Add(homeLabel);
+                                            slaGrid.Children.Add(awaySLFrame);
+                                            slaGrid.Children.Add(awayLabel);
 
-                                            slb.Children.Add(slaGrid);
+                                            lineRow.Children.Add(slaGrid);
                                             m++;
                                         }
-                                        awayRoot.Add(slb);
+                                        awayRoot.Add(lineRow);
                                     }
 
 
@@ -624,7 +624,7 @@ namespace jalraren.Views
                                         Aspect = Aspect.Fill,
                                         ClassId = awayGK.id + "_" + awayGK.name
                                     };
-                                    awayGKImg.GestureRecognizers.Add(tapHomeImageGestureRecognizer);
+                                    awayGKImg.GestureRecognizers.Add(tapPlayerImageGestureRecognizer);
 
                                     Frame awayGKFrame = new Frame
                                     {
