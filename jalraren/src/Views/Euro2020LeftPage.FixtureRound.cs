@@ -20,20 +20,20 @@ namespace jalraren.Views
             SchuldeTable.Clear();
             if (testReturner != null)
             {
-                var maxX = testReturner.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Round.CupRoundMatchNumber != null).ToList();
+                var cupSchedules = testReturner.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Round.CupRoundMatchNumber != null).ToList();
 
-                var add = maxX.Where(x => x.SportEvent.SportEventContext.Round.CupRoundMatchNumber != null).ToList();
-                var roundMaxX = new
+                var cupMatches = cupSchedules.Where(x => x.SportEvent.SportEventContext.Round.CupRoundMatchNumber != null).ToList();
+                var pickedRound = new
                 {
                     round = 99,
                 };
-                foreach (var item in add)
+                foreach (var item in cupMatches)
                 {
                     // A round is picked only if it holds at most one cup-numbered match; the
                     // lowest such round number wins, starting from the 99 sentinel.
-                    if (item.SportEvent.SportEventContext.Round.Number < roundMaxX.round && testReturner.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Round.Number == item.SportEvent.SportEventContext.Round.Number).Where(x => x.SportEvent.SportEventContext.Round.CupRoundMatchNumber != null).ToList().Count <= 1)
+                    if (item.SportEvent.SportEventContext.Round.Number < pickedRound.round && testReturner.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Round.Number == item.SportEvent.SportEventContext.Round.Number).Where(x => x.SportEvent.SportEventContext.Round.CupRoundMatchNumber != null).ToList().Count <= 1)
                     {
-                        roundMaxX = new
+                        pickedRound = new
                         {
                             round = item.SportEvent.SportEventContext.Round.Number,
                         };
@@ -41,11 +41,11 @@ namespace jalraren.Views
                 }
                 // 99 means no round met the rule, so the fallback branch shows the highest round
                 // number instead.
-                if (roundMaxX.round != 99)
+                if (pickedRound.round != 99)
                 {
-                    roundnumber = roundMaxX.round;
-                    var times = 0;
-                    foreach (var item in testReturner.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Round.Number == roundMaxX.round))
+                    roundnumber = pickedRound.round;
+                    var rowIndex = 0;
+                    foreach (var item in testReturner.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Round.Number == pickedRound.round))
                     {
                         var periodscore = "";
                         var homescore = "";
@@ -89,16 +89,16 @@ namespace jalraren.Views
                             AwayHalfTimeScore = "",
                             HomeFTScore = homescore,
                             AwayFTScore = awayscore,
-                            Itembgcolor = times % 2 == 0?"#d1d8e0":"#FFFFFF",
+                            Itembgcolor = rowIndex % 2 == 0?"#d1d8e0":"#FFFFFF",
                             EventColor = item.SportEventStatus.Status == "live"?"#FF0000":"\t#000000",
                             EventStatus = item.SportEventStatus.Status,
                         });
-                        times++;
+                        rowIndex++;
                     }
                     // Round number 0 is shown as the playoff label rather than as a numbered week.
-                    if (roundMaxX.round != 0)
+                    if (pickedRound.round != 0)
                     {
-                        hafta.Text = roundMaxX.round + "." + AppResources.HAFTA;
+                        hafta.Text = pickedRound.round + "." + AppResources.HAFTA;
                     }
                     else
                     {
@@ -107,7 +107,7 @@ namespace jalraren.Views
                     matches.ItemsSource = SchuldeTable;
                     // Navigation in this branch counts only cup-numbered matches, so rounds
                     // without a cup match number do not enable the buttons.
-                    var nextRounds = testReturner.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Round.Number > roundMaxX.round && x.SportEvent.SportEventContext.Round.CupRoundMatchNumber != null).ToList();
+                    var nextRounds = testReturner.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Round.Number > pickedRound.round && x.SportEvent.SportEventContext.Round.CupRoundMatchNumber != null).ToList();
                     if (nextRounds == null || nextRounds.Count == 0)
                     {
                         nextbtn.IsEnabled = false;
@@ -116,7 +116,7 @@ namespace jalraren.Views
                     {
                         nextbtn.IsEnabled = true;
                     }
-                    var previousRounds = testReturner.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Round.Number < roundMaxX.round && x.SportEvent.SportEventContext.Round.CupRoundMatchNumber != null).ToList();
+                    var previousRounds = testReturner.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Round.Number < pickedRound.round && x.SportEvent.SportEventContext.Round.CupRoundMatchNumber != null).ToList();
                     if (previousRounds == null || previousRounds.Count == 0)
                     {
                         prebtn.IsEnabled = false;
@@ -145,7 +145,7 @@ namespace jalraren.Views
                         }
                     }
                     roundnumber = max.round;
-                    var times = 0;
+                    var rowIndex = 0;
                     foreach (var item in testReturner.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Round.Number == max.round).ToList())
                     {
                         var periodscore = "";
@@ -185,11 +185,11 @@ namespace jalraren.Views
                             AwayHalfTimeScore = "",
                             HomeFTScore = homescore,
                             AwayFTScore = awayscore,
-                            Itembgcolor = times % 2 == 0?"#d1d8e0":"#FFFFFF",
+                            Itembgcolor = rowIndex % 2 == 0?"#d1d8e0":"#FFFFFF",
                             EventColor = item.SportEventStatus.Status == "live"?"#FF0000":"\t#000000",
                             EventStatus = item.SportEventStatus.Status,
                         });
-                        times++;
+                        rowIndex++;
                     }
                     if (max.round != 0)
                     {
@@ -227,8 +227,8 @@ namespace jalraren.Views
         }
         private async void TapGestureRecognizer_Tapped_12(object sender, EventArgs e)
         {
-            var sender2 = ((NewsListModel)((BindableObject)sender).BindingContext);
-            await Navigation.PushAsync(new NewsPage(sender2.Id.ToString()));
+            var news = ((NewsListModel)((BindableObject)sender).BindingContext);
+            await Navigation.PushAsync(new NewsPage(news.Id.ToString()));
         }
     }
 }

@@ -173,34 +173,34 @@ namespace jalraren.Views
                 Frame lastfrm = lastbtn.Parent as Frame;
                 lastfrm.BackgroundColor = Color.Transparent;
                 lastbtn.TextColor = Color.Black;
-                Frame sfrm = btn.Parent as Frame;
-                sfrm.BackgroundColor = Color.FromHex("#009bb4");
+                Frame selectedFrame = btn.Parent as Frame;
+                selectedFrame.BackgroundColor = Color.FromHex("#009bb4");
                 btn.TextColor = Color.FromHex("#009bb4");
-                var sindex = btnlayout.Children.IndexOf(sfrm);
-                var lindex = btnlayout.Children.IndexOf(lastfrm);
-                var swidht = Application.Current.MainPage.Width;
+                var selectedIndex = btnlayout.Children.IndexOf(selectedFrame);
+                var lastIndex = btnlayout.Children.IndexOf(lastfrm);
+                var pageWidth = Application.Current.MainPage.Width;
 
                 // The strip is assumed to advance 75 units per tab, so the scroll moves by 75
                 // times the tab distance; e.g. ScrollX 0, moving from index 0 to index 3 gives
                 // 225.
-                var snum = scrollbar.ScrollX + 75 * (sindex - lindex);
+                var scrollTarget = scrollbar.ScrollX + 75 * (selectedIndex - lastIndex);
 
                 // Clamp so the visible window, as wide as the main page, never runs past the
                 // strip's requested width; e.g. width request 500 and page 360 cap the offset at
                 // 140.
-                if (snum + swidht > btnlayout.WidthRequest)
+                if (scrollTarget + pageWidth > btnlayout.WidthRequest)
                 {
-                    snum = btnlayout.WidthRequest - swidht;
+                    scrollTarget = btnlayout.WidthRequest - pageWidth;
                 }
 
                 // If the page is wider than the strip, the clamp above goes negative, so the
                 // offset is floored at zero.
-                if (snum < 0)
+                if (scrollTarget < 0)
                 {
-                    snum = 0;
+                    scrollTarget = 0;
                 }
                 // Not awaited, so the tab content switches while the scroll is still animating.
-                scrollbar.ScrollToAsync(snum, 0, true);
+                scrollbar.ScrollToAsync(scrollTarget, 0, true);
                 // Hide every tab first so exactly one stays visible once the matching button is
                 // found below.
                 PointTable.IsVisible = false;
