@@ -60,9 +60,9 @@ namespace jalraren.Views
             Matches.Clear();
             // Yesterday is taken from the device's local clock. The "yyyy-MM-dd" pattern is the
             // only date format the summary endpoints are sent.
-            var dxc = DateTime.Now;
-            dxc = dxc.AddDays(-1);
-            ExecuteDailySummariesCommand(dxc.ToString("yyyy-MM-dd"));
+            var yesterday = DateTime.Now;
+            yesterday = yesterday.AddDays(-1);
+            ExecuteDailySummariesCommand(yesterday.ToString("yyyy-MM-dd"));
             base.OnAppearing();
         }
         protected override void OnDisappearing()
@@ -90,9 +90,9 @@ namespace jalraren.Views
                 {
                     last = true;
                     Matches.Clear();
-                    var dxc = DateTime.Now;
-                    dxc = dxc.AddDays(-1);
-                    ExecuteDailySummariesCommand(dxc.ToString("yyyy-MM-dd"));
+                    var yesterday = DateTime.Now;
+                    yesterday = yesterday.AddDays(-1);
+                    ExecuteDailySummariesCommand(yesterday.ToString("yyyy-MM-dd"));
                 }
                 return true;
             });
@@ -113,12 +113,12 @@ namespace jalraren.Views
             try
             {
                 var httpclient = new HttpClient();
-                var it = "";
+                var language = "";
                 // Only the language part of the UI culture goes into the path, for example "tr-TR"
                 // becomes "tr".
-                it = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                language = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
                 var Result = JsonConvert.DeserializeObject<NewRootGrouped>(await
-                httpclient.GetStringAsync("https://api-jalraren.azurewebsites.net/api/SoccerV2/DailySummariesV2/" + it + "?date=" + date));
+                httpclient.GetStringAsync("https://api-jalraren.azurewebsites.net/api/SoccerV2/DailySummariesV2/" + language + "?date=" + date));
                 if (Result != null)
                 {
                     if (Result.Value != null)
@@ -126,7 +126,7 @@ namespace jalraren.Views
                         // Row stripes alternate, starting with the grey colour for the first match
                         // of the response. GetFavMatches restripes after filtering, so these
                         // colours only matter before the filter runs.
-                        var Color = 1;
+                        var rowColorToggle = 1;
                         var bgcol = "#d1d8e0";
                         if (Result.Value.LiveMatches != null && Result.Value.LiveMatches.Count > 0)
                         {
@@ -190,18 +190,18 @@ namespace jalraren.Views
                                         AwayScore = "";
                                         Status = "v";
                                     }
-                                    switch (Color)
+                                    switch (rowColorToggle)
                                     {
                                         case 1:
                                             bgcol = "#d1d8e0";
-                                            Color = 2;
+                                            rowColorToggle = 2;
                                             break;
                                         case 2:
                                             bgcol = "#FFFFFF";
-                                            Color = 1;
+                                            rowColorToggle = 1;
                                             break;
                                     }
-                                    NewMatchmodeldetailGroupedX d = new NewMatchmodeldetailGroupedX()
+                                    NewMatchmodeldetailGroupedX matchRow = new NewMatchmodeldetailGroupedX()
                                     {
                                         HomeName = matchs.HomeName,
                                         AwayName = matchs.AwayName,
@@ -230,21 +230,21 @@ namespace jalraren.Views
                                     // integer. The catch below then swallows it, and the rest of
                                     // this response and every later step of the chain are skipped
                                     // for this cycle.
-                                    if (matchs.EventStatus == "ended" && !String.IsNullOrWhiteSpace(d.HomeFTScore) && !String.IsNullOrWhiteSpace(d.AwayFTScore))
+                                    if (matchs.EventStatus == "ended" && !String.IsNullOrWhiteSpace(matchRow.HomeFTScore) && !String.IsNullOrWhiteSpace(matchRow.AwayFTScore))
                                     {
-                                        var home = Convert.ToInt32(d.HomeFTScore);
-                                        var away = Convert.ToInt32(d.AwayFTScore);
+                                        var home = Convert.ToInt32(matchRow.HomeFTScore);
+                                        var away = Convert.ToInt32(matchRow.AwayFTScore);
                                         if (home == away)
                                         {
-                                            d.HomeFontAttr = d.AwayFontAttr = "FontRobotoR";
+                                            matchRow.HomeFontAttr = matchRow.AwayFontAttr = "FontRobotoR";
                                         }
                                         else
                                         {
-                                            d.HomeFontAttr = home > away ? "FontRobotoB" : "FontRobotoR";
-                                            d.AwayFontAttr = away > home ? "FontRobotoB" : "FontRobotoR";
+                                            matchRow.HomeFontAttr = home > away ? "FontRobotoB" : "FontRobotoR";
+                                            matchRow.AwayFontAttr = away > home ? "FontRobotoB" : "FontRobotoR";
                                         }
                                     }
-                                    Matches.Add(d);
+                                    Matches.Add(matchRow);
                                 }
                             }
                         }
@@ -254,14 +254,14 @@ namespace jalraren.Views
                 // it uses today's date, matching the soccer date fetched just before.
                 if (last)
                 {
-                    var dxc = DateTime.Now;
-                    dxc = dxc.AddDays(-1);
-                    await ExecuteBDailySummariesCommand(dxc.ToString("yyyy-MM-dd"));
+                    var yesterday = DateTime.Now;
+                    yesterday = yesterday.AddDays(-1);
+                    await ExecuteBDailySummariesCommand(yesterday.ToString("yyyy-MM-dd"));
                 }
                 else
                 {
-                    var dxc = DateTime.Now;
-                    await ExecuteBDailySummariesCommand(dxc.ToString("yyyy-MM-dd"));
+                    var today = DateTime.Now;
+                    await ExecuteBDailySummariesCommand(today.ToString("yyyy-MM-dd"));
                 }
                 
             }
@@ -280,17 +280,17 @@ namespace jalraren.Views
             try
             {
                 var httpclient = new HttpClient();
-                var it = "";
-                it = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                var language = "";
+                language = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
                 var Result = JsonConvert.DeserializeObject<RootGrouped>(await
-                httpclient.GetStringAsync("https://api-jalraren.azurewebsites.net/api/DailyV2/MBDailySummaries/" + it + "?date=" + date));
+                httpclient.GetStringAsync("https://api-jalraren.azurewebsites.net/api/DailyV2/MBDailySummaries/" + language + "?date=" + date));
                 if (Result != null)
                 {
                     if (Result.Value != null)
                     {
                         // Row stripes restart from grey for each response, independently of the
                         // soccer rows already in Matches.
-                        var Color = 1;
+                        var rowColorToggle = 1;
                         var bgcol = "#d1d8e0";
                         if (Result.Value.myArray != null && Result.Value.myArray.Count > 0)
                         {
@@ -350,18 +350,18 @@ namespace jalraren.Views
                                         AwayScore = "";
                                         Status = "v";
                                     }
-                                    switch (Color)
+                                    switch (rowColorToggle)
                                     {
                                         case 1:
                                             bgcol = "#d1d8e0";
-                                            Color = 2;
+                                            rowColorToggle = 2;
                                             break;
                                         case 2:
                                             bgcol = "#FFFFFF";
-                                            Color = 1;
+                                            rowColorToggle = 1;
                                             break;
                                     }
-                                    var d = new NewMatchmodeldetailGroupedX()
+                                    var matchRow = new NewMatchmodeldetailGroupedX()
                                     {
                                         HomeName = matchs.homeName,
                                         AwayName = matchs.awayName,
@@ -381,23 +381,23 @@ namespace jalraren.Views
                                         Itembgcolor = bgcol,
                                         GameType = "B"
                                     };
-                                    if (matchs.status == "ended" && !String.IsNullOrWhiteSpace(d.HomeFTScore) && !String.IsNullOrWhiteSpace(d.AwayFTScore))
+                                    if (matchs.status == "ended" && !String.IsNullOrWhiteSpace(matchRow.HomeFTScore) && !String.IsNullOrWhiteSpace(matchRow.AwayFTScore))
                                     {
                                         // A non-integer score throws here, and the chain stops for
                                         // this cycle as described for the soccer step.
-                                        var home = Convert.ToInt32(d.HomeFTScore);
-                                        var away = Convert.ToInt32(d.AwayFTScore);
+                                        var home = Convert.ToInt32(matchRow.HomeFTScore);
+                                        var away = Convert.ToInt32(matchRow.AwayFTScore);
                                         if (home == away)
                                         {
-                                            d.HomeFontAttr = d.AwayFontAttr = "FontRobotoR";
+                                            matchRow.HomeFontAttr = matchRow.AwayFontAttr = "FontRobotoR";
                                         }
                                         else
                                         {
-                                            d.HomeFontAttr = home > away ? "FontRobotoB" : "FontRobotoR";
-                                            d.AwayFontAttr = away > home ? "FontRobotoB" : "FontRobotoR";
+                                            matchRow.HomeFontAttr = home > away ? "FontRobotoB" : "FontRobotoR";
+                                            matchRow.AwayFontAttr = away > home ? "FontRobotoB" : "FontRobotoR";
                                         }
                                     }
-                                    Matches.Add(d);
+                                    Matches.Add(matchRow);
                                 }
                             }
                         }
@@ -444,16 +444,16 @@ namespace jalraren.Views
             try
             {
                 var httpclient = new HttpClient();
-                var it = "";
-                it = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                var language = "";
+                language = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
                 var Result = JsonConvert.DeserializeObject<NewRootGrouped>(await
-                httpclient.GetStringAsync("https://api-jalraren.azurewebsites.net/api/SoccerV2/LiveSummariesV2/" + it));
+                httpclient.GetStringAsync("https://api-jalraren.azurewebsites.net/api/SoccerV2/LiveSummariesV2/" + language));
                 if (Result != null)
                 {
                     if (Result.Value != null)
                     {
                         var bgcol = "#d1d8e0";
-                        var rwop = 1;
+                        var rowColorToggle = 1;
                         if (Result.Value.LiveMatches != null && Result.Value.LiveMatches.Count > 0)
                         {
                             foreach (var tournament in Result.Value.LiveMatches)
@@ -508,18 +508,18 @@ namespace jalraren.Views
                                         eventColor = "#000000";
                                         AwayScore = "";
                                     }
-                                    switch (rwop)
+                                    switch (rowColorToggle)
                                     {
                                         case 1:
                                             bgcol = "#d1d8e0";
-                                            rwop = 2;
+                                            rowColorToggle = 2;
                                             break;
                                         case 2:
                                             bgcol = "#FFFFFF";
-                                            rwop = 1;
+                                            rowColorToggle = 1;
                                             break;
                                     }
-                                    NewMatchmodeldetailGroupedX d = new NewMatchmodeldetailGroupedX()
+                                    NewMatchmodeldetailGroupedX matchRow = new NewMatchmodeldetailGroupedX()
                                     {
                                         HomeName = matchs.HomeName,
                                         AwayName = matchs.AwayName,
@@ -540,9 +540,9 @@ namespace jalraren.Views
                                         FavImageVisible = true,
                                         GameType = "S"
                                     };
-                                    Matches.Add(d);
+                                    Matches.Add(matchRow);
                                 }
-                                var ds = tournament.LeagueId;
+                                var leagueId = tournament.LeagueId;
                             }
                         }
                     }
@@ -564,16 +564,16 @@ namespace jalraren.Views
             try
             {
                 var httpclient = new HttpClient();
-                var it = "";
-                it = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                var language = "";
+                language = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
                 var Result = JsonConvert.DeserializeObject<RootGrouped>(await
-                httpclient.GetStringAsync("https://api-jalraren.azurewebsites.net/api/NBasketball/LiveSummaries" + it));
+                httpclient.GetStringAsync("https://api-jalraren.azurewebsites.net/api/NBasketball/LiveSummaries" + language));
                 if (Result != null)
                 {
                     if (Result.Value != null)
                     {
                         var bgcol = "#d1d8e0";
-                        var rwop = 1;
+                        var rowColorToggle = 1;
                         if (Result.Value.myArray != null && Result.Value.myArray.Count > 0)
                         {
                             foreach (var tournament in Result.Value.myArray)
@@ -621,18 +621,18 @@ namespace jalraren.Views
                                         HomeScore = "";
                                         AwayScore = "";
                                     }
-                                    switch (rwop)
+                                    switch (rowColorToggle)
                                     {
                                         case 1:
                                             bgcol = "#d1d8e0";
-                                            rwop = 2;
+                                            rowColorToggle = 2;
                                             break;
                                         case 2:
                                             bgcol = "#FFFFFF";
-                                            rwop = 1;
+                                            rowColorToggle = 1;
                                             break;
                                     }
-                                    NewMatchmodeldetailGroupedX d = new NewMatchmodeldetailGroupedX()
+                                    NewMatchmodeldetailGroupedX matchRow = new NewMatchmodeldetailGroupedX()
                                     {
                                         HomeName = matchs.homeName,
                                         AwayName = matchs.awayName,
@@ -651,9 +651,9 @@ namespace jalraren.Views
                                         FavImageVisible = true,
                                         GameType = "B"
                                     };
-                                    Matches.Add(d);
+                                    Matches.Add(matchRow);
                                 }
-                                var ds = tournament.leagueId;
+                                var leagueId = tournament.leagueId;
                             }
                         }
                     }
@@ -717,9 +717,9 @@ namespace jalraren.Views
                                         // unbroken, for example grey, white, grey for three
                                         // favourites, whatever stripes the rows carried before.
                                         int s = 0;
-                                        foreach (var a in FavMatchList)
+                                        foreach (var match in FavMatchList)
                                         {
-                                            a.Itembgcolor = s % 2 == 0 ? "#d1d8e0" : "#FFFFFF";
+                                            match.Itembgcolor = s % 2 == 0 ? "#d1d8e0" : "#FFFFFF";
                                             s++;
                                         }
                                         lvFavMatches.ItemsSource = FavMatchList;
@@ -751,8 +751,8 @@ namespace jalraren.Views
         {
             try
             {
-                var frame = (Grid)sender;
-                var item = (NewMatchmodeldetailGroupedX)frame.BindingContext;
+                var grid = (Grid)sender;
+                var item = (NewMatchmodeldetailGroupedX)grid.BindingContext;
                 item.IsFav = !item.IsFav;
                 item.FavImage = item.IsFav ? "starfilled.png" : "star.png";
                 if (!item.IsFav)
@@ -774,9 +774,9 @@ namespace jalraren.Views
                 // Restriping after a removal keeps the remaining rows alternating, for example
                 // grey, white after dropping the middle of three rows.
                 int i = 0;
-                foreach (var a in FavMatchList)
+                foreach (var match in FavMatchList)
                 {
-                    a.Itembgcolor = i % 2 == 0 ? "#d1d8e0" : "#FFFFFF";
+                    match.Itembgcolor = i % 2 == 0 ? "#d1d8e0" : "#FFFFFF";
                     i++;
                 }
                 lvFavMatches.ItemsSource = FavMatchList;
