@@ -27,9 +27,9 @@ namespace jalraren.Views
             // The recognizer sits on the outer frame, so a tap anywhere on the row, badge
             // included, reaches the shared page handler; the handler must read the tapped item
             // from the sender's BindingContext.
-            TapGestureRecognizer TGR = new TapGestureRecognizer();
-            TGR.Tapped += TapGestureRecognizer_Tapped;
-            frameTitle.GestureRecognizers.Add(TGR);
+            TapGestureRecognizer tapGestureRecognizer = new TapGestureRecognizer();
+            tapGestureRecognizer.Tapped += TapGestureRecognizer_Tapped;
+            frameTitle.GestureRecognizers.Add(tapGestureRecognizer);
 
             // Star widths split the row 3:1, so the title gets three quarters of the width and the
             // badge one quarter.
