@@ -107,19 +107,19 @@ namespace jalraren.Views
                 var lang = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
                 var data = await client.GetStringAsync("https://api.example/api/StatisticsV2/Leagues/SeasonTable/" + lang + "?SeasonId=" + LeagueId);
              
-                var LDSP = JsonConvert.DeserializeObject<RootSeason>(data);
+                var seasonTable = JsonConvert.DeserializeObject<RootSeason>(data);
 
-                if (LDSP != null)
+                if (seasonTable != null)
                 {
-                    int y = 0;
+                    int groupIndex = 0;
                     // The groups are listed afresh on every load. The picker keeps the same list
                     // instance, so a group switch leaves its items and selection as they are.
                     lastLeagueGroups.Clear();
                     // Only standings[0] is read; an empty standings list throws here, and the
                     // catch leaves the table empty.
-                    if (LDSP.Value.standings[0].groups.Count > 0)
+                    if (seasonTable.Value.standings[0].groups.Count > 0)
                     {
-                        foreach (var selection in LDSP.Value.standings[0].groups)
+                        foreach (var selection in seasonTable.Value.standings[0].groups)
                         {
                             // The group label is the text after the last comma ("..., Group A"
                             // gives "Group A"), or the whole name when it has none.
@@ -127,35 +127,35 @@ namespace jalraren.Views
 
                             lastLeagueGroups.Add(new CboViewModel()
                             {
-                                Id = y,
+                                Id = groupIndex,
                                 Name = isim[isim.Length - 1].Trim()
                             });
-                            y++;
+                            groupIndex++;
                         }
                     }
                     BSeasonTable.Clear();
 
                     // GroupId indexes the groups list directly, so it must match a picker
                     // position; an index past the end throws and the table stays empty.
-                    for (int i = 0; i < LDSP.Value.standings[0].groups[GroupId].standings.Count; i++)
+                    for (int i = 0; i < seasonTable.Value.standings[0].groups[GroupId].standings.Count; i++)
                     {
                         // The competitor id is split on ':' and its third part names the flag
                         // image, so an id with fewer than three parts throws.
-                        string[] bolum = LDSP.Value.standings[0].groups[GroupId].standings[i].competitor.id.ToString().Split(':');
+                        string[] bolum = seasonTable.Value.standings[0].groups[GroupId].standings[i].competitor.id.ToString().Split(':');
                         BSeasonTable.Add(new BasicSeasonTableLast()
                         {
-                            id = (LDSP.Value.standings[0].groups[GroupId].standings[i].competitor.id),
+                            id = (seasonTable.Value.standings[0].groups[GroupId].standings[i].competitor.id),
                             Flag = "https://images.example/images/Soccer/teams/" + bolum[2].ToString() + ".png",
-                            ListNum = LDSP.Value.standings[0].groups[GroupId].standings[i].rank.ToString(),
-                            Team = LDSP.Value.standings[0].groups[GroupId].standings[i].competitor.name,
-                            Ended = LDSP.Value.standings[0].groups[GroupId].standings[i].played.ToString(),
-                            Winned = LDSP.Value.standings[0].groups[GroupId].standings[i].win.ToString(),
-                            Drawed = LDSP.Value.standings[0].groups[GroupId].standings[i].draw.ToString(),
-                            Lossed = LDSP.Value.standings[0].groups[GroupId].standings[i].loss.ToString(),
-                            Golaed = LDSP.Value.standings[0].groups[GroupId].standings[i].goals_for.ToString(),
-                            Eated = LDSP.Value.standings[0].groups[GroupId].standings[i].goals_against.ToString(),
-                            Averaged = LDSP.Value.standings[0].groups[GroupId].standings[i].goals_diff.ToString(),
-                            Points = LDSP.Value.standings[0].groups[GroupId].standings[i].points.ToString()
+                            ListNum = seasonTable.Value.standings[0].groups[GroupId].standings[i].rank.ToString(),
+                            Team = seasonTable.Value.standings[0].groups[GroupId].standings[i].competitor.name,
+                            Ended = seasonTable.Value.standings[0].groups[GroupId].standings[i].played.ToString(),
+                            Winned = seasonTable.Value.standings[0].groups[GroupId].standings[i].win.ToString(),
+                            Drawed = seasonTable.Value.standings[0].groups[GroupId].standings[i].draw.ToString(),
+                            Lossed = seasonTable.Value.standings[0].groups[GroupId].standings[i].loss.ToString(),
+                            Golaed = seasonTable.Value.standings[0].groups[GroupId].standings[i].goals_for.ToString(),
+                            Eated = seasonTable.Value.standings[0].groups[GroupId].standings[i].goals_against.ToString(),
+                            Averaged = seasonTable.Value.standings[0].groups[GroupId].standings[i].goals_diff.ToString(),
+                            Points = seasonTable.Value.standings[0].groups[GroupId].standings[i].points.ToString()
                         });
                     }
                     pckGruplar.ItemsSource = lastLeagueGroups;
@@ -178,8 +178,7 @@ namespace jalraren.Views
             var picker = (Picker)sender;
             // SelectedIndex is -1 when nothing is selected, which fails the groups lookup and
             // leaves the table empty.
-            int selectedIndex = pckGruplar.SelectedIndex;
-            GetGroups(selectedIndex);
+            GetGroups(pckGruplar.SelectedIndex);
         }
     }
 }
