@@ -15,8 +15,7 @@ namespace jalraren.Helper
                 HttpClient httpClient = new HttpClient();
                 var response = await httpClient.GetStringAsync("https://api.gameapp.example/api/General/GamePlayable");
 
-                var root = JsonConvert.DeserializeObject<BaseModel<Configuration>>(response);
-                return root;
+                return JsonConvert.DeserializeObject<BaseModel<Configuration>>(response);
             }
             catch (Exception ex)
             {
