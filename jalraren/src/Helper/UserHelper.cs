@@ -18,8 +18,7 @@ namespace jalraren.Helper
                 httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
                 var response = await httpClient.GetStringAsync("https://api.gameapp.example/api/Users/MyInformation");
 
-                var root = JsonConvert.DeserializeObject<RootMyInformation>(response);
-                return root;
+                return JsonConvert.DeserializeObject<RootMyInformation>(response);
             }
             catch (Exception ex)
             {
