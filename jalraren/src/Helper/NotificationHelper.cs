@@ -38,8 +38,8 @@ namespace jalraren.Helper
         {
             INotificationHelper notificationHelper = DependencyService.Get<INotificationHelper>();
             string token = await SecureStorage.GetAsync("notificationtoken");
-            string selectedEventId = "author_" + authorid;
-            List<string> tags = new List<string>() { "default", selectedEventId };
+            string authorTag = "author_" + authorid;
+            List<string> tags = new List<string>() { "default", authorTag };
             if (favorites != null && favorites.Value != null && favorites.Value.MyFavorites != null)
                 tags.AddRange(favorites.Value.MyFavorites.Select(x => x.EventId));
             notificationHelper.UpdateToken(token, tags.ToArray());
@@ -48,10 +48,10 @@ namespace jalraren.Helper
         {
             INotificationHelper notificationHelper = DependencyService.Get<INotificationHelper>();
             string token = await SecureStorage.GetAsync("notificationtoken");
-            string selectedEventId = "author_" + authorid;
+            string authorTag = "author_" + authorid;
             List<string> tags = new List<string>() { "default" };
             if (favorites != null && favorites.Value != null && favorites.Value.MyFavorites != null)
-                tags.AddRange(favorites.Value.MyFavorites.Where(x => x.EventId != selectedEventId).Select(x => x.EventId));
+                tags.AddRange(favorites.Value.MyFavorites.Where(x => x.EventId != authorTag).Select(x => x.EventId));
             notificationHelper.UpdateToken(token, tags.ToArray());
         }
     }
