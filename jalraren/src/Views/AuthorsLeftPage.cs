@@ -68,8 +68,8 @@ namespace jalraren.Views
         {
             // The tapped grid's BindingContext is the row's author item, set by the ListView
             // template.
-            Models.AuthorMainItem.RootAuthorsing d = (Models.AuthorMainItem.RootAuthorsing)((BindableObject)sender).BindingContext;
-            await Navigation.PushAsync(new AuthorsCouponsPage(new AuthorsCouponsModel(d)));
+            Models.AuthorMainItem.RootAuthorsing author = (Models.AuthorMainItem.RootAuthorsing)((BindableObject)sender).BindingContext;
+            await Navigation.PushAsync(new AuthorsCouponsPage(new AuthorsCouponsModel(author)));
         }
 
         private void authorclose_Clicked(object sender, EventArgs e)
@@ -80,7 +80,7 @@ namespace jalraren.Views
         private async void authorclose_Clicked_1(object sender, EventArgs e)
         {
             // Menu index 0 is the home screen reached by the title-bar home button.
-            await RootPage.NavigateFromMenu(0);
+            await RootPage.NavigateFromMenu((int)MenuItemType.Lives);
         }
     }
 }
