@@ -51,10 +51,10 @@ namespace jalraren.Views
                 // Disabled until the reply is handled so repeated taps don't send duplicate
                 // requests; both the success and catch paths re-enable it.
                 btnForgetPassword.IsEnabled = false;
-                HttpClient cl = new HttpClient();
+                HttpClient client = new HttpClient();
                 // Escaping keeps characters such as '+' and '&' in the address from altering the
                 // query string.
-                var response = await cl.GetStringAsync("https://api-service.example/api/Users/RememberPasswordV2?Email=" + Uri.EscapeDataString(email) + "");
+                var response = await client.GetStringAsync("https://api-service.example/api/Users/RememberPasswordV2?Email=" + Uri.EscapeDataString(email) + "");
                 var forgetMyInfo = JsonConvert.DeserializeObject<ForgetPasswordModel.RootForget>(response);
                 if (forgetMyInfo != null)
                 {
