@@ -45,7 +45,7 @@ namespace jalraren.Views
         /// </summary>
         public async void SaveSettings()
         {
-            ViewModels.NotificationModel nmodel = new ViewModels.NotificationModel
+            ViewModels.NotificationModel notificationModel = new ViewModels.NotificationModel
             {
                 EventId = notification.EventId,
                 Goal = SwitchGoal.IsToggled,
@@ -60,13 +60,13 @@ namespace jalraren.Views
             /**
              * XyYu,Ab gibi idler burda idnin son parcasi alinir ve api ile gonderilir hatalara sebep olmasin diye
              **/
-            string[] d = notification.EventId.Split(':');
+            string[] idParts = notification.EventId.Split(':');
             // Only IDs with three or more colon-separated parts are shortened to their last part,
             // so "A:B" is sent unchanged while "A:B:C" becomes "C". The popup keeps the full ID in
             // notification.EventId; only the outgoing model is changed.
-            if (d.Length > 2)
+            if (idParts.Length > 2)
             {
-                nmodel.EventId = d[d.Length - 1];
+                notificationModel.EventId = idParts[idParts.Length - 1];
             }
             ViewModels.FavoritesRoot favorites = new ViewModels.FavoritesRoot();
 
@@ -82,7 +82,7 @@ namespace jalraren.Views
             {
                 HttpClient request = new HttpClient();
                 string url = "https://api.sportsnews.example/api/Favorites/New";
-                StringContent data = new StringContent(JsonConvert.SerializeObject(nmodel), Encoding.UTF8, "application/json");
+                StringContent data = new StringContent(JsonConvert.SerializeObject(notificationModel), Encoding.UTF8, "application/json");
                 var response = await request.PostAsync(url, data);
 
                 string responseResult = await response.Content.ReadAsStringAsync();
@@ -98,7 +98,7 @@ namespace jalraren.Views
                 // The tag list is always "default" plus this match, then any favourites, so a
                 // failed favourites fetch still registers the current match. A match that is
                 // already a favourite appears twice.
-                List<string> registerWithTag = new List<string>() { "default", nmodel.EventId };
+                List<string> registerWithTag = new List<string>() { "default", notificationModel.EventId };
                 if (favorites != null && favorites.Value != null && favorites.Value.MyFavorites != null)
                     registerWithTag.AddRange(favorites.Value.MyFavorites.Select(x => x.EventId));
 
@@ -136,19 +136,17 @@ namespace jalraren.Views
 
             // SwitchGoal is fixed on and disabled in the XAML, so in practice this depends only on
             // the red-card and VAR switches.
-            bool Menu = SwitchGoal.IsToggled && SwitchRed.IsToggled && SwitchVar.IsToggled;
-            Common_Button_Changed(Menu);
+            bool allToggled = SwitchGoal.IsToggled && SwitchRed.IsToggled && SwitchVar.IsToggled;
+            Common_Button_Changed(allToggled);
         }
 
         private RootNotification convertnotification(object json)
         {
-            var obj = JsonConvert.DeserializeObject<RootNotification>((string)json);
-            return obj;
+            return JsonConvert.DeserializeObject<RootNotification>((string)json);
         }
         public string convertjson()
         {
-            var obj = JsonConvert.SerializeObject(notificationlist);
-            return obj;
+            return JsonConvert.SerializeObject(notificationlist);
         }
 
         private void ButtonCommon_Clicked(object sender, EventArgs e)
