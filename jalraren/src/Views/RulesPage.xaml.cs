@@ -46,14 +46,13 @@ namespace jalraren.Views
         {
             try
             {
-                BindableObject b = (BindableObject)sender;
-                Value answ = b.BindingContext as Value;
-                answ.ShowDetail = !answ.ShowDetail;
+                Value question = ((BindableObject)sender).BindingContext as Value;
+                question.ShowDetail = !question.ShowDetail;
 
                 // Rows are matched by Sort, so Sort values must be unique. Writing the item back
                 // at its own index makes the collection report a replace, which redraws that row.
-                int index = listquestions.IndexOf(listquestions.FirstOrDefault(x => x.Sort == answ.Sort));
-                listquestions[index] = answ;
+                int index = listquestions.IndexOf(listquestions.FirstOrDefault(x => x.Sort == question.Sort));
+                listquestions[index] = question;
                 ruleslist.ItemsSource = listquestions;
 
             }
