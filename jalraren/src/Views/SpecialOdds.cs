@@ -93,7 +93,7 @@ namespace jalraren.Views
 
         private async void TapGestureRecognizer_Tapped_1(object sender, EventArgs e)
         {
-            var topId = (TopListL)((BindableObject)sender).BindingContext;
+            var item = (TopListL)((BindableObject)sender).BindingContext;
         }
     }
 }
