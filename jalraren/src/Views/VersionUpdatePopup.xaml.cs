@@ -25,20 +25,20 @@ namespace jalraren.Views
 
         void Button_Clicked(System.Object sender, System.EventArgs e)
         {
-            string uristr = "";
+            string storeUrl = "";
 
             // Only Android and iOS get a store page address.
             switch (Device.RuntimePlatform)
             {
                 case "Android":
-                    uristr = "https://play.google.com/store/apps/details?id=" + App.PackageName;
+                    storeUrl = "https://play.google.com/store/apps/details?id=" + App.PackageName;
                     break;
 
                 case "iOS":
-                    uristr = "https://apps.apple.com/us/app/idYOUR_APP_ID#?platform=iphone";
+                    storeUrl = "https://apps.apple.com/us/app/idYOUR_APP_ID#?platform=iphone";
                     break;
             }
-            Device.OpenUri(new Uri(uristr));
+            Device.OpenUri(new Uri(storeUrl));
         }
     }
 }
