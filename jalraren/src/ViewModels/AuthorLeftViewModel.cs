@@ -38,13 +38,13 @@ namespace jalraren.ViewModels
                 var client = new HttpClient();
                 string jsonData = await client.GetStringAsync("https://api.sports-news.example/api/Combo/Authors");
                 // A null result, such as from an empty body, skips filling the list.
-                Models.AuthorMainItem.RootAuthorsingMain welcome1 = JsonConvert.DeserializeObject<Models.AuthorMainItem.RootAuthorsingMain>(jsonData);
+                Models.AuthorMainItem.RootAuthorsingMain authorsRoot = JsonConvert.DeserializeObject<Models.AuthorMainItem.RootAuthorsingMain>(jsonData);
 
-                if (welcome1 != null)
+                if (authorsRoot != null)
                 {
      
                     // A null Value or a null list here throws, and that exception is caught below.
-                    foreach (var item in welcome1.Value.RootAuthorsing)
+                    foreach (var item in authorsRoot.Value.RootAuthorsing)
                     {
                         AuthorMainItems.Add(new Models.AuthorMainItem.RootAuthorsing
                         {
