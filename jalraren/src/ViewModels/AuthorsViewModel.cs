@@ -41,12 +41,12 @@ namespace jalraren.ViewModels
                 HttpClient client = new HttpClient();
                 string response = await client.GetStringAsync("https://api-scores.example/api/Combo/Authors");
 
-                var sbin = JsonConvert.DeserializeObject<RootAuthorsingMain>(response);
+                var authorsRoot = JsonConvert.DeserializeObject<RootAuthorsingMain>(response);
 
-                if (sbin != null)
+                if (authorsRoot != null)
                 {
 
-                    foreach (var nw in sbin.Value.RootAuthorsing)
+                    foreach (var author in authorsRoot.Value.RootAuthorsing)
                     {
 
                         // ToUpper follows the current culture, so under Turkish "i" becomes dotted
@@ -54,13 +54,13 @@ namespace jalraren.ViewModels
                         // at each load.
                         AuthorMainItems.Add(new RootAuthorsing
                         {
-                            Id = nw.Id,
-                            UserId = nw.UserId,
-                            AuthorBio = nw.AuthorBio,
-                            ProfilePhoto = nw.ProfilePhoto,
-                            FullName = nw.FullName.ToUpper(),
-                            CreateDate = nw.CreateDate,
-                            IsActive = nw.IsActive,
+                            Id = author.Id,
+                            UserId = author.UserId,
+                            AuthorBio = author.AuthorBio,
+                            ProfilePhoto = author.ProfilePhoto,
+                            FullName = author.FullName.ToUpper(),
+                            CreateDate = author.CreateDate,
+                            IsActive = author.IsActive,
                             BioVisible = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString() == "tr-TR" ? true : false,
                         });
                     }
