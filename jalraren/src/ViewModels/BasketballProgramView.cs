@@ -40,27 +40,27 @@ namespace jalraren.ViewModels
                 BBIddaaSummaries.Clear();
                 HttpClient client = new HttpClient();
                 string response = await client.GetStringAsync($"https://api-scores.example/api/Iddaa/{type}");
-                var pastab = JsonConvert.DeserializeObject<RootIddaaProg>(response);
+                var program = JsonConvert.DeserializeObject<RootIddaaProg>(response);
 
-                if (pastab != null)
+                if (program != null)
                 {
-                    for (int i = 0; i < pastab.Value.MyArray.Count; i++)
+                    for (int i = 0; i < program.Value.MyArray.Count; i++)
                     {
                         // MatchTime is parsed with the current culture and then reformatted. The
                         // "/" in the pattern prints that culture's date separator. Odds become
                         // labelled text, with Ms0 shown as "MS X".
                         BBIddaaSummaries.Add(new MyArrayIddaaProg
                         {
-                            Id = pastab.Value.MyArray[i].Id,
-                            LeagueName = pastab.Value.MyArray[i].LeagueName,
-                            HomeName = pastab.Value.MyArray[i].HomeName,
-                            AwayName = pastab.Value.MyArray[i].AwayName,
-                            MatchTime = Convert.ToDateTime(pastab.Value.MyArray[i].MatchTime).ToString("dd/MM/yyyy HH:mm"),
-                            SRadarId = pastab.Value.MyArray[i].SRadarId,
-                            IddaaId = pastab.Value.MyArray[i].IddaaId,
-                            Ms0 = $"MS X : {pastab.Value.MyArray[i].Ms0}",
-                            Ms1 = $"MS 1 : {pastab.Value.MyArray[i].Ms1}",
-                            Ms2 = $"MS 2 : {pastab.Value.MyArray[i].Ms2}",
+                            Id = program.Value.MyArray[i].Id,
+                            LeagueName = program.Value.MyArray[i].LeagueName,
+                            HomeName = program.Value.MyArray[i].HomeName,
+                            AwayName = program.Value.MyArray[i].AwayName,
+                            MatchTime = Convert.ToDateTime(program.Value.MyArray[i].MatchTime).ToString("dd/MM/yyyy HH:mm"),
+                            SRadarId = program.Value.MyArray[i].SRadarId,
+                            IddaaId = program.Value.MyArray[i].IddaaId,
+                            Ms0 = $"MS X : {program.Value.MyArray[i].Ms0}",
+                            Ms1 = $"MS 1 : {program.Value.MyArray[i].Ms1}",
+                            Ms2 = $"MS 2 : {program.Value.MyArray[i].Ms2}",
                         });
                     }
 
