@@ -48,91 +48,91 @@ namespace jalraren.ViewModels
                 var appLang = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
 
                 string response = await client.GetStringAsync($"https://api-scores.example/api/DailyV2/BDailySummaries/{appLang}?date={date}");
-                var jumborw = JsonConvert.DeserializeObject<RootLiveSummaries>(response);
+                var dailySummaries = JsonConvert.DeserializeObject<RootLiveSummaries>(response);
 
-                if (jumborw != null)
+                if (dailySummaries != null)
                 {
                     string status = "";
                     string homename = "";
                     string awayname = "";
-                    string lIDhn = "";
-                    string lIDaw = "";
-                    string cmpid = "";
-                    string shome = "";
-                    string saway = "";
+                    string homeTeamId = "";
+                    string awayTeamId = "";
+                    string categoryId = "";
+                    string homeScore = "";
+                    string awayScore = "";
 
 
                     // Any exception ends the load with only the matches added so far, and IsBusy
                     // is still reset.
                     BDailySummaries.Clear();
-                    for (int i = 0; i < jumborw.Value.summaries.Count; i++)
+                    for (int i = 0; i < dailySummaries.Value.summaries.Count; i++)
                     {
-                        shome = jumborw.Value.summaries[i].sport_event_status.home_score.ToString();
-                        saway = jumborw.Value.summaries[i].sport_event_status.away_score.ToString();
+                        homeScore = dailySummaries.Value.summaries[i].sport_event_status.home_score.ToString();
+                        awayScore = dailySummaries.Value.summaries[i].sport_event_status.away_score.ToString();
                         // competitors[0] is taken as home and [1] as away, so every event needs at
                         // least two competitors.
-                        homename = jumborw.Value.summaries[i].sport_event.competitors[0].name;
-                        awayname = jumborw.Value.summaries[i].sport_event.competitors[1].name;
+                        homename = dailySummaries.Value.summaries[i].sport_event.competitors[0].name;
+                        awayname = dailySummaries.Value.summaries[i].sport_event.competitors[1].name;
                         // Postponed, not started and canceled matches blank both scores, while
                         // closed and live matches keep them.
-                        if (jumborw.Value.summaries[i].sport_event_status.status == "postponed")
+                        if (dailySummaries.Value.summaries[i].sport_event_status.status == "postponed")
                         {
                             status = Resources.AppResources.ERT_ERTELENDİ;
-                            shome = "";
-                            saway = "";
+                            homeScore = "";
+                            awayScore = "";
                         }
-                        if (jumborw.Value.summaries[i].sport_event_status.status == "not_started")
+                        if (dailySummaries.Value.summaries[i].sport_event_status.status == "not_started")
                         {
                             status = "";
-                            shome = "";
-                            saway = "";
+                            homeScore = "";
+                            awayScore = "";
                         }
-                        if (jumborw.Value.summaries[i].sport_event_status.status == "closed")
+                        if (dailySummaries.Value.summaries[i].sport_event_status.status == "closed")
                         {
                             status = Resources.AppResources.MS_MAC_SONUCU;
                         }
-                        if (jumborw.Value.summaries[i].sport_event_status.status == "canceled")
+                        if (dailySummaries.Value.summaries[i].sport_event_status.status == "canceled")
                         {
                             status = Resources.AppResources.IPT_IPTAL_EDILDI;
-                            shome = "";
-                            saway = "";
+                            homeScore = "";
+                            awayScore = "";
                         }
-                        if (jumborw.Value.summaries[i].sport_event_status.status == "live")
+                        if (dailySummaries.Value.summaries[i].sport_event_status.status == "live")
                         {
                             // Live matches show the first two characters of the played clock plus
                             // an apostrophe, so a played value of "35:10" gives "35'". A value
                             // shorter than two characters throws and ends the whole load.
-                            status = jumborw.Value.summaries[i].sport_event_status.clock.played.ToString().Substring(0, 2) + "'";
+                            status = dailySummaries.Value.summaries[i].sport_event_status.clock.played.ToString().Substring(0, 2) + "'";
                         }
                         // Names longer than 16 characters are cut to 15. A 16-character name stays
                         // whole, and a 17-character one loses two characters.
-                        if (jumborw.Value.summaries[i].sport_event.competitors[0].name.Length > 16)
+                        if (dailySummaries.Value.summaries[i].sport_event.competitors[0].name.Length > 16)
                         {
-                            homename = jumborw.Value.summaries[i].sport_event.competitors[0].name.ToString().Substring(0, 15);
+                            homename = dailySummaries.Value.summaries[i].sport_event.competitors[0].name.ToString().Substring(0, 15);
                         }
-                        if (jumborw.Value.summaries[i].sport_event.competitors[1].name.Length > 16)
+                        if (dailySummaries.Value.summaries[i].sport_event.competitors[1].name.Length > 16)
                         {
-                            awayname = jumborw.Value.summaries[i].sport_event.competitors[1].name.ToString().Substring(0, 15);
+                            awayname = dailySummaries.Value.summaries[i].sport_event.competitors[1].name.ToString().Substring(0, 15);
                         }
                         // Each id needs at least three colon-separated parts, and the third one is
                         // kept. For example, "a:b:123" gives "123", which names the flag image
                         // file. An id with fewer parts throws.
-                        cmpid = jumborw.Value.summaries[i].sport_event.sport_event_context.category.id.Split(':')[2].ToString();
-                        lIDhn = jumborw.Value.summaries[i].sport_event.competitors[0].id.Split(':')[2].ToString();
-                        lIDaw = jumborw.Value.summaries[i].sport_event.competitors[1].id.Split(':')[2].ToString();
+                        categoryId = dailySummaries.Value.summaries[i].sport_event.sport_event_context.category.id.Split(':')[2].ToString();
+                        homeTeamId = dailySummaries.Value.summaries[i].sport_event.competitors[0].id.Split(':')[2].ToString();
+                        awayTeamId = dailySummaries.Value.summaries[i].sport_event.competitors[1].id.Split(':')[2].ToString();
 
                         BDailySummaries.Add(new BasicMatchItem
                         {
-                            Id = jumborw.Value.summaries[i].sport_event.id,
-                            LeagueId = $"https://flags.example/main_flags/{cmpid}.png",
-                            LeagueName = jumborw.Value.summaries[i].sport_event.sport_event_context.competition.name.ToUpper(),
+                            Id = dailySummaries.Value.summaries[i].sport_event.id,
+                            LeagueId = $"https://flags.example/main_flags/{categoryId}.png",
+                            LeagueName = dailySummaries.Value.summaries[i].sport_event.sport_event_context.competition.name.ToUpper(),
                             HomeTeam = homename,
-                            HomeTeamId = lIDhn,
-                            AwayTeamId = lIDaw,
+                            HomeTeamId = homeTeamId,
+                            AwayTeamId = awayTeamId,
                             AwayTeam = awayname,
-                            ScoreHome = shome,
-                            ScoreAway = saway,
-                            MatchTime = jumborw.Value.summaries[i].sport_event.start_time.ToString("dd/MM/yyyy HH:mm"),
+                            ScoreHome = homeScore,
+                            ScoreAway = awayScore,
+                            MatchTime = dailySummaries.Value.summaries[i].sport_event.start_time.ToString("dd/MM/yyyy HH:mm"),
                             IsStatus = status
 
                         });
