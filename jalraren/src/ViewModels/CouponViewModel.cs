@@ -45,17 +45,17 @@ namespace jalraren.ViewModels
 
 
 
-                var client2 = new HttpClient();
+                var client = new HttpClient();
                 // Only the language part of the UI culture is sent, so "en-GB" becomes "en".
                 var LanguageName = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
-                var response2 = await client2.GetStringAsync($"https://api.matchdesk.example/api/Combo/CombobyId?CouponId=" + CouponId + "&LanguageId="+LanguageName);
-                var content2 = JsonConvert.DeserializeObject<RootCoupon>(response2);
+                var response = await client.GetStringAsync($"https://api.matchdesk.example/api/Combo/CombobyId?CouponId=" + CouponId + "&LanguageId="+LanguageName);
+                var content = JsonConvert.DeserializeObject<RootCoupon>(response);
 
-                if (content2.Value != null)
+                if (content.Value != null)
                 {
 
 
-                    foreach (var result in content2.Value.Matches)
+                    foreach (var result in content.Value.Matches)
                     {
 
                         // A missing or unknown status leaves no icon and the neutral dark colour.
