@@ -36,46 +36,46 @@ namespace jalraren.ViewModels
 
 
 
-                var client2 = new HttpClient();
+                var client = new HttpClient();
                 // Reading "UserToken" throws when the key is absent, and the catch below turns
                 // that into an empty list.
-                client2.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Application.Current.Properties["UserToken"].ToString());
+                client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Application.Current.Properties["UserToken"].ToString());
 
                 var LanguageName = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
                 // Declared outside the loop, so a row with a status other than "1", "2" or "3"
                 // keeps the colour of the row before it.
-                string status = "";
-                var response2 = await client2.GetStringAsync($"https://api.matchdesk.example/api/MostLists/Europe/" + LanguageName);
-                var content2 = JsonConvert.DeserializeObject<RootTopListL>(response2);
+                string statusColor = "";
+                var response = await client.GetStringAsync($"https://api.matchdesk.example/api/MostLists/Europe/" + LanguageName);
+                var content = JsonConvert.DeserializeObject<RootTopListL>(response);
 
-                if (content2 != null)
+                if (content != null)
                 {
                     // The list is cleared a second time after the await, so rows left by another
                     // load that ran during the request are dropped.
                     TopListItems.Clear();
-                    for (int i = 0; i < content2.Value.TopList.Count; i++)
+                    for (int i = 0; i < content.Value.TopList.Count; i++)
                     {
-                        if (content2.Value.TopList[i].Status == "1") { status = "#666666"; }
-                        if (content2.Value.TopList[i].Status == "2") { status = "#039200"; }
-                        if (content2.Value.TopList[i].Status == "3") { status = "#AB0000"; }
+                        if (content.Value.TopList[i].Status == "1") { statusColor = "#666666"; }
+                        if (content.Value.TopList[i].Status == "2") { statusColor = "#039200"; }
+                        if (content.Value.TopList[i].Status == "3") { statusColor = "#AB0000"; }
 
                         TopListItems.Add(new TopListL
                         {
-                            Id = content2.Value.TopList[i].Id,
-                            MatchId = "sr:sport_event:" + content2.Value.TopList[i].MatchId,
-                            HomeName = content2.Value.TopList[i].HomeName.ToUpper(),
-                            AwayName = content2.Value.TopList[i].AwayName.ToUpper(),
-                            Score = string.IsNullOrWhiteSpace(content2.Value.TopList[i].Score) ? "v" : content2.Value.TopList[i].Score,
-                            AwayCode = "https://images.matchdesk.example/images/Soccer/teams/" + content2.Value.TopList[i].AwayCode + ".png",
-                            HomeCode = "https://images.matchdesk.example/images/Soccer/teams/" + content2.Value.TopList[i].HomeCode + ".png",
-                            MatchDate = Convert.ToDateTime(content2.Value.TopList[i].MatchDate).ToString("dd/MM/yyyy HH:mm"),
-                            LeagueId = content2.Value.TopList[i].LeagueId,
-                            LeagueName = content2.Value.TopList[i].LeagueName,
-                            MatchOdd = content2.Value.TopList[i].MatchOdd,
-                            MatchTip = content2.Value.TopList[i].MatchTip.ToUpper(),
-                            Status = status,
-                            SeasonId = content2.Value.TopList[i].SeasonId,
-                            IddaaId = content2.Value.TopList[i].IddaaId
+                            Id = content.Value.TopList[i].Id,
+                            MatchId = "sr:sport_event:" + content.Value.TopList[i].MatchId,
+                            HomeName = content.Value.TopList[i].HomeName.ToUpper(),
+                            AwayName = content.Value.TopList[i].AwayName.ToUpper(),
+                            Score = string.IsNullOrWhiteSpace(content.Value.TopList[i].Score) ? "v" : content.Value.TopList[i].Score,
+                            AwayCode = "https://images.matchdesk.example/images/Soccer/teams/" + content.Value.TopList[i].AwayCode + ".png",
+                            HomeCode = "https://images.matchdesk.example/images/Soccer/teams/" + content.Value.TopList[i].HomeCode + ".png",
+                            MatchDate = Convert.ToDateTime(content.Value.TopList[i].MatchDate).ToString("dd/MM/yyyy HH:mm"),
+                            LeagueId = content.Value.TopList[i].LeagueId,
+                            LeagueName = content.Value.TopList[i].LeagueName,
+                            MatchOdd = content.Value.TopList[i].MatchOdd,
+                            MatchTip = content.Value.TopList[i].MatchTip.ToUpper(),
+                            Status = statusColor,
+                            SeasonId = content.Value.TopList[i].SeasonId,
+                            IddaaId = content.Value.TopList[i].IddaaId
                         });
                     }
                 }
@@ -102,39 +102,39 @@ namespace jalraren.ViewModels
 
 
 
-                var client2 = new HttpClient();
-                client2.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Application.Current.Properties["UserToken"].ToString());
+                var client = new HttpClient();
+                client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Application.Current.Properties["UserToken"].ToString());
                 var LanguageName = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
-                string status = "";
-                var response2 = await client2.GetStringAsync($"https://api.matchdesk.example/api/MostLists/LastEurope/"  + LanguageName);
-                var content2 = JsonConvert.DeserializeObject<RootTopListL>(response2);
+                string statusColor = "";
+                var response = await client.GetStringAsync($"https://api.matchdesk.example/api/MostLists/LastEurope/"  + LanguageName);
+                var content = JsonConvert.DeserializeObject<RootTopListL>(response);
 
-                if (content2 != null)
+                if (content != null)
                 {
                     TopListItems.Clear();
-                    for(int i=0;i<content2.Value.TopList.Count; i++)
+                    for(int i=0;i<content.Value.TopList.Count; i++)
                     {
-                        if (content2.Value.TopList[i].Status == "1") { status = "#666666"; }
-                        if (content2.Value.TopList[i].Status == "2") { status = "#039200"; }
-                        if (content2.Value.TopList[i].Status == "3") { status = "#AB0000"; }
+                        if (content.Value.TopList[i].Status == "1") { statusColor = "#666666"; }
+                        if (content.Value.TopList[i].Status == "2") { statusColor = "#039200"; }
+                        if (content.Value.TopList[i].Status == "3") { statusColor = "#AB0000"; }
 
                         TopListItems.Add(new TopListL
                         {
-                            Id = content2.Value.TopList[i].Id,
-                            MatchId = "sr:sport_event:" + content2.Value.TopList[i].MatchId,
-                            HomeName = content2.Value.TopList[i].HomeName.ToUpper(),
-                            AwayName = content2.Value.TopList[i].AwayName.ToUpper(),
-                            Score = string.IsNullOrWhiteSpace(content2.Value.TopList[i].Score) ? "v" : content2.Value.TopList[i].Score,
-                            AwayCode = "https://images.matchdesk.example/images/Soccer/teams/" + content2.Value.TopList[i].AwayCode + ".png",
-                            HomeCode = "https://images.matchdesk.example/images/Soccer/teams/" + content2.Value.TopList[i].HomeCode + ".png",
-                            MatchDate = Convert.ToDateTime(content2.Value.TopList[i].MatchDate).ToString("dd/MM/yyyy HH:mm"),
-                            LeagueId = content2.Value.TopList[i].LeagueId,
-                            LeagueName = content2.Value.TopList[i].LeagueName,
-                            MatchOdd = content2.Value.TopList[i].MatchOdd,
-                            MatchTip = content2.Value.TopList[i].MatchTip.ToUpper(),
-                            Status = status,
-                            SeasonId = content2.Value.TopList[i].SeasonId,
-                            IddaaId = content2.Value.TopList[i].IddaaId
+                            Id = content.Value.TopList[i].Id,
+                            MatchId = "sr:sport_event:" + content.Value.TopList[i].MatchId,
+                            HomeName = content.Value.TopList[i].HomeName.ToUpper(),
+                            AwayName = content.Value.TopList[i].AwayName.ToUpper(),
+                            Score = string.IsNullOrWhiteSpace(content.Value.TopList[i].Score) ? "v" : content.Value.TopList[i].Score,
+                            AwayCode = "https://images.matchdesk.example/images/Soccer/teams/" + content.Value.TopList[i].AwayCode + ".png",
+                            HomeCode = "https://images.matchdesk.example/images/Soccer/teams/" + content.Value.TopList[i].HomeCode + ".png",
+                            MatchDate = Convert.ToDateTime(content.Value.TopList[i].MatchDate).ToString("dd/MM/yyyy HH:mm"),
+                            LeagueId = content.Value.TopList[i].LeagueId,
+                            LeagueName = content.Value.TopList[i].LeagueName,
+                            MatchOdd = content.Value.TopList[i].MatchOdd,
+                            MatchTip = content.Value.TopList[i].MatchTip.ToUpper(),
+                            Status = statusColor,
+                            SeasonId = content.Value.TopList[i].SeasonId,
+                            IddaaId = content.Value.TopList[i].IddaaId
                         });
                     }
                 }
