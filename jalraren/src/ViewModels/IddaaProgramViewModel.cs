@@ -44,10 +44,10 @@ namespace jalraren.ViewModels
             {
                 BIddaaSummaries.Clear();
 
-                var client2 = new HttpClient();
+                var client = new HttpClient();
                 // No auth header is set here, unlike the top list requests.
-                var response2 = await client2.GetStringAsync("https://api.matchdesk.example/api/Iddaa/"+type);
-                var content = JsonConvert.DeserializeObject<RootIddaaProg>(response2);
+                var response = await client.GetStringAsync("https://api.matchdesk.example/api/Iddaa/"+type);
+                var content = JsonConvert.DeserializeObject<RootIddaaProg>(response);
                 if (content != null)
                 {
                     for(int i=0;i<content.Value.MyArray.Count;i++)
