@@ -46,12 +46,12 @@ namespace jalraren.ViewModels
                         // Kick-off time or minute while not finished; scores only once the match
                         // has started.
                         string status = match.Time;
-                        string shome = match.HomeFTScore;
-                        string saway = match.AwayFTScore;
+                        string homeScore = match.HomeFTScore;
+                        string awayScore = match.AwayFTScore;
                         if (match.EventStatus == "not_started" || match.EventStatus == "postponed" || match.EventStatus == "canceled")
                         {
-                            shome = "";
-                            saway = "";
+                            homeScore = "";
+                            awayScore = "";
                         }
                         if (match.EventStatus == "postponed")
                         {
@@ -74,8 +74,8 @@ namespace jalraren.ViewModels
                             HomeTeamId = match.HomeId,
                             AwayTeam = match.AwayName,
                             AwayTeamId = match.AwayId,
-                            ScoreHome = shome,
-                            ScoreAway = saway,
+                            ScoreHome = homeScore,
+                            ScoreAway = awayScore,
                             MatchTime = day,
                             IsStatus = status
                         });
