@@ -54,41 +54,41 @@ namespace jalraren.ViewModels
                 // invariant culture yields an empty segment.
                 string _lang = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0].ToString();
                 var _result = await httpClient.GetStringAsync("https://api.example/api/MostLists/" + ListName + "/" + _lang);
-                RootTopListL myDeserializedClass = JsonConvert.DeserializeObject<RootTopListL>(_result);
+                RootTopListL topListRoot = JsonConvert.DeserializeObject<RootTopListL>(_result);
 
                 // Declared outside the loop, so a status other than "1", "2" or "3" keeps the
                 // previous row's colour, or "" for the first row.
-                string _matchOdd = "";
-                if (myDeserializedClass != null)
+                string statusColor = "";
+                if (topListRoot != null)
                 {
                     TopListItems.Clear();
                     // A null Value or TopList, or a null name or tip in any row, throws here and
                     // ends the load with the rows added so far.
-                    for (int xx = 0; xx < myDeserializedClass.Value.TopList.Count; xx++)
+                    for (int i = 0; i < topListRoot.Value.TopList.Count; i++)
                     {
                         // Status codes map to colours: "1" grey, "2" green, "3" red.
-                        if (myDeserializedClass.Value.TopList[xx].Status == "1") { _matchOdd = "#666666"; }
-                        if (myDeserializedClass.Value.TopList[xx].Status == "2") { _matchOdd = "#039200"; }
-                        if (myDeserializedClass.Value.TopList[xx].Status == "3") { _matchOdd = "#AB0000"; }
+                        if (topListRoot.Value.TopList[i].Status == "1") { statusColor = "#666666"; }
+                        if (topListRoot.Value.TopList[i].Status == "2") { statusColor = "#039200"; }
+                        if (topListRoot.Value.TopList[i].Status == "3") { statusColor = "#AB0000"; }
 
                         TopListItems.Add(new TopListL()
                         {
-                            Id = myDeserializedClass.Value.TopList[xx].Id,
-                            MatchId = "sr:sport_event:" + myDeserializedClass.Value.TopList[xx].MatchId,
+                            Id = topListRoot.Value.TopList[i].Id,
+                            MatchId = "sr:sport_event:" + topListRoot.Value.TopList[i].MatchId,
 
-                            HomeName = myDeserializedClass.Value.TopList[xx].HomeName.ToUpper(),
-                            AwayName = myDeserializedClass.Value.TopList[xx].AwayName.ToUpper(),
-                            Score = string.IsNullOrWhiteSpace(myDeserializedClass.Value.TopList[xx].Score) == true ? "v" : myDeserializedClass.Value.TopList[xx].Score,
-                            AwayCode = "https://images.example/images/Soccer/teams/" + myDeserializedClass.Value.TopList[xx].AwayCode + ".png",
-                            HomeCode = "https://images.example/images/Soccer/teams/" + myDeserializedClass.Value.TopList[xx].HomeCode + ".png",
-                            MatchDate = Convert.ToDateTime(myDeserializedClass.Value.TopList[xx].MatchDate).ToString("dd/MM/yyyy HH:mm"),
-                            LeagueId = myDeserializedClass.Value.TopList[xx].LeagueId,
-                            LeagueName = myDeserializedClass.Value.TopList[xx].LeagueName,
-                            MatchOdd = myDeserializedClass.Value.TopList[xx].MatchOdd,
-                            MatchTip = myDeserializedClass.Value.TopList[xx].MatchTip.ToUpper(),
-                            Status = _matchOdd,
-                            SeasonId = myDeserializedClass.Value.TopList[xx].SeasonId,
-                            IddaaId = myDeserializedClass.Value.TopList[xx].IddaaId
+                            HomeName = topListRoot.Value.TopList[i].HomeName.ToUpper(),
+                            AwayName = topListRoot.Value.TopList[i].AwayName.ToUpper(),
+                            Score = string.IsNullOrWhiteSpace(topListRoot.Value.TopList[i].Score) == true ? "v" : topListRoot.Value.TopList[i].Score,
+                            AwayCode = "https://images.example/images/Soccer/teams/" + topListRoot.Value.TopList[i].AwayCode + ".png",
+                            HomeCode = "https://images.example/images/Soccer/teams/" + topListRoot.Value.TopList[i].HomeCode + ".png",
+                            MatchDate = Convert.ToDateTime(topListRoot.Value.TopList[i].MatchDate).ToString("dd/MM/yyyy HH:mm"),
+                            LeagueId = topListRoot.Value.TopList[i].LeagueId,
+                            LeagueName = topListRoot.Value.TopList[i].LeagueName,
+                            MatchOdd = topListRoot.Value.TopList[i].MatchOdd,
+                            MatchTip = topListRoot.Value.TopList[i].MatchTip.ToUpper(),
+                            Status = statusColor,
+                            SeasonId = topListRoot.Value.TopList[i].SeasonId,
+                            IddaaId = topListRoot.Value.TopList[i].IddaaId
                         });
                     }
                 }
@@ -123,35 +123,35 @@ namespace jalraren.ViewModels
                 string _lang = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0].ToString();
                 // Language is the culture prefix only, e.g. "en-GB" sends "en".
                 var _result = await httpClient.GetStringAsync("https://api.example/api/MostLists/Last" + ListName + "/" + _lang);
-                RootTopListL myDeserializedClass = JsonConvert.DeserializeObject<RootTopListL>(_result);
+                RootTopListL topListRoot = JsonConvert.DeserializeObject<RootTopListL>(_result);
                 // Shared across rows: an unmapped status inherits the previous row's colour.
-                string _matchOdd = "";
-                if (myDeserializedClass != null)
+                string statusColor = "";
+                if (topListRoot != null)
                 {
                     TopListItems.Clear();
-                    for (int xx = 0; xx < myDeserializedClass.Value.TopList.Count; xx++)
+                    for (int i = 0; i < topListRoot.Value.TopList.Count; i++)
                     {
-                        if (myDeserializedClass.Value.TopList[xx].Status == "1") { _matchOdd = "#666666"; }
-                        if (myDeserializedClass.Value.TopList[xx].Status == "2") { _matchOdd = "#039200"; }
-                        if (myDeserializedClass.Value.TopList[xx].Status == "3") { _matchOdd = "#AB0000"; }
+                        if (topListRoot.Value.TopList[i].Status == "1") { statusColor = "#666666"; }
+                        if (topListRoot.Value.TopList[i].Status == "2") { statusColor = "#039200"; }
+                        if (topListRoot.Value.TopList[i].Status == "3") { statusColor = "#AB0000"; }
 
                         TopListItems.Add(new TopListL()
                         {
-                            Id = myDeserializedClass.Value.TopList[xx].Id,
-                            MatchId = "sr:sport_event:" + myDeserializedClass.Value.TopList[xx].MatchId,
-                            HomeName = myDeserializedClass.Value.TopList[xx].HomeName.ToUpper(),
-                            AwayName = myDeserializedClass.Value.TopList[xx].AwayName.ToUpper(),
-                            Score = string.IsNullOrWhiteSpace(myDeserializedClass.Value.TopList[xx].Score) == true ? "v" : myDeserializedClass.Value.TopList[xx].Score,
-                            AwayCode = "https://images.example/images/Soccer/teams/" + myDeserializedClass.Value.TopList[xx].AwayCode + ".png",
-                            HomeCode = "https://images.example/images/Soccer/teams/" + myDeserializedClass.Value.TopList[xx].HomeCode + ".png",
-                            MatchDate = Convert.ToDateTime(myDeserializedClass.Value.TopList[xx].MatchDate).ToString("dd/MM/yyyy HH:mm"),
-                            LeagueId = myDeserializedClass.Value.TopList[xx].LeagueId,
-                            LeagueName = myDeserializedClass.Value.TopList[xx].LeagueName,
-                            MatchOdd = myDeserializedClass.Value.TopList[xx].MatchOdd,
-                            MatchTip = myDeserializedClass.Value.TopList[xx].MatchTip.ToUpper(),
-                            Status = _matchOdd,
-                            SeasonId = myDeserializedClass.Value.TopList[xx].SeasonId,
-                            IddaaId = myDeserializedClass.Value.TopList[xx].IddaaId
+                            Id = topListRoot.Value.TopList[i].Id,
+                            MatchId = "sr:sport_event:" + topListRoot.Value.TopList[i].MatchId,
+                            HomeName = topListRoot.Value.TopList[i].HomeName.ToUpper(),
+                            AwayName = topListRoot.Value.TopList[i].AwayName.ToUpper(),
+                            Score = string.IsNullOrWhiteSpace(topListRoot.Value.TopList[i].Score) == true ? "v" : topListRoot.Value.TopList[i].Score,
+                            AwayCode = "https://images.example/images/Soccer/teams/" + topListRoot.Value.TopList[i].AwayCode + ".png",
+                            HomeCode = "https://images.example/images/Soccer/teams/" + topListRoot.Value.TopList[i].HomeCode + ".png",
+                            MatchDate = Convert.ToDateTime(topListRoot.Value.TopList[i].MatchDate).ToString("dd/MM/yyyy HH:mm"),
+                            LeagueId = topListRoot.Value.TopList[i].LeagueId,
+                            LeagueName = topListRoot.Value.TopList[i].LeagueName,
+                            MatchOdd = topListRoot.Value.TopList[i].MatchOdd,
+                            MatchTip = topListRoot.Value.TopList[i].MatchTip.ToUpper(),
+                            Status = statusColor,
+                            SeasonId = topListRoot.Value.TopList[i].SeasonId,
+                            IddaaId = topListRoot.Value.TopList[i].IddaaId
                         });
 
                     }
