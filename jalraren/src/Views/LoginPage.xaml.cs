@@ -67,21 +67,21 @@ namespace jalraren.Views
 
             try
             {
-                HttpClient hc = new HttpClient
+                HttpClient httpClient = new HttpClient
                 {
                     BaseAddress = new Uri("https://api.newsportal.example")
                 };
-                var mDataList = new FormUrlEncodedContent(new[]
+                var loginForm = new FormUrlEncodedContent(new[]
                         {
                             new System.Collections.Generic.KeyValuePair<string, string>("username", dtLEMail.Text),
                             new System.Collections.Generic.KeyValuePair<string, string>("password", dtLPassword.Text),
                             new System.Collections.Generic.KeyValuePair<string, string>("grant_type", "password")
                         });
 
-                var s1 = await hc.PostAsync("/token", mDataList);
+                var response = await httpClient.PostAsync("/token", loginForm);
 
 
-                TokenResponseModel tokenModel = JsonConvert.DeserializeObject<TokenResponseModel>(await s1.Content.ReadAsStringAsync());
+                TokenResponseModel tokenModel = JsonConvert.DeserializeObject<TokenResponseModel>(await response.Content.ReadAsStringAsync());
 
                 if (tokenModel.access_token != null)
                 {
@@ -120,17 +120,17 @@ namespace jalraren.Views
         private void Button_Clicked(object sender, EventArgs e)
         {
             Navigation.PopModalAsync();
-            var rp = new NavigationPage(new RegisterPage());
-            rp.BarBackgroundColor = Color.FromHex("#282828");
-            Navigation.PushModalAsync(rp);
+            var navigationPage = new NavigationPage(new RegisterPage());
+            navigationPage.BarBackgroundColor = Color.FromHex("#282828");
+            Navigation.PushModalAsync(navigationPage);
         }
 
         private void Button_Clicked_1(object sender, EventArgs e)
         {
             Navigation.PopModalAsync();
-            var rp = new NavigationPage(new ForgetPasswordPage());
-            rp.BarBackgroundColor = Color.FromHex("#282828");
-            Navigation.PushModalAsync(rp);
+            var navigationPage = new NavigationPage(new ForgetPasswordPage());
+            navigationPage.BarBackgroundColor = Color.FromHex("#282828");
+            Navigation.PushModalAsync(navigationPage);
         }
 
         private void TapGestureRecognizer_Tapped(object sender, EventArgs e)
@@ -154,7 +154,7 @@ namespace jalraren.Views
             string text = e.NewTextValue;
             for (int i = 0; i < text.Length; i++)
             {
-                isValid = Regex.IsMatch((string)text[i].ToString(), "^[!-~ğüşıöçĞÜŞİÖÇ]*\\s*$");
+                isValid = Regex.IsMatch(text[i].ToString(), "^[!-~ğüşıöçĞÜŞİÖÇ]*\\s*$");
             }
 
             if (e.NewTextValue.Length > 0)
@@ -170,7 +170,7 @@ namespace jalraren.Views
             string text = e.NewTextValue;
             for (int i = 0; i < text.Length; i++)
             {
-                isValid = Regex.IsMatch((string)text[i].ToString(), "^[!-~ğüşıöçĞÜŞİÖÇ]*\\s*$");
+                isValid = Regex.IsMatch(text[i].ToString(), "^[!-~ğüşıöçĞÜŞİÖÇ]*\\s*$");
             }
 
             if (e.NewTextValue.Length > 0)
