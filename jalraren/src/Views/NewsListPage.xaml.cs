@@ -45,7 +45,7 @@ namespace jalraren.Views
                     {
                         // The card shows the sub banner as its image. Its date uses "dd/MM/yyyy",
                         // where "/" becomes the current culture's date separator.
-                        NewsListModel nm = new NewsListModel()
+                        NewsListModel newsItem = new NewsListModel()
                         {
                             Id = item.Id,
                             NewsHeader = item.NewsHeader,
@@ -55,7 +55,7 @@ namespace jalraren.Views
 
 
 
-                        NewsList.Add(nm);
+                        NewsList.Add(newsItem);
                     }
 
                     newslist.ItemsSource = NewsList;
