@@ -12,16 +12,16 @@ namespace jalraren.Views
             {
                 Grid grid = new Grid();
 
-                StackLayout sl = new StackLayout();
+                StackLayout rowStack = new StackLayout();
 
                 // The row setting does nothing while the StackLayout is the cell's root; only its
                 // single Grid child is laid out.
-                Grid.SetRow(sl, 1);
+                Grid.SetRow(rowStack, 1);
                 // Bound to a colour property of the row item, so each row can carry its own
                 // background.
-                sl.SetBinding(StackLayout.BackgroundColorProperty, "itembgcolorhex");
-                sl.Padding = 5;
-                sl.HorizontalOptions = LayoutOptions.FillAndExpand;
+                rowStack.SetBinding(StackLayout.BackgroundColorProperty, "itembgcolorhex");
+                rowStack.Padding = 5;
+                rowStack.HorizontalOptions = LayoutOptions.FillAndExpand;
 
                 // A single fixed 30-unit row; any wrapped event time or half-time text beyond that
                 // height is clipped.
@@ -45,11 +45,11 @@ namespace jalraren.Views
                 grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(0.25, GridUnitType.Star) });
 
 
-                Label lblResult = new Label() { LineBreakMode = LineBreakMode.WordWrap, FontFamily = "FontRoboto", Padding = 5, HorizontalOptions = LayoutOptions.StartAndExpand, FontSize = 11, FontAttributes = FontAttributes.Bold, TextColor = new Color(0, 0, 0, 1) };
+                Label lblEventDate = new Label() { LineBreakMode = LineBreakMode.WordWrap, FontFamily = "FontRoboto", Padding = 5, HorizontalOptions = LayoutOptions.StartAndExpand, FontSize = 11, FontAttributes = FontAttributes.Bold, TextColor = new Color(0, 0, 0, 1) };
 
-                lblResult.SetBinding(Label.TextProperty, "eventdate");
-                Grid.SetColumn(lblResult, 0);
-                grid.Children.Add(lblResult);
+                lblEventDate.SetBinding(Label.TextProperty, "eventdate");
+                Grid.SetColumn(lblEventDate, 0);
+                grid.Children.Add(lblEventDate);
 
 
                 // The end alignment and right margin keep the home name close to the home score.
@@ -92,11 +92,11 @@ namespace jalraren.Views
                 Grid.SetColumn(lblHalfTime, 6);
 
                 grid.Children.Add(lblHalfTime);
-                sl.Children.Add(grid);
+                rowStack.Children.Add(grid);
 
                 return new ViewCell
                 {
-                    View = sl
+                    View = rowStack
                 };
             });
         }

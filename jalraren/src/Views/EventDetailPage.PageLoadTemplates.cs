@@ -109,7 +109,7 @@ namespace jalraren.Views
                 rowGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(0.10, GridUnitType.Star) });
                 rowGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(0.40, GridUnitType.Star) });
 
-                var lblResult = new Label
+                var playerNameLabel = new Label
                 {
                     StyleId = "lblResult",
                     LineBreakMode = LineBreakMode.TailTruncation,
@@ -120,9 +120,9 @@ namespace jalraren.Views
                     FontAttributes = FontAttributes.Bold,
                     TextColor = new Color(0, 0, 0, 1)
                 };
-                Grid.SetColumn(lblResult, 0);
-                lblResult.SetBinding(Label.TextProperty, "playerName");
-                rowGrid.Children.Add(lblResult);
+                Grid.SetColumn(playerNameLabel, 0);
+                playerNameLabel.SetBinding(Label.TextProperty, "playerName");
+                rowGrid.Children.Add(playerNameLabel);
 
                 var positionLabel = new Label
                 {
