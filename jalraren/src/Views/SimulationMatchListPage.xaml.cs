@@ -76,80 +76,80 @@ namespace jalraren.Views
                 // becomes "tr", and a neutral culture such as "en" stays as it is.
                 var lang = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
 
-                var responsed = await client.GetStringAsync(
+                var response = await client.GetStringAsync(
                     "https://api.matchcenter.example/api/SoccerV2/SimulationDailySummaries/" + lang + "?date=" + date);
 
-                var dailySummary = JsonConvert.DeserializeObject<RootGrouped>(responsed);
+                var dailySummary = JsonConvert.DeserializeObject<RootGrouped>(response);
                 if (dailySummary != null)
                 {
                     var sayi = 1;
                     var colorcode = "#d1d8e0";
-                    foreach (var v in dailySummary.Value.myArray)
+                    foreach (var league in dailySummary.Value.myArray)
                     {
-                        String statusx = "";
+                        String notStartedStatus = "";
                         // A league is listed only if at least one of its matches is "not_started".
                         // The last such status wins, but every match has the same value, so
-                        // statusx is only a non-empty flag.
-                        foreach (var v1 in v.matchmodeldetails)
+                        // notStartedStatus is only a non-empty flag.
+                        foreach (var match in league.matchmodeldetails)
                         {
-                            if (v1.status == "not_started") statusx = v1.status;
+                            if (match.status == "not_started") notStartedStatus = match.status;
                         }
 
-                        if (statusx != "")
+                        if (notStartedStatus != "")
                         {
                             MyArrayGroupedX grup = new MyArrayGroupedX()
                             {
-                                leagueId = v.leagueId,
-                                leagueName = v.leagueName
+                                leagueId = league.leagueId,
+                                leagueName = league.leagueName
                             };
 
                             // This list is replaced for every listed league and is never filled,
                             // so it holds nothing between leagues.
                             lastModel1 = new List<MatchmodeldetailGrouped>();
 
-                            string statusnew = "";
+                            string statusText = "";
                             string scoreHome = "";
                             string scoreAway = "";
 
                             // The status branches below set the label and scores for every match,
                             // but only "not_started" rows are added. For those rows, time is
                             // always the match's kick-off time and both scores are empty.
-                            foreach (var vSubList in v.matchmodeldetails)
+                            foreach (var match in league.matchmodeldetails)
                             {
-                                statusnew = AppResources.ERT_ERTELENDİ;
+                                statusText = AppResources.ERT_ERTELENDİ;
                                 scoreHome = "";
                                 scoreAway = "";
-                                if (vSubList.status == "postponed")
+                                if (match.status == "postponed")
                                 {
-                                    statusnew = AppResources.ERT_ERTELENDİ;
+                                    statusText = AppResources.ERT_ERTELENDİ;
                                     scoreHome = "";
                                     scoreAway = "";
                                 }
 
-                                if (vSubList.status == "not_started")
+                                if (match.status == "not_started")
                                 {
-                                    statusnew = vSubList.time;
+                                    statusText = match.time;
                                     scoreHome = "";
                                     scoreAway = "";
                                 }
 
-                                if (vSubList.status == "closed")
+                                if (match.status == "closed")
                                 {
-                                    statusnew = AppResources.KAP_KAPATILDI;
+                                    statusText = AppResources.KAP_KAPATILDI;
                                     scoreHome = "";
                                     scoreAway = "";
                                 }
 
-                                if (vSubList.status == "ended")
+                                if (match.status == "ended")
                                 {
-                                    statusnew = AppResources.MS_MAC_SONUCU;
-                                    scoreHome = vSubList.scoreHome;
-                                    scoreAway = vSubList.scoreAway;
+                                    statusText = AppResources.MS_MAC_SONUCU;
+                                    scoreHome = match.scoreHome;
+                                    scoreAway = match.scoreAway;
                                 }
 
-                                if (vSubList.status == "canceled")
+                                if (match.status == "canceled")
                                 {
-                                    statusnew = AppResources.IPT_IPTAL_EDILDI;
+                                    statusText = AppResources.IPT_IPTAL_EDILDI;
                                     scoreHome = "";
                                     scoreAway = "";
                                 }
@@ -172,20 +172,20 @@ namespace jalraren.Views
                                         break;
                                 }
 
-                                if (vSubList.status == "not_started")
+                                if (match.status == "not_started")
                                 {
                                     grup.Add(new MatchmodeldetailGroupedX()
                                     {
-                                        homeName = vSubList.homeName,
-                                        awayName = vSubList.awayName,
+                                        homeName = match.homeName,
+                                        awayName = match.awayName,
                                         scoreHome = scoreHome,
                                         scoreAway = scoreAway,
-                                        eventId = vSubList.eventId,
-                                        isIddaaLive = vSubList.isIddaaLive,
-                                        time = statusnew,
-                                        isIddaa = vSubList.isIddaa,
-                                        homeId = vSubList.homeId,
-                                        awayId = vSubList.awayId,
+                                        eventId = match.eventId,
+                                        isIddaaLive = match.isIddaaLive,
+                                        time = statusText,
+                                        isIddaa = match.isIddaa,
+                                        homeId = match.homeId,
+                                        awayId = match.awayId,
                                         itembgcolorhex = colorcode
                                     });
                                 }
@@ -232,21 +232,21 @@ namespace jalraren.Views
 
                 // Only leagues with at least one matching team are kept. The match is a
                 // case-insensitive substring test on the home or away name.
-                foreach (MyArrayGroupedX tr in BDailySummaries.Where(MyArrayGrouped =>
-                    MyArrayGrouped.Any(xr =>
-                        xr.homeName.ToLower().Contains(e.NewTextValue.ToLower()) ||
-                        xr.awayName.ToLower().Contains(e.NewTextValue.ToLower()))))
+                foreach (MyArrayGroupedX league in BDailySummaries.Where(group =>
+                    group.Any(match =>
+                        match.homeName.ToLower().Contains(e.NewTextValue.ToLower()) ||
+                        match.awayName.ToLower().Contains(e.NewTextValue.ToLower()))))
                 {
                     // New group objects are built so the full collection is not changed. The match
                     // items themselves are shared with it, not copied.
                     MyArrayGroupedX grup = new MyArrayGroupedX();
-                    grup.leagueId = tr.leagueId;
-                    grup.SrLeagueId = tr.SrLeagueId;
-                    grup.leagueName = tr.leagueName;
+                    grup.leagueId = league.leagueId;
+                    grup.SrLeagueId = league.SrLeagueId;
+                    grup.leagueName = league.leagueName;
 
                     // The same test is run again here so that a kept league shows only its
                     // matching rows, not all of them.
-                    foreach (MatchmodeldetailGroupedX item in tr)
+                    foreach (MatchmodeldetailGroupedX item in league)
                     {
                         if (item.homeName.ToLower().Contains(e.NewTextValue.ToLower()) ||
                             item.awayName.ToLower().Contains(e.NewTextValue.ToLower()))
@@ -279,12 +279,12 @@ namespace jalraren.Views
             try
             {
                 //Status Kontrol
-                HttpClient clientSt = new HttpClient();
+                HttpClient statusClient = new HttpClient();
                 // This JSON works as a remote switch. Any failure to fetch or parse it ends in the
                 // outer catch, which opens the generated simulation.
-                var responsedSt = await clientSt.GetStringAsync("http://images.matchcenter.example/images/simulation.json");
+                var statusJson = await statusClient.GetStringAsync("http://images.matchcenter.example/images/simulation.json");
 
-                var responseStatus = JsonConvert.DeserializeObject<RootStatus>(responsedSt);
+                var responseStatus = JsonConvert.DeserializeObject<RootStatus>(statusJson);
 
                 // Only a Status of exactly "1" allows the video path. Any other value, or a
                 // missing one, falls back to the generated simulation.
@@ -311,7 +311,7 @@ namespace jalraren.Views
                             Navigation.PushAsync(new NewSimulationAnimationPage(splitted[2]));
                         }
                     }
-                    catch (Exception fd)
+                    catch (Exception ex)
                     {
                         Navigation.PushAsync(new SimulateAnimationPage(
                             item.homeId,
@@ -329,7 +329,7 @@ namespace jalraren.Views
                         item.awayName));
                 }
             }
-            catch (Exception fde)
+            catch (Exception ex)
             {
                 Navigation.PushAsync(new SimulateAnimationPage(
                     item.homeId,
