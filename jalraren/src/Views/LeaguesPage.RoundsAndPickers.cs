@@ -32,15 +32,15 @@ namespace jalraren.Views
                     // Only the first list whose Type matches is used. If no list matches, the
                     // table stays empty and the StatisticsTable[0] read below throws into the
                     // catch.
-                    var site = playerstats.Value.Lists.FirstOrDefault(x => x.Type == type);
+                    var leaderList = playerstats.Value.Lists.FirstOrDefault(x => x.Type == type);
 
-                    if (site != null)
+                    if (leaderList != null)
                     {
-                        foreach (var r in site.Leaders)
+                        foreach (var rankGroup in leaderList.Leaders)
                         {
                             // Players tied on a rank share one Leaders entry, so every player
                             // added in this pass gets the same rank text.
-                            var leapc = r.Rank.ToString();
+                            var rank = rankGroup.Rank.ToString();
 
                             // The limit is checked only before each rank group, never inside it,
                             // so a group of tied players can push the table past 11. With 10 rows
@@ -48,32 +48,32 @@ namespace jalraren.Views
                             // and the loop stops at the following rank.
                             if (StatisticsTable.Count > 10)
                                 break;
-                            foreach (var p in r.Players)
+                            foreach (var player in rankGroup.Players)
                             {
                                 int statistics = 0;
                                 string statisticsname = "";
                                 // A player with one competitor entry shows that entry's values as
                                 // they are. A player with several entries takes the else branch,
                                 // where the values are summed.
-                                if (p.Competitors.Count == 1)
+                                if (player.Competitors.Count == 1)
                                 {
                                     // The second column is filled only when exactly two datapoints
                                     // exist. Otherwise it stays 0 with an empty name and is hidden
                                     // through Statistics2visible.
-                                    if (p.Competitors[0].Datapoints.Count == 2)
+                                    if (player.Competitors[0].Datapoints.Count == 2)
                                     {
-                                        statistics = p.Competitors[0].Datapoints[1].Value;
-                                        statisticsname = p.Competitors[0].Datapoints[1].Type;
+                                        statistics = player.Competitors[0].Datapoints[1].Value;
+                                        statisticsname = player.Competitors[0].Datapoints[1].Type;
                                     }
                                     StatisticsTable.Add(new PlayerStatistics
                                     {
-                                        Id = p.Id,
-                                        Name = p.Name,
-                                        Rank = leapc,
-                                        PlayerId = p.Id,
-                                        Statistcs1 = p.Competitors[0].Datapoints[0].Value.ToString(),
-                                        Statisticsname1 = p.Competitors[0].Datapoints[0].Type,
-                                        Statistics2visible = p.Competitors[0].Datapoints.Count == 2,
+                                        Id = player.Id,
+                                        Name = player.Name,
+                                        Rank = rank,
+                                        PlayerId = player.Id,
+                                        Statistcs1 = player.Competitors[0].Datapoints[0].Value.ToString(),
+                                        Statisticsname1 = player.Competitors[0].Datapoints[0].Type,
+                                        Statistics2visible = player.Competitors[0].Datapoints.Count == 2,
                                         Statistcs2 = statistics.ToString(),
                                         Statisticsname2 = statisticsname
                                     });
@@ -83,32 +83,32 @@ namespace jalraren.Views
                                     // Every competitor entry must have at least one datapoint.
                                     // Datapoints[0] is read unguarded, and an entry without one
                                     // ends the whole method through the catch.
-                                    int teamscore = 0;
-                                    foreach (var q in p.Competitors)
+                                    int totalValue = 0;
+                                    foreach (var competitorEntry in player.Competitors)
                                     {
                                         // Example: entries of 3 and 4 for the first datapoint show
                                         // as 7. The second datapoint is summed only over entries
                                         // that have one.
-                                        teamscore = teamscore + q.Datapoints[0].Value;
-                                        if (q.Datapoints.Count == 2)
+                                        totalValue = totalValue + competitorEntry.Datapoints[0].Value;
+                                        if (competitorEntry.Datapoints.Count == 2)
                                         {
-                                            statistics = statistics + q.Datapoints[1].Value;
+                                            statistics = statistics + competitorEntry.Datapoints[1].Value;
                                             // The name of the second statistic always comes from
                                             // the first competitor entry. It is set only if some
                                             // entry has two datapoints, so it stays empty when
                                             // none does.
-                                            statisticsname = p.Competitors[0].Datapoints[1].Type;
+                                            statisticsname = player.Competitors[0].Datapoints[1].Type;
                                         }
                                     }
                                     StatisticsTable.Add(new PlayerStatistics
                                     {
-                                        Id = p.Id,
-                                        Name = p.Name,
-                                        Rank = leapc,
-                                        PlayerId = p.Id,
-                                        Statistcs1 = teamscore.ToString(),
-                                        Statisticsname1 = p.Competitors[0].Datapoints[0].Type,
-                                        Statistics2visible = p.Competitors[0].Datapoints.Count == 2,
+                                        Id = player.Id,
+                                        Name = player.Name,
+                                        Rank = rank,
+                                        PlayerId = player.Id,
+                                        Statistcs1 = totalValue.ToString(),
+                                        Statisticsname1 = player.Competitors[0].Datapoints[0].Type,
+                                        Statistics2visible = player.Competitors[0].Datapoints.Count == 2,
                                         Statistcs2 = statistics.ToString(),
                                         Statisticsname2 = statisticsname
                                     });
@@ -133,8 +133,8 @@ namespace jalraren.Views
         /// </summary>
         protected async void TapGestureRecognizer_Tapped_4(object sender, EventArgs e)
         {
-            var cc = (PlayerStatistics)((BindableObject)sender).BindingContext;
-            await Navigation.PushAsync(new PlayerCaouruselPage(cc.PlayerId, cc.Name));
+            var player = (PlayerStatistics)((BindableObject)sender).BindingContext;
+            await Navigation.PushAsync(new PlayerCaouruselPage(player.PlayerId, player.Name));
         }
 
         /// <summary>
@@ -321,8 +321,8 @@ namespace jalraren.Views
         {
             // The row's EventStatus is passed along so the detail page can tell live, finished and
             // upcoming matches apart.
-            var cc = (NewGroupedMatchModel.NewMatchmodeldetailGroupedX)((BindableObject)sender).BindingContext;
-            await Navigation.PushAsync(new NewCouruselViewTest(cc.EventId, cc.EventStatus, "", "", "SOCCER", "", false));
+            var match = (NewGroupedMatchModel.NewMatchmodeldetailGroupedX)((BindableObject)sender).BindingContext;
+            await Navigation.PushAsync(new NewCouruselViewTest(match.EventId, match.EventStatus, "", "", "SOCCER", "", false));
         }
 
         /// <summary>
@@ -390,7 +390,7 @@ namespace jalraren.Views
             teamAdversite4.IsVisible = false;
             // The page width is read before the null check. It sets the length of the probability
             // bars.
-            var nanfanfas = Xamarin.Forms.Application.Current.MainPage.Width;
+            var pageWidth = Xamarin.Forms.Application.Current.MainPage.Width;
 
             if (estimate != null)
             {
@@ -405,9 +405,9 @@ namespace jalraren.Views
                             HomeName = item.SportEvent.Competitors[0].Name,
                             AwayName = item.SportEvent.Competitors[1].Name,
                             Time = item.SportEvent.StartTime.ToString("dd/MM/yy"),
-                            HomeEstimate = (item.Markets[0].Outcomes[0].Probability / 100) * (nanfanfas - 10),
-                            AwayEstimate = (item.Markets[0].Outcomes[1].Probability / 100) * (nanfanfas - 10),
-                            DrawEstimate = (item.Markets[0].Outcomes[2].Probability / 100) * (nanfanfas - 10),
+                            HomeEstimate = (item.Markets[0].Outcomes[0].Probability / 100) * (pageWidth - 10),
+                            AwayEstimate = (item.Markets[0].Outcomes[1].Probability / 100) * (pageWidth - 10),
+                            DrawEstimate = (item.Markets[0].Outcomes[2].Probability / 100) * (pageWidth - 10),
                             HomeEstimateT = AppResources.MS_MAC_SONUCU + "1" + ": %" + item.Markets[0].Outcomes[0].Probability.ToString(),
                             AwayEstimateT = AppResources.MS_MAC_SONUCU + "2" + ": %" + item.Markets[0].Outcomes[1].Probability.ToString(),
                             DrawEstimateT = AppResources.MS_MAC_SONUCU + "0" + ": %" + item.Markets[0].Outcomes[2].Probability.ToString(),
@@ -432,16 +432,15 @@ namespace jalraren.Views
                     // their rounds first appear, not the round number.
                     while (Estimatelist.Count != 0)
                     {
-                        int rand = Estimatelist[0].Round;
-                        var btn = Estimatelist.Where(x => x.Round == rand).ToList();
-                        var klnklnkln = new EstimateGroup { Round = rand };
-                        foreach (var item in btn)
+                        int round = Estimatelist[0].Round;
+                        var roundEstimates = Estimatelist.Where(x => x.Round == round).ToList();
+                        var estimateGroup = new EstimateGroup { Round = round };
+                        foreach (var item in roundEstimates)
                         {
-                            klnklnkln.Add(item);
+                            estimateGroup.Add(item);
                         }
-                        PredictionTable.Add(klnklnkln);
-                        var asd = Estimatelist.Where(x => x.Round != rand).ToList();
-                        Estimatelist = asd;
+                        PredictionTable.Add(estimateGroup);
+                        Estimatelist = Estimatelist.Where(x => x.Round != round).ToList();
                     }
                     estimatematchlist.ItemsSource = PredictionTable;
                 }
@@ -478,24 +477,24 @@ namespace jalraren.Views
             {
                 // 99 marks that no round was found. A round numbered 99 or higher can never be
                 // picked by the first branch.
-                var roundY = 99;
+                var pendingRound = 99;
                 foreach (var item in testReturner.Value.Schedules.Where(x => x.SportEventStatus.Status == "not_started").ToList())
                 {
                     // The lowest round that still has a not_started match, but at most one, is
                     // picked. Example: round 5 with one unstarted match and round 6 with ten gives
                     // round 5. A round with two or more unstarted matches is skipped entirely.
-                    if (item.SportEvent.SportEventContext.Round.Number < roundY && testReturner.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Round.Number == item.SportEvent.SportEventContext.Round.Number && x.SportEventStatus.Status == "not_started").ToList().Count <= 1)
+                    if (item.SportEvent.SportEventContext.Round.Number < pendingRound && testReturner.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Round.Number == item.SportEvent.SportEventContext.Round.Number && x.SportEventStatus.Status == "not_started").ToList().Count <= 1)
                     {
-                        roundY = item.SportEvent.SportEventContext.Round.Number;
+                        pendingRound = item.SportEvent.SportEventContext.Round.Number;
                     }
                 }
-                if (roundY != 99)
+                if (pendingRound != 99)
                 {
                     // roundnumber must match the round on screen, because the previous and next
                     // handlers step from it.
-                    roundnumber = roundY;
+                    roundnumber = pendingRound;
                     int oddevencounter = 0;
-                    foreach (var item in testReturner.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Round.Number == roundY).ToList())
+                    foreach (var item in testReturner.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Round.Number == pendingRound).ToList())
                     {
                         var homehalfscore = "";
                         var eventscore = "";
@@ -545,9 +544,9 @@ namespace jalraren.Views
 
                         oddevencounter++;
                     }
-                    if (roundY != 0)
+                    if (pendingRound != 0)
                     {
-                        hafta.Text = roundY.ToString() + "." + AppResources.HAFTA;
+                        hafta.Text = pendingRound.ToString() + "." + AppResources.HAFTA;
                     }
                     else
                     {
@@ -557,7 +556,7 @@ namespace jalraren.Views
                     matches.ItemsSource = SchuldeTable;
                     // Each button is enabled only when the neighbouring round has at least one
                     // fixture.
-                    if (testReturner.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Round.Number == roundY + 1).ToList().Count == 0)
+                    if (testReturner.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Round.Number == pendingRound + 1).ToList().Count == 0)
                     {
                         nextbtn.IsEnabled = false;
                     }
@@ -566,7 +565,7 @@ namespace jalraren.Views
                         nextbtn.IsEnabled = true;
                     }
 
-                    if (testReturner.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Round.Number == roundY - 1).ToList().Count == 0)
+                    if (testReturner.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Round.Number == pendingRound - 1).ToList().Count == 0)
                     {
                         prebtn.IsEnabled = false;
                     }
@@ -671,8 +670,8 @@ namespace jalraren.Views
 
         protected async void TapGestureRecognizer_Tapped_11(object sender, EventArgs e)
         {
-            var cc = (EstimateUI)((BindableObject)sender).BindingContext;
-            await Navigation.PushAsync(new NewCouruselViewTest(cc.EventId, "", "", "", "SOCCER", "", false));
+            var prediction = (EstimateUI)((BindableObject)sender).BindingContext;
+            await Navigation.PushAsync(new NewCouruselViewTest(prediction.EventId, "", "", "", "SOCCER", "", false));
         }
 
         /// <summary>

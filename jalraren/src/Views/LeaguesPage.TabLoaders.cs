@@ -35,8 +35,8 @@ namespace jalraren.Views
                 HttpClient client = new HttpClient();
                 // Only the language part of the UI culture goes into the URL, so "en-GB" is sent
                 // as "en". A culture name with no dash is sent whole.
-                string ccuakl = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
-                RootSchulde rootSchulde = JsonConvert.DeserializeObject<RootSchulde>(await client.GetStringAsync($"https://api.sportsfeed.example/api/StatisticsV2/Leagues/SeasonSchulde/{ccuakl.ToString()}?SeasonId={LeagueId}"));
+                string lang = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                RootSchulde rootSchulde = JsonConvert.DeserializeObject<RootSchulde>(await client.GetStringAsync($"https://api.sportsfeed.example/api/StatisticsV2/Leagues/SeasonSchulde/{lang.ToString()}?SeasonId={LeagueId}"));
 
                 // Suspended fixtures are dropped before anything else, so they appear neither in
                 // the stage picker nor in any round list.
@@ -46,7 +46,7 @@ namespace jalraren.Views
                 // below then shows an empty round with both round buttons disabled.
                 testReturner.Value.Schedules = fixturall.Value.Schedules.Where(x => x.SportEvent.SportEventContext.Stage.Order == order).ToList();
 
-                List<string> fixpickerlıst = new List<string>();
+                List<string> stageNames = new List<string>();
                 // Seeded with 0, so a stage whose `Order` is 0 never gets a picker entry. The
                 // picker entries are added in the order each stage first occurs in the fixture
                 // list.
@@ -62,12 +62,12 @@ namespace jalraren.Views
                         if (item.SportEvent.SportEventContext.Groups[0].Name.Contains("Group"))
                         {
                             var group = item.SportEvent.SportEventContext.Groups[0].Name.Split(',');
-                            fixpickerlıst.Add(group[0]);
+                            stageNames.Add(group[0]);
 
                         }
                         else
                         {
-                            fixpickerlıst.Add(item.SportEvent.SportEventContext.Groups[0].Name);
+                            stageNames.Add(item.SportEvent.SportEventContext.Groups[0].Name);
 
                         }
 
@@ -75,15 +75,15 @@ namespace jalraren.Views
                     }
 
                 }
-                fixpicker.ItemsSource = fixpickerlıst;
-                if (fixpickerlıst.Count > 1)
+                fixpicker.ItemsSource = stageNames;
+                if (stageNames.Count > 1)
                 {
                     fiksturpicker.IsVisible = true;
                     // The title is taken by position, so this holds only while picker entry n-1
                     // belongs to stage n. If stages come out of order or numbering skips, the
                     // wrong name is shown, or the index runs out of range and the catch shows the
                     // banner. With `order` 0 the index is -1, which also throws.
-                    fixpicker.Title = fixpickerlıst[order - 1];
+                    fixpicker.Title = stageNames[order - 1];
                 }
 
                 // `testReturner` was dereferenced two lines up, so in practice this branch only
@@ -131,8 +131,8 @@ namespace jalraren.Views
                 StatisticsTable.Clear();
 
                 HttpClient client = new HttpClient();
-                string ccuakl = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
-                playerstats = JsonConvert.DeserializeObject<RootPlayerStats>(await client.GetStringAsync($"https://api.sportsfeed.example/api/SoccerV2/SeasonLeaders/{ccuakl.ToString()}?season={LeagueId}"));
+                string lang = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                playerstats = JsonConvert.DeserializeObject<RootPlayerStats>(await client.GetStringAsync($"https://api.sportsfeed.example/api/SoccerV2/SeasonLeaders/{lang.ToString()}?season={LeagueId}"));
                 if (playerstats != null)
                 {
                     // Only the list whose type is "goals" is shown here. Other leader lists in the
@@ -151,33 +151,33 @@ namespace jalraren.Views
                             {
                                 break;
                             }
-                            foreach (var item1 in item.Players)
+                            foreach (var player in item.Players)
                             {
                                 int statistics2 = 0;
                                 string statisticsname2 = "";
                                 // A player with one competitor entry uses its datapoints directly.
                                 // A player with several entries has its values summed across them,
                                 // e.g. 3 + 2 goals become 5.
-                                if (item1.Competitors.Count == 1)
+                                if (player.Competitors.Count == 1)
                                 {
-                                    if (item1.Competitors[0].Datapoints.Count == 2)
+                                    if (player.Competitors[0].Datapoints.Count == 2)
                                     {
                                         // The second datapoint is optional. When it is absent, 0
                                         // and an empty name are stored and `Statistics2visible` is
                                         // false.
-                                        statistics2 = item1.Competitors[0].Datapoints[1].Value;
-                                        statisticsname2 = item1.Competitors[0].Datapoints[1].Type;
+                                        statistics2 = player.Competitors[0].Datapoints[1].Value;
+                                        statisticsname2 = player.Competitors[0].Datapoints[1].Type;
 
                                     }
                                     StatisticsTable.Add(new PlayerStatistics
                                     {
-                                        Id = item1.Id,
-                                        Name = item1.Name,
+                                        Id = player.Id,
+                                        Name = player.Name,
                                         Rank = rank,
-                                        PlayerId = item1.Id,
-                                        Statistcs1 = item1.Competitors[0].Datapoints[0].Value.ToString(),
-                                        Statisticsname1 = item1.Competitors[0].Datapoints[0].Type,
-                                        Statistics2visible = item1.Competitors[0].Datapoints.Count == 2,
+                                        PlayerId = player.Id,
+                                        Statistcs1 = player.Competitors[0].Datapoints[0].Value.ToString(),
+                                        Statisticsname1 = player.Competitors[0].Datapoints[0].Type,
+                                        Statistics2visible = player.Competitors[0].Datapoints.Count == 2,
                                         Statistcs2 = statistics2.ToString(),
                                         Statisticsname2 = statisticsname2
                                     });
@@ -188,25 +188,25 @@ namespace jalraren.Views
                                     // Visibility of the second column follows only the first
                                     // entry, even if later entries carry a second datapoint.
                                     int statistics1 = 0;
-                                    foreach (var item2 in item1.Competitors)
+                                    foreach (var competitorEntry in player.Competitors)
                                     {
 
-                                        statistics1 += item2.Datapoints[0].Value;
-                                        if (item2.Datapoints.Count == 2)
+                                        statistics1 += competitorEntry.Datapoints[0].Value;
+                                        if (competitorEntry.Datapoints.Count == 2)
                                         {
-                                            statistics2 += item2.Datapoints[1].Value;
-                                            statisticsname2 = item2.Datapoints[1].Type;
+                                            statistics2 += competitorEntry.Datapoints[1].Value;
+                                            statisticsname2 = competitorEntry.Datapoints[1].Type;
                                         }
                                     }
                                     StatisticsTable.Add(new PlayerStatistics
                                     {
-                                        Id = item1.Id,
-                                        Name = item1.Name,
+                                        Id = player.Id,
+                                        Name = player.Name,
                                         Rank = rank,
-                                        PlayerId = item1.Id,
+                                        PlayerId = player.Id,
                                         Statistcs1 = statistics1.ToString(),
-                                        Statisticsname1 = item1.Competitors[0].Datapoints[0].Type,
-                                        Statistics2visible = item1.Competitors[0].Datapoints.Count == 2,
+                                        Statisticsname1 = player.Competitors[0].Datapoints[0].Type,
+                                        Statistics2visible = player.Competitors[0].Datapoints.Count == 2,
                                         Statistcs2 = statistics2.ToString(),
                                         Statisticsname2 = statisticsname2
                                     });
@@ -272,14 +272,14 @@ namespace jalraren.Views
                 Estimatelist.Clear();
 
                 HttpClient client = new HttpClient();
-                string ccuakl = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
-                estimateall = JsonConvert.DeserializeObject<RootEstimate>(await client.GetStringAsync($"https://api.sportsfeed.example/api/SoccerV2/SeasonProbability/{ccuakl.ToString()}?season={LeagueId}"));
+                string lang = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                estimateall = JsonConvert.DeserializeObject<RootEstimate>(await client.GetStringAsync($"https://api.sportsfeed.example/api/SoccerV2/SeasonProbability/{lang.ToString()}?season={LeagueId}"));
                 if (estimateall != null)
                 {
                     // The start time is compared to local `DateTime.Now`, so the cut-off depends
                     // on how the feed's time values are deserialized.
-                    var estimatelstall = estimateall.Value.SportEventProbabilities.Where(x => x.SportEvent.StartTime > DateTime.Now).ToList();
-                    foreach (var item in estimatelstall)
+                    var upcomingEstimates = estimateall.Value.SportEventProbabilities.Where(x => x.SportEvent.StartTime > DateTime.Now).ToList();
+                    foreach (var item in upcomingEstimates)
                     {
                         // An event missing a market, three outcomes or two competitors is silently
                         // skipped, so one bad entry does not hide the whole list.
@@ -314,20 +314,19 @@ namespace jalraren.Views
                         // Each pass removes one round, so the loop ends once every round is taken.
                         while (Estimatelist.Count != 0)
                         {
-                            int rand = Estimatelist[0].Round;
+                            int round = Estimatelist[0].Round;
 
-                            var newlist = Estimatelist.Where(x => x.Round == rand).ToList();
+                            var roundEstimates = Estimatelist.Where(x => x.Round == round).ToList();
                             EstimateGroup estimategroup = new EstimateGroup
                             {
-                                Round = rand,
+                                Round = round,
                             };
-                            foreach (var newlstitem in newlist)
+                            foreach (var estimateItem in roundEstimates)
                             {
-                                estimategroup.Add(newlstitem);
+                                estimategroup.Add(estimateItem);
                             }
                             PredictionTable.Add(estimategroup);
-                            var list2bylvt = Estimatelist.Where(x => x.Round != rand).ToList();
-                            Estimatelist = list2bylvt;
+                            Estimatelist = Estimatelist.Where(x => x.Round != round).ToList();
                         }
                         estimatematchlist.ItemsSource = PredictionTable;
                     }
@@ -409,9 +408,9 @@ namespace jalraren.Views
         {
             // The tapped row's binding context must be a `BasicSeasonTableLast`, otherwise the
             // cast throws inside this async void handler.
-            var gesturelistesi = (BasicSeasonTableLast)((BindableObject)sender).BindingContext;
-            TeamCaouruselPage telegram = new TeamCaouruselPage(gesturelistesi.id.ToString(), gesturelistesi.Team.ToString(), leaguid,groupid);
-            await Navigation.PushAsync(telegram);
+            var teamRow = (BasicSeasonTableLast)((BindableObject)sender).BindingContext;
+            TeamCaouruselPage teamPage = new TeamCaouruselPage(teamRow.id.ToString(), teamRow.Team.ToString(), leaguid,groupid);
+            await Navigation.PushAsync(teamPage);
         }
 
         protected void TapGestureRecognizer_Tapped_3(System.Object sender, System.EventArgs e) 

@@ -222,10 +222,10 @@ namespace jalraren.Views
 			{
 				// Re-parses the JSON cached by ExecutePointTableCommand rather than fetching
 				// again, so it has to run after that method has stored responsepuantable.
-				Models.SeasonTables.RootSeason testReturner=Newtonsoft.Json.JsonConvert.DeserializeObject<Models.SeasonTables.RootSeason>(responsepuantable);
+				Models.SeasonTables.RootSeason seasonRoot=Newtonsoft.Json.JsonConvert.DeserializeObject<Models.SeasonTables.RootSeason>(responsepuantable);
 				// The stage order always comes from the first standing, whatever standing index
 				// was passed in.
-				this.order=testReturner.Value.standings[0].groups[GroupId].stage.order;
+				this.order=seasonRoot.Value.standings[0].groups[GroupId].stage.order;
 
 				CouponCollectionView.IsVisible=false;
 
@@ -234,7 +234,7 @@ namespace jalraren.Views
 				List<string> lstColors=new List<string>() { "#004682", "#1ea8ec", "#7f0029", "#b8860b", "#bd0000", "#ff4141" };
 				Dictionary<string,string> outComeColor=new Dictionary<string, string>();
 
-				if(testReturner!=null)
+				if(seasonRoot!=null)
 				{
 					header.IsVisible=true;
 					teamAdversite.IsVisible=false;
@@ -245,33 +245,33 @@ namespace jalraren.Views
 					List<jalraren.Models.StandingColorList> lstStandingColors=new List<jalraren.Models.StandingColorList>();
 					try
 					{
-						var y=0;
-						foreach(Models.SeasonTables.Standing2 stnd in testReturner.Value.standings[standing].groups[GroupId].standings)
+						var colorIndex=0;
+						foreach(Models.SeasonTables.Standing2 teamStanding in seasonRoot.Value.standings[standing].groups[GroupId].standings)
 						{
 							// Teams with no current outcome take no colour slot and keep the
 							// default row background.
-							if(stnd.current_outcome!=null)
+							if(teamStanding.current_outcome!=null)
 							{
 								// The first outcome found takes colour 0. The ContainsKey check
 								// below then skips it because it is already present.
 								if(outComeColor.Count()==0)
 								{
-									outComeColor.Add(stnd.current_outcome,lstColors[y]);
-									y++;
+									outComeColor.Add(teamStanding.current_outcome,lstColors[colorIndex]);
+									colorIndex++;
 								}
 								if(outComeColor.Count()>0)
 								{
-									if(!outComeColor.ContainsKey(stnd.current_outcome))
+									if(!outComeColor.ContainsKey(teamStanding.current_outcome))
 									{
-										if(y>=lstColors.Count)
+										if(colorIndex>=lstColors.Count)
 										{
-											outComeColor.Add(stnd.current_outcome,"#000000");
+											outComeColor.Add(teamStanding.current_outcome,"#000000");
 										}
 										else
 										{
-											outComeColor.Add(stnd.current_outcome,lstColors[y]);
+											outComeColor.Add(teamStanding.current_outcome,lstColors[colorIndex]);
 										}
-										y++;
+										colorIndex++;
 									}
 								}
 							}
@@ -283,40 +283,40 @@ namespace jalraren.Views
 
 					// The group id is read from the first standing, while the rows below read from
 					// the standing passed in.
-					groupid=testReturner.Value.standings[0].groups[GroupId].id.ToString();
-					for(var i=0; i<testReturner.Value.standings[standing].groups[GroupId].standings.Count; i++)
+					groupid=seasonRoot.Value.standings[0].groups[GroupId].id.ToString();
+					for(var i=0; i<seasonRoot.Value.standings[standing].groups[GroupId].standings.Count; i++)
 					{
 						// Competitor ids are colon-separated, and the third segment names the flag
 						// image. An id with fewer than three parts throws and sends the page to
 						// the banner state.
-						var teamid=testReturner.Value.standings[standing].groups[GroupId].standings[i].competitor.id.ToString().Split(':');
-						var repository=new BasicSeasonTableLast
+						var teamid=seasonRoot.Value.standings[standing].groups[GroupId].standings[i].competitor.id.ToString().Split(':');
+						var tableRow=new BasicSeasonTableLast
 						{
-							id=testReturner.Value.standings[standing].groups[GroupId].standings[i].competitor.id,
+							id=seasonRoot.Value.standings[standing].groups[GroupId].standings[i].competitor.id,
 							Flag="https://images.example/images/Soccer/teams/"+teamid[2].ToString()+".png",
-							ListNum=(testReturner.Value.standings[standing].groups[GroupId].standings[i].rank).ToString(),
-							Team=testReturner.Value.standings[standing].groups[GroupId].standings[i].competitor.name,
-							Ended=(testReturner.Value.standings[standing].groups[GroupId].standings[i].played).ToString(),
-							Winned=(testReturner.Value.standings[standing].groups[GroupId].standings[i].win).ToString(),
-							Drawed=(testReturner.Value.standings[standing].groups[GroupId].standings[i].draw).ToString(),
-							Lossed=(testReturner.Value.standings[standing].groups[GroupId].standings[i].loss).ToString(),
-							Golaed=(testReturner.Value.standings[standing].groups[GroupId].standings[i].goals_for).ToString(),
-							Eated=(testReturner.Value.standings[standing].groups[GroupId].standings[i].goals_against).ToString(),
-							Averaged=(testReturner.Value.standings[standing].groups[GroupId].standings[i].goals_diff).ToString(),
-							Points=(testReturner.Value.standings[standing].groups[GroupId].standings[i].points).ToString(),
+							ListNum=(seasonRoot.Value.standings[standing].groups[GroupId].standings[i].rank).ToString(),
+							Team=seasonRoot.Value.standings[standing].groups[GroupId].standings[i].competitor.name,
+							Ended=(seasonRoot.Value.standings[standing].groups[GroupId].standings[i].played).ToString(),
+							Winned=(seasonRoot.Value.standings[standing].groups[GroupId].standings[i].win).ToString(),
+							Drawed=(seasonRoot.Value.standings[standing].groups[GroupId].standings[i].draw).ToString(),
+							Lossed=(seasonRoot.Value.standings[standing].groups[GroupId].standings[i].loss).ToString(),
+							Golaed=(seasonRoot.Value.standings[standing].groups[GroupId].standings[i].goals_for).ToString(),
+							Eated=(seasonRoot.Value.standings[standing].groups[GroupId].standings[i].goals_against).ToString(),
+							Averaged=(seasonRoot.Value.standings[standing].groups[GroupId].standings[i].goals_diff).ToString(),
+							Points=(seasonRoot.Value.standings[standing].groups[GroupId].standings[i].points).ToString(),
 							OutComeColor="#f8f8ff"
 						};
 
 						// Only rows whose outcome got a colour above are tinted. Each outcome is
 						// added to the legend once, on its first matching row.
-						if(outComeColor!=null&&outComeColor.Count>0&&!string.IsNullOrEmpty(testReturner.Value.standings[standing].groups[GroupId].standings[i].current_outcome)&&outComeColor.Keys.Contains(testReturner.Value.standings[standing].groups[GroupId].standings[i].current_outcome))
+						if(outComeColor!=null&&outComeColor.Count>0&&!string.IsNullOrEmpty(seasonRoot.Value.standings[standing].groups[GroupId].standings[i].current_outcome)&&outComeColor.Keys.Contains(seasonRoot.Value.standings[standing].groups[GroupId].standings[i].current_outcome))
 						{
-							var s_color=outComeColor.FirstOrDefault(x => x.Key==testReturner.Value.standings[standing].groups[GroupId].standings[i].current_outcome);
-							repository.OutComeColor=s_color.Value;
-							if(lstStandingColors.Where(x => x.Status==s_color.Key).ToList().Count()==0) lstStandingColors.Add(new jalraren.Models.StandingColorList { BgColor=s_color.Value,Status=s_color.Key });
+							var colorEntry=outComeColor.FirstOrDefault(x => x.Key==seasonRoot.Value.standings[standing].groups[GroupId].standings[i].current_outcome);
+							tableRow.OutComeColor=colorEntry.Value;
+							if(lstStandingColors.Where(x => x.Status==colorEntry.Key).ToList().Count()==0) lstStandingColors.Add(new jalraren.Models.StandingColorList { BgColor=colorEntry.Value,Status=colorEntry.Key });
 						}
 
-						BSeasonTable.Add(repository);
+						BSeasonTable.Add(tableRow);
 					}
 
 					// The legend already holds unique statuses. Distinct adds nothing more,
@@ -342,44 +342,44 @@ namespace jalraren.Views
 						// Home and away tables are read from the fixed standing indexes 1 and 2.
 						// If either is missing, the exception hides the home/away buttons instead
 						// of failing the whole page.
-						for(int i=0; i<testReturner.Value.standings[1].groups[GroupId].standings.Count; i++)
+						for(int i=0; i<seasonRoot.Value.standings[1].groups[GroupId].standings.Count; i++)
 						{
-							var teamid=testReturner.Value.standings[1].groups[GroupId].standings[i].competitor.id.ToString().Split(':');
+							var teamid=seasonRoot.Value.standings[1].groups[GroupId].standings[i].competitor.id.ToString().Split(':');
 							BSeasonTableHome.Add(new BasicSeasonTableLast
 							{
-								id=testReturner.Value.standings[1].groups[GroupId].standings[i].competitor.id,
+								id=seasonRoot.Value.standings[1].groups[GroupId].standings[i].competitor.id,
 								Flag="https://images.example/images/Soccer/teams/"+teamid[2].ToString()+".png",
-								ListNum=(testReturner.Value.standings[1].groups[GroupId].standings[i].rank).ToString(),
-								Team=testReturner.Value.standings[1].groups[GroupId].standings[i].competitor.name,
-								Ended=(testReturner.Value.standings[1].groups[GroupId].standings[i].played).ToString(),
-								Winned=(testReturner.Value.standings[1].groups[GroupId].standings[i].win).ToString(),
-								Drawed=(testReturner.Value.standings[1].groups[GroupId].standings[i].draw).ToString(),
-								Lossed=(testReturner.Value.standings[1].groups[GroupId].standings[i].loss).ToString(),
-								Golaed=(testReturner.Value.standings[1].groups[GroupId].standings[i].goals_for).ToString(),
-								Eated=(testReturner.Value.standings[1].groups[GroupId].standings[i].goals_against).ToString(),
-								Averaged=(testReturner.Value.standings[1].groups[GroupId].standings[i].goals_diff).ToString(),
-								Points=(testReturner.Value.standings[1].groups[GroupId].standings[i].points).ToString(),
+								ListNum=(seasonRoot.Value.standings[1].groups[GroupId].standings[i].rank).ToString(),
+								Team=seasonRoot.Value.standings[1].groups[GroupId].standings[i].competitor.name,
+								Ended=(seasonRoot.Value.standings[1].groups[GroupId].standings[i].played).ToString(),
+								Winned=(seasonRoot.Value.standings[1].groups[GroupId].standings[i].win).ToString(),
+								Drawed=(seasonRoot.Value.standings[1].groups[GroupId].standings[i].draw).ToString(),
+								Lossed=(seasonRoot.Value.standings[1].groups[GroupId].standings[i].loss).ToString(),
+								Golaed=(seasonRoot.Value.standings[1].groups[GroupId].standings[i].goals_for).ToString(),
+								Eated=(seasonRoot.Value.standings[1].groups[GroupId].standings[i].goals_against).ToString(),
+								Averaged=(seasonRoot.Value.standings[1].groups[GroupId].standings[i].goals_diff).ToString(),
+								Points=(seasonRoot.Value.standings[1].groups[GroupId].standings[i].points).ToString(),
 								OutComeColor="#f8f8ff"
 							});
 						}
 
-						for(int i=0; i<testReturner.Value.standings[2].groups[GroupId].standings.Count; i++)
+						for(int i=0; i<seasonRoot.Value.standings[2].groups[GroupId].standings.Count; i++)
 						{
-							var teamid=testReturner.Value.standings[2].groups[GroupId].standings[i].competitor.id.ToString().Split(':');
+							var teamid=seasonRoot.Value.standings[2].groups[GroupId].standings[i].competitor.id.ToString().Split(':');
 							BSeasonTableAway.Add(new BasicSeasonTableLast
 							{
-								id=testReturner.Value.standings[2].groups[GroupId].standings[i].competitor.id,
+								id=seasonRoot.Value.standings[2].groups[GroupId].standings[i].competitor.id,
 								Flag="https://images.example/images/Soccer/teams/"+teamid[2].ToString()+".png",
-								ListNum=(testReturner.Value.standings[2].groups[GroupId].standings[i].rank).ToString(),
-								Team=testReturner.Value.standings[2].groups[GroupId].standings[i].competitor.name,
-								Ended=(testReturner.Value.standings[2].groups[GroupId].standings[i].played).ToString(),
-								Winned=(testReturner.Value.standings[2].groups[GroupId].standings[i].win).ToString(),
-								Drawed=(testReturner.Value.standings[2].groups[GroupId].standings[i].draw).ToString(),
-								Lossed=(testReturner.Value.standings[2].groups[GroupId].standings[i].loss).ToString(),
-								Golaed=(testReturner.Value.standings[2].groups[GroupId].standings[i].goals_for).ToString(),
-								Eated=(testReturner.Value.standings[2].groups[GroupId].standings[i].goals_against).ToString(),
-								Averaged=(testReturner.Value.standings[2].groups[GroupId].standings[i].goals_diff).ToString(),
-								Points=(testReturner.Value.standings[2].groups[GroupId].standings[i].points).ToString(),
+								ListNum=(seasonRoot.Value.standings[2].groups[GroupId].standings[i].rank).ToString(),
+								Team=seasonRoot.Value.standings[2].groups[GroupId].standings[i].competitor.name,
+								Ended=(seasonRoot.Value.standings[2].groups[GroupId].standings[i].played).ToString(),
+								Winned=(seasonRoot.Value.standings[2].groups[GroupId].standings[i].win).ToString(),
+								Drawed=(seasonRoot.Value.standings[2].groups[GroupId].standings[i].draw).ToString(),
+								Lossed=(seasonRoot.Value.standings[2].groups[GroupId].standings[i].loss).ToString(),
+								Golaed=(seasonRoot.Value.standings[2].groups[GroupId].standings[i].goals_for).ToString(),
+								Eated=(seasonRoot.Value.standings[2].groups[GroupId].standings[i].goals_against).ToString(),
+								Averaged=(seasonRoot.Value.standings[2].groups[GroupId].standings[i].goals_diff).ToString(),
+								Points=(seasonRoot.Value.standings[2].groups[GroupId].standings[i].points).ToString(),
 								OutComeColor="#f8f8ff"
 							});
 						}
@@ -445,12 +445,12 @@ namespace jalraren.Views
 				// The raw response is stored so that GetGroups can re-parse it when the group
 				// changes, without another request.
 				this.responsepuantable=response;
-				Models.SeasonTables.RootSeason testReturner=Newtonsoft.Json.JsonConvert.DeserializeObject<Models.SeasonTables.RootSeason>(response);
+				Models.SeasonTables.RootSeason seasonRoot=Newtonsoft.Json.JsonConvert.DeserializeObject<Models.SeasonTables.RootSeason>(response);
 				// This reads standings[0] before the null check below, so a null result throws
 				// here and reaches the catch, not the else branch.
-				this.order=testReturner.Value.standings[0].groups[GroupId].stage.order;
+				this.order=seasonRoot.Value.standings[0].groups[GroupId].stage.order;
 
-				if(testReturner!=null)
+				if(seasonRoot!=null)
 				{
 					header.IsVisible=true;
 					CouponCollectionView.IsVisible=true;
@@ -459,14 +459,14 @@ namespace jalraren.Views
 					// With more than one group, the picker is filled and set to index 0. This
 					// relies on the picker's selection handler to load the table. With a single
 					// group, the table is loaded directly.
-					if(testReturner.Value.standings[standing].groups.Count>1)
+					if(seasonRoot.Value.standings[standing].groups.Count>1)
 					{
-						foreach(Models.SeasonTables.Group gs in testReturner.Value.standings[0].groups)
+						foreach(Models.SeasonTables.Group group in seasonRoot.Value.standings[0].groups)
 						{
-							var ls=gs.id.Split(':');
+							var idParts=group.id.Split(':');
 							// The picker Id is the numeric third segment of the colon-separated
 							// group id. A non-numeric segment throws and shows the banner.
-							lastLeagueGroups.Add(new Models.LeagueGroups.CboViewModel() { Id=Convert.ToInt32(ls[2]),Name=gs.name });
+							lastLeagueGroups.Add(new Models.LeagueGroups.CboViewModel() { Id=Convert.ToInt32(idParts[2]),Name=group.name });
 						}
 						(pckGruplar.Parent as StackLayout).IsVisible=true;
 						pckGruplar.ItemsSource=lastLeagueGroups;
