@@ -44,51 +44,51 @@ namespace jalraren.Views
                 {
                     // Builds new group objects instead of filtering in place, so the full
                     // collection stays intact for when the search box is cleared.
-                    var newPositions = new ObservableCollection<NewMyArrayGroupedX>();
+                    var filteredGroups = new ObservableCollection<NewMyArrayGroupedX>();
                     // A league group is kept only if at least one of its matches matches the text,
                     // so no empty league headers appear. A null HomeName or AwayName would throw
                     // here.
-                    foreach (var team in BBDailySummaries.Where(x => x.Any(xr => xr.HomeName.ToLower().Contains(e.NewTextValue.ToLower())
-                     || xr.AwayName.ToLower().Contains(e.NewTextValue.ToLower()))))
+                    foreach (var league in BBDailySummaries.Where(x => x.Any(match => match.HomeName.ToLower().Contains(e.NewTextValue.ToLower())
+                     || match.AwayName.ToLower().Contains(e.NewTextValue.ToLower()))))
                     {
-                        NewMyArrayGroupedX nx = new NewMyArrayGroupedX();
-                        nx.LeagueId = team.LeagueId;
-                        nx.SrLeagueId = team.SrLeagueId;
-                        nx.LeagueName = team.LeagueName;
+                        NewMyArrayGroupedX filteredLeague = new NewMyArrayGroupedX();
+                        filteredLeague.LeagueId = league.LeagueId;
+                        filteredLeague.SrLeagueId = league.SrLeagueId;
+                        filteredLeague.LeagueName = league.LeagueName;
                         // The group is re-filtered so that only matching matches are copied into
                         // it. Example: text "ars" keeps a league with one Arsenal match, showing
                         // that match alone.
-                        foreach (var t in team)
+                        foreach (var match in league)
                         {
-                            if (t.HomeName.ToLower().Contains(e.NewTextValue.ToLower()) || t.AwayName.ToLower().Contains(e.NewTextValue.ToLower()))
+                            if (match.HomeName.ToLower().Contains(e.NewTextValue.ToLower()) || match.AwayName.ToLower().Contains(e.NewTextValue.ToLower()))
                             {
-                                nx.Add(t);
+                                filteredLeague.Add(match);
                             }
                         }
-                        newPositions.Add(nx);
+                        filteredGroups.Add(filteredLeague);
                     }
-                    dailyBList.ItemsSource = newPositions;
+                    dailyBList.ItemsSource = filteredGroups;
                 }
                 if (state == "SOC")
                 {
-                    var newPositions = new ObservableCollection<NewMyArrayGroupedX>();
-                    foreach (var team in BDailySummaries.Where(x => x.Any(xr => xr.HomeName.ToLower().Contains(e.NewTextValue.ToLower())
-                    || xr.AwayName.ToLower().Contains(e.NewTextValue.ToLower()))))
+                    var filteredGroups = new ObservableCollection<NewMyArrayGroupedX>();
+                    foreach (var league in BDailySummaries.Where(x => x.Any(match => match.HomeName.ToLower().Contains(e.NewTextValue.ToLower())
+                    || match.AwayName.ToLower().Contains(e.NewTextValue.ToLower()))))
                     {
-                        NewMyArrayGroupedX nx = new NewMyArrayGroupedX();
-                        nx.LeagueId = team.LeagueId;
-                        nx.SrLeagueId = team.SrLeagueId;
-                        nx.LeagueName = team.LeagueName;
-                        foreach (var t in team)
+                        NewMyArrayGroupedX filteredLeague = new NewMyArrayGroupedX();
+                        filteredLeague.LeagueId = league.LeagueId;
+                        filteredLeague.SrLeagueId = league.SrLeagueId;
+                        filteredLeague.LeagueName = league.LeagueName;
+                        foreach (var match in league)
                         {
-                            if (t.HomeName.ToLower().Contains(e.NewTextValue.ToLower()) || t.AwayName.ToLower().Contains(e.NewTextValue.ToLower()))
+                            if (match.HomeName.ToLower().Contains(e.NewTextValue.ToLower()) || match.AwayName.ToLower().Contains(e.NewTextValue.ToLower()))
                             {
-                                nx.Add(t);
+                                filteredLeague.Add(match);
                             }
                         }
-                        newPositions.Add(nx);
+                        filteredGroups.Add(filteredLeague);
                     }
-                    dailyFList.ItemsSource = newPositions;
+                    dailyFList.ItemsSource = filteredGroups;
                 }
             }
             // EndRefresh pairs with the BeginRefresh above. Because both use the same state check,
@@ -231,8 +231,8 @@ namespace jalraren.Views
             {
                 if (state == "SOC")
                 {
-                    var d = sender as Grid;
-                    var item = (NewMatchmodeldetailGroupedX)((BindableObject)d).BindingContext;
+                    var grid = sender as Grid;
+                    var item = (NewMatchmodeldetailGroupedX)grid.BindingContext;
                     // The flag is flipped before any network call. If a call throws, the exception
                     // is swallowed and the star keeps its new state.
                     item.IsFav = !item.IsFav;
@@ -241,7 +241,7 @@ namespace jalraren.Views
                     {
                         try
                         {
-                            NotificationModel nmodel = new NotificationModel()
+                            NotificationModel notification = new NotificationModel()
                             {
                                 date = DateTime.Now,
                                 EventId = item.EventId.Replace("sr:sport_event:", ""),
@@ -255,7 +255,7 @@ namespace jalraren.Views
                             };
                             var uri = "https://api.livescores.example/api/Favorites/New";
                             var client = new HttpClient();
-                            var content = new StringContent(JsonConvert.SerializeObject(nmodel), Encoding.UTF8, "application/json");
+                            var content = new StringContent(JsonConvert.SerializeObject(notification), Encoding.UTF8, "application/json");
                             await (await client.PostAsync(uri, content)).Content.ReadAsStringAsync();
                             // Group 0 is the favourites group only when its LeagueName equals the
                             // FAVORILERIM resource, and it is created on demand. If
@@ -263,17 +263,17 @@ namespace jalraren.Views
                             // swallows it, so nothing is added locally.
                             if (BDailySummaries[0].LeagueName != jalraren.Resources.AppResources.FAVORILERIM)
                             {
-                                NewMyArrayGroupedX fea = new NewMyArrayGroupedX();
-                                fea.LeagueId = "favicon.png";
-                                fea.LeagueName = jalraren.Resources.AppResources.FAVORILERIM;
-                                BDailySummaries.Insert(0, fea);
+                                NewMyArrayGroupedX favoritesGroup = new NewMyArrayGroupedX();
+                                favoritesGroup.LeagueId = "favicon.png";
+                                favoritesGroup.LeagueName = jalraren.Resources.AppResources.FAVORILERIM;
+                                BDailySummaries.Insert(0, favoritesGroup);
                             }
                             BDailySummaries[0].Add(item);
                             // The favourites group is put in EventId order.
-                            var sido = BDailySummaries[0].OrderBy(x => x.EventId).ToList();
-                            for (int i = 0; i < sido.Count; i++) { BDailySummaries[0].Move(BDailySummaries[0].IndexOf(sido[i]), i); }
+                            var sortedFavorites = BDailySummaries[0].OrderBy(x => x.EventId).ToList();
+                            for (int i = 0; i < sortedFavorites.Count; i++) { BDailySummaries[0].Move(BDailySummaries[0].IndexOf(sortedFavorites[i]), i); }
                             await NotificationHelper.AddAsync(item.EventId.Replace("sr:sport_event:", ""), favorites);
-                            favorites.Value.MyFavorites.Add(nmodel);
+                            favorites.Value.MyFavorites.Add(notification);
                         }
                         catch (Exception)
                         {
@@ -286,14 +286,14 @@ namespace jalraren.Views
                         {
                             // Only a match already present in group 0 is removed. If it is absent,
                             // nothing is sent to the server and no local state changes.
-                            NewMatchmodeldetailGroupedX eItem = BDailySummaries[0].FirstOrDefault(x => x.EventId == item.EventId);
-                            if (eItem != null)
+                            NewMatchmodeldetailGroupedX favoriteItem = BDailySummaries[0].FirstOrDefault(x => x.EventId == item.EventId);
+                            if (favoriteItem != null)
                             {
-                                var fco = new HttpClient();
-                                var ths12 = await fco.GetStringAsync("https://api.livescores.example/api/Favorites/Clear/" + Plugin.DeviceInfo.CrossDeviceInfo.Current.Id + "/" + item.EventId.Replace("sr:sport_event:", ""));
-                                BDailySummaries[0].Remove(eItem);
-                                await NotificationHelper.RemoveAsync(eItem.EventId.Replace("sr:sport_event:",""), favorites);
-                                favorites.Value.MyFavorites.Remove(favorites.Value.MyFavorites.FirstOrDefault(x => x.EventId == eItem.EventId.Replace("sr:sport_event:", "")));
+                                var clearClient = new HttpClient();
+                                var clearResponse = await clearClient.GetStringAsync("https://api.livescores.example/api/Favorites/Clear/" + Plugin.DeviceInfo.CrossDeviceInfo.Current.Id + "/" + item.EventId.Replace("sr:sport_event:", ""));
+                                BDailySummaries[0].Remove(favoriteItem);
+                                await NotificationHelper.RemoveAsync(favoriteItem.EventId.Replace("sr:sport_event:",""), favorites);
+                                favorites.Value.MyFavorites.Remove(favorites.Value.MyFavorites.FirstOrDefault(x => x.EventId == favoriteItem.EventId.Replace("sr:sport_event:", "")));
                                 // An emptied favourites group is dropped, so no empty header
                                 // remains at the top.
                                 if (BDailySummaries[0].Count == 0)
@@ -304,10 +304,10 @@ namespace jalraren.Views
                                 // Finds the same match in its league group so the original row's
                                 // star is cleared too. If no group contains it, FirstOrDefault
                                 // returns null and the chained call throws into the catch.
-                                var lk = BDailySummaries.FirstOrDefault(x => x.Any(xr => xr.EventId == item.EventId))
-                                    .FirstOrDefault(xd => xd.EventId == item.EventId);
-                                lk.IsFav = false;
-                                lk.FavImage = "star.png";
+                                var leagueMatch = BDailySummaries.FirstOrDefault(x => x.Any(match => match.EventId == item.EventId))
+                                    .FirstOrDefault(match => match.EventId == item.EventId);
+                                leagueMatch.IsFav = false;
+                                leagueMatch.FavImage = "star.png";
                             }
                         }
                         catch (Exception)
@@ -323,8 +323,8 @@ namespace jalraren.Views
                 }
                 if (state == "BAS")
                 {
-                    var d = sender as Grid;
-                    var item = (NewMatchmodeldetailGroupedX)((BindableObject)d).BindingContext;
+                    var grid = sender as Grid;
+                    var item = (NewMatchmodeldetailGroupedX)grid.BindingContext;
                     item.IsFav = !item.IsFav;
                     item.FavImage = item.IsFav ? "starfilled.png" : "star.png";
                     if (item.IsFav)
@@ -333,7 +333,7 @@ namespace jalraren.Views
                         {
                             // Basketball favourites register only Goal as true. In the football
                             // branch, Red and VAR are also true.
-                            NotificationModel nmodel = new NotificationModel()
+                            NotificationModel notification = new NotificationModel()
                             {
                                 AwayOver = false,
                                 date = DateTime.Now,
@@ -355,11 +355,11 @@ namespace jalraren.Views
                             };
                             var uri = "https://api.livescores.example/api/Favorites/New";
                             var client = new HttpClient();
-                            var content = new StringContent(JsonConvert.SerializeObject(nmodel), Encoding.UTF8, "application/json");
+                            var content = new StringContent(JsonConvert.SerializeObject(notification), Encoding.UTF8, "application/json");
                             await (await client.PostAsync(uri, content)).Content.ReadAsStringAsync();
 
                             await NotificationHelper.AddAsync(item.EventId.Replace("sr:sport_event:", ""), favorites);
-                            favorites.Value.MyFavorites.Add(nmodel);
+                            favorites.Value.MyFavorites.Add(notification);
                         }
                         catch (Exception x)
                         {
@@ -371,36 +371,36 @@ namespace jalraren.Views
                         // outer catch.
                         if (BBDailySummaries[0].LeagueName != jalraren.Resources.AppResources.FAVORILERIM)
                         {
-                            NewMyArrayGroupedX fea = new NewMyArrayGroupedX();
+                            NewMyArrayGroupedX favoritesGroup = new NewMyArrayGroupedX();
 
-                            fea.LeagueId = "favicon.png";
-                            fea.LeagueName = jalraren.Resources.AppResources.FAVORILERIM;
-                            BBDailySummaries.Insert(0, fea);
+                            favoritesGroup.LeagueId = "favicon.png";
+                            favoritesGroup.LeagueName = jalraren.Resources.AppResources.FAVORILERIM;
+                            BBDailySummaries.Insert(0, favoritesGroup);
                         }
                         BBDailySummaries[0].Add(item);
-                        var sido = BBDailySummaries[0].OrderBy(x => x.EventId).ToList();
-                        for (int i = 0; i < sido.Count; i++) { BBDailySummaries[0].Move(BBDailySummaries[0].IndexOf(sido[i]), i); }
+                        var sortedFavorites = BBDailySummaries[0].OrderBy(x => x.EventId).ToList();
+                        for (int i = 0; i < sortedFavorites.Count; i++) { BBDailySummaries[0].Move(BBDailySummaries[0].IndexOf(sortedFavorites[i]), i); }
 
                     }
                     else
                     {
                         try
                         {
-                            NewMatchmodeldetailGroupedX eItem = BBDailySummaries[0].FirstOrDefault(x => x.EventId == item.EventId);
-                            if (eItem != null)
+                            NewMatchmodeldetailGroupedX favoriteItem = BBDailySummaries[0].FirstOrDefault(x => x.EventId == item.EventId);
+                            if (favoriteItem != null)
                             {
-                                var fco = new HttpClient();
-                                var ths12 = await fco.GetStringAsync("https://api.livescores.example/api/Favorites/Clear/" + Plugin.DeviceInfo.CrossDeviceInfo.Current.Id + "/" + item.EventId.Replace("sr:sport_event:", ""));
-                                BBDailySummaries[0].Remove(eItem);
-                                await NotificationHelper.RemoveAsync(eItem.EventId.Replace("sr:sport_event:", ""), favorites);
-                                favorites.Value.MyFavorites.Remove(favorites.Value.MyFavorites.FirstOrDefault(x => x.EventId == eItem.EventId.Replace("sr:sport_event:", "")));
+                                var clearClient = new HttpClient();
+                                var clearResponse = await clearClient.GetStringAsync("https://api.livescores.example/api/Favorites/Clear/" + Plugin.DeviceInfo.CrossDeviceInfo.Current.Id + "/" + item.EventId.Replace("sr:sport_event:", ""));
+                                BBDailySummaries[0].Remove(favoriteItem);
+                                await NotificationHelper.RemoveAsync(favoriteItem.EventId.Replace("sr:sport_event:", ""), favorites);
+                                favorites.Value.MyFavorites.Remove(favorites.Value.MyFavorites.FirstOrDefault(x => x.EventId == favoriteItem.EventId.Replace("sr:sport_event:", "")));
                                 if (BBDailySummaries[0].Count == 0)
                                 {
                                     BBDailySummaries.RemoveAt(0);
                                 }
-                                var lk = BBDailySummaries.FirstOrDefault(x => x.Any(xr => xr.EventId == item.EventId)).FirstOrDefault(xd => xd.EventId == item.EventId);
-                                lk.IsFav = false;
-                                lk.FavImage = "star.png";
+                                var leagueMatch = BBDailySummaries.FirstOrDefault(x => x.Any(match => match.EventId == item.EventId)).FirstOrDefault(match => match.EventId == item.EventId);
+                                leagueMatch.IsFav = false;
+                                leagueMatch.FavImage = "star.png";
                             }
                         }
                         catch (Exception x)
@@ -478,12 +478,12 @@ namespace jalraren.Views
         {
             try
             {
-                var dict = ((BindableObject)(sender as Grid)).BindingContext as NewMyArrayGroupedX;
+                var leagueGroup = ((BindableObject)(sender as Grid)).BindingContext as NewMyArrayGroupedX;
 				// SrLeagueId is expected to hold at least three colon-separated parts, with a
 				// numeric third part. Example: "sr:tournament:17" gives LeagueId 17. Fewer parts
 				// or a non-numeric value throws into the catch.
-				string[] srLeagueId = dict.SrLeagueId.Split(':');
-				MainLeague league = new MainLeague() { LeagueFlag = dict.LeagueId, Id = 1, LeagueName = dict.LeagueName, LeagueId = Convert.ToInt32(srLeagueId[2]) };
+				string[] srLeagueId = leagueGroup.SrLeagueId.Split(':');
+				MainLeague league = new MainLeague() { LeagueFlag = leagueGroup.LeagueId, Id = 1, LeagueName = leagueGroup.LeagueName, LeagueId = Convert.ToInt32(srLeagueId[2]) };
 
                   if (state == "SOC")
                     {

@@ -236,7 +236,7 @@ namespace jalraren.Views
                             dailyFList.IsVisible = true;
                         }
                     }
-                    var incrementer2b = 0;
+                    var favoriteRowCount = 0;
                     string Itembgcolor = "#d1d8e0";
                     var design = 1;
                     // The collection is cleared and refilled in place, so the list bound to it
@@ -244,12 +244,12 @@ namespace jalraren.Views
                     BDailySummaries.Clear();
                     if (favMatches.Count > 0)
                     {
-                        NewMyArrayGroupedX test2 = new NewMyArrayGroupedX()
+                        NewMyArrayGroupedX favoritesGroup = new NewMyArrayGroupedX()
                         {
                             LeagueId = "favicon.png",
                             LeagueName = AppResources.FAVORILERIM
                         };
-                        BDailySummaries.Insert(0, test2);
+                        BDailySummaries.Insert(0, favoritesGroup);
                     }
                     foreach (var item in RootObjectDaily.Value.LiveMatches)
                     {
@@ -262,9 +262,9 @@ namespace jalraren.Views
                         // SrLeagueId must split on ':' into at least three parts, with a numeric
                         // third part. Otherwise the index or Convert.ToInt32 throws, the outer
                         // catch runs, and the empty state with the banner is shown.
-                        var heinz = item.SrLeagueId.Split(':');
+                        var srLeagueIdParts = item.SrLeagueId.Split(':');
 
-                        MainLeague league = new MainLeague() { Id = 1, LeagueFlag = item.LeagueId, LeagueId = Convert.ToInt32(heinz[2]), LeagueName = item.LeagueName };
+                        MainLeague league = new MainLeague() { Id = 1, LeagueFlag = item.LeagueId, LeagueId = Convert.ToInt32(srLeagueIdParts[2]), LeagueName = item.LeagueName };
                         Socleagues.Add(league);
                         lastModel = new List<NewMatchmodeldetailGrouped>();
                         string time = "";
@@ -336,7 +336,7 @@ namespace jalraren.Views
                             // Favourite ids are compared with the "sr:sport_event:" prefix
                             // stripped from the live event id, so a match is starred only when its
                             // bare id is in the favourites list.
-                            bool isreg = favMatches.Any(x => x.EventId == subItem.EventId.Replace("sr:sport_event:", ""));
+                            bool isFavorite = favMatches.Any(x => x.EventId == subItem.EventId.Replace("sr:sport_event:", ""));
                             NewMatchmodeldetailGroupedX newDataGrouped = new NewMatchmodeldetailGroupedX()
                             {
                                 HomeName = subItem.HomeName,
@@ -353,15 +353,15 @@ namespace jalraren.Views
                                 Statistics = subItem.Statistics,
                                 HomeRedCard = subItem.HomeRedCard,
                                 AwayRedCard = subItem.AwayRedCard,
-                                FavImage= isreg ? "starfilled.png" : "star.png" ,
-                                IsFav= isreg,
+                                FavImage= isFavorite ? "starfilled.png" : "star.png" ,
+                                IsFav= isFavorite,
                                 FavImageVisible = subItem.EventStatus != "ended",
                             };
                             // This is a second instance of the same match for the favourites
-                            // group. Its stripe comes from incrementer2b, so the pinned group
+                            // group. Its stripe comes from favoriteRowCount, so the pinned group
                             // alternates from its own first row and not from the match's position
                             // in its league.
-                            NewMatchmodeldetailGroupedX betDataGroupedBef = new NewMatchmodeldetailGroupedX()
+                            NewMatchmodeldetailGroupedX favoriteRow = new NewMatchmodeldetailGroupedX()
                             {
                                 HomeName = subItem.HomeName,
                                 AwayName = subItem.AwayName,
@@ -372,23 +372,23 @@ namespace jalraren.Views
                                 EventStatus = subItem.EventStatus,
                                 IsIddaaLive = subItem.IsIddaaLive,
                                 Time = time,
-                                Itembgcolor = incrementer2b % 2 == 0 ? "#d1d8e0" : "#FFFFFF",
+                                Itembgcolor = favoriteRowCount % 2 == 0 ? "#d1d8e0" : "#FFFFFF",
                                 EventColor = EventColor,
                                 Statistics = subItem.Statistics,
                                 HomeRedCard = subItem.HomeRedCard,
                                 AwayRedCard = subItem.AwayRedCard,
-                                FavImage = isreg ? "starfilled.png" : "star.png",
-                                IsFav = isreg,
+                                FavImage = isFavorite ? "starfilled.png" : "star.png",
+                                IsFav = isFavorite,
                                 FavImageVisible = subItem.EventStatus != "ended",
                             };
                           
-                            if (isreg)
+                            if (isFavorite)
                             {
-                                // When isreg is true, favMatches is non-empty, so the favourites
+                                // When isFavorite is true, favMatches is non-empty, so the favourites
                                 // group was inserted at index 0 above. Index 0 is therefore the
                                 // favourites group here and never a league.
-                                BDailySummaries[0].Add(betDataGroupedBef);
-                                incrementer2b++;
+                                BDailySummaries[0].Add(favoriteRow);
+                                favoriteRowCount++;
                             }
                             newItem.Add(newDataGrouped);
 
@@ -399,14 +399,14 @@ namespace jalraren.Views
                             // 3 matches and league B holding 2, the ad follows B's first match.
                             if (matchnumber > 3 && !ads)
                             {
-                                NewMatchmodeldetailGroupedX bet22 = new NewMatchmodeldetailGroupedX()
+                                NewMatchmodeldetailGroupedX adRow = new NewMatchmodeldetailGroupedX()
                                 {
                                     AdVisible = true,
                                     AdPlace = "LiveMatchListCenter",
                                     HomeName = "",
                                     AwayName = ""
                                 };
-                                newItem.Add(bet22);
+                                newItem.Add(adRow);
                                 ads = true;
                             }
                         }
@@ -422,14 +422,14 @@ namespace jalraren.Views
                     // appended to the last group, so the list still carries exactly one ad row.
                     if (matchnumber <= 3)
                     {
-                        NewMatchmodeldetailGroupedX bet22 = new NewMatchmodeldetailGroupedX()
+                        NewMatchmodeldetailGroupedX adRow = new NewMatchmodeldetailGroupedX()
                         {
                             AdVisible = true,
                             AdPlace = "LiveMatchListCenter",
                             HomeName = "",
                             AwayName = ""
                         };
-                        BDailySummaries[BDailySummaries.Count - 1].Add(bet22);
+                        BDailySummaries[BDailySummaries.Count - 1].Add(adRow);
                         ads = true;
 
                     }
@@ -499,7 +499,7 @@ namespace jalraren.Views
                             dailyBList.IsVisible = true;
                         }
                     }
-                    var incrementer2b = 0;
+                    var favoriteRowCount = 0;
                     string Itembgcolor = "#d1d8e0";
                     var design = 1;
                     BBDailySummaries.Clear();
@@ -510,12 +510,12 @@ namespace jalraren.Views
                     ? favorites.Value.MyFavorites : new List<NotificationModel>();
                     if (favMatches.Count > 0)
                     {
-                        NewMyArrayGroupedX test2 = new NewMyArrayGroupedX()
+                        NewMyArrayGroupedX favoritesGroup = new NewMyArrayGroupedX()
                         {
                             LeagueId = "favicon.png",
                             LeagueName = AppResources.FAVORILERIM
                         };
-                        BBDailySummaries.Insert(0, test2);
+                        BBDailySummaries.Insert(0, favoritesGroup);
                     }
                     foreach (var item in RootObjectDaily.Value.myArray)
                     {
@@ -586,7 +586,7 @@ namespace jalraren.Views
                            
                             // The prefix is stripped the same way as for soccer before matching
                             // against favourite ids.
-                            bool isreg = favMatches.Any(x => x.EventId == subItem.eventId.Replace("sr:sport_event:", ""));
+                            bool isFavorite = favMatches.Any(x => x.EventId == subItem.eventId.Replace("sr:sport_event:", ""));
                             NewMatchmodeldetailGroupedX newDataGrouped = new NewMatchmodeldetailGroupedX()
                             {
                                 HomeName = subItem.homeName,
@@ -601,11 +601,11 @@ namespace jalraren.Views
                                 Itembgcolor = Itembgcolor,
                                 EventColor = EventColor,
                                 Statistics = subItem.statistic,
-                                FavImage = isreg ? "starfilled.png" : "star.png",
-                                IsFav = isreg,
+                                FavImage = isFavorite ? "starfilled.png" : "star.png",
+                                IsFav = isFavorite,
                                 FavImageVisible = subItem.status != "ended",
                             };
-                            NewMatchmodeldetailGroupedX betDataGroupedB = new NewMatchmodeldetailGroupedX()
+                            NewMatchmodeldetailGroupedX favoriteRow = new NewMatchmodeldetailGroupedX()
                             {
                                 HomeName = subItem.homeName,
                                 AwayName = subItem.awayName,
@@ -616,19 +616,19 @@ namespace jalraren.Views
                                 EventStatus = subItem.status,
                                 Time = time,
                                 IddaaCode = subItem.IddaaId,
-                                Itembgcolor = incrementer2b % 2 == 0 ? "#d1d8e0" : "#FFFFFF",
+                                Itembgcolor = favoriteRowCount % 2 == 0 ? "#d1d8e0" : "#FFFFFF",
                                 EventColor = EventColor,
                                 Statistics = subItem.statistic,
-                                FavImage = isreg ? "starfilled.png" : "star.png",
-                                IsFav = isreg,
+                                FavImage = isFavorite ? "starfilled.png" : "star.png",
+                                IsFav = isFavorite,
                                 FavImageVisible = subItem.status != "ended",
                             };
-                            if (isreg)
+                            if (isFavorite)
                             {
-                                // As with soccer, index 0 is the favourites group whenever isreg
+                                // As with soccer, index 0 is the favourites group whenever isFavorite
                                 // is true.
-                                BBDailySummaries[0].Add(betDataGroupedB);
-                                incrementer2b++;
+                                BBDailySummaries[0].Add(favoriteRow);
+                                favoriteRowCount++;
                             }
 
                             newItem.Add(newDataGrouped);
@@ -639,14 +639,14 @@ namespace jalraren.Views
                             // all leagues.
                             if (matchnumber > 3 && !ads)
                             {
-                                NewMatchmodeldetailGroupedX bet22 = new NewMatchmodeldetailGroupedX()
+                                NewMatchmodeldetailGroupedX adRow = new NewMatchmodeldetailGroupedX()
                                 {
                                     AdVisible = true,
                                     AdPlace = "LiveMatchListCenter",
                                     HomeName = "",
                                     AwayName = ""
                                 };
-                                newItem.Add(bet22);
+                                newItem.Add(adRow);
                                 ads = true;
                             }
                         }
@@ -660,14 +660,14 @@ namespace jalraren.Views
                     // group.
                     if (matchnumber <= 3)
                     {
-                        NewMatchmodeldetailGroupedX bet22 = new NewMatchmodeldetailGroupedX()
+                        NewMatchmodeldetailGroupedX adRow = new NewMatchmodeldetailGroupedX()
                         {
                             AdVisible = true,
                             AdPlace = "LiveMatchListCenter",
                             HomeName = "",
                             AwayName = ""
                         };
-                        BBDailySummaries[BBDailySummaries.Count - 1].Add(bet22);
+                        BBDailySummaries[BBDailySummaries.Count - 1].Add(adRow);
                         ads = true;
 
                     }
