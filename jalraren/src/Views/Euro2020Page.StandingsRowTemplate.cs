@@ -12,21 +12,21 @@ namespace jalraren.Views
         /// </summary>
         private object LoadDataTemplate()
         {
-            var tapcolourTap = new TapGestureRecognizer
+            var rowTap = new TapGestureRecognizer
             {
                 NumberOfTapsRequired = 1
             };
             // The recognizer sits on the outer StackLayout, so a tap anywhere in the row,
             // including the separator, reaches TapGestureRecognizer_Tapped with this row as
             // sender.
-            tapcolourTap.Tapped += TapGestureRecognizer_Tapped;
+            rowTap.Tapped += TapGestureRecognizer_Tapped;
 
-            var pnlbtn = new StackLayout
+            var rowLayout = new StackLayout
             {
                 Padding = new Thickness(0, 5, 0, 0)
             };
 
-            pnlbtn.GestureRecognizers.Add(tapcolourTap);
+            rowLayout.GestureRecognizers.Add(rowTap);
 
             var grid = new Grid();
             {
@@ -121,7 +121,7 @@ namespace jalraren.Views
                 grid.ColumnDefinitions.Add(temp);
             }
 
-            var pnltitle = new Label
+            var positionLabel = new Label
             {
                 FontFamily = "FontRobotoM",
                 HorizontalOptions = LayoutOptions.FillAndExpand,
@@ -135,19 +135,19 @@ namespace jalraren.Views
 
             // Position cell. Its background and text colour come from the bound item, so it is the
             // only cell whose colours follow the data.
-            pnltitle.SetBinding(Label.TextProperty, new Binding { Path = "ListNum" });
+            positionLabel.SetBinding(Label.TextProperty, new Binding { Path = "ListNum" });
             // The dynamic style is applied after the object initializer and may override the font
             // and colour set there, depending on what ListItemDetailTextStyle holds.
-            pnltitle.SetDynamicResource(VisualElement.StyleProperty, "ListItemDetailTextStyle");
+            positionLabel.SetDynamicResource(VisualElement.StyleProperty, "ListItemDetailTextStyle");
             // Background is bound to OutComeColor and text colour to TextColor; these bindings set
             // the properties directly, so they take precedence over any value the style gives
             // them.
-            pnltitle.SetBinding(VisualElement.BackgroundColorProperty, new Binding { Path = "OutComeColor" });
-            pnltitle.SetBinding(Label.TextColorProperty, new Binding { Path = "TextColor" });
+            positionLabel.SetBinding(VisualElement.BackgroundColorProperty, new Binding { Path = "OutComeColor" });
+            positionLabel.SetBinding(Label.TextColorProperty, new Binding { Path = "TextColor" });
             // Column and row indices here must match the column definitions above: column 0 is
             // position, 1 flag, 2 team, then played, won, drawn, lost, goals for, goals against,
             // goal difference and points in 3 to 10.
-            grid.Children.Add(pnltitle, 0, 0);
+            grid.Children.Add(positionLabel, 0, 0);
 
             var imgTeamFlag = new Image
             {
@@ -294,7 +294,7 @@ namespace jalraren.Views
             grid.Children.Add(lblPoints, 10, 0);
             // The grid is added before the separator so the line is drawn beneath the row's
             // content.
-            pnlbtn.Children.Add(grid);
+            rowLayout.Children.Add(grid);
             var separator = new BoxView
             {
                 BackgroundColor = new Color(0.49803921580314636, 0.5607843399047852, 0.6509804129600525, 1),
@@ -303,10 +303,10 @@ namespace jalraren.Views
                 HorizontalOptions = LayoutOptions.FillAndExpand
             };
 
-            pnlbtn.Children.Add(separator);
+            rowLayout.Children.Add(separator);
 
             // Returned as object, this value serves as the row's content.
-            return pnlbtn;
+            return rowLayout;
         }
     }
 }
