@@ -85,11 +85,11 @@ namespace jalraren.Views {
 
             try
             {
-                HttpClient hClient1 = new HttpClient();
+                HttpClient favoritesClient = new HttpClient();
 
                 // A failure here is ignored on purpose. The page still loads; only the favourites
                 // marking is lost.
-                this.favorites = JsonConvert.DeserializeObject<FavoritesRoot>(await hClient1.GetStringAsync("https://api.matchfeed.example/api/Favorites/" + CrossDeviceInfo.Current.Id));
+                this.favorites = JsonConvert.DeserializeObject<FavoritesRoot>(await favoritesClient.GetStringAsync("https://api.matchfeed.example/api/Favorites/" + CrossDeviceInfo.Current.Id));
             }
             catch
             {
@@ -112,18 +112,18 @@ namespace jalraren.Views {
                 // "tr".
                 var lang = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
 
-                var LiveMatches = JsonConvert.DeserializeObject<NewRootGrouped>(await hClient.GetStringAsync("https://api.matchfeed.example/api/SoccerV2/DailySummariesV2/" + lang + "?date=" + date));                
+                var dailyMatches = JsonConvert.DeserializeObject<NewRootGrouped>(await hClient.GetStringAsync("https://api.matchfeed.example/api/SoccerV2/DailySummariesV2/" + lang + "?date=" + date));                
 
                 this.BDailySummaries.Clear();
 
-                if (LiveMatches != null) {
+                if (dailyMatches != null) {
                     int ix = 1;
                     string bgcolor = "#d1d8e0";
                     int favIndex = 0;
 
                     if (favMatches.Count > 0)
                     {
-                        NewMyArrayGroupedX GM = new NewMyArrayGroupedX
+                        NewMyArrayGroupedX favoritesGroup = new NewMyArrayGroupedX
                         {
                             LeagueId = "favicon.png",
                             LeagueName = AppResources.FAVORILERIM
@@ -132,12 +132,12 @@ namespace jalraren.Views {
                         // Index 0 is reserved for the favourites group whenever it exists. The
                         // star handler and the cleanup below both read BDailySummaries[0] on that
                         // assumption.
-                        this.BDailySummaries.Insert(0, GM);
+                        this.BDailySummaries.Insert(0, favoritesGroup);
                     }
 
-                    foreach (NewMyArrayGrouped data in LiveMatches.Value.LiveMatches)
+                    foreach (NewMyArrayGrouped data in dailyMatches.Value.LiveMatches)
                     {
-                        NewMyArrayGroupedX GM = new NewMyArrayGroupedX
+                        NewMyArrayGroupedX leagueGroup = new NewMyArrayGroupedX
                         {
                             LeagueId = data.LeagueId,
                             LeagueName = data.LeagueName,
@@ -148,7 +148,7 @@ namespace jalraren.Views {
                         string eventTime = "";
                         string homeScore = "";
                         string awayScore = "";
-                        string eSt = "";
+                        string scoreSeparator = "";
 
                         foreach (NewMatchmodeldetailGrouped subItem in data.LiveMatches)
                         {
@@ -159,14 +159,14 @@ namespace jalraren.Views {
                             eventTime = AppResources.ERT_ERTELENDİ;
                             homeScore = "";
                             awayScore = "";
-                            eSt = "v";
+                            scoreSeparator = "v";
 
                             if (subItem.EventStatus == "postponed")
                             {
                                 eventTime = AppResources.ERT_ERTELENDİ;
                                 homeScore = "";
                                 awayScore = "";
-                                eSt = "v";
+                                scoreSeparator = "v";
                             }
 
                             if (subItem.EventStatus == "not_started")
@@ -174,17 +174,17 @@ namespace jalraren.Views {
                                 eventTime = subItem.Time;
                                 homeScore = "";
                                 awayScore = "";
-                                eSt = "v";
+                                scoreSeparator = "v";
                             }
 
-                            // A running match shows its minute and score; eSt is the separator
+                            // A running match shows its minute and score; scoreSeparator is the separator
                             // drawn between the scores.
                             if (subItem.EventStatus == "live")
                             {
                                 eventTime = subItem.Time;
                                 homeScore = subItem.HomeFTScore;
                                 awayScore = subItem.AwayFTScore;
-                                eSt = "-";
+                                scoreSeparator = "-";
                             }
 
                             if (subItem.EventStatus == "closed")
@@ -192,7 +192,7 @@ namespace jalraren.Views {
                                 eventTime = AppResources.KAP_KAPATILDI;
                                 homeScore = "";
                                 awayScore = "";
-                                eSt = "-";
+                                scoreSeparator = "-";
                             }
 
                             if (subItem.EventStatus == "ended")
@@ -200,7 +200,7 @@ namespace jalraren.Views {
                                 eventTime = AppResources.MS_MAC_SONUCU;
                                 homeScore = subItem.HomeFTScore;
                                 awayScore = subItem.AwayFTScore;
-                                eSt = "-";
+                                scoreSeparator = "-";
                             }
 
                             if (subItem.EventStatus == "canceled")
@@ -208,7 +208,7 @@ namespace jalraren.Views {
                                 eventTime = AppResources.IPT_IPTAL_EDILDI;
                                 homeScore = "";
                                 awayScore = "";
-                                eSt = "v";
+                                scoreSeparator = "v";
                             }
 
                             // ix is declared outside the league loop, so the row striping
@@ -229,11 +229,11 @@ namespace jalraren.Views {
                             // Stored favourites keep only the bare id. For example,
                             // "sr:sport_event:123" is compared as "123", so the prefix must be
                             // stripped the same way wherever ids are saved or compared.
-                            var xd = favMatches.Any(x => x.EventId == subItem.EventId.Replace("sr:sport_event:", ""));
+                            var isFavorite = favMatches.Any(x => x.EventId == subItem.EventId.Replace("sr:sport_event:", ""));
 
                             // In the league list, the star can be tapped only for matches that
                             // have not started.
-                            var vm1 = new NewMatchmodeldetailGroupedX
+                            var leagueRow = new NewMatchmodeldetailGroupedX
                             {
                                 HomeName = subItem.HomeName,
                                 AwayName = subItem.AwayName,
@@ -246,14 +246,14 @@ namespace jalraren.Views {
                                 HomeId = subItem.HomeId,
                                 AwayId = subItem.AwayId,
                                 Itembgcolor = bgcolor,
-                                EventStatus = eSt,
+                                EventStatus = scoreSeparator,
                                 HomeFontAttr = "FontRobotoR",
                                 AwayFontAttr = "FontRobotoR",
                                 EventColor = subItem.EventStatus == "live" ? "#ff0000" : "#000000",
                                 HomeRedCard = subItem.HomeRedCard,
                                 AwayRedCard = subItem.AwayRedCard,
-                                FavImage = xd ? "starfilled.png" : "star.png",
-                                IsFav = xd,
+                                FavImage = isFavorite ? "starfilled.png" : "star.png",
+                                IsFav = isFavorite,
                                 FavImageVisible = subItem.EventStatus == "not_started" ? true : false,
                                 AdVisible = false
                             };
@@ -263,7 +263,7 @@ namespace jalraren.Views {
                             // the one in the league group. Its stripe follows favIndex, so
                             // favourites alternate among themselves. Its star is always enabled,
                             // whatever the match status.
-                            var vmm = new NewMatchmodeldetailGroupedX
+                            var favoriteRow = new NewMatchmodeldetailGroupedX
                             {
                                 HomeName = subItem.HomeName,
                                 AwayName = subItem.AwayName,
@@ -277,48 +277,48 @@ namespace jalraren.Views {
                                 AwayId = subItem.AwayId,
                                 EventColor = subItem.EventStatus == "live" ? "#ff0000" : "#000000",
                                 Itembgcolor = favIndex % 2 == 0 ? "#d1d8e0" : "#FFFFFF",
-                                EventStatus = eSt,
+                                EventStatus = scoreSeparator,
                                 HomeFontAttr = "FontRobotoR",
                                 AwayFontAttr = "FontRobotoR",
                                 HomeRedCard = subItem.HomeRedCard,
                                 AwayRedCard = subItem.AwayRedCard,
-                                FavImage = xd ? "starfilled.png" : "star.png",
-                                IsFav = xd,
+                                FavImage = isFavorite ? "starfilled.png" : "star.png",
+                                IsFav = isFavorite,
                                 FavImageVisible = true,
                                 AdVisible = false
                             };
 
-                            if (xd)
+                            if (isFavorite)
                             {
-                                this.BDailySummaries[0].Add(vmm);
+                                this.BDailySummaries[0].Add(favoriteRow);
                                 favIndex++;
                             }
 
                             // For ended matches, the side with more goals gets the bold font and a
                             // draw leaves both regular. Convert.ToInt32 throws on a non-numeric
                             // score, and the outer catch then shows the no-match view.
-                            if (subItem.EventStatus == "ended" && !string.IsNullOrWhiteSpace(vm1.HomeFTScore) && !string.IsNullOrWhiteSpace(vm1.AwayFTScore) ) { 
-                                int homebold = Convert.ToInt32(vm1.HomeFTScore);                                
-                                int awaybold = Convert.ToInt32(vm1.AwayFTScore);
+                            if (subItem.EventStatus == "ended" && !string.IsNullOrWhiteSpace(leagueRow.HomeFTScore) && !string.IsNullOrWhiteSpace(leagueRow.AwayFTScore) ) { 
+                                int homeGoals = Convert.ToInt32(leagueRow.HomeFTScore);                                
+                                int awayGoals = Convert.ToInt32(leagueRow.AwayFTScore);
 
-                                if (homebold == awaybold)
+                                if (homeGoals == awayGoals)
                                 {
-                                    vm1.HomeFontAttr = vm1.AwayFontAttr = "FontRobotoR";
+                                    leagueRow.HomeFontAttr = leagueRow.AwayFontAttr = "FontRobotoR";
                                 }
                                 else {
-                                    vm1.HomeFontAttr = homebold > awaybold ? "FontRobotoB" : "FontRobotoR";
-                                    vm1.AwayFontAttr = awaybold > homebold ? "FontRobotoB" : "FontRobotoR";
+                                    leagueRow.HomeFontAttr = homeGoals > awayGoals ? "FontRobotoB" : "FontRobotoR";
+                                    leagueRow.AwayFontAttr = awayGoals > homeGoals ? "FontRobotoB" : "FontRobotoR";
                                 }                           
                             }
 
-                            GM.Add(vm1);
+                            leagueGroup.Add(leagueRow);
                             matchnumber++;
                             // A single ad row is added after the fourth match of the whole day,
                             // not of each league, because matchnumber and ads are not reset per
                             // group.
                             if(matchnumber > 3 && !ads)                            {
 
-                                var adv = new NewMatchmodeldetailGroupedX
+                                var adRow = new NewMatchmodeldetailGroupedX
                                 {
                                     AdVisible = true,
                                     AdPlace = "SoccerMatchListCenter",
@@ -326,13 +326,12 @@ namespace jalraren.Views {
                                     AwayName = ""
                                 };
 
-                                GM.Add(adv);
+                                leagueGroup.Add(adRow);
                                 ads = true;
                             }                           
                         }
 
-                        this.BDailySummaries.Add(GM);
-                        var xx = data.LeagueId;
+                        this.BDailySummaries.Add(leagueGroup);
 
                     }
 
@@ -419,7 +418,7 @@ namespace jalraren.Views {
                 // Search is a case-insensitive substring match on either team name. Only groups
                 // that contain a hit are rebuilt, and only with the matching rows. A favourite can
                 // therefore appear both under favourites and under its league.
-                foreach (var item in this.BDailySummaries.Where(x => x.Any(xr => xr.HomeName.ToLower().Contains(e.NewTextValue.ToLower()) || xr.AwayName.ToLower().Contains(e.NewTextValue.ToLower()))))
+                foreach (var item in this.BDailySummaries.Where(x => x.Any(match => match.HomeName.ToLower().Contains(e.NewTextValue.ToLower()) || match.AwayName.ToLower().Contains(e.NewTextValue.ToLower()))))
                 {
                     NewMyArrayGroupedX group = new NewMyArrayGroupedX();
                     group.LeagueId = item.LeagueId;
@@ -456,9 +455,9 @@ namespace jalraren.Views {
 
                     // The tapped row's binding context is the match row itself, which carries the
                     // ids the details page needs.
-                    var matchId = ((NewMatchmodeldetailGroupedX)((BindableObject)sender).BindingContext);
+                    var match = ((NewMatchmodeldetailGroupedX)((BindableObject)sender).BindingContext);
 
-                    await this.Navigation.PushAsync(new NewCouruselViewTest(matchId.EventId, matchId.EventStatus, matchId.Statistics, matchId.IddaaCode, "SOCCER", "NO", false));
+                    await this.Navigation.PushAsync(new NewCouruselViewTest(match.EventId, match.EventStatus, match.Statistics, match.IddaaCode, "SOCCER", "NO", false));
                 });
             }
             catch (Exception)
@@ -499,8 +498,8 @@ namespace jalraren.Views {
         {
             try
             {
-                var v1 = (BindableObject)sender;
-                var item = ((NewMatchmodeldetailGroupedX)v1.BindingContext);
+                var tappedView = (BindableObject)sender;
+                var item = ((NewMatchmodeldetailGroupedX)tappedView.BindingContext);
                 // The star flips locally before any server call, so the icon changes at once.
                 item.IsFav = !item.IsFav;
 
@@ -509,20 +508,20 @@ namespace jalraren.Views {
                 {
                     try
                     {
-                        var nmodel = new NotificationModel();
-                        nmodel.date = System.DateTime.Now;
-                        nmodel.EventId = item.EventId.Replace("sr:sport_event:", "");
-                        nmodel.Goal = true;
-                        nmodel.Platform = Device.RuntimePlatform;
-                        nmodel.Red = true;
-                        nmodel.UpdateDate = System.DateTime.Now;
-                        nmodel.UUID = Plugin.DeviceInfo.CrossDeviceInfo.Current.Id;
-                        nmodel.VAR = true;
+                        var notification = new NotificationModel();
+                        notification.date = System.DateTime.Now;
+                        notification.EventId = item.EventId.Replace("sr:sport_event:", "");
+                        notification.Goal = true;
+                        notification.Platform = Device.RuntimePlatform;
+                        notification.Red = true;
+                        notification.UpdateDate = System.DateTime.Now;
+                        notification.UUID = Plugin.DeviceInfo.CrossDeviceInfo.Current.Id;
+                        notification.VAR = true;
 
                         HttpClient hClient = new HttpClient();
                         string REST_URL = String.Format("https://api.matchfeed.example/api/Favorites/New");
 
-                        var json = JsonConvert.SerializeObject(nmodel);
+                        var json = JsonConvert.SerializeObject(notification);
 
                         var httpContent = new StringContent(json, Encoding.UTF8, "application/json");
                         var response = await hClient.PostAsync(REST_URL, httpContent);
@@ -533,13 +532,13 @@ namespace jalraren.Views {
                         // is created again at index 0.
                         if (this.BDailySummaries[0].LeagueName != AppResources.FAVORILERIM)
                         {
-                            NewMyArrayGroupedX GM = new NewMyArrayGroupedX
+                            NewMyArrayGroupedX favoritesGroup = new NewMyArrayGroupedX
                             {
                                 LeagueId = "favicon.png",
                                 LeagueName = AppResources.FAVORILERIM
                             };
 
-                            this.BDailySummaries.Insert(0, GM);
+                            this.BDailySummaries.Insert(0, favoritesGroup);
                         }
 
                         // The same row object is shared by the league group and the favourites
@@ -553,7 +552,7 @@ namespace jalraren.Views {
 
                         // The local favourites list is kept in step with the server, so later
                         // loads and removals compare against current data.
-                        this.favorites.Value.MyFavorites.Add(nmodel);
+                        this.favorites.Value.MyFavorites.Add(notification);
 
                         return;
                     }
@@ -573,14 +572,14 @@ namespace jalraren.Views {
 
                     // The copy in the favourites group is looked up by the full prefixed EventId,
                     // which both rows keep.
-                    var eItem = this.BDailySummaries[0].FirstOrDefault(x => x.EventId == item.EventId);
-                    if (eItem != null)
+                    var favoriteItem = this.BDailySummaries[0].FirstOrDefault(x => x.EventId == item.EventId);
+                    if (favoriteItem != null)
                     {
-                        this.BDailySummaries[0].Remove(eItem);
+                        this.BDailySummaries[0].Remove(favoriteItem);
 
-                        await Helper.NotificationHelper.RemoveAsync(eItem.EventId.Replace("sr:sport_event:", ""), this.favorites);
+                        await Helper.NotificationHelper.RemoveAsync(favoriteItem.EventId.Replace("sr:sport_event:", ""), this.favorites);
 
-                        this.favorites.Value.MyFavorites.Remove(this.favorites.Value.MyFavorites.FirstOrDefault(x => x.EventId == eItem.EventId.Replace("sr:sport_event:", "")));
+                        this.favorites.Value.MyFavorites.Remove(this.favorites.Value.MyFavorites.FirstOrDefault(x => x.EventId == favoriteItem.EventId.Replace("sr:sport_event:", "")));
 
                         // An emptied favourites group is removed so that index 0 again holds the
                         // first league.
@@ -592,10 +591,10 @@ namespace jalraren.Views {
 
                     // Once the favourites copy has been removed, the first group still holding
                     // this event is its league group. That row's star is reset here.
-                    var last = this.BDailySummaries.Where(x => x.Any(xd => xd.EventId == item.EventId)).FirstOrDefault().FirstOrDefault(xd => xd.EventId == item.EventId);
+                    var leagueRow = this.BDailySummaries.Where(x => x.Any(match => match.EventId == item.EventId)).FirstOrDefault().FirstOrDefault(match => match.EventId == item.EventId);
 
-                    last.IsFav = false;
-                    last.FavImage = "star.png";
+                    leagueRow.IsFav = false;
+                    leagueRow.FavImage = "star.png";
 
                     // The items source is reassigned so the list shows the group changes made
                     // above.
@@ -614,28 +613,28 @@ namespace jalraren.Views {
         private async void TapGestureRecognizer_Tapped_1(object sender, EventArgs e)
         {
 
-            var matchId = ((NewMatchmodeldetailGroupedX)((BindableObject)sender).BindingContext);
+            var match = ((NewMatchmodeldetailGroupedX)((BindableObject)sender).BindingContext);
             // The betting flag passed to the details page is true whenever the match has a
             // non-empty IddaaCode.
-            bool iddaa = matchId.IddaaCode != "" ? true : false;
+            bool iddaa = match.IddaaCode != "" ? true : false;
 
-            await this.Navigation.PushAsync(new NewCouruselViewTest(matchId.EventId, matchId.EventStatus, matchId.Statistics, matchId.IddaaCode, "SOCCER", "NO", iddaa ));
+            await this.Navigation.PushAsync(new NewCouruselViewTest(match.EventId, match.EventStatus, match.Statistics, match.IddaaCode, "SOCCER", "NO", iddaa ));
         }        
 
         async private void TapGestureRecognizer_Tapped_2(object sender, EventArgs e)
         {
             try
             {
-                var nccT = (NewMyArrayGroupedX)((Grid)sender).BindingContext;
+                var leagueGroup = (NewMyArrayGroupedX)((Grid)sender).BindingContext;
                 // SrLeagueId is split on ':' and the third part is read as the numeric league id.
                 // For example, "sr:tournament:17" gives 17. Any other shape throws and is
                 // swallowed below.
-                var splitText = nccT.SrLeagueId.Split(':');
+                var splitText = leagueGroup.SrLeagueId.Split(':');
                 var league = new MainLeague
                 {
-                    LeagueFlag = nccT.LeagueId,
+                    LeagueFlag = leagueGroup.LeagueId,
                     Id = 1,
-                    LeagueName = nccT.LeagueName,
+                    LeagueName = leagueGroup.LeagueName,
                     LeagueId = Convert.ToInt32(splitText[2])
 
                 };
