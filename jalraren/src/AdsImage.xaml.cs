@@ -82,26 +82,26 @@ namespace jalraren
             {
                 HttpClient newclient = new HttpClient();
                 string responseData = await newclient.GetStringAsync("https://api.sportsbulletin.example/api/Adversite/GetAdversite?tag=" + AdPlace);
-                RootAdversitement rooter = JsonConvert.DeserializeObject<RootAdversitement>(responseData);
-                if (rooter != null)
+                RootAdversitement adRoot = JsonConvert.DeserializeObject<RootAdversitement>(responseData);
+                if (adRoot != null)
                 {
                     // The image binds to AdInner, and the tap handler reads this context as the
                     // ad. It is set even when Value is null.
-                    this.BindingContext = rooter.Value;
+                    this.BindingContext = adRoot.Value;
                     try
                     {
-                        if (rooter.Value != null)
+                        if (adRoot.Value != null)
                         {
                             // AdBgType 0 is transparent, 1 is one solid colour and 2 is a radial
                             // gradient between both colours. Any other value keeps the current
                             // background.
-                            switch (rooter.Value.AdBgType)
+                            switch (adRoot.Value.AdBgType)
                             {
                                 case 0:
                                     this.BackgroundColor = Color.Transparent;
                                     break;
                                 case 1:
-                                    this.BackgroundColor = Color.FromHex(rooter.Value.AdBgColor1);
+                                    this.BackgroundColor = Color.FromHex(adRoot.Value.AdBgColor1);
                                     break;
                                 case 2:
                                     // This clears any colour from an earlier load, so only the
@@ -113,12 +113,12 @@ namespace jalraren
                                         {
                                             new GradientStop()
                                             {
-                                                 Color = Color.FromHex(rooter.Value.AdBgColor1),
+                                                 Color = Color.FromHex(adRoot.Value.AdBgColor1),
                                                  Offset = 0.1f
                                             },
                                             new GradientStop()
                                             {
-                                                 Color = Color.FromHex(rooter.Value.AdBgColor2),
+                                                 Color = Color.FromHex(adRoot.Value.AdBgColor2),
                                                  Offset = 1.0f
                                             },
                                         },
@@ -176,144 +176,144 @@ namespace jalraren
                             case 3:
                                 break;
                             case 4:
-                                CarouselData c = new CarouselData();
+                                CarouselData target = new CarouselData();
                                 // For type 4, AdLink has the form "Type;p1;p2;…". For example,
                                 // "SoccerTeamDetail;17;a;b;c" gives the type SoccerTeamDetail and
                                 // the parameters 17, a, b and c.
-                                string[] splitter = (this.BindingContext as Adversitement).AdLink.Split(';');
-                                c.Type = splitter[0];
-                                c.ParameterArray = new string[splitter.Length - 1];
-                                if (splitter.Length > 1)
+                                string[] linkParts = (this.BindingContext as Adversitement).AdLink.Split(';');
+                                target.Type = linkParts[0];
+                                target.ParameterArray = new string[linkParts.Length - 1];
+                                if (linkParts.Length > 1)
                                 {
-                                    for (int i = 1; i < splitter.Length; i++)
+                                    for (int i = 1; i < linkParts.Length; i++)
                                     {
                                         // Index 0 of the split holds the type, so the parameters
                                         // are shifted down by one.
-                                        c.ParameterArray[i - 1] = splitter[i];
+                                        target.ParameterArray[i - 1] = linkParts[i];
                                     }
                                 }
-                                if (c.Type == "SoccerMatchDetail")
+                                if (target.Type == "SoccerMatchDetail")
                                 {
-                                    if (c.ParameterArray.Length < 2)
+                                    if (target.ParameterArray.Length < 2)
                                         break;
 
                                     // A bare match id gets the "sr:sport_event:" prefix, so
                                     // "12345" becomes "sr:sport_event:12345".
-                                    await Navigation.PushAsync(new NewCouruselViewTest("sr:sport_event:" + c.ParameterArray[0], "v", "", c.ParameterArray[1], "SOCCER", "YES", false));
+                                    await Navigation.PushAsync(new NewCouruselViewTest("sr:sport_event:" + target.ParameterArray[0], "v", "", target.ParameterArray[1], "SOCCER", "YES", false));
                                 }
-                                else if (c.Type == "BasketballMatchDetail")
+                                else if (target.Type == "BasketballMatchDetail")
                                 {
-                                    if (c.ParameterArray.Length < 2)
+                                    if (target.ParameterArray.Length < 2)
                                         break;
-                                    await Navigation.PushAsync(new NewBasketballCouruselView("sr:sport_event:" + c.ParameterArray[0], "v", "", c.ParameterArray[1], "BASKETBALL", "YES", false));
+                                    await Navigation.PushAsync(new NewBasketballCouruselView("sr:sport_event:" + target.ParameterArray[0], "v", "", target.ParameterArray[1], "BASKETBALL", "YES", false));
                                 }
-                                else if (c.Type == "SoccerStanding")
+                                else if (target.Type == "SoccerStanding")
                                 {
-                                    if (c.ParameterArray.Length < 2)
+                                    if (target.ParameterArray.Length < 2)
                                         break;
                                     // This one league id goes to its own modal page. The second
                                     // parameter is true only when it is exactly "true" after
                                     // trimming.
-                                    if (c.ParameterArray[0].Trim() == "58428")
+                                    if (target.ParameterArray[0].Trim() == "58428")
                                     {
-                                        await Navigation.PushModalAsync(new NavigationPage(new Euro2020Page(c.ParameterArray[0].Trim(), c.ParameterArray[1].Trim() == "true" ? true : false)));
+                                        await Navigation.PushModalAsync(new NavigationPage(new Euro2020Page(target.ParameterArray[0].Trim(), target.ParameterArray[1].Trim() == "true" ? true : false)));
                                     }
                                     else
                                     {
                                         // Other leagues need three parameters: id, then two more
                                         // values passed through trimmed.
-                                        if (c.ParameterArray.Length < 3)
+                                        if (target.ParameterArray.Length < 3)
                                             break;
-                                        await Navigation.PushAsync(new LeaguesPage(c.ParameterArray[0].Trim(), c.ParameterArray[1].Trim(), c.ParameterArray[2].Trim(),false));
+                                        await Navigation.PushAsync(new LeaguesPage(target.ParameterArray[0].Trim(), target.ParameterArray[1].Trim(), target.ParameterArray[2].Trim(),false));
                                     }
                                 }
-                                else if (c.Type == "BasketballStanding")
+                                else if (target.Type == "BasketballStanding")
                                 {
-                                    if (c.ParameterArray.Length == 0)
+                                    if (target.ParameterArray.Length == 0)
                                         break;
                                     // A non-numeric id makes Convert.ToInt32 throw. The inner
                                     // catch absorbs it and the busy flag is still cleared.
-                                    MainLeague main = new MainLeague()
+                                    MainLeague league = new MainLeague()
                                     {
-                                        LeagueId = Convert.ToInt32(c.ParameterArray[0]),
-                                        LeagueFlag = c.ParameterArray[1],
-                                        LeagueName = c.ParameterArray[2]
+                                        LeagueId = Convert.ToInt32(target.ParameterArray[0]),
+                                        LeagueFlag = target.ParameterArray[1],
+                                        LeagueName = target.ParameterArray[2]
                                     };
-                                    await Navigation.PushAsync(new NewBasketballLeagues(main.LeagueId.ToString(), main.LeagueFlag, main.LeagueName, false));
+                                    await Navigation.PushAsync(new NewBasketballLeagues(league.LeagueId.ToString(), league.LeagueFlag, league.LeagueName, false));
                                 }
-                                else if (c.Type == "SoccerTeamDetail")
+                                else if (target.Type == "SoccerTeamDetail")
                                 {
-                                    if (c.ParameterArray.Length < 4)
+                                    if (target.ParameterArray.Length < 4)
                                         break;
                                     // A bare team id gets the "sr:competitor:" prefix, the same
                                     // way match ids do.
-                                    await Navigation.PushAsync(new TeamCaouruselPage("sr:competitor:" + c.ParameterArray[0].Trim(), c.ParameterArray[1].Trim(), c.ParameterArray[2].Trim(), c.ParameterArray[3].Trim()));
+                                    await Navigation.PushAsync(new TeamCaouruselPage("sr:competitor:" + target.ParameterArray[0].Trim(), target.ParameterArray[1].Trim(), target.ParameterArray[2].Trim(), target.ParameterArray[3].Trim()));
                                 }
-                                else if (c.Type == "BasketballTeamDetail")
+                                else if (target.Type == "BasketballTeamDetail")
                                 {
-                                    if (c.ParameterArray.Length < 4)
+                                    if (target.ParameterArray.Length < 4)
                                         break;
-                                    await Navigation.PushAsync(new BasketballTeamDetails("sr:competitor:" + c.ParameterArray[0].Trim(), c.ParameterArray[1].Trim(), c.ParameterArray[2].Trim(), c.ParameterArray[3].Trim()));
+                                    await Navigation.PushAsync(new BasketballTeamDetails("sr:competitor:" + target.ParameterArray[0].Trim(), target.ParameterArray[1].Trim(), target.ParameterArray[2].Trim(), target.ParameterArray[3].Trim()));
                                 }
-                                else if (c.Type == "News")
+                                else if (target.Type == "News")
                                 {
-                                    if (c.ParameterArray.Length == 0)
+                                    if (target.ParameterArray.Length == 0)
                                         break;
-                                    await Navigation.PushAsync(new NewsPage(c.ParameterArray[0].Trim()));
+                                    await Navigation.PushAsync(new NewsPage(target.ParameterArray[0].Trim()));
                                 }
-                                else if (c.Type == "NewsList")
+                                else if (target.Type == "NewsList")
                                 {
                                     NavigationPage navigationPage = new NavigationPage(new NewsListPage());
                                     navigationPage.BarBackgroundColor = Color.FromHex("#282828");
                                     await Navigation.PushModalAsync(navigationPage);
                                 }
-                                else if (c.Type == "Editors")
+                                else if (target.Type == "Editors")
                                 {
                                     await Navigation.PushModalAsync(new NavigationPage(new AuthorsMainPage()));
                                 }
-                                else if (c.Type == "EditorDetail")
+                                else if (target.Type == "EditorDetail")
                                 {
-                                    if (c.ParameterArray.Length == 0)
+                                    if (target.ParameterArray.Length == 0)
                                         break;
                                     // GetAuthor is not awaited, so Stop runs before the author
                                     // list has loaded and the page opens.
-                                    GetAuthor(Convert.ToInt32(c.ParameterArray[0].Trim()));
+                                    GetAuthor(Convert.ToInt32(target.ParameterArray[0].Trim()));
                                 }
-                                else if (c.Type == "EditorCoupon")
+                                else if (target.Type == "EditorCoupon")
                                 {
-                                    if (c.ParameterArray.Length == 0)
+                                    if (target.ParameterArray.Length == 0)
                                         break;
                                     if (Application.Current.Properties["UserToken"] != null)
                                     {
                                         // An editor coupon is read as five parameters, in this
                                         // order: id, text, title, total odds and author photo.
-                                        RootCombosing modelc = new RootCombosing()
+                                        RootCombosing coupon = new RootCombosing()
                                         {
-                                            Id = Convert.ToInt32(c.ParameterArray[0].Trim()),
-                                            CouponText = c.ParameterArray[1].Trim(),
-                                            CouponTitle = c.ParameterArray[2].Trim(),
-                                            TotalOdds = c.ParameterArray[3].Trim(),
-                                            AuthorPhoto = c.ParameterArray[4].Trim(),
+                                            Id = Convert.ToInt32(target.ParameterArray[0].Trim()),
+                                            CouponText = target.ParameterArray[1].Trim(),
+                                            CouponTitle = target.ParameterArray[2].Trim(),
+                                            TotalOdds = target.ParameterArray[3].Trim(),
+                                            AuthorPhoto = target.ParameterArray[4].Trim(),
                                         };
-                                        await Navigation.PushAsync(new ComboPage(new CouponViewModel(modelc)));
+                                        await Navigation.PushAsync(new ComboPage(new CouponViewModel(coupon)));
                                     }
                                     else
                                         await App.Current.MainPage.DisplayAlert(AppResources.UYARI, AppResources.KUPON_UYARI, AppResources.TAMAM);
                                 }
-                                else if (c.Type == "Simulation")
+                                else if (target.Type == "Simulation")
                                 {
                                     await Navigation.PushModalAsync(new NavigationPage(new SimulationMainSelectionPage()));
                                 }
-                                else if (c.Type == "Toplist")
+                                else if (target.Type == "Toplist")
                                 {
-                                    if (c.ParameterArray.Length == 0)
+                                    if (target.ParameterArray.Length == 0)
                                         break;
                                     if (Application.Current.Properties["UserToken"] != null)
                                     {
                                         // Both branches switch on the same keys. A signed-in user
                                         // gets the list, anyone else gets the matching sign-up
                                         // alert, and an unknown key does nothing.
-                                        switch (c.ParameterArray[0].Trim())
+                                        switch (target.ParameterArray[0].Trim())
                                         {
                                             case "UnderOver":
                                                 await Navigation.PushModalAsync(new NavigationPage(new UnderOverTopPage()));
@@ -334,7 +334,7 @@ namespace jalraren
                                     }
                                     else
                                     {
-                                        switch (c.ParameterArray[0].Trim())
+                                        switch (target.ParameterArray[0].Trim())
                                         {
                                             case "UnderOver":
                                                 await App.Current.MainPage.DisplayAlert(AppResources.UYARI, AppResources.ALT_UST_GORME, AppResources.TAMAM);
@@ -354,41 +354,41 @@ namespace jalraren
                                     }
 
                                 }
-                                else if (c.Type == "UrlRedirect")
+                                else if (target.Type == "UrlRedirect")
                                 {
-                                    if (c.ParameterArray.Length == 0)
+                                    if (target.ParameterArray.Length == 0)
                                         break;
-                                    Device.OpenUri(new Uri(c.ParameterArray[0].Trim()));
+                                    Device.OpenUri(new Uri(target.ParameterArray[0].Trim()));
                                 }
-                                else if (c.Type == "LiveListPage")
+                                else if (target.Type == "LiveListPage")
                                 {
                                     // LiveListPage, SoccerDailyPage and BasketballDailyPage all
                                     // open TabbedMatchesPage and differ only in the index passed.
                                     await Navigation.PushModalAsync(new NavigationPage(new TabbedMatchesPage(0)));
                                 }
-                                else if (c.Type == "SoccerDailyPage")
+                                else if (target.Type == "SoccerDailyPage")
                                 {
                                     await Navigation.PushModalAsync(new NavigationPage(new TabbedMatchesPage(2)));
                                 }
-                                else if (c.Type == "BasketballDailyPage")
+                                else if (target.Type == "BasketballDailyPage")
                                 {
                                     await Navigation.PushModalAsync(new NavigationPage(new TabbedMatchesPage(3)));
                                 }
-                                else if (c.Type == "BasketballMainList")
+                                else if (target.Type == "BasketballMainList")
                                 {
                                     await Navigation.PushModalAsync(new NavigationPage(new BasketballLeagues()));
                                 }
-                                else if (c.Type == "SoccerMainList")
+                                else if (target.Type == "SoccerMainList")
                                 {
                                     // The football league list (LeaguesMainPage in older code) is SoccerLeagues, as menu id 2.
                                     await Navigation.PushModalAsync(new NavigationPage(new SoccerLeagues()));
                                 }
-                                else if (c.Type == "WinnersList")
+                                else if (target.Type == "WinnersList")
                                 {
                                     if (Application.Current.Properties["UserToken"] != null)
                                         await Navigation.PushModalAsync(new NavigationPage(new WinnerUsersPage()));
                                 }
-                                else if (c.Type == "GamePlayPage")
+                                else if (target.Type == "GamePlayPage")
                                 {
                                     if (Application.Current.Properties["UserToken"] != null)
                                     {
@@ -401,11 +401,11 @@ namespace jalraren
                                         await App.Current.MainPage.DisplayAlert(AppResources.UYARI, AppResources.UYE_OL_OYUN, AppResources.TAMAM);
                                     }
                                 }
-                                else if (c.Type == "GameAwardsPage")
+                                else if (target.Type == "GameAwardsPage")
                                 {
                                     await Navigation.PushAsync(new AwardsPage());
                                 }
-                                else if (c.Type == "BuyCoinPage")
+                                else if (target.Type == "BuyCoinPage")
                                 {
                                     if (Application.Current.Properties["UserToken"] != null)
                                     {
@@ -418,7 +418,7 @@ namespace jalraren
                                         App.Current.MainPage.DisplayAlert(AppResources.UYARI, "Satın Alım Yapmak İçin Üye Olun!", AppResources.TAMAM);
                                     }
                                 }
-                                else if (c.Type == "DailyPage")
+                                else if (target.Type == "DailyPage")
                                 {
                                     await Navigation.PushModalAsync(new NavigationPage(new NewMatchListPage()));
                                 }
@@ -473,9 +473,9 @@ namespace jalraren
             {
                 HttpClient newclient = new HttpClient();
                 string responseData = await newclient.GetStringAsync("https://api.sportsbulletin.example/api/Combo/Authors");
-                RootAuthorsingMain rooter = JsonConvert.DeserializeObject<RootAuthorsingMain>(responseData);
+                RootAuthorsingMain authorsRoot = JsonConvert.DeserializeObject<RootAuthorsingMain>(responseData);
 
-                foreach (var item in rooter.Value.RootAuthorsing)
+                foreach (var item in authorsRoot.Value.RootAuthorsing)
                 {
                     if (id == item.UserId)
                     {
