@@ -86,11 +86,11 @@ namespace jalraren.Views
 			}
 		}
 
-		private async void RemoveTabButton(Frame obj)
+		private async void RemoveTabButton(Frame tabFrame)
 		{
 			try
 			{
-				btnlayout.Children.Remove(obj);
+				btnlayout.Children.Remove(tabFrame);
 				int totalWidth = 0;
 				foreach (View child in btnlayout.Children)
 				{
@@ -101,7 +101,7 @@ namespace jalraren.Views
 				btnlayout.WidthRequest = totalWidth;
 				// When the removed tab held the last selected button, selection falls back to the
 				// detail tab so no removed view stays active.
-				if ((object)lastbtn == obj.Content)
+				if (lastbtn == tabFrame.Content)
 				{
 					Button_Clicked(detaybtn, new EventArgs());
 				}

@@ -24,7 +24,7 @@ namespace jalraren.Views
 				Grid.SetRow(statusLabel, 0);
 				Grid.SetColumn(statusLabel, 1);
 
-				Grid CupGrid = new Grid
+				Grid statusGrid = new Grid
 				{
 					RowDefinitions = {
 				new RowDefinition {Height = new GridLength(25)},
@@ -45,13 +45,13 @@ namespace jalraren.Views
 
 				// Star widths 0.05 and 0.95 split the row 1:19, so on a 400-wide row the strip is
 				// 20 wide and the text area 380.
-				StackLayout CupLayout = new StackLayout
+				StackLayout statusLayout = new StackLayout
 				{
 					HorizontalOptions = LayoutOptions.FillAndExpand,
-					Children = { CupGrid }
+					Children = { statusGrid }
 				};
 
-				return new ViewCell { View = CupLayout };
+				return new ViewCell { View = statusLayout };
 
 			});
 

@@ -591,13 +591,13 @@ namespace jalraren.Views
                 // Only the language part of the culture name is sent, so "tr-TR" becomes "tr"; a
                 // name without a hyphen is sent whole.
                 string language = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
-                var getFunFact = JsonConvert.DeserializeObject<RootFunFact>(await http.GetStringAsync("https://api.example/api/FunFactV2/SoccerEventFunFacts/" + language + "?EventId=" + eventId));
+                var funFacts = JsonConvert.DeserializeObject<RootFunFact>(await http.GetStringAsync("https://api.example/api/FunFactV2/SoccerEventFunFacts/" + language + "?EventId=" + eventId));
 
-                if (getFunFact != null && getFunFact.Value != null && getFunFact.Value.Facts != null && getFunFact.Value.Facts.Count > 0)
+                if (funFacts != null && funFacts.Value != null && funFacts.Value.Facts != null && funFacts.Value.Facts.Count > 0)
                 {
                     teamAdversites.IsVisible = false;
                     FunFactlyt.IsVisible = true;
-                    FunFactList.ItemsSource = getFunFact.Value.Facts;
+                    FunFactList.ItemsSource = funFacts.Value.Facts;
                 }
             }
             catch (Exception)
@@ -624,31 +624,31 @@ namespace jalraren.Views
                 {
                     if (estimate.Value.SportEventProbabilities.Count > 0)
                     {
-                        var eeventid = "sr:sport_event:" + eventId;
+                        var prefixedEventId = "sr:sport_event:" + eventId;
                         // The service prefixes event ids with "sr:sport_event:", so the bare
                         // eventId must be given that prefix before matching; if no event matches,
                         // the banner branch runs.
-                        var eventses = estimate.Value.SportEventProbabilities.FirstOrDefault(x => x.SportEvent.Id == eeventid);
-                        if (eventses != null)
+                        var eventProbability = estimate.Value.SportEventProbabilities.FirstOrDefault(x => x.SportEvent.Id == prefixedEventId);
+                        if (eventProbability != null)
                         {
                             // Outcomes are read by position: index 0 is home (label 1), 1 is away
                             // (label 2), 2 is draw (label 0). Fewer than three outcomes or two
                             // competitors throws, and the catch shows the banner. Each bar width
                             // is probability percent of the page width less 10, so 40 on a
                             // 360-wide page gives 0.4 * 350 = 140.
-                            var estimateout = new EstimateUI
+                            var estimateModel = new EstimateUI
                             {
-                                HomeName = eventses.SportEvent.Competitors[0].Name,
-                                AwayName = eventses.SportEvent.Competitors[1].Name,
-                                Time = eventses.SportEvent.StartTime.ToString("dd/MM/yy"),
-                                HomeEstimate = eventses.Markets[0].Outcomes[0].Probability / 100d * (phonewidth - 10d),
-                                AwayEstimate = eventses.Markets[0].Outcomes[1].Probability / 100d * (phonewidth - 10d),
-                                DrawEstimate = eventses.Markets[0].Outcomes[2].Probability / 100d * (phonewidth - 10d),
-                                HomeEstimateT = AppResources.MS_MAC_SONUCU + "1: %" + eventses.Markets[0].Outcomes[0].Probability.ToString(),
-                                AwayEstimateT = AppResources.MS_MAC_SONUCU + "2: %" + eventses.Markets[0].Outcomes[1].Probability.ToString(),
-                                DrawEstimateT = AppResources.MS_MAC_SONUCU + "0: %" + eventses.Markets[0].Outcomes[2].Probability.ToString()
+                                HomeName = eventProbability.SportEvent.Competitors[0].Name,
+                                AwayName = eventProbability.SportEvent.Competitors[1].Name,
+                                Time = eventProbability.SportEvent.StartTime.ToString("dd/MM/yy"),
+                                HomeEstimate = eventProbability.Markets[0].Outcomes[0].Probability / 100d * (phonewidth - 10d),
+                                AwayEstimate = eventProbability.Markets[0].Outcomes[1].Probability / 100d * (phonewidth - 10d),
+                                DrawEstimate = eventProbability.Markets[0].Outcomes[2].Probability / 100d * (phonewidth - 10d),
+                                HomeEstimateT = AppResources.MS_MAC_SONUCU + "1: %" + eventProbability.Markets[0].Outcomes[0].Probability.ToString(),
+                                AwayEstimateT = AppResources.MS_MAC_SONUCU + "2: %" + eventProbability.Markets[0].Outcomes[1].Probability.ToString(),
+                                DrawEstimateT = AppResources.MS_MAC_SONUCU + "0: %" + eventProbability.Markets[0].Outcomes[2].Probability.ToString()
                             };
-                            Prediction.BindingContext = estimateout;
+                            Prediction.BindingContext = estimateModel;
                             teamAdversites.IsVisible = false;
                             Prediction.IsVisible = true;
 
