@@ -23,9 +23,9 @@ namespace jalraren.Views
                 SchuldeTable.Clear();
 
                 nextbtn.IsEnabled = true;
-                int asdd = 0;
-                var alfa = testReturner.Value.Summaries.Where(x => x.SportEvent.SportEventContext.Round.Number == round).ToList();
-                foreach (var item in alfa)
+                int rowIndex = 0;
+                var roundEvents = stageFixture.Value.Summaries.Where(x => x.SportEvent.SportEventContext.Round.Number == round).ToList();
+                foreach (var item in roundEvents)
                 {
                     string eventdurum = "";
                     string score1 = "";
@@ -67,13 +67,13 @@ namespace jalraren.Views
                         AwayHalfTimeScore = "",
                         HomeFTScore = score1,
                         AwayFTScore = score2,
-                        Itembgcolor = asdd % 2 == 0 ? "#d1d8e0" : "#FFFFFF",
+                        Itembgcolor = rowIndex % 2 == 0 ? "#d1d8e0" : "#FFFFFF",
                         EventColor = item.SportEventStatus.Status == "live" ? "#FF0000" : "\t#000000",
                         EventStatus = item.SportEventStatus.Status,
                     });
 
-                    // asdd alternates the row background: even rows are grey, odd rows white.
-                    asdd++;
+                    // rowIndex alternates the row background: even rows are grey, odd rows white.
+                    rowIndex++;
                 }
 
                 // Round 0 is labelled as playoffs instead of "0.".
@@ -89,7 +89,7 @@ namespace jalraren.Views
                 // This looks two rounds back from the old position, that is, one before the newly
                 // shown round. The tapped StackLayout is disabled when that round is empty, so
                 // sender must be the previous-button layout.
-                if (testReturner.Value.Summaries.Where(x => x.SportEvent.SportEventContext.Round.Number == round-1).ToList().Count == 0)
+                if (stageFixture.Value.Summaries.Where(x => x.SportEvent.SportEventContext.Round.Number == round-1).ToList().Count == 0)
                 {
                     (sender as StackLayout).IsEnabled = false;
                 }
@@ -113,9 +113,9 @@ namespace jalraren.Views
                 prebtn.IsEnabled = true;
                 SchuldeTable.Clear();
 
-                int asdd = 0;
-                var alfa = testReturner.Value.Summaries.Where(x => x.SportEvent.SportEventContext.Round.Number == round).ToList();
-                foreach (var item in alfa)
+                int rowIndex = 0;
+                var roundEvents = stageFixture.Value.Summaries.Where(x => x.SportEvent.SportEventContext.Round.Number == round).ToList();
+                foreach (var item in roundEvents)
                 {
                     string eventdurum = "";
                     string score1 = "";
@@ -150,12 +150,12 @@ namespace jalraren.Views
                         AwayHalfTimeScore = "",
                         HomeFTScore = score1,
                         AwayFTScore = score2,
-                        Itembgcolor = asdd % 2 == 0 ? "#d1d8e0" : "#FFFFFF",
+                        Itembgcolor = rowIndex % 2 == 0 ? "#d1d8e0" : "#FFFFFF",
                         EventColor = item.SportEventStatus.Status == "live" ? "#FF0000" : "\t#000000",
                         EventStatus = item.SportEventStatus.Status,
                     });
 
-                    asdd++;
+                    rowIndex++;
                 }
                 if (round != 0)
                 {
@@ -168,7 +168,7 @@ namespace jalraren.Views
                 this.matches.ItemsSource = SchuldeTable;
                 // This mirrors the previous handler. The tapped layout is disabled when no round
                 // follows the one just shown.
-                if (testReturner.Value.Summaries.Where(x => x.SportEvent.SportEventContext.Round.Number == round + 1).ToList().Count == 0)
+                if (stageFixture.Value.Summaries.Where(x => x.SportEvent.SportEventContext.Round.Number == round + 1).ToList().Count == 0)
                 {
                     (sender as StackLayout).IsEnabled = false;
                 }
@@ -191,9 +191,9 @@ namespace jalraren.Views
             int selectedIndex = fixpicker.SelectedIndex;
             // Stage orders are matched one-based against the picker index, so the picker's items
             // must be listed in stage order. Index 0 selects stage order 1. This narrows
-            // testReturner from the full fixturall set, and GetFixture then works only on that
+            // stageFixture from the full fixturall set, and GetFixture then works only on that
             // stage.
-            this.testReturner.Value.Summaries = fixturall.Value.Summaries.Where(x => x.SportEvent.SportEventContext.Stage.Order == (selectedIndex + 1)).ToList();
+            this.stageFixture.Value.Summaries = fixturall.Value.Summaries.Where(x => x.SportEvent.SportEventContext.Stage.Order == (selectedIndex + 1)).ToList();
             GetFixture();
 
 
@@ -291,20 +291,19 @@ namespace jalraren.Views
                     // first appearance.
                     while (Estimatelist.Count != 0)
                     {
-                        int rand = Estimatelist[0].Round;
-                        var cusc = Estimatelist.Where(x => x.Round == rand).ToList();
+                        int round = Estimatelist[0].Round;
+                        var roundItems = Estimatelist.Where(x => x.Round == round).ToList();
 
-                        EstimateGroup morecus = new EstimateGroup { Round = rand };
-                        foreach (var item in cusc)
+                        EstimateGroup estimateGroup = new EstimateGroup { Round = round };
+                        foreach (var item in roundItems)
                         {
-                            morecus.Add(item);
+                            estimateGroup.Add(item);
                         }
 
-                        PredictionTable.Add(morecus);
-                        var temo = Estimatelist.Where(x => x.Round != rand).ToList();
+                        PredictionTable.Add(estimateGroup);
                         // Estimatelist is replaced rather than cleared, so it is empty after
                         // grouping and the next call starts from an empty list.
-                        Estimatelist = temo;
+                        Estimatelist = Estimatelist.Where(x => x.Round != round).ToList();
                     }
                     estimatematchlist.ItemsSource = PredictionTable;
                 }
@@ -331,37 +330,37 @@ namespace jalraren.Views
         private void GetFixture()
         {
             SchuldeTable.Clear();
-            if (testReturner != null)
+            if (stageFixture != null)
             {
                 // 99 is a sentinel meaning no round qualified yet. It assumes no real round number
                 // reaches 99.
-                int rand = 99;
+                int round = 99;
                 // Round 0 is excluded from the search because it is shown as the playoff label
                 // rather than as a numbered round.
-                var cusc = testReturner.Value.Summaries.Where(x => x.SportEvent.SportEventContext.Round.Number != 0
+                var numberedRoundEvents = stageFixture.Value.Summaries.Where(x => x.SportEvent.SportEventContext.Round.Number != 0
                                                                                           ).ToList();
 
-                foreach (var item in cusc)
+                foreach (var item in numberedRoundEvents)
                 {
                     // A round qualifies when at most one of its non-round-0 games has not ended,
                     // and the smallest such round wins. So a round with games 1, 2 and 3
                     // unfinished is passed over, while a round with only one open game is chosen.
-                    if (item.SportEvent.SportEventContext.Round.Number < rand && (testReturner.Value.Summaries.Where(x => x.SportEvent.SportEventContext.Round.Number != 0
+                    if (item.SportEvent.SportEventContext.Round.Number < round && (stageFixture.Value.Summaries.Where(x => x.SportEvent.SportEventContext.Round.Number != 0
                                   && x.SportEventStatus.Status != "ended").ToList()).Where(x => x.SportEvent.SportEventContext.Round.Number == item.SportEvent.SportEventContext.Round.Number).ToList().Count() <= 1)
                     {
-                        rand = item.SportEvent.SportEventContext.Round.Number;
+                        round = item.SportEvent.SportEventContext.Round.Number;
                     }
 
                 }
                 // If no round qualified, the else branch falls back to the highest round number
                 // present. That fallback can be 0 when every summary is in round 0.
-                if (rand != 99)
+                if (round != 99)
                 {
                     // roundnumber is the single source for the prev and next handlers. It must be
                     // set before they run, or they step from a stale round.
-                    this.roundnumber = rand;
-                    int asdd = 0;
-                    foreach (var item in testReturner.Value.Summaries.Where(x => x.SportEvent.SportEventContext.Round.Number == rand).ToList())
+                    this.roundnumber = round;
+                    int rowIndex = 0;
+                    foreach (var item in stageFixture.Value.Summaries.Where(x => x.SportEvent.SportEventContext.Round.Number == round).ToList())
                     {
                         string eventdurum = "";
                         string score1 = "";
@@ -396,17 +395,17 @@ namespace jalraren.Views
                             AwayHalfTimeScore = "",
                             HomeFTScore = score1,
                             AwayFTScore = score2,
-                            Itembgcolor = asdd % 2 == 0 ? "#d1d8e0" : "#FFFFFF",
+                            Itembgcolor = rowIndex % 2 == 0 ? "#d1d8e0" : "#FFFFFF",
                             EventColor = item.SportEventStatus.Status == "live" ? "#FF0000" : "\t#000000",
                             EventStatus = item.SportEventStatus.Status
                         });
 
-                        asdd++;
+                        rowIndex++;
                     }
 
-                    if (rand != 0)
+                    if (round != 0)
                     {
-                        hafta.Text = rand.ToString() + "." + AppResources.HAFTA;
+                        hafta.Text = round.ToString() + "." + AppResources.HAFTA;
                     }
                     else
                     {
@@ -415,8 +414,8 @@ namespace jalraren.Views
                     this.matches.ItemsSource = SchuldeTable;
                     // next and prev are enabled only when a round exactly one higher or lower
                     // exists. Gaps in the numbering therefore end navigation.
-                    var cuz = testReturner.Value.Summaries.Where(x => x.SportEvent.SportEventContext.Round.Number == rand + 1).ToList();
-                    if (cuz == null || cuz.Count == 0)
+                    var nextRoundEvents = stageFixture.Value.Summaries.Where(x => x.SportEvent.SportEventContext.Round.Number == round + 1).ToList();
+                    if (nextRoundEvents == null || nextRoundEvents.Count == 0)
                     {
                         nextbtn.IsEnabled = false;
                     }
@@ -424,8 +423,8 @@ namespace jalraren.Views
                     {
                         nextbtn.IsEnabled = true;
                     }
-                    var cux = testReturner.Value.Summaries.Where(x => x.SportEvent.SportEventContext.Round.Number == rand - 1).ToList();
-                    if (cux == null || cux.Count == 0)
+                    var previousRoundEvents = stageFixture.Value.Summaries.Where(x => x.SportEvent.SportEventContext.Round.Number == round - 1).ToList();
+                    if (previousRoundEvents == null || previousRoundEvents.Count == 0)
                     {
                         prebtn.IsEnabled = false;
                     }
@@ -436,20 +435,20 @@ namespace jalraren.Views
                 }
                 else
                 {
-                    rand = 0;
+                    round = 0;
                     // The highest round found here becomes the round shown. It starts from 0, so
                     // round 0 is used only when no positive round exists.
-                    foreach (var item in testReturner.Value.Summaries)
+                    foreach (var item in stageFixture.Value.Summaries)
                     {
-                        if (item.SportEvent.SportEventContext.Round.Number > rand)
+                        if (item.SportEvent.SportEventContext.Round.Number > round)
                         {
-                            rand = item.SportEvent.SportEventContext.Round.Number;
+                            round = item.SportEvent.SportEventContext.Round.Number;
 
                         }
                     }
-                    this.roundnumber = rand;
-                    int asdd = 0;
-                    foreach (var item in testReturner.Value.Summaries.Where(x => x.SportEvent.SportEventContext.Round.Number == rand).ToList())
+                    this.roundnumber = round;
+                    int rowIndex = 0;
+                    foreach (var item in stageFixture.Value.Summaries.Where(x => x.SportEvent.SportEventContext.Round.Number == round).ToList())
                     {
                         string eventdurum = "";
                         string score1 = "";
@@ -485,26 +484,26 @@ namespace jalraren.Views
                             AwayHalfTimeScore = "",
                             HomeFTScore = score1,
                             AwayFTScore = score2,
-                            Itembgcolor = asdd % 2 == 0 ? "#d1d8e0" : "#FFFFFF",
+                            Itembgcolor = rowIndex % 2 == 0 ? "#d1d8e0" : "#FFFFFF",
                             EventColor = item.SportEventStatus.Status == "live" ? "#FF0000" : "\t#000000",
                             EventStatus=item.SportEventStatus.Status
                         });
 
-                        asdd++;
+                        rowIndex++;
 
                     }
 
-                    if (rand != 0)
+                    if (round != 0)
                     {
-                        hafta.Text = rand.ToString() + "." + AppResources.HAFTA;
+                        hafta.Text = round.ToString() + "." + AppResources.HAFTA;
                     }
                     else
                     {
                         hafta.Text = AppResources.PLAYOFF;
                     }
                     this.matches.ItemsSource = SchuldeTable;
-                    var cuz = testReturner.Value.Summaries.Where(x => x.SportEvent.SportEventContext.Round.Number == rand + 1).ToList();
-                    if (cuz == null || cuz.Count == 0)
+                    var nextRoundEvents = stageFixture.Value.Summaries.Where(x => x.SportEvent.SportEventContext.Round.Number == round + 1).ToList();
+                    if (nextRoundEvents == null || nextRoundEvents.Count == 0)
                     {
                         nextbtn.IsEnabled = false;
                     }
@@ -512,8 +511,8 @@ namespace jalraren.Views
                     {
                         nextbtn.IsEnabled = true;
                     }
-                    var cux = testReturner.Value.Summaries.Where(x => x.SportEvent.SportEventContext.Round.Number == rand - 1).ToList();
-                    if (cux == null || cux.Count == 0)
+                    var previousRoundEvents = stageFixture.Value.Summaries.Where(x => x.SportEvent.SportEventContext.Round.Number == round - 1).ToList();
+                    if (previousRoundEvents == null || previousRoundEvents.Count == 0)
                     {
                         prebtn.IsEnabled = false;
                     }

@@ -10,11 +10,11 @@ namespace jalraren.Views
         {
             // The factory runs once for each cell the list creates, so every row gets its own
             // labels, image and tap recognizer. Nothing here is shared between rows.
-            DataTemplate resultTemplate = new DataTemplate(() =>
+            return new DataTemplate(() =>
             {
-                TapGestureRecognizer gest = new TapGestureRecognizer();
-                gest.NumberOfTapsRequired = 1;
-                gest.Tapped += TapGestureRecognizer_Tapped;
+                TapGestureRecognizer tapGesture = new TapGestureRecognizer();
+                tapGesture.NumberOfTapsRequired = 1;
+                tapGesture.Tapped += TapGestureRecognizer_Tapped;
 
                 Label lblListId = new Label();
                 lblListId.SetBinding(Label.TextProperty, new Binding("ListNum"));
@@ -107,14 +107,14 @@ namespace jalraren.Views
                 lblPoints.FontAttributes = FontAttributes.Bold;
                 lblPoints.SetDynamicResource(VisualElement.StyleProperty, "ListItemDetailTextStyle");
                 Grid gridTemplate = new Grid();
-                ViewCell view = new ViewCell();
+                ViewCell cell = new ViewCell();
                 // The 5-unit top padding separates this row from the divider line drawn by the row
                 // above it.
                 StackLayout stackLayout = new StackLayout { Padding = new Thickness(0, 5, 0, 0), HorizontalOptions = LayoutOptions.Start, VerticalOptions = LayoutOptions.FillAndExpand };
                 // The recognizer sits on the whole row container, so a tap anywhere on the row,
                 // including the separator, raises TapGestureRecognizer_Tapped. The row's bound
                 // item is reached through the sender's BindingContext.
-                stackLayout.GestureRecognizers.Add(gest);
+                stackLayout.GestureRecognizers.Add(tapGesture);
                 // The nine star widths add up to 0.74*, and each column gets its share of that
                 // sum. For example, the team column gets 0.29 / 0.74, about 39% of the row, and
                 // each 0.04* column gets about 5.4%. Adding a column shrinks all the others.
@@ -142,12 +142,11 @@ namespace jalraren.Views
                 stackLayout.Children.Add(gridTemplate);
                 // Colour components are fractions from 0 to 1, not byte values. The 1-unit-high
                 // BoxView is placed under the grid and acts as the divider between rows.
-                BoxView Boxview = new BoxView { BackgroundColor = new Color(0.49803921580314636, 0.5607843399047852, 0.6509804129600525, 1), HeightRequest = 1, VerticalOptions = LayoutOptions.Start, HorizontalOptions = LayoutOptions.FillAndExpand, };
-                stackLayout.Children.Add(Boxview);
-                view.View = stackLayout;
-                return view;
+                BoxView divider = new BoxView { BackgroundColor = new Color(0.49803921580314636, 0.5607843399047852, 0.6509804129600525, 1), HeightRequest = 1, VerticalOptions = LayoutOptions.Start, HorizontalOptions = LayoutOptions.FillAndExpand, };
+                stackLayout.Children.Add(divider);
+                cell.View = stackLayout;
+                return cell;
             });
-            return resultTemplate;
         }
     }
 }

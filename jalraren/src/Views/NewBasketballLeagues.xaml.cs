@@ -37,9 +37,9 @@ namespace jalraren.Views
         ObservableCollection<PlayerStatistics> StatisticsTable = new ObservableCollection<PlayerStatistics>();
         // The competition's seasons, newest first; the season picker lists their names.
         List<Season> seasonlist = new List<Season>();
-        // fixturall: the season's games not yet closed; testReturner: those of the chosen stage.
+        // fixturall: the season's games not yet closed; stageFixture: those of the chosen stage.
         RootSchuldeBasketball fixturall = new RootSchuldeBasketball { Value = new SchuldeBasketball.Value() };
-        RootSchuldeBasketball testReturner = new RootSchuldeBasketball { Value = new SchuldeBasketball.Value() };
+        RootSchuldeBasketball stageFixture = new RootSchuldeBasketball { Value = new SchuldeBasketball.Value() };
         // estimateall: every prediction of the season; estimate: those of the chosen stage.
         RootEstimate estimate = new RootEstimate { Value = new ValueEstimate() };
         RootEstimate estimateall;
@@ -211,7 +211,7 @@ namespace jalraren.Views
                 // round list are built only from games not yet closed.
                 fixturall.Value.Summaries = schuldeRoot.Value.Summaries.Where(x => x.SportEventStatus.Status != "closed").ToList();
                 // Order selects the stage; only games of that stage feed the round list below.
-                testReturner.Value.Summaries = fixturall.Value.Summaries.Where(x => x.SportEvent.SportEventContext.Stage.Order == Order).ToList();
+                stageFixture.Value.Summaries = fixturall.Value.Summaries.Where(x => x.SportEvent.SportEventContext.Stage.Order == Order).ToList();
               
                 
                 #region Week
@@ -256,14 +256,14 @@ namespace jalraren.Views
                 }
                
 
-                // testReturner is not assigned in this method, so this check does not reflect what
+                // stageFixture is not assigned in this method, so this check does not reflect what
                 // the request returned.
-                if (testReturner is not null)
+                if (stageFixture is not null)
                 {
 
                     // Rounds numbered 0 and rounds that carry a cup round order are left out, so
                     // only numbered league weeks take part in picking the round to show.
-                    var minroundlist = testReturner.Value.Summaries.Where(x => x.SportEvent.SportEventContext.Round.Number != 0 && String.IsNullOrEmpty(x.SportEvent.SportEventContext.Round.CupRoundOrder)).ToList();
+                    var minroundlist = stageFixture.Value.Summaries.Where(x => x.SportEvent.SportEventContext.Round.Number != 0 && String.IsNullOrEmpty(x.SportEvent.SportEventContext.Round.CupRoundOrder)).ToList();
                     // 99 marks "not found yet"; any real round number in the data is expected to
                     // be lower, otherwise no round is chosen and the fallback to round 1 applies.
                     var minround = 99;
@@ -275,7 +275,7 @@ namespace jalraren.Views
                         // list order.
                         if(item.SportEvent.SportEventContext.Round.Number < minround)
                         {
-                            var gamebyweek = testReturner.Value.Summaries.Where(x => x.SportEvent.SportEventContext.Round.Number == item.SportEvent.SportEventContext.Round.Number).ToList();
+                            var gamebyweek = stageFixture.Value.Summaries.Where(x => x.SportEvent.SportEventContext.Round.Number == item.SportEvent.SportEventContext.Round.Number).ToList();
                             // A round qualifies when at most one of its games is still not closed,
                             // that is, the round is finished or down to its last game.
                             if (gamebyweek.Where(x => x.SportEventStatus.Status != "closed").ToList().Count <= 1)
@@ -295,7 +295,7 @@ namespace jalraren.Views
                         {
                             if (item.SportEvent.SportEventContext.Round.Number < round2)
                             {
-                                var gamebyweek = testReturner.Value.Summaries.Where(x => x.SportEvent.SportEventContext.Round.Number == item.SportEvent.SportEventContext.Round.Number).ToList();
+                                var gamebyweek = stageFixture.Value.Summaries.Where(x => x.SportEvent.SportEventContext.Round.Number == item.SportEvent.SportEventContext.Round.Number).ToList();
                                 if (gamebyweek.Where(x => x.SportEventStatus.Status != "closed").ToList().Count <= 1)
                                 {
                                     if (gamebyweek.Where(x => x.SportEventStatus.Status == "closed").ToList().Count >= 1)
@@ -319,18 +319,18 @@ namespace jalraren.Views
                         roundnumber = minround;
                         var x = 0;
 
-                        foreach (var item in testReturner.Value.Summaries.Where(d => d.SportEvent.SportEventContext.Round.Number == minround).ToList())
+                        foreach (var item in stageFixture.Value.Summaries.Where(d => d.SportEvent.SportEventContext.Round.Number == minround).ToList())
                         {
-                            var awayhomestate = "";
-                            var mscvtestHome = "";
-                            var mscvtestAway = "";
+                            var statusText = "";
+                            var homeScore = "";
+                            var awayScore = "";
                             // Scores are shown only for games that are under way; a game that has
                             // not started, or is postponed, canceled or closed, gets empty score
                             // fields.
                             if (item.SportEventStatus.MatchStatus != "postponed" && item.SportEventStatus.MatchStatus != "canceled" && item.SportEventStatus.MatchStatus != "closed" && item.SportEventStatus.MatchStatus != "not_started")
                             {
-                                mscvtestHome = item.SportEventStatus.HomeScore.ToString();
-                                mscvtestAway = item.SportEventStatus.AwayScore.ToString();
+                                homeScore = item.SportEventStatus.HomeScore.ToString();
+                                awayScore = item.SportEventStatus.AwayScore.ToString();
                             }
 
                             // The status text goes into HomeHalfTimeScore, so that field carries
@@ -338,15 +338,15 @@ namespace jalraren.Views
                             // score.
                             if (item.SportEventStatus.MatchStatus == "postponed")
                             {
-                                awayhomestate = AppResources.ERT_ERTELENDİ;
+                                statusText = AppResources.ERT_ERTELENDİ;
                             }
                             if (item.SportEventStatus.MatchStatus == "canceled")
                             {
-                                awayhomestate = AppResources.IPT_IPTAL_EDILDI;
+                                statusText = AppResources.IPT_IPTAL_EDILDI;
                             }
                             if (item.SportEventStatus.MatchStatus == "closed")
                             {
-                                awayhomestate = AppResources.KAP_KAPATILDI;
+                                statusText = AppResources.KAP_KAPATILDI;
                             }
                             // Competitors[0] is taken as the home side and Competitors[1] as the
                             // away side; a game with fewer than two competitors throws, and the
@@ -360,10 +360,10 @@ namespace jalraren.Views
                                 HomeName = item.SportEvent.Competitors[0].Name,
                                 AwayName = item.SportEvent.Competitors[1].Name,
                                 Time = item.SportEvent.StartTime.ToString("dd/MM/yy"),
-                                HomeHalfTimeScore = awayhomestate,
+                                HomeHalfTimeScore = statusText,
                                 AwayHalfTimeScore = "",
-                                HomeFTScore = mscvtestHome,
-                                AwayFTScore = mscvtestAway,
+                                HomeFTScore = homeScore,
+                                AwayFTScore = awayScore,
                                 Itembgcolor = x % 2 == 0 ? "#d1d8e0" : "#FFFFFF",
                                 EventColor = item.SportEventStatus.Status == "live" ? "#FF0000" : "	#000000",
                                 EventStatus = item.SportEventStatus.Status,
@@ -385,13 +385,13 @@ namespace jalraren.Views
                         matches.ItemsSource = SchuldeTable;
                         // ToList never returns null, so only the count test decides; with no later
                         // rounds in this stage the next button is disabled.
-                        if (testReturner.Value.Summaries.Where(d => d.SportEvent.SportEventContext.Round.Number > minround).ToList() == null || testReturner.Value.Summaries.Where(d => d.SportEvent.SportEventContext.Round.Number > minround).ToList().Count == 0)
+                        if (stageFixture.Value.Summaries.Where(d => d.SportEvent.SportEventContext.Round.Number > minround).ToList() == null || stageFixture.Value.Summaries.Where(d => d.SportEvent.SportEventContext.Round.Number > minround).ToList().Count == 0)
                         {
                             nextbtn.IsEnabled = false;
 
                         }
                         // With no earlier rounds in this stage the previous button is disabled.
-                        if (testReturner.Value.Summaries.Where(d => d.SportEvent.SportEventContext.Round.Number < minround).ToList() == null || testReturner.Value.Summaries.Where(d => d.SportEvent.SportEventContext.Round.Number < minround).ToList().Count == 0)
+                        if (stageFixture.Value.Summaries.Where(d => d.SportEvent.SportEventContext.Round.Number < minround).ToList() == null || stageFixture.Value.Summaries.Where(d => d.SportEvent.SportEventContext.Round.Number < minround).ToList().Count == 0)
                         {
                             prebtn.IsEnabled = false;
 
@@ -405,28 +405,28 @@ namespace jalraren.Views
                         roundnumber = minround;
                         var x = 0;
 
-                        foreach (var item in testReturner.Value.Summaries.Where(d => d.SportEvent.SportEventContext.Round.Number == minround).ToList())
+                        foreach (var item in stageFixture.Value.Summaries.Where(d => d.SportEvent.SportEventContext.Round.Number == minround).ToList())
                         {
-                            var awayhomestate = "";
-                            var mscvtestHome = "";
-                            var mscvtestAway = "";
+                            var statusText = "";
+                            var homeScore = "";
+                            var awayScore = "";
                             if (item.SportEventStatus.MatchStatus != "postponed" && item.SportEventStatus.MatchStatus != "canceled" && item.SportEventStatus.MatchStatus != "closed" && item.SportEventStatus.MatchStatus != "not_started")
                             {
-                                mscvtestHome = item.SportEventStatus.HomeScore.ToString();
-                                mscvtestAway = item.SportEventStatus.AwayScore.ToString();
+                                homeScore = item.SportEventStatus.HomeScore.ToString();
+                                awayScore = item.SportEventStatus.AwayScore.ToString();
                             }
 
                             if (item.SportEventStatus.MatchStatus == "postponed")
                             {
-                                awayhomestate = AppResources.ERT_ERTELENDİ;
+                                statusText = AppResources.ERT_ERTELENDİ;
                             }
                             if (item.SportEventStatus.MatchStatus == "canceled")
                             {
-                                awayhomestate = AppResources.IPT_IPTAL_EDILDI;
+                                statusText = AppResources.IPT_IPTAL_EDILDI;
                             }
                             if (item.SportEventStatus.MatchStatus == "closed")
                             {
-                                awayhomestate = AppResources.KAP_KAPATILDI;
+                                statusText = AppResources.KAP_KAPATILDI;
                             }
                             SchuldeTable.Add(new NewMatchmodeldetailGroupedX
                             {
@@ -438,10 +438,10 @@ namespace jalraren.Views
                                 HomeName = item.SportEvent.Competitors[0].Name,
                                 AwayName = item.SportEvent.Competitors[1].Name,
                                 Time = item.SportEvent.StartTime.ToString("dd/MM/yy"),
-                                HomeHalfTimeScore = awayhomestate,
+                                HomeHalfTimeScore = statusText,
                                 AwayHalfTimeScore = "",
-                                HomeFTScore = mscvtestHome,
-                                AwayFTScore = mscvtestAway,
+                                HomeFTScore = homeScore,
+                                AwayFTScore = awayScore,
                                 Itembgcolor = x % 2 == 0 ? "#d1d8e0" : "#FFFFFF",
                                 EventColor = item.SportEventStatus.Status == "live" ? "#FF0000" : "	#000000",
                                 EventStatus = item.SportEventStatus.Status,
@@ -459,12 +459,12 @@ namespace jalraren.Views
                         }
 
                         matches.ItemsSource = SchuldeTable;
-                        if (testReturner.Value.Summaries.Where(d => d.SportEvent.SportEventContext.Round.Number > minround).ToList() == null || testReturner.Value.Summaries.Where(d => d.SportEvent.SportEventContext.Round.Number > minround).ToList().Count == 0)
+                        if (stageFixture.Value.Summaries.Where(d => d.SportEvent.SportEventContext.Round.Number > minround).ToList() == null || stageFixture.Value.Summaries.Where(d => d.SportEvent.SportEventContext.Round.Number > minround).ToList().Count == 0)
                         {
                             nextbtn.IsEnabled = false;
 
                         }
-                        if (testReturner.Value.Summaries.Where(d => d.SportEvent.SportEventContext.Round.Number < minround).ToList() == null || testReturner.Value.Summaries.Where(d => d.SportEvent.SportEventContext.Round.Number < minround).ToList().Count == 0)
+                        if (stageFixture.Value.Summaries.Where(d => d.SportEvent.SportEventContext.Round.Number < minround).ToList() == null || stageFixture.Value.Summaries.Where(d => d.SportEvent.SportEventContext.Round.Number < minround).ToList().Count == 0)
                         {
                             prebtn.IsEnabled = false;
                          
@@ -626,8 +626,7 @@ namespace jalraren.Views
 
                             }
                             PredictionTable.Add(Estlist);
-                            var remaining = Estimatelist.Where(x => x.Round != round).ToList();
-                            Estimatelist = remaining;
+                            Estimatelist = Estimatelist.Where(x => x.Round != round).ToList();
                         }
                         estimatematchlist.ItemsSource = PredictionTable;
 
