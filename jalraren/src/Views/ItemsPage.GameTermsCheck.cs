@@ -22,22 +22,22 @@ namespace jalraren.Views
             // swallowed, so the tap silently does nothing.
             try
             {
-                HttpClient clients = new HttpClient
+                HttpClient client = new HttpClient
                 {
                     DefaultRequestHeaders =
                                     {
                                         Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", Application.Current.Properties["UserToken"].ToString())
                                     }
                 };
-                UserModel.RootUserGameTerms _RootUserGameTerms = JsonConvert.DeserializeObject<UserModel.RootUserGameTerms>(await clients.GetStringAsync("https://api.sportsnews.example/api/Game/GetGameTerm"));
+                UserModel.RootUserGameTerms gameTerms = JsonConvert.DeserializeObject<UserModel.RootUserGameTerms>(await client.GetStringAsync("https://api.sportsnews.example/api/Game/GetGameTerm"));
 
                 // A null Value is treated like a term not yet accepted, so the user still gets the
                 // offer to read the terms.
-                if (_RootUserGameTerms.Value != null)
+                if (gameTerms.Value != null)
                 {
                     // Comparing with true also covers a nullable Accepted; null falls to the terms
                     // prompt.
-                    if (_RootUserGameTerms.Value.Accepted == true)
+                    if (gameTerms.Value.Accepted == true)
                     {
                         await Navigation.PushModalAsync(new NavigationPage(new GamePlayPage(Amount, userid)));
                     }

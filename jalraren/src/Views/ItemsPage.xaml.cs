@@ -282,22 +282,22 @@ namespace jalraren.Views
             {
                 var httpclient = new HttpClient();
                 httpclient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
-                var m = await httpclient.GetStringAsync("https://api.matchcenter.example/api/Users/MyInformation");
-                Models.RootMyInformation stuff = JsonConvert.DeserializeObject<Models.RootMyInformation>(m);
+                var json = await httpclient.GetStringAsync("https://api.matchcenter.example/api/Users/MyInformation");
+                Models.RootMyInformation myInformation = JsonConvert.DeserializeObject<Models.RootMyInformation>(json);
 
 
                 // A response without Value means the token was not accepted, so it is cleared; the
                 // login or profile controls are left as they are.
-                if (stuff.Value != null)
+                if (myInformation.Value != null)
                 {
                     lblMyProfile.IsVisible = true;
 
                     loginGrid.IsVisible = false;
                     // Profile name is shown in upper case in place of the login controls, and the
                     // user id is kept for later use.
-                    lblMyProfile.Text = stuff.Value.UserName.ToUpper();
+                    lblMyProfile.Text = myInformation.Value.UserName.ToUpper();
                     lblMyProfile.FontSize = 11;
-                    userid = stuff.Value.Id;
+                    userid = myInformation.Value.Id;
                 }
                 else
                 {
@@ -322,13 +322,13 @@ namespace jalraren.Views
             try
             {
                 HttpClient httpClient = new HttpClient();
-                var resp2 = await httpClient.GetStringAsync("https://api.matchcenter.example/api/Helper/GetMobileSlider/" + lang + "");
-                List<Models.CarouselData> textReturner2 = JsonConvert.DeserializeObject<List<Models.CarouselData>>(resp2);
+                var json = await httpClient.GetStringAsync("https://api.matchcenter.example/api/Helper/GetMobileSlider/" + lang + "");
+                List<Models.CarouselData> sliders = JsonConvert.DeserializeObject<List<Models.CarouselData>>(json);
                 // An empty or missing list is replaced with an empty List rather than null, so the
                 // rotation timer's cast and count find a list.
-                if (textReturner2 != null && textReturner2.Count > 0)
+                if (sliders != null && sliders.Count > 0)
                 {
-                    imageslider.ItemsSource = textReturner2;
+                    imageslider.ItemsSource = sliders;
                 }
                 else
                 {
@@ -346,15 +346,15 @@ namespace jalraren.Views
 
         async private void GetBalance()
         {
-            Models.UserModel.RootUserBalance stuff = new Models.UserModel.RootUserBalance();
+            Models.UserModel.RootUserBalance balance = new Models.UserModel.RootUserBalance();
             // Called only when OnAppearing found a non-null token, so the indexer does not throw
             // here; request or parse failures are not caught in this method.
-            string tokenn = Application.Current.Properties["UserToken"].ToString();
+            string token = Application.Current.Properties["UserToken"].ToString();
             var httpclient = new HttpClient();
-            httpclient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", tokenn);
-            var m = await httpclient.GetStringAsync("https://api.matchcenter.example/api/Balance/GetUserBalance");
-            stuff = JsonConvert.DeserializeObject<Models.UserModel.RootUserBalance>(m);
-            Amount = stuff.Value.Amount;
+            httpclient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
+            var json = await httpclient.GetStringAsync("https://api.matchcenter.example/api/Balance/GetUserBalance");
+            balance = JsonConvert.DeserializeObject<Models.UserModel.RootUserBalance>(json);
+            Amount = balance.Value.Amount;
         }
         private void abc_Clicked(object sender, EventArgs e)
         {
@@ -571,8 +571,8 @@ namespace jalraren.Views
                         // Reads five parameters by position: id, coupon text, title, total odds
                         // and author photo; fewer than five entries throws
                         // IndexOutOfRangeException, which this handler does not catch.
-                        Models.AuthorsItems.RootCombosing author_coupon = new Models.AuthorsItems.RootCombosing() { Id = Convert.ToInt32(tappedImage.ParameterArray[0].Trim()), CouponText = tappedImage.ParameterArray[1].Trim(), CouponTitle = tappedImage.ParameterArray[2].Trim(), TotalOdds = tappedImage.ParameterArray[3].Trim(), AuthorPhoto = tappedImage.ParameterArray[4].Trim() };
-                        Navigation.PushAsync(new ComboPage(new ViewModels.CouponViewModel(author_coupon)));
+                        Models.AuthorsItems.RootCombosing authorCoupon = new Models.AuthorsItems.RootCombosing() { Id = Convert.ToInt32(tappedImage.ParameterArray[0].Trim()), CouponText = tappedImage.ParameterArray[1].Trim(), CouponTitle = tappedImage.ParameterArray[2].Trim(), TotalOdds = tappedImage.ParameterArray[3].Trim(), AuthorPhoto = tappedImage.ParameterArray[4].Trim() };
+                        Navigation.PushAsync(new ComboPage(new ViewModels.CouponViewModel(authorCoupon)));
 
                     }
                     else
@@ -736,15 +736,15 @@ namespace jalraren.Views
             try
             {
                 var httpclient = new HttpClient();
-                var m = await httpclient.GetStringAsync("https://images.matchcenter.example/Version/appversion38.json");
-                Models.VersionCheck.ValueVersionch testReturner = JsonConvert.DeserializeObject<Models.VersionCheck.ValueVersionch>(m);
+                var json = await httpclient.GetStringAsync("https://images.matchcenter.example/Version/appversion38.json");
+                Models.VersionCheck.ValueVersionch versionInfo = JsonConvert.DeserializeObject<Models.VersionCheck.ValueVersionch>(json);
                 // The version in this build is fixed at "38" and must match the number in the
                 // version file name; any other string from the server, older or newer, shows the
                 // update popup.
                 string strVersion = "38";
                 string MyVersionB = "38";
                 // The check runs only when the file includes an iOS version, even on Android.
-                if (testReturner.IosVersion != null)
+                if (versionInfo.IosVersion != null)
                 {
 
                     // Stays 0 on other platforms, so neither comparison runs there.
@@ -760,7 +760,7 @@ namespace jalraren.Views
                     }
                     if (platform == 1)
                     {
-                        if (testReturner.AndroidVersion != strVersion)
+                        if (versionInfo.AndroidVersion != strVersion)
                         {
                             await PopupNavigation.Instance.PushAsync(new VersionUpdatePopup(), true);
                         }
@@ -770,7 +770,7 @@ namespace jalraren.Views
                     else if (platform == 2)
                     {
 
-                        if (testReturner.IosVersion != MyVersionB)
+                        if (versionInfo.IosVersion != MyVersionB)
                         {
 
 
@@ -833,12 +833,12 @@ namespace jalraren.Views
             try
             {
                 HttpClient httpClient = new HttpClient();
-               var m = await httpClient.GetStringAsync("https://api.matchcenter.example/api/Combo/Authors");
-                Models.AuthorMainItem.RootAuthorsingMain testReturner = JsonConvert.DeserializeObject<Models.AuthorMainItem.RootAuthorsingMain>(m);
+               var json = await httpClient.GetStringAsync("https://api.matchcenter.example/api/Combo/Authors");
+                Models.AuthorMainItem.RootAuthorsingMain authors = JsonConvert.DeserializeObject<Models.AuthorMainItem.RootAuthorsingMain>(json);
                
                 // Takes the first author whose UserId matches; with no match Item2 keeps its
                 // previous value, which is null if never set.
-                foreach (var item in testReturner.Value.RootAuthorsing)
+                foreach (var item in authors.Value.RootAuthorsing)
                 {
                     if (id == item.UserId)
                     {
