@@ -66,8 +66,8 @@ namespace jalraren.Views
         {
             try
             {
-                HttpClient cli = new HttpClient();
-                var result = await cli.GetStringAsync("https://api.matchpicks.example/api/General/GetWeeks");
+                HttpClient client = new HttpClient();
+                var result = await client.GetStringAsync("https://api.matchpicks.example/api/General/GetWeeks");
                 resultweeks = JsonConvert.DeserializeObject<RootWeeks>(result);
                 if (resultweeks != null && resultweeks.Value != null)
                 {
@@ -109,10 +109,10 @@ namespace jalraren.Views
                 HttpClient client = new HttpClient();
                 client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Application.Current.Properties["UserToken"].ToString());
                 var result = await client.GetStringAsync("https://api.matchpicks.example/api/Game/GetBestGamersByDate?StartDate=" + sdt + "&EndDate=" + edt);
-                RootWinner cuponlist = JsonConvert.DeserializeObject<RootWinner>(result);
-                if (cuponlist != null && cuponlist.Value != null && cuponlist.Value.Count > 0)
+                RootWinner winners = JsonConvert.DeserializeObject<RootWinner>(result);
+                if (winners != null && winners.Value != null && winners.Value.Count > 0)
                 {
-                    WinnerUsers = new ObservableCollection<ValueWinner>(cuponlist.Value);
+                    WinnerUsers = new ObservableCollection<ValueWinner>(winners.Value);
                     // The active filter is read back from the button colours: the button whose
                     // background is #444444 is the selected one, so any colour change must keep
                     // that value and the three buttons exclusive.
@@ -223,10 +223,10 @@ namespace jalraren.Views
                 HttpClient client = new HttpClient();
                 client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Application.Current.Properties["UserToken"].ToString());
                 var result = await client.GetStringAsync("https://api.matchpicks.example/api/Game/GetBestGamersAllTime");
-                RootWinner cuponlist = JsonConvert.DeserializeObject<RootWinner>(result);
-                if (cuponlist != null && cuponlist.Value != null && cuponlist.Value.Count > 0)
+                RootWinner winners = JsonConvert.DeserializeObject<RootWinner>(result);
+                if (winners != null && winners.Value != null && winners.Value.Count > 0)
                 {
-                    WinnerUsers = new ObservableCollection<ValueWinner>(cuponlist.Value);
+                    WinnerUsers = new ObservableCollection<ValueWinner>(winners.Value);
                     if (BtnTen.BackgroundColor == Color.FromHex("#444444"))
                     {
                         // All-time counts are 10, 9 and 8, as for a single week.
@@ -311,13 +311,13 @@ namespace jalraren.Views
                 HttpClient client = new HttpClient();
                 client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
                 var result = await client.GetStringAsync("https://api.matchpicks.example/api/Users/MyInformation");
-                RootMyInformation datas = JsonConvert.DeserializeObject<RootMyInformation>(result);
+                RootMyInformation myInformation = JsonConvert.DeserializeObject<RootMyInformation>(result);
 
                 // A response with no Value clears the stored token, which the tap handlers then
                 // treat as logged out.
-                if (datas.Value != null)
+                if (myInformation.Value != null)
                 {
-                    userid = datas.Value.Id;
+                    userid = myInformation.Value.Id;
                 }
                 else
                 {
@@ -341,11 +341,11 @@ namespace jalraren.Views
                 HttpClient client = new HttpClient();
                 client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Application.Current.Properties["UserToken"].ToString());
                 var result = await client.GetStringAsync("https://api.matchpicks.example/api/Game/GetGameTerm");
-                RootUserGameTerms datas = JsonConvert.DeserializeObject<RootUserGameTerms>(result);
+                RootUserGameTerms gameTerms = JsonConvert.DeserializeObject<RootUserGameTerms>(result);
 
-                if (datas.Value != null)
+                if (gameTerms.Value != null)
                 {
-                    if (datas.Value.Accepted)
+                    if (gameTerms.Value.Accepted)
                     {
                         NavigationPage nav = new NavigationPage(new GamePlayPage(Amount, userid));
                         nav.BarBackgroundColor = Color.FromHex("#111113");
@@ -356,8 +356,8 @@ namespace jalraren.Views
                     {
                         // OK opens the agreement page; closing the alert stops the loading
                         // indicator started by the tap handler.
-                        bool hasCalled = await App.Current.MainPage.DisplayAlert(AppResources.UYARI, AppResources.SOZLESME_OKU_ONAY, AppResources.TAMAM, AppResources.KAPAT);
-                        if (hasCalled)
+                        bool openAgreement = await App.Current.MainPage.DisplayAlert(AppResources.UYARI, AppResources.SOZLESME_OKU_ONAY, AppResources.TAMAM, AppResources.KAPAT);
+                        if (openAgreement)
                         {
                             await Navigation.PushModalAsync(new NavigationPage(new AgreementPage(userid)));
                         }
@@ -371,8 +371,8 @@ namespace jalraren.Views
                 }
                 else
                 {
-                    bool hasCalled = await App.Current.MainPage.DisplayAlert(AppResources.UYARI, AppResources.SOZLESME_OKU_ONAY, AppResources.TAMAM, AppResources.KAPAT);
-                    if (hasCalled)
+                    bool openAgreement = await App.Current.MainPage.DisplayAlert(AppResources.UYARI, AppResources.SOZLESME_OKU_ONAY, AppResources.TAMAM, AppResources.KAPAT);
+                    if (openAgreement)
                     {
                         await Navigation.PushModalAsync(new NavigationPage(new AgreementPage(userid)));
                     }
@@ -395,10 +395,10 @@ namespace jalraren.Views
                 HttpClient client = new HttpClient();
                 client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Application.Current.Properties["UserToken"].ToString());
                 var result = await client.GetStringAsync("https://api.matchpicks.example/api/Balance/GetUserBalance");
-                RootUserBalance datas = JsonConvert.DeserializeObject<RootUserBalance>(result);
+                RootUserBalance balance = JsonConvert.DeserializeObject<RootUserBalance>(result);
                 // Amount keeps its previous value if the request or parsing fails, since the
                 // exception is swallowed.
-                Amount = datas.Value.Amount;
+                Amount = balance.Value.Amount;
             }
             catch (Exception ex)
             {
@@ -409,11 +409,11 @@ namespace jalraren.Views
         {
             var instance = sender as BindableObject;
             // The tapped view's BindingContext is expected to be the ValueWinner of its list row.
-            ValueWinner Values = instance.BindingContext as ValueWinner;
+            ValueWinner winner = instance.BindingContext as ValueWinner;
 
             // The popup receives the last loaded date range and the Alltime flag; in all-time mode
             // the dates are whatever week was shown before.
-            await PopupNavigation.Instance.PushAsync(new WinnerCouponPopup(Values.UserId,Values.UserName, EndDate,StartDate,Alltime,Values.SuccessfulMatchCount), true);
+            await PopupNavigation.Instance.PushAsync(new WinnerCouponPopup(winner.UserId,winner.UserName, EndDate,StartDate,Alltime,winner.SuccessfulMatchCount), true);
         }
 
         private async void TapGestureRecognizer_Tapped_1(object sender, EventArgs e)
