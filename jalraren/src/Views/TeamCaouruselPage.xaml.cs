@@ -207,7 +207,7 @@ namespace jalraren.Views
 
         private async void tappedH2h_Tapped(object sender, EventArgs e)
         {
-            var obj = (Customh2hMatchModel)((BindableObject)sender).BindingContext;
+            var match = (Customh2hMatchModel)((BindableObject)sender).BindingContext;
         }
         private void tableviewTeamProfile_PositionChanging(object sender, Xam.Plugin.TabView.PositionChangingEventArgs e)
         {
@@ -216,8 +216,8 @@ namespace jalraren.Views
         private async void TapGestureRecognizer_Tapped(object sender, EventArgs e)
         {
             // The tapped row's BindingContext must be a playerStatistic, or this cast throws.
-            var obj = (playerStatistic)((BindableObject)sender).BindingContext;
-            await Navigation.PushAsync(new PlayerCaouruselPage(obj.playerId, obj.playerName));
+            var player = (playerStatistic)((BindableObject)sender).BindingContext;
+            await Navigation.PushAsync(new PlayerCaouruselPage(player.playerId, player.playerName));
         }
         private void TapGestureRecognizer_Tapped_1(object sender, EventArgs e)
         {
