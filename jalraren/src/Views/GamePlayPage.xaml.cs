@@ -106,16 +106,16 @@ namespace jalraren.Views
                 };
                 string url = "https://api.predictiongame.example/api/Game/GetBulletinMatches";
                 string result = await httpClient.GetStringAsync(url);
-                var match = JsonConvert.DeserializeObject<RootGameMatches>(result);
+                var matches = JsonConvert.DeserializeObject<RootGameMatches>(result);
                 int color = 0;
                 // Cleared before the result check, so a failed or empty load leaves no old rows
                 // behind.
                 listitem.Clear();
-                if (match.ProcessResult)
+                if (matches.ProcessResult)
                 {
-                    if (match.Value != null && match.Value.Count != 0)
+                    if (matches.Value != null && matches.Value.Count != 0)
                     {
-                        foreach (var item in match.Value)
+                        foreach (var item in matches.Value)
                         {
                             // Rows alternate background colours; Sort is the 1-based row position,
                             // e.g. the third match gets Sort 3.
@@ -145,7 +145,7 @@ namespace jalraren.Views
                 }
                 else
                 {
-                    lblerr.Text = match.ErrorMessage;
+                    lblerr.Text = matches.ErrorMessage;
 
                     noMatch.IsVisible = true;
                     listmatch.IsVisible = false;
@@ -189,8 +189,8 @@ namespace jalraren.Views
                 var stackparent = sender as StackLayout;
                 var frame = stackparent.Children[0] as Frame;
                 var parent = stackparent.Parent as Grid;
-                int selFrame = 0, selItem = 0;
-                bool status = false;
+                int frameIndex = 0, selectedIndex = 0;
+                bool wasSelected = false;
                 foreach (StackLayout btn in parent.Children)
                 {
                     var btnFrame = btn.Children[0] as Frame;
@@ -204,69 +204,68 @@ namespace jalraren.Views
                     {
                         // Read before the toggle: true means the frame was already highlighted, so
                         // this tap clears the pick instead of setting one.
-                        status = btnFrame.Background == BGGradient;
+                        wasSelected = btnFrame.Background == BGGradient;
                         btnFrame.Background = (btnFrame.Background == BGGradient) ? WhiteGradient : BGGradient;
                         // The position in the row decides the pick: 0 maps to Choice 1, 1 to
                         // Choice 0 and 2 to Choice 2, as set in the switch below.
-                        selItem = selFrame;
+                        selectedIndex = frameIndex;
                     }
-                    selFrame++;
+                    frameIndex++;
                 }
-                var bindingcontext = (BindableObject)sender;
-                GameMatches item2 = (GameMatches)bindingcontext.BindingContext;
+                GameMatches match = (GameMatches)((BindableObject)sender).BindingContext;
                 // Matches by EventId, while the later lookups use Id; whatever this removes, the
                 // lookups by Id below still run before a new pick is added.
-                var removeitem = tahminlist.Matches.Where(x => x.MatchId.ToString() == item2.EventId).ToList();
+                var earlierPicks = tahminlist.Matches.Where(x => x.MatchId.ToString() == match.EventId).ToList();
 
-                if (removeitem.Count > 0)
+                if (earlierPicks.Count > 0)
                 {
-                    foreach (var item in removeitem)
+                    foreach (var item in earlierPicks)
                     {
                         tahminlist.Matches.Remove(item);
                     }
                 }
                 // Any earlier pick for this match is removed first, so at most one request entry
                 // per match remains and the guards below always find none.
-                if (status == false)
+                if (wasSelected == false)
                 {
-                    var data2 = tahminlist.Matches.FirstOrDefault(x => x.MatchId == item2.Id);
-                    tahminlist.Matches.Remove(data2);
-                    switch (selItem)
+                    var existingPick = tahminlist.Matches.FirstOrDefault(x => x.MatchId == match.Id);
+                    tahminlist.Matches.Remove(existingPick);
+                    switch (selectedIndex)
                     {
                         case 0:
 
-                            if (tahminlist.Matches.Where(x => x.MatchId == item2.Id).ToList().Count == 0)
+                            if (tahminlist.Matches.Where(x => x.MatchId == match.Id).ToList().Count == 0)
                             {
                                 tahminlist.Matches.Add(new GameRequestMatch()
                                 {
                                     Choice = 1,
-                                    MatchDate = item2.MatchDate,
-                                    MatchId = item2.Id
+                                    MatchDate = match.MatchDate,
+                                    MatchId = match.Id
                                 });
                             }
                             break;
                         case 1:
 
-                            if (tahminlist.Matches.Where(x => x.MatchId == item2.Id).ToList().Count == 0)
+                            if (tahminlist.Matches.Where(x => x.MatchId == match.Id).ToList().Count == 0)
                             {
                                 tahminlist.Matches.Add(new GameRequestMatch()
                                 {
                                     Choice = 0,
-                                    MatchDate = item2.MatchDate,
-                                    MatchId = item2.Id
+                                    MatchDate = match.MatchDate,
+                                    MatchId = match.Id
                                 });
 
                             }
                             break;
                         case 2:
 
-                            if (tahminlist.Matches.Where(x => x.MatchId == item2.Id).ToList().Count == 0)
+                            if (tahminlist.Matches.Where(x => x.MatchId == match.Id).ToList().Count == 0)
                             {
                                 tahminlist.Matches.Add(new GameRequestMatch()
                                 {
                                     Choice = 2,
-                                    MatchDate = item2.MatchDate,
-                                    MatchId = item2.Id
+                                    MatchDate = match.MatchDate,
+                                    MatchId = match.Id
                                 });
                             }
                             break;
@@ -277,8 +276,8 @@ namespace jalraren.Views
                 }
                 else
                 {
-                    var removedata = tahminlist.Matches.FirstOrDefault(x => x.MatchId == item2.Id);
-                    tahminlist.Matches.Remove(removedata);
+                    var existingPick = tahminlist.Matches.FirstOrDefault(x => x.MatchId == match.Id);
+                    tahminlist.Matches.Remove(existingPick);
                 }
                 loadingView2.Stop();
             }
@@ -327,8 +326,8 @@ namespace jalraren.Views
                             DateTime.TryParse(result, out DateTime date);
                             // Counts picks whose match already started by the server clock; the
                             // server time is used rather than the device clock.
-                            var basdate = tahminlist.Matches.Where(x => x.MatchDate < date).ToList().Count;
-                            if (basdate == 0)
+                            var startedPicks = tahminlist.Matches.Where(x => x.MatchDate < date).ToList().Count;
+                            if (startedPicks == 0)
                             {
                                 // Below one token the picks cannot be played; the user may save
                                 // them with GameType 2 instead.
