@@ -77,20 +77,20 @@ namespace jalraren.Views
         }
         void SetUI()
         {
-            var an = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString();
-            if (an == "ru-RU")
+            var cultureName = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString();
+            if (cultureName == "ru-RU")
             {
                
             }
-            else if (an == "es-ES")
+            else if (cultureName == "es-ES")
             {
                
             }
-            else if (an== "en-GB")
+            else if (cultureName== "en-GB")
             {
               
             }
-            else if (an == "ar-SA")
+            else if (cultureName == "ar-SA")
             {
                
 
@@ -123,8 +123,8 @@ namespace jalraren.Views
                         // Server time is used, not the device clock, so a changed phone clock
                         // cannot let picks through after kickoff. If parsing fails, dt stays
                         // DateTime.MinValue and no match counts as started.
-                        var Tarihsizs = tahminlist.Matches.Where(x => x.MatchDate < dt).ToList();
-                        if (Tarihsizs.Count == 0)
+                        var startedPicks = tahminlist.Matches.Where(x => x.MatchDate < dt).ToList();
+                        if (startedPicks.Count == 0)
                         {
                             // A balance below 1 stops the submit without any message. The loading
                             // view is still stopped further down.
