@@ -69,14 +69,14 @@ namespace jalraren.Views
             }
         }
 
-        private void RunTimer(double time, double stay)
+        private void RunTimer(double time, double minute)
         {
             // Runs on the UI thread every 100 ms until the callback returns false.
             Device.StartTimer(TimeSpan.FromMilliseconds(100), () =>
             {
-                stay++;
+                minute++;
                 time -= 80;
-                abcTimer.Text = stay.ToString() + "'";
+                abcTimer.Text = minute.ToString() + "'";
                 if (time == 0)
                 {
                     abcTimer.Text = AppResources.TAMAMLANDI;
@@ -137,8 +137,8 @@ namespace jalraren.Views
                 // the request path.
                 var lang = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
                 var result = await http.GetStringAsync("https://api.matchdata.example/api/SoccerV2/SimulationQuery/" + lang + "" + "?fTeam=" + hometeam + "&tTeam=" + awayteam);
-                RootSimulation myModel = JsonConvert.DeserializeObject<RootSimulation>(result);
-                if (myModel != null)
+                RootSimulation simulation = JsonConvert.DeserializeObject<RootSimulation>(result);
+                if (simulation != null)
                 {
 
                     // Counts every meeting, including ones whose statistics block fails. Every
@@ -147,21 +147,21 @@ namespace jalraren.Views
                     string fteamvs = hometeam;
                     string tteamvs = awayteam;
 
-                    foreach (var a in myModel.Value.last_meetings)
+                    foreach (var meeting in simulation.Value.last_meetings)
                     {
                         sayac = sayac + 1;
 
                         // Team ids are split on ':' and the third segment is compared with the
                         // team names. An id with fewer than three segments throws, and the outer
                         // catch then drops the whole simulation.
-                        var home = a.sport_event.competitors[0].id.Split(':');
-                        var away = a.sport_event.competitors[1].id.Split(':');
+                        var home = meeting.sport_event.competitors[0].id.Split(':');
+                        var away = meeting.sport_event.competitors[1].id.Split(':');
 
                         // Each team is credited with its own goals, whichever side it played on.
-                        if (fteamvs == home[2]) { hftresultvalue = hftresultvalue + a.sport_event_status.home_score; tteamvs = away[2]; }
-                        if (fteamvs == away[2]) { hftresultvalue = hftresultvalue + a.sport_event_status.away_score; tteamvs = home[2]; }
-                        if (tteamvs == home[2]) { aftresultvalue = aftresultvalue + a.sport_event_status.home_score; }
-                        if (tteamvs == away[2]) { aftresultvalue = aftresultvalue + a.sport_event_status.away_score; }
+                        if (fteamvs == home[2]) { hftresultvalue = hftresultvalue + meeting.sport_event_status.home_score; tteamvs = away[2]; }
+                        if (fteamvs == away[2]) { hftresultvalue = hftresultvalue + meeting.sport_event_status.away_score; tteamvs = home[2]; }
+                        if (tteamvs == home[2]) { aftresultvalue = aftresultvalue + meeting.sport_event_status.home_score; }
+                        if (tteamvs == away[2]) { aftresultvalue = aftresultvalue + meeting.sport_event_status.away_score; }
                         // Alternates between 1 and 2. The first competitor entry with statistics is
                         // the meeting's home side and the next one its away side; each feeds the
                         // totals of the simulated team that played there.
@@ -170,52 +170,52 @@ namespace jalraren.Views
                         // still counts in sayac, which pulls the averages down.
                         try
                         {
-                            foreach (var b in a.statistics.totals.competitors)
+                            foreach (var competitor in meeting.statistics.totals.competitors)
                             {
                                 if (fteamvs == home[2] && sayac2 == 1)
                                 {
                                     // These totals are nullable. One null stat makes its total
                                     // null for good, because lifted addition propagates null, and
                                     // the averages built from it become null too.
-                                    hposssesionvalue = hposssesionvalue + b.statistics.ball_possession;
-                                    hshottotalvalue = hshottotalvalue + b.statistics.shots_total;
-                                    hoffsidesvalue = hoffsidesvalue + b.statistics.offsides;
-                                    hcornervalue = hcornervalue + b.statistics.corner_kicks;
-                                    hyellowcardvalue = hyellowcardvalue + b.statistics.yellow_cards;
-                                    hredcardvalue = hredcardvalue + b.statistics.red_cards;
+                                    hposssesionvalue = hposssesionvalue + competitor.statistics.ball_possession;
+                                    hshottotalvalue = hshottotalvalue + competitor.statistics.shots_total;
+                                    hoffsidesvalue = hoffsidesvalue + competitor.statistics.offsides;
+                                    hcornervalue = hcornervalue + competitor.statistics.corner_kicks;
+                                    hyellowcardvalue = hyellowcardvalue + competitor.statistics.yellow_cards;
+                                    hredcardvalue = hredcardvalue + competitor.statistics.red_cards;
 
                                     sayac2 = 2;
                                 }
                                 else if (fteamvs == away[2] && sayac2 == 1)
                                 {
-                                    aposssesionvalue = aposssesionvalue + b.statistics.ball_possession;
-                                    ashottotalvalue = ashottotalvalue + b.statistics.shots_total;
-                                    aoffsidesvalue = aoffsidesvalue + b.statistics.offsides;
-                                    acornervalue = acornervalue + b.statistics.corner_kicks;
-                                    ayellowcardvalue = ayellowcardvalue + b.statistics.yellow_cards;
-                                    aredcardvalue = aredcardvalue + b.statistics.red_cards;
+                                    aposssesionvalue = aposssesionvalue + competitor.statistics.ball_possession;
+                                    ashottotalvalue = ashottotalvalue + competitor.statistics.shots_total;
+                                    aoffsidesvalue = aoffsidesvalue + competitor.statistics.offsides;
+                                    acornervalue = acornervalue + competitor.statistics.corner_kicks;
+                                    ayellowcardvalue = ayellowcardvalue + competitor.statistics.yellow_cards;
+                                    aredcardvalue = aredcardvalue + competitor.statistics.red_cards;
 
                                     sayac2 = 2;
                                 }
                                 else if (tteamvs == home[2] && sayac2 == 2)
                                 {
-                                    hposssesionvalue = hposssesionvalue + b.statistics.ball_possession;
-                                    hshottotalvalue = hshottotalvalue + b.statistics.shots_total;
-                                    hoffsidesvalue = hoffsidesvalue + b.statistics.offsides;
-                                    hcornervalue = hcornervalue + b.statistics.corner_kicks;
-                                    hyellowcardvalue = hyellowcardvalue + b.statistics.yellow_cards;
-                                    hredcardvalue = hredcardvalue + b.statistics.red_cards;
+                                    hposssesionvalue = hposssesionvalue + competitor.statistics.ball_possession;
+                                    hshottotalvalue = hshottotalvalue + competitor.statistics.shots_total;
+                                    hoffsidesvalue = hoffsidesvalue + competitor.statistics.offsides;
+                                    hcornervalue = hcornervalue + competitor.statistics.corner_kicks;
+                                    hyellowcardvalue = hyellowcardvalue + competitor.statistics.yellow_cards;
+                                    hredcardvalue = hredcardvalue + competitor.statistics.red_cards;
 
                                     sayac2 = 1;
                                 }
                                 else if (tteamvs == away[2] && sayac2 == 2)
                                 {
-                                    aposssesionvalue = aposssesionvalue + b.statistics.ball_possession;
-                                    ashottotalvalue = ashottotalvalue + b.statistics.shots_total;
-                                    aoffsidesvalue = aoffsidesvalue + b.statistics.offsides;
-                                    acornervalue = acornervalue + b.statistics.corner_kicks;
-                                    ayellowcardvalue = ayellowcardvalue + b.statistics.yellow_cards;
-                                    aredcardvalue = aredcardvalue + b.statistics.red_cards;
+                                    aposssesionvalue = aposssesionvalue + competitor.statistics.ball_possession;
+                                    ashottotalvalue = ashottotalvalue + competitor.statistics.shots_total;
+                                    aoffsidesvalue = aoffsidesvalue + competitor.statistics.offsides;
+                                    acornervalue = acornervalue + competitor.statistics.corner_kicks;
+                                    ayellowcardvalue = ayellowcardvalue + competitor.statistics.yellow_cards;
+                                    aredcardvalue = aredcardvalue + competitor.statistics.red_cards;
 
                                     sayac2 = 1;
                                 }
@@ -226,10 +226,10 @@ namespace jalraren.Views
 
                         }
                     }
-                    // The upper bound is exclusive, so the value is 40..59 and m5val is 41..60.
+                    // The upper bound is exclusive, so the value is 40..59 and remainingPossession is 41..60.
                     // The fallback split always adds up to 100.
                     int rndvalue = new Random().Next(40, 60);
-                    int m5val = 100 - rndvalue;
+                    int remainingPossession = 100 - rndvalue;
                     try
                     {
                         // Each total is integer-divided by sayac before the conversion to decimal.
@@ -246,7 +246,7 @@ namespace jalraren.Views
                         // Reached on any exception in the block above, such as zero meetings, a
                         // null total, or a zero possession sum.
                         latest.ABallPosition = rndvalue;
-                        latest.HBallPosition = m5val;
+                        latest.HBallPosition = remainingPossession;
                     }
 
 
