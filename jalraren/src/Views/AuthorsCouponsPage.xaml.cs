@@ -57,7 +57,7 @@ namespace jalraren.Views
         {
             try
             {
-                var asd = Xamarin.Forms.Application.Current.Properties["UserToken"];
+                var token = Xamarin.Forms.Application.Current.Properties["UserToken"];
             }
             catch (Exception)
             {
@@ -152,11 +152,11 @@ namespace jalraren.Views
             }
             else
             {
-                List<string> myls = new List<string>()
+                List<string> dates = new List<string>()
                 {
                    DateTime.Now.ToString("dd-MM-yy")
                 };
-                var jsonString = JsonConvert.SerializeObject(myls);
+                var jsonString = JsonConvert.SerializeObject(dates);
                 Xamarin.Forms.Application.Current.Properties["AdsClicked"] = jsonString;
                 Xamarin.Forms.Application.Current.SavePropertiesAsync();
             }
