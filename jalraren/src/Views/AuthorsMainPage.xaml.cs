@@ -58,8 +58,8 @@ namespace jalraren.Views
         private async void TapGestureRecognizer_Tapped(object sender, EventArgs e)
         {
             // The sender is the row's Grid, and its BindingContext is that row's author item.
-            var _model = (sender as Grid).BindingContext as Models.AuthorMainItem.RootAuthorsing;
-            await Navigation.PushAsync(new AuthorsCouponsPage(new AuthorsCouponsModel(_model)));
+            var author = (sender as Grid).BindingContext as Models.AuthorMainItem.RootAuthorsing;
+            await Navigation.PushAsync(new AuthorsCouponsPage(new AuthorsCouponsModel(author)));
         }
         private async void ToolbarItem_Clicked(object sender, EventArgs e)
         {
