@@ -31,8 +31,8 @@ namespace jalraren.Views
             IsBusy = true;
             try
             {
-                var request = JsonConvert.DeserializeObject<RootMainLeague>(await new HttpClient().GetStringAsync("https://api.sportsleagues.example/api/MainLeagues/AllMainList"));
-                LeaguesCollectionView.ItemsSource = request.Value.mainLeagues.Where(x => x.Sport == "basketball").ToList();
+                var leagues = JsonConvert.DeserializeObject<RootMainLeague>(await new HttpClient().GetStringAsync("https://api.sportsleagues.example/api/MainLeagues/AllMainList"));
+                LeaguesCollectionView.ItemsSource = leagues.Value.mainLeagues.Where(x => x.Sport == "basketball").ToList();
             }
             catch (Exception)
             {
