@@ -21,13 +21,13 @@ namespace jalraren.Views
         }
 
 
-        private void RunTimer(double time, double stay)
+        private void RunTimer(double time, double minute)
         {
             Device.StartTimer(TimeSpan.FromMilliseconds(50), () =>
             {
-                stay++;
+                minute++;
                 time = time - 10;
-                Logo.Text = $"{stay}";
+                Logo.Text = $"{minute}";
             
                 // Exact equality holds because 900 minus multiples of 10 stays whole in a double.
                 if (time == 0)
