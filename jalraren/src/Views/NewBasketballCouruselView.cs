@@ -47,12 +47,12 @@ namespace jalraren.Views
                     }
                     // Competitor ids have at least three colon-separated parts, and the third is
                     // the numeric team id. For "sr:competitor:1234", index 2 is "1234". That
-                    // number is used for the logo file name and for matching player lists at line
-                    // 417.
+                    // number is used for the logo file name and for matching the player lists
+                    // built further down.
                     var arrTeamh = summary.Value.sport_event.competitors[0].id.Split(':');
                     var arrTeama = summary.Value.sport_event.competitors[1].id.Split(':');
                     // homeTeamId and awayTeamId are stored without the "sr:competitor:" prefix.
-                    // Line 417 adds the prefix back to find each team's statistics block, so both
+                    // The player tables below add the prefix back to find each team's block, so both
                     // places must use the same format.
                     homeTeamId = arrTeamh[2];
                     awayTeamId = arrTeama[2];
