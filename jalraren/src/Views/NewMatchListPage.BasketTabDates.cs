@@ -19,14 +19,14 @@ namespace jalraren.Views
 
             // The tapped view's BindingContext must be a NewMatchmodeldetailGroupedX, otherwise
             // the cast throws.
-            var d = (NewMatchmodeldetailGroupedX)((BindableObject)sender).BindingContext;
+            var match = (NewMatchmodeldetailGroupedX)((BindableObject)sender).BindingContext;
             // Only an empty IddaaCode counts as absent; a null code still yields true.
-            bool iddaaControl = d.IddaaCode != "" ? true : false;
+            bool iddaaControl = match.IddaaCode != "" ? true : false;
             string istvLink = null;
 
             // The live-stream flag is derived from the icon file name bound to the row, so
             // renaming that image changes istvLink to an empty string.
-            if (d.IsIddaaLive == "canligorusme.png")
+            if (match.IsIddaaLive == "canligorusme.png")
                 istvLink = "YES";
             else
                 istvLink = "";
@@ -38,31 +38,31 @@ namespace jalraren.Views
                 || (State == TabState.Today
                 && liveState == LiveState.Soccer))
                 await Navigation
-                    .PushAsync(new NewCouruselViewTest(d.EventId,
-                    d.EventStatus, d.Statistics,
-                    d.IddaaCode, "SOCCER", istvLink,
+                    .PushAsync(new NewCouruselViewTest(match.EventId,
+                    match.EventStatus, match.Statistics,
+                    match.IddaaCode, "SOCCER", istvLink,
                     iddaaControl));
             else if (State == TabState.Basket
                 || (State == TabState.Today
                 && liveState == LiveState.Basket))
                 await Navigation
                     .PushAsync(new NewBasketballCouruselView
-                (d.EventId,
-                d.EventStatus, d.Statistics, d.IddaaCode, "BASKETBALL", istvLink,
+                (match.EventId,
+                match.EventStatus, match.Statistics, match.IddaaCode, "BASKETBALL", istvLink,
                 iddaaControl));
 
 
-            else if (d.GameType == "S")
+            else if (match.GameType == "S")
                 await Navigation
-                    .PushAsync(new NewCouruselViewTest(d.EventId,
-                    d.EventStatus, d.Statistics,
-                    d.IddaaCode, "SOCCER", istvLink,
+                    .PushAsync(new NewCouruselViewTest(match.EventId,
+                    match.EventStatus, match.Statistics,
+                    match.IddaaCode, "SOCCER", istvLink,
                     iddaaControl));
-            else if (d.GameType == "B")
+            else if (match.GameType == "B")
                 await Navigation
                     .PushAsync(new NewBasketballCouruselView
-                (d.EventId,
-                d.EventStatus, d.Statistics, d.IddaaCode, "BASKETBALL", istvLink,
+                (match.EventId,
+                match.EventStatus, match.Statistics, match.IddaaCode, "BASKETBALL", istvLink,
                 iddaaControl));
         }
         private void Prev_Date_Clicked(object sender, EventArgs e)

@@ -33,24 +33,23 @@ namespace jalraren.Views
         {
             try
             {
-                var obj = (BindableObject)sender;
-                var viewCell = (NewMatchmodeldetailGroupedX)obj.BindingContext;
+                var tappedMatch = (NewMatchmodeldetailGroupedX)((BindableObject)sender).BindingContext;
                 // The flag is flipped before any network call, and the branch below is chosen from
                 // the new value. True means the match is being added, false means it is being
                 // removed.
-                viewCell.IsFav = !viewCell.IsFav;
-                if (viewCell.IsFav) { viewCell.FavImage = "starfilled.png"; } else { viewCell.FavImage = "star.png"; }
-                if (viewCell.IsFav)
+                tappedMatch.IsFav = !tappedMatch.IsFav;
+                if (tappedMatch.IsFav) { tappedMatch.FavImage = "starfilled.png"; } else { tappedMatch.FavImage = "star.png"; }
+                if (tappedMatch.IsFav)
                 {
                     try
                     {
                         // The backend and the notification settings use the bare event id. For
                         // example, "sr:sport_event:12345" becomes "12345", so every server call
                         // and every MyFavorites lookup strips the same prefix.
-                        var nmodel = new NotificationModel()
+                        var notification = new NotificationModel()
                         {
                             date = DateTime.Now,
-                            EventId = viewCell.EventId.Replace("sr:sport_event:", ""),
+                            EventId = tappedMatch.EventId.Replace("sr:sport_event:", ""),
                             Goal = true,
                             Platform = Device.RuntimePlatform,
                             Red = true,
@@ -58,36 +57,36 @@ namespace jalraren.Views
                             UUID = CrossDeviceInfo.Current.Id,
                             VAR = true
                         };
-                        HttpClient _HttpClient = new HttpClient();
+                        HttpClient httpClient = new HttpClient();
                         string postUrl = "https://api.matchfeed.example/api/Favorites/New";
-                        var PostClient = new StringContent(JsonConvert.SerializeObject(nmodel), Encoding.UTF8, "application/json");
+                        var postContent = new StringContent(JsonConvert.SerializeObject(notification), Encoding.UTF8, "application/json");
                         // PostAsync throws on a transport failure, which goes to the catch below
                         // before any local state changes. A non-success status code does not
                         // throw, so the local steps still run.
-                        var Response = await _HttpClient.PostAsync(postUrl, PostClient);
+                        var Response = await httpClient.PostAsync(postUrl, postContent);
                         
                         var Result = await Response.Content.ReadAsStringAsync();
 
                         // This runs after the server call, so local notification settings change
                         // only once the request has gone out.
-                        await jalraren.Helper.NotificationHelper.AddAsync(viewCell.EventId.Replace("sr:sport_event:", ""), favorites);
+                        await jalraren.Helper.NotificationHelper.AddAsync(tappedMatch.EventId.Replace("sr:sport_event:", ""), favorites);
 
                         // The stored model carries the bare id, which is why the removal path
                         // compares MyFavorites entries against the stripped id.
-                        favorites.Value.MyFavorites.Add(nmodel);
+                        favorites.Value.MyFavorites.Add(notification);
 
                         // FavoriteMatches gets a new copy of the row, not the tapped instance.
                         // Later changes to the tapped row do not reach this copy, and removal from
                         // it matches by EventId, not by reference.
                         FavoriteMatches[0].Add(new NewMatchmodeldetailGroupedX()
                         {
-                            HomeId = viewCell.HomeId, AdPlace = viewCell.AdPlace, LeagueId = viewCell.LeagueId,AwayId= viewCell.AwayId,
-                            EventId = viewCell.EventId, HomeName = viewCell.HomeName, AwayName = viewCell.AwayName, HomeHalfTimeScore = viewCell.HomeHalfTimeScore,
-                            AwayHalfTimeScore = viewCell.AwayHalfTimeScore, HomeFTScore = viewCell.HomeFTScore, AwayFTScore = viewCell.AwayFTScore, HomeRedCardImage = viewCell.HomeRedCardImage,
-                            AwayRedCardImage = viewCell.AwayRedCardImage, HomeRedCard = viewCell.HomeRedCard, AwayRedCard = viewCell.AwayRedCard, EventStatus = viewCell.EventStatus,
-                            Minute = viewCell.Minute, Statistics = viewCell.Statistics, IddaaCode = viewCell.IddaaCode, IsIddaaLive = viewCell.IsIddaaLive, Time = viewCell.Time,Itembgcolor = viewCell.Itembgcolor,
-                            HomeFontAttr = viewCell.HomeFontAttr, AwayFontAttr = viewCell.AwayFontAttr, EventColor = viewCell.EventColor, FavImage = viewCell.FavImage, IsFav = viewCell.IsFav,FavImageVisible = viewCell.FavImageVisible,
-                            GameType = viewCell.GameType, AdVisible = viewCell.AdVisible
+                            HomeId = tappedMatch.HomeId, AdPlace = tappedMatch.AdPlace, LeagueId = tappedMatch.LeagueId,AwayId= tappedMatch.AwayId,
+                            EventId = tappedMatch.EventId, HomeName = tappedMatch.HomeName, AwayName = tappedMatch.AwayName, HomeHalfTimeScore = tappedMatch.HomeHalfTimeScore,
+                            AwayHalfTimeScore = tappedMatch.AwayHalfTimeScore, HomeFTScore = tappedMatch.HomeFTScore, AwayFTScore = tappedMatch.AwayFTScore, HomeRedCardImage = tappedMatch.HomeRedCardImage,
+                            AwayRedCardImage = tappedMatch.AwayRedCardImage, HomeRedCard = tappedMatch.HomeRedCard, AwayRedCard = tappedMatch.AwayRedCard, EventStatus = tappedMatch.EventStatus,
+                            Minute = tappedMatch.Minute, Statistics = tappedMatch.Statistics, IddaaCode = tappedMatch.IddaaCode, IsIddaaLive = tappedMatch.IsIddaaLive, Time = tappedMatch.Time,Itembgcolor = tappedMatch.Itembgcolor,
+                            HomeFontAttr = tappedMatch.HomeFontAttr, AwayFontAttr = tappedMatch.AwayFontAttr, EventColor = tappedMatch.EventColor, FavImage = tappedMatch.FavImage, IsFav = tappedMatch.IsFav,FavImageVisible = tappedMatch.FavImageVisible,
+                            GameType = tappedMatch.GameType, AdVisible = tappedMatch.AdVisible
                         });
 
 
@@ -109,7 +108,7 @@ namespace jalraren.Views
                             }
                             // The same instance is added here that already sits in its league
                             // group, so the star state shown in both places stays in step.
-                            AllSoccerMatches[0].Add(viewCell);
+                            AllSoccerMatches[0].Add(tappedMatch);
 
                             foreach (var sorted in AllSoccerMatches[0].OrderBy(x => x.EventId).ToList()) { AllSoccerMatches[0].Move(AllSoccerMatches[0].IndexOf(sorted), AllSoccerMatches[0].Count - 1); }
 
@@ -118,7 +117,7 @@ namespace jalraren.Views
                             matchList.ItemsSource = AllSoccerMatches;
                             // A live match is also listed under the live tab, so it joins that
                             // tab's favourites group as well.
-                            if (viewCell.EventStatus == "live")
+                            if (tappedMatch.EventStatus == "live")
                             {
                                 if (LiveSoccerMatches[0].LeagueName != AppResources.FAVORILERIM)
                                 {
@@ -129,13 +128,13 @@ namespace jalraren.Views
                                     };
                                     LiveSoccerMatches.Insert(0, g);
                                 }
-                                var liveRow = LiveSoccerMatches.Where(x => x.LeagueName != AppResources.FAVORILERIM).SelectMany(x => x).FirstOrDefault(x => x.EventId == viewCell.EventId);
+                                var liveRow = LiveSoccerMatches.Where(x => x.LeagueName != AppResources.FAVORILERIM).SelectMany(x => x).FirstOrDefault(x => x.EventId == tappedMatch.EventId);
                                 if (liveRow != null) { liveRow.IsFav = true; liveRow.FavImage = "starfilled.png"; }
                                 // The live list may already hold this match in its favourites
                                 // group, so it is added only when its EventId is not there yet.
-                                if (!LiveSoccerMatches[0].Any(x => x.EventId == viewCell.EventId))
+                                if (!LiveSoccerMatches[0].Any(x => x.EventId == tappedMatch.EventId))
                                 {
-                                    LiveSoccerMatches[0].Add(viewCell);
+                                    LiveSoccerMatches[0].Add(tappedMatch);
 
                                     foreach (var sorted in LiveSoccerMatches[0].OrderBy(x => x.EventId).ToList()) { LiveSoccerMatches[0].Move(LiveSoccerMatches[0].IndexOf(sorted), LiveSoccerMatches[0].Count - 1); }
                                 }
@@ -152,13 +151,13 @@ namespace jalraren.Views
                                 };
                                 AllBasketMatches.Insert(0, g);
                             }
-                            AllBasketMatches[0].Add(viewCell);
+                            AllBasketMatches[0].Add(tappedMatch);
 
                             foreach (var sorted in AllBasketMatches[0].OrderBy(x => x.EventId).ToList()) { AllBasketMatches[0].Move(AllBasketMatches[0].IndexOf(sorted), AllBasketMatches[0].Count - 1); }
 
                             matchList.ItemsSource = AllBasketMatches;
 
-                            if (viewCell.EventStatus == "live")
+                            if (tappedMatch.EventStatus == "live")
                             {
                                 if (LiveBasketMatches[0].LeagueName != AppResources.FAVORILERIM)
                                 {
@@ -169,11 +168,11 @@ namespace jalraren.Views
                                     };
                                     LiveBasketMatches.Insert(0, g);
                                 }
-                                var liveRow = LiveBasketMatches.Where(x => x.LeagueName != AppResources.FAVORILERIM).SelectMany(x => x).FirstOrDefault(x => x.EventId == viewCell.EventId);
+                                var liveRow = LiveBasketMatches.Where(x => x.LeagueName != AppResources.FAVORILERIM).SelectMany(x => x).FirstOrDefault(x => x.EventId == tappedMatch.EventId);
                                 if (liveRow != null) { liveRow.IsFav = true; liveRow.FavImage = "starfilled.png"; }
-                                if (!LiveBasketMatches[0].Any(x => x.EventId == viewCell.EventId))
+                                if (!LiveBasketMatches[0].Any(x => x.EventId == tappedMatch.EventId))
                                 {
-                                    LiveBasketMatches[0].Add(viewCell);
+                                    LiveBasketMatches[0].Add(tappedMatch);
 
                                     foreach (var sorted in LiveBasketMatches[0].OrderBy(x => x.EventId).ToList()) { LiveBasketMatches[0].Move(LiveBasketMatches[0].IndexOf(sorted), LiveBasketMatches[0].Count - 1); }
                                 }
@@ -193,18 +192,18 @@ namespace jalraren.Views
                                 };
                                 LiveSoccerMatches.Insert(0, g);
                             }
-                            LiveSoccerMatches[0].Add(viewCell);
+                            LiveSoccerMatches[0].Add(tappedMatch);
 
                             foreach (var sorted in LiveSoccerMatches[0].OrderBy(x => x.EventId).ToList()) { LiveSoccerMatches[0].Move(LiveSoccerMatches[0].IndexOf(sorted), LiveSoccerMatches[0].Count - 1); }
 
                             matchList.ItemsSource = LiveSoccerMatches;
                             // The full list may not contain this match at all. In that case only
                             // the live list changes.
-                            if (AllSoccerMatches.Any(x => x.Any(xr => xr.EventId == viewCell.EventId)))
+                            if (AllSoccerMatches.Any(x => x.Any(xr => xr.EventId == tappedMatch.EventId)))
                             {
                                 // The Any check just above guarantees that both lookups find an
                                 // item, so matchItem is not null here.
-                                var matchItem = AllSoccerMatches.FirstOrDefault(x => x.Any(xr => xr.EventId == viewCell.EventId)).FirstOrDefault(x => x.EventId == viewCell.EventId);
+                                var matchItem = AllSoccerMatches.FirstOrDefault(x => x.Any(xr => xr.EventId == tappedMatch.EventId)).FirstOrDefault(x => x.EventId == tappedMatch.EventId);
                                 matchItem.IsFav = true;
                                 matchItem.FavImage = "starfilled.png";
                                 if (AllSoccerMatches[0].LeagueName != AppResources.FAVORILERIM)
@@ -216,9 +215,9 @@ namespace jalraren.Views
                                     };
                                     AllSoccerMatches.Insert(0, g);
                                 }
-                                if (!AllSoccerMatches[0].Any(x => x.EventId == viewCell.EventId))
+                                if (!AllSoccerMatches[0].Any(x => x.EventId == tappedMatch.EventId))
                                 {
-                                    AllSoccerMatches[0].Add(viewCell);
+                                    AllSoccerMatches[0].Add(tappedMatch);
 
                                     foreach (var sorted in AllSoccerMatches[0].OrderBy(x => x.EventId).ToList()) { AllSoccerMatches[0].Move(AllSoccerMatches[0].IndexOf(sorted), AllSoccerMatches[0].Count - 1); }
                                 }
@@ -235,14 +234,14 @@ namespace jalraren.Views
                                 };
                                 LiveBasketMatches.Insert(0, g);
                             }
-                            LiveBasketMatches[0].Add(viewCell);
+                            LiveBasketMatches[0].Add(tappedMatch);
 
                             foreach (var sorted in LiveBasketMatches[0].OrderBy(x => x.EventId).ToList()) { LiveBasketMatches[0].Move(LiveBasketMatches[0].IndexOf(sorted), LiveBasketMatches[0].Count - 1); }
 
                             matchList.ItemsSource = LiveBasketMatches;
-                            if (AllBasketMatches.Any(x => x.Any(xr => xr.EventId == viewCell.EventId)))
+                            if (AllBasketMatches.Any(x => x.Any(xr => xr.EventId == tappedMatch.EventId)))
                             {
-                                var matchItem = AllBasketMatches.FirstOrDefault(x => x.Any(xr => xr.EventId == viewCell.EventId)).FirstOrDefault(x => x.EventId == viewCell.EventId);
+                                var matchItem = AllBasketMatches.FirstOrDefault(x => x.Any(xr => xr.EventId == tappedMatch.EventId)).FirstOrDefault(x => x.EventId == tappedMatch.EventId);
                                 matchItem.IsFav = true;
                                 matchItem.FavImage = "starfilled.png";
                                 if (AllBasketMatches[0].LeagueName != AppResources.FAVORILERIM)
@@ -254,9 +253,9 @@ namespace jalraren.Views
                                     };
                                     AllBasketMatches.Insert(0, g);
                                 }
-                                if (!AllBasketMatches[0].Any(x => x.EventId == viewCell.EventId))
+                                if (!AllBasketMatches[0].Any(x => x.EventId == tappedMatch.EventId))
                                 {
-                                    AllBasketMatches[0].Add(viewCell);
+                                    AllBasketMatches[0].Add(tappedMatch);
 
                                     foreach (var sorted in AllBasketMatches[0].OrderBy(x => x.EventId).ToList()) { AllBasketMatches[0].Move(AllBasketMatches[0].IndexOf(sorted), AllBasketMatches[0].Count - 1); }
                                 }
@@ -274,8 +273,8 @@ namespace jalraren.Views
                     }
                     catch (Exception ex)
                     {
-                        viewCell.IsFav = false;
-                        viewCell.FavImage = "star.png";
+                        tappedMatch.IsFav = false;
+                        tappedMatch.FavImage = "star.png";
                         return;
                     }
                 }
@@ -283,25 +282,25 @@ namespace jalraren.Views
                 {
                     try
                     {
-                        HttpClient _HttpClient = new HttpClient();
+                        HttpClient httpClient = new HttpClient();
                         // The backend clears a favourite by device id and bare event id, both
                         // passed in the URL path.
-                        string favUrl = "https://api.matchfeed.example/api/Favorites/Clear/" + CrossDeviceInfo.Current.Id + "/" + viewCell.EventId.Replace("sr:sport_event:", "");
-                        await _HttpClient.GetStringAsync(favUrl);
+                        string favUrl = "https://api.matchfeed.example/api/Favorites/Clear/" + CrossDeviceInfo.Current.Id + "/" + tappedMatch.EventId.Replace("sr:sport_event:", "");
+                        await httpClient.GetStringAsync(favUrl);
 
-                       await jalraren.Helper.NotificationHelper.RemoveAsync(viewCell.EventId.Replace("sr:sport_event:", ""), favorites);
+                       await jalraren.Helper.NotificationHelper.RemoveAsync(tappedMatch.EventId.Replace("sr:sport_event:", ""), favorites);
 
                         // If no entry matches, FirstOrDefault returns null, and List.Remove(null)
                         // only returns false.
-                        favorites.Value.MyFavorites.Remove(favorites.Value.MyFavorites.FirstOrDefault(x => x.EventId == viewCell.EventId.Replace("sr:sport_event:", "")));
+                        favorites.Value.MyFavorites.Remove(favorites.Value.MyFavorites.FirstOrDefault(x => x.EventId == tappedMatch.EventId.Replace("sr:sport_event:", "")));
 
 
                         // The entry is matched by EventId because FavoriteMatches holds copies,
                         // not the rows shown in the other lists.
-                        FavoriteMatches[0].Remove(FavoriteMatches[0].FirstOrDefault(x => x.EventId == viewCell.EventId));
+                        FavoriteMatches[0].Remove(FavoriteMatches[0].FirstOrDefault(x => x.EventId == tappedMatch.EventId));
                         if (State == TabState.Soccer)
                         {
-                            AllSoccerMatches[0].Remove(AllSoccerMatches[0].Where(x => x.EventId == viewCell.EventId).FirstOrDefault());
+                            AllSoccerMatches[0].Remove(AllSoccerMatches[0].Where(x => x.EventId == tappedMatch.EventId).FirstOrDefault());
                             // An empty favourites group is dropped so that index 0 is a league
                             // group again. The LeagueName check in the add path then inserts a
                             // fresh header the next time.
@@ -309,48 +308,48 @@ namespace jalraren.Views
                             // After the removal, this looks up the match's entry in its own league
                             // group to reset the star. That row may be a different object from the
                             // tapped one.
-                            var matchItemAll = AllSoccerMatches.Where(x => x.Any(xr => xr.EventId == viewCell.EventId)).FirstOrDefault().Where(xd => xd.EventId == viewCell.EventId).FirstOrDefault();
+                            var matchItemAll = AllSoccerMatches.Where(x => x.Any(xr => xr.EventId == tappedMatch.EventId)).FirstOrDefault().Where(xd => xd.EventId == tappedMatch.EventId).FirstOrDefault();
                             matchItemAll.IsFav = false;
                             matchItemAll.FavImage = "star.png";
                             matchList.ItemsSource = AllSoccerMatches;
 
                             // Only live matches were added to the live favourites group, so only
                             // they need removing from it.
-                            if (viewCell.EventStatus == "live")
+                            if (tappedMatch.EventStatus == "live")
                             {
-                                LiveSoccerMatches[0].Remove(LiveSoccerMatches[0].Where(x => x.EventId == viewCell.EventId).FirstOrDefault());
+                                LiveSoccerMatches[0].Remove(LiveSoccerMatches[0].Where(x => x.EventId == tappedMatch.EventId).FirstOrDefault());
                                 // An empty live favourites group is dropped the same way, which
                                 // keeps the index-0 rule intact.
                                 if (LiveSoccerMatches[0].Count == 0) { LiveSoccerMatches.RemoveAt(0); }
 
-                                var matchItemlive = LiveSoccerMatches.Where(x => x.Any(xr => xr.EventId == viewCell.EventId)).FirstOrDefault().Where(xd => xd.EventId == viewCell.EventId).FirstOrDefault();
+                                var matchItemlive = LiveSoccerMatches.Where(x => x.Any(xr => xr.EventId == tappedMatch.EventId)).FirstOrDefault().Where(xd => xd.EventId == tappedMatch.EventId).FirstOrDefault();
                                 matchItemlive.IsFav = false;
                                 matchItemlive.FavImage = "star.png";
                             }
                         }
                         else if (State == TabState.Basket)
                         {
-                            AllBasketMatches[0].Remove(AllBasketMatches[0].Where(x => x.EventId == viewCell.EventId).FirstOrDefault());
+                            AllBasketMatches[0].Remove(AllBasketMatches[0].Where(x => x.EventId == tappedMatch.EventId).FirstOrDefault());
                             if (AllBasketMatches[0].Count == 0) { AllBasketMatches.RemoveAt(0); }
-                            var matchItemAll = AllBasketMatches.Where(x => x.Any(xr => xr.EventId == viewCell.EventId)).FirstOrDefault().Where(xd => xd.EventId == viewCell.EventId).FirstOrDefault();
+                            var matchItemAll = AllBasketMatches.Where(x => x.Any(xr => xr.EventId == tappedMatch.EventId)).FirstOrDefault().Where(xd => xd.EventId == tappedMatch.EventId).FirstOrDefault();
                                 matchItemAll.IsFav = false;
                                 matchItemAll.FavImage = "star.png";
                             matchList.ItemsSource = AllBasketMatches;
                               
-                            if (viewCell.EventStatus == "live")
+                            if (tappedMatch.EventStatus == "live")
                             {
-                                LiveBasketMatches[0].Remove(LiveBasketMatches[0].Where(x => x.EventId == viewCell.EventId).FirstOrDefault());
+                                LiveBasketMatches[0].Remove(LiveBasketMatches[0].Where(x => x.EventId == tappedMatch.EventId).FirstOrDefault());
                                 if (LiveBasketMatches[0].Count == 0) { LiveBasketMatches.RemoveAt(0); }
-                                var matchItemlive = LiveBasketMatches.Where(x => x.Any(xr => xr.EventId == viewCell.EventId)).FirstOrDefault().Where(xd => xd.EventId == viewCell.EventId).FirstOrDefault();
+                                var matchItemlive = LiveBasketMatches.Where(x => x.Any(xr => xr.EventId == tappedMatch.EventId)).FirstOrDefault().Where(xd => xd.EventId == tappedMatch.EventId).FirstOrDefault();
                                 matchItemlive.IsFav = false;
                                 matchItemlive.FavImage = "star.png";
                             }
                         }
                         else if (State == TabState.All && liveState == LiveState.Soccer)
                         {
-                            LiveSoccerMatches[0].Remove(LiveSoccerMatches[0].Where(x => x.EventId == viewCell.EventId).FirstOrDefault());
+                            LiveSoccerMatches[0].Remove(LiveSoccerMatches[0].Where(x => x.EventId == tappedMatch.EventId).FirstOrDefault());
                             if (LiveSoccerMatches[0].Count == 0) { LiveSoccerMatches.RemoveAt(0);  }
-                            var matchItem = LiveSoccerMatches.Where(x => x.Any(xr => xr.EventId == viewCell.EventId)).FirstOrDefault().Where(xd => xd.EventId == viewCell.EventId).FirstOrDefault();
+                            var matchItem = LiveSoccerMatches.Where(x => x.Any(xr => xr.EventId == tappedMatch.EventId)).FirstOrDefault().Where(xd => xd.EventId == tappedMatch.EventId).FirstOrDefault();
                             matchItem.IsFav = false;
                             matchItem.FavImage = "star.png";
                             matchList.ItemsSource = LiveSoccerMatches;
@@ -362,13 +361,13 @@ namespace jalraren.Views
                                 // The match can be a favourite in the live list but missing from
                                 // the full list's favourites group, so removal happens only when
                                 // it is there.
-                                if (AllSoccerMatches[0].Any(x => x.EventId == viewCell.EventId))
+                                if (AllSoccerMatches[0].Any(x => x.EventId == tappedMatch.EventId))
                                 {
-                                    AllSoccerMatches[0].Remove(AllSoccerMatches[0].Where(x => x.EventId == viewCell.EventId).FirstOrDefault());
+                                    AllSoccerMatches[0].Remove(AllSoccerMatches[0].Where(x => x.EventId == tappedMatch.EventId).FirstOrDefault());
                                     // Removing the emptied header first lets the following lookup
                                     // search only the league groups.
                                     if (AllSoccerMatches[0].Count == 0) { AllSoccerMatches.RemoveAt(0); }
-                                    var item2 = AllSoccerMatches.Where(x => x.Any(xr => xr.EventId == viewCell.EventId)).FirstOrDefault().Where(xd => xd.EventId == viewCell.EventId).FirstOrDefault();
+                                    var item2 = AllSoccerMatches.Where(x => x.Any(xr => xr.EventId == tappedMatch.EventId)).FirstOrDefault().Where(xd => xd.EventId == tappedMatch.EventId).FirstOrDefault();
                                     item2.IsFav = false;
                                     item2.FavImage = "star.png";
                                 }
@@ -376,19 +375,19 @@ namespace jalraren.Views
                         }
                         else if (State == TabState.All && liveState == LiveState.Basket)
                         {
-                            LiveBasketMatches[0].Remove(LiveBasketMatches[0].Where(x => x.EventId == viewCell.EventId).FirstOrDefault());
+                            LiveBasketMatches[0].Remove(LiveBasketMatches[0].Where(x => x.EventId == tappedMatch.EventId).FirstOrDefault());
                             if (LiveBasketMatches[0].Count == 0) { LiveBasketMatches.RemoveAt(0);  }
-                            var matchItem = LiveBasketMatches.Where(x => x.Any(xr => xr.EventId == viewCell.EventId)).FirstOrDefault().Where(xd => xd.EventId == viewCell.EventId).FirstOrDefault();
+                            var matchItem = LiveBasketMatches.Where(x => x.Any(xr => xr.EventId == tappedMatch.EventId)).FirstOrDefault().Where(xd => xd.EventId == tappedMatch.EventId).FirstOrDefault();
                             matchItem.IsFav = false;
                             matchItem.FavImage = "star.png";
                             matchList.ItemsSource = LiveBasketMatches;
                             if (AllBasketMatches[0].LeagueName == AppResources.FAVORILERIM)
                             {
-                                if (AllBasketMatches[0].Any(x => x.EventId == viewCell.EventId))
+                                if (AllBasketMatches[0].Any(x => x.EventId == tappedMatch.EventId))
                                 {
-                                    AllBasketMatches[0].Remove(AllBasketMatches[0].Where(x => x.EventId == viewCell.EventId).FirstOrDefault());
+                                    AllBasketMatches[0].Remove(AllBasketMatches[0].Where(x => x.EventId == tappedMatch.EventId).FirstOrDefault());
                                     if (AllBasketMatches[0].Count == 0) { AllBasketMatches.RemoveAt(0);  }
-                                    var item2 = AllBasketMatches.Where(x => x.Any(xr => xr.EventId == viewCell.EventId)).FirstOrDefault().Where(xd => xd.EventId == viewCell.EventId).FirstOrDefault();
+                                    var item2 = AllBasketMatches.Where(x => x.Any(xr => xr.EventId == tappedMatch.EventId)).FirstOrDefault().Where(xd => xd.EventId == tappedMatch.EventId).FirstOrDefault();
                                     item2.IsFav = false;
                                     item2.FavImage = "star.png";
                                 }
@@ -406,44 +405,44 @@ namespace jalraren.Views
                             // a favourites group does not stop the others from being cleaned.
                             if (AllSoccerMatches[0].LeagueName == AppResources.FAVORILERIM)
                             {
-                                if (AllSoccerMatches[0].Any(x => x.EventId == viewCell.EventId))
+                                if (AllSoccerMatches[0].Any(x => x.EventId == tappedMatch.EventId))
                                 {
-                                    AllSoccerMatches[0].Remove(AllSoccerMatches[0].Where(x => x.EventId == viewCell.EventId).FirstOrDefault());
+                                    AllSoccerMatches[0].Remove(AllSoccerMatches[0].Where(x => x.EventId == tappedMatch.EventId).FirstOrDefault());
                                     if (AllSoccerMatches[0].Count == 0) { AllSoccerMatches.RemoveAt(0);  }
-                                    var item2 = AllSoccerMatches.Where(x => x.Any(xr => xr.EventId == viewCell.EventId)).FirstOrDefault().Where(xd => xd.EventId == viewCell.EventId).FirstOrDefault();
+                                    var item2 = AllSoccerMatches.Where(x => x.Any(xr => xr.EventId == tappedMatch.EventId)).FirstOrDefault().Where(xd => xd.EventId == tappedMatch.EventId).FirstOrDefault();
                                     item2.IsFav = false;
                                     item2.FavImage = "star.png";
                                 }
                             }
                             if (AllBasketMatches[0].LeagueName == AppResources.FAVORILERIM)
                             {
-                                if (AllBasketMatches[0].Any(x => x.EventId == viewCell.EventId))
+                                if (AllBasketMatches[0].Any(x => x.EventId == tappedMatch.EventId))
                                 {
-                                    AllBasketMatches[0].Remove(AllBasketMatches[0].Where(x => x.EventId == viewCell.EventId).FirstOrDefault());
+                                    AllBasketMatches[0].Remove(AllBasketMatches[0].Where(x => x.EventId == tappedMatch.EventId).FirstOrDefault());
                                     if (AllBasketMatches[0].Count == 0) { AllBasketMatches.RemoveAt(0);  }
-                                    var item2 = AllBasketMatches.Where(x => x.Any(xr => xr.EventId == viewCell.EventId)).FirstOrDefault().Where(xd => xd.EventId == viewCell.EventId).FirstOrDefault();
+                                    var item2 = AllBasketMatches.Where(x => x.Any(xr => xr.EventId == tappedMatch.EventId)).FirstOrDefault().Where(xd => xd.EventId == tappedMatch.EventId).FirstOrDefault();
                                     item2.IsFav = false;
                                     item2.FavImage = "star.png";
                                 }
                             }
                             if (LiveSoccerMatches[0].LeagueName == AppResources.FAVORILERIM)
                             {
-                                if (LiveSoccerMatches[0].Any(x => x.EventId == viewCell.EventId))
+                                if (LiveSoccerMatches[0].Any(x => x.EventId == tappedMatch.EventId))
                                 {
-                                    LiveSoccerMatches[0].Remove(LiveSoccerMatches[0].Where(x => x.EventId == viewCell.EventId).FirstOrDefault());
+                                    LiveSoccerMatches[0].Remove(LiveSoccerMatches[0].Where(x => x.EventId == tappedMatch.EventId).FirstOrDefault());
                                     if (LiveSoccerMatches[0].Count == 0) { LiveSoccerMatches.RemoveAt(0);  }
-                                    var item2 = LiveSoccerMatches.Where(x => x.Any(xr => xr.EventId == viewCell.EventId)).FirstOrDefault().Where(xd => xd.EventId == viewCell.EventId).FirstOrDefault();
+                                    var item2 = LiveSoccerMatches.Where(x => x.Any(xr => xr.EventId == tappedMatch.EventId)).FirstOrDefault().Where(xd => xd.EventId == tappedMatch.EventId).FirstOrDefault();
                                     item2.IsFav = false;
                                     item2.FavImage = "star.png";
                                 }
                             }
                             if (LiveBasketMatches[0].LeagueName == AppResources.FAVORILERIM)
                             {
-                                if (LiveBasketMatches[0].Any(x => x.EventId == viewCell.EventId))
+                                if (LiveBasketMatches[0].Any(x => x.EventId == tappedMatch.EventId))
                                 {
-                                    LiveBasketMatches[0].Remove(LiveBasketMatches[0].Where(x => x.EventId == viewCell.EventId).FirstOrDefault());
+                                    LiveBasketMatches[0].Remove(LiveBasketMatches[0].Where(x => x.EventId == tappedMatch.EventId).FirstOrDefault());
                                     if (LiveBasketMatches[0].Count == 0) { LiveBasketMatches.RemoveAt(0);  }
-                                    var item2 = LiveBasketMatches.Where(x => x.Any(xr => xr.EventId == viewCell.EventId)).FirstOrDefault().Where(xd => xd.EventId == viewCell.EventId).FirstOrDefault();
+                                    var item2 = LiveBasketMatches.Where(x => x.Any(xr => xr.EventId == tappedMatch.EventId)).FirstOrDefault().Where(xd => xd.EventId == tappedMatch.EventId).FirstOrDefault();
                                     item2.IsFav = false;
                                     item2.FavImage = "star.png";
                                 }
@@ -453,8 +452,8 @@ namespace jalraren.Views
                     }
                     catch (Exception ex)
                     {
-                        viewCell.IsFav = true;
-                        viewCell.FavImage = "starfilled.png";
+                        tappedMatch.IsFav = true;
+                        tappedMatch.FavImage = "starfilled.png";
                     }
                 }
 

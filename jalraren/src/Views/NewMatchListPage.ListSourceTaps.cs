@@ -127,30 +127,30 @@ namespace jalraren.Views
 
                 // SrLeagueId is split on ':' and its third part parsed as the numeric id; fewer
                 // than three parts or a non-number throws.
-                var myStringArray = item.SrLeagueId.Split(':');
-                MainLeague x = new MainLeague()
+                var idParts = item.SrLeagueId.Split(':');
+                MainLeague league = new MainLeague()
                 {
                     LeagueFlag = item.LeagueId,
                     Id = 1,
                     LeagueName = item.LeagueName,
-                    LeagueId = Convert.ToInt32(myStringArray[2])
+                    LeagueId = Convert.ToInt32(idParts[2])
                 };
 
                 if (State == TabState.Soccer || (State == TabState.LiveMatches && liveState == LiveState.Soccer))
                 {
                     // This one league id goes to its own page instead of LeaguesPage.
-                    if (x.LeagueId.ToString() != "58428")
+                    if (league.LeagueId.ToString() != "58428")
                     {
-                        await Navigation.PushAsync(new LeaguesPage(x.LeagueId.ToString(), x.LeagueFlag, x.LeagueName, false));
+                        await Navigation.PushAsync(new LeaguesPage(league.LeagueId.ToString(), league.LeagueFlag, league.LeagueName, false));
                     }
                     else
                     {
-                        await Navigation.PushAsync(new Euro2020LeftPage(x.LeagueId.ToString()));
+                        await Navigation.PushAsync(new Euro2020LeftPage(league.LeagueId.ToString()));
                     }
                 }
                 else if (State == TabState.Basket || (State == TabState.LiveMatches && liveState == LiveState.Basket))
                 {
-                    await Navigation.PushAsync(new NewBasketballLeagues(x.LeagueId.ToString(), x.LeagueFlag, x.LeagueName, false));
+                    await Navigation.PushAsync(new NewBasketballLeagues(league.LeagueId.ToString(), league.LeagueFlag, league.LeagueName, false));
                 }
 
             }
@@ -177,19 +177,19 @@ namespace jalraren.Views
 
             if (!String.IsNullOrEmpty(searchEntry.Text))
             {
-                var temp = new ObservableCollection<NewMyArrayGroupedX>();
+                var filteredGroups = new ObservableCollection<NewMyArrayGroupedX>();
                 // First keeps only leagues with at least one home or away name containing the
                 // search text, case-insensitive via ToLower on both sides. A league with no
                 // matching team is dropped entirely.
-                var datanew = sourceData.Where(x => x.Any(xr => xr.HomeName.ToLower().Contains(searchEntry.Text.ToLower()) || xr.AwayName.ToLower().Contains(searchEntry.Text.ToLower())));
-                foreach (var item in datanew)
+                var matchingGroups = sourceData.Where(x => x.Any(xr => xr.HomeName.ToLower().Contains(searchEntry.Text.ToLower()) || xr.AwayName.ToLower().Contains(searchEntry.Text.ToLower())));
+                foreach (var item in matchingGroups)
                 {
                     // Builds a fresh group copying only the league fields, so the source groups
                     // stay unfiltered and clearing the search can show sourceData again as it was.
-                    NewMyArrayGroupedX x = new NewMyArrayGroupedX();
-                    x.LeagueId = item.LeagueId;
-                    x.SrLeagueId = item.SrLeagueId;
-                    x.LeagueName = item.LeagueName;
+                    NewMyArrayGroupedX filteredGroup = new NewMyArrayGroupedX();
+                    filteredGroup.LeagueId = item.LeagueId;
+                    filteredGroup.SrLeagueId = item.SrLeagueId;
+                    filteredGroup.LeagueName = item.LeagueName;
 
                     foreach (var item2 in item)
                     {
@@ -197,15 +197,15 @@ namespace jalraren.Views
                         // match.
                         if (item2.HomeName.ToLower().Contains(searchEntry.Text.ToLower()) || item2.AwayName.ToLower().Contains(searchEntry.Text.ToLower()))
                         {
-                            x.Add(item2);
+                            filteredGroup.Add(item2);
                         }
                     }
-                    temp.Add(x);
+                    filteredGroups.Add(filteredGroup);
                 }
 
                 Device.BeginInvokeOnMainThread(() =>
                 {
-                    matchList.ItemsSource = temp;
+                    matchList.ItemsSource = filteredGroups;
                     viewModel.Stop();
                 });
             }

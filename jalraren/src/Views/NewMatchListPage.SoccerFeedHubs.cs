@@ -32,9 +32,9 @@ namespace jalraren.Views
                 HttpClient httpClient = new HttpClient();
                 var response = await httpClient.GetStringAsync("https://api.matchcenter.example/api/SoccerV2/AllEvents/" + CultureInfo.CurrentUICulture.Name.Split('-')[0] + "?date=" + date);
 
-                var userSelectionModel = JsonConvert.DeserializeObject<NewRootGrouped>(response);
+                var allEvents = JsonConvert.DeserializeObject<NewRootGrouped>(response);
 
-                if (userSelectionModel != null)
+                if (allEvents != null)
                 {
                     // A full rebuild happens when asked or when nothing is loaded yet; otherwise
                     // existing row objects are updated so bound cells refresh without replacing
@@ -44,11 +44,11 @@ namespace jalraren.Views
                         AllSoccerMatches.Clear();
                         // Favourites must already be loaded, because the grouping step receives
                         // them to mark rows as favourite.
-                        AllSoccerMatches = new ObservableCollection<NewMyArrayGroupedX>(userSelectionModel.toNewMyArrayGroupedXList(favorites));
+                        AllSoccerMatches = new ObservableCollection<NewMyArrayGroupedX>(allEvents.toNewMyArrayGroupedXList(favorites));
                     }
                     else
                     {
-                        foreach (var item in userSelectionModel.Value.LiveMatches)
+                        foreach (var item in allEvents.Value.LiveMatches)
                         {
                             foreach (var subItem in item.LiveMatches)
                             {
@@ -56,10 +56,10 @@ namespace jalraren.Views
                                 // moved to another league group is still found. An EventId not on
                                 // screen is skipped, and new matches only appear after a full
                                 // rebuild.
-                                var _foundItem = AllSoccerMatches.FirstOrDefault((NewMyArrayGroupedX x) => x.Any((NewMatchmodeldetailGroupedX xr) => xr.EventId == subItem.EventId));
-                                if (_foundItem != null && _foundItem.Count > 0)
+                                var foundGroup = AllSoccerMatches.FirstOrDefault((NewMyArrayGroupedX x) => x.Any((NewMatchmodeldetailGroupedX xr) => xr.EventId == subItem.EventId));
+                                if (foundGroup != null && foundGroup.Count > 0)
                                 {
-                                    foreach (var newItem in _foundItem.Where((NewMatchmodeldetailGroupedX xr) => xr.EventId == subItem.EventId).ToList<NewMatchmodeldetailGroupedX>())
+                                    foreach (var newItem in foundGroup.Where((NewMatchmodeldetailGroupedX xr) => xr.EventId == subItem.EventId).ToList<NewMatchmodeldetailGroupedX>())
                                     {
                                         // Starts as postponed, so a status outside the handled
                                         // values shows as postponed with empty scores.
@@ -309,9 +309,7 @@ namespace jalraren.Views
             {
                 HttpClient httpClient = new HttpClient();
                 var response = await httpClient.GetStringAsync("https://api.matchcenter.example/api/Favorites/" + CrossDeviceInfo.Current.Id);
-                var userSelectionModel = JsonConvert.DeserializeObject<FavoritesRoot>(response);
-
-                favorites = userSelectionModel;
+                favorites = JsonConvert.DeserializeObject<FavoritesRoot>(response);
             }
             catch (Exception)
             {
@@ -340,11 +338,11 @@ namespace jalraren.Views
                         // that fails to start never receives pushes.
                         proxy.On<string>("pushLiveSummaries", response => Device.BeginInvokeOnMainThread(() =>
                         {
-                            var userSelectionModel = JsonConvert.DeserializeObject<NewRootGrouped>(response);
+                            var liveSummaries = JsonConvert.DeserializeObject<NewRootGrouped>(response);
                             // A push always rebuilds from scratch; unlike the fetch above, it does
                             // not patch rows in place. It carries today's matches, so it replaces
                             // the football list only while that list shows today.
-                            var pushed = new ObservableCollection<NewMyArrayGroupedX>(userSelectionModel.toNewMyArrayGroupedXList(favorites));
+                            var pushed = new ObservableCollection<NewMyArrayGroupedX>(liveSummaries.toNewMyArrayGroupedXList(favorites));
                             if (dateSoccerState == DateState.Now)
                             {
                                 AllSoccerMatches = pushed;
@@ -386,7 +384,7 @@ namespace jalraren.Views
                             // rows, so ended matches in the same league are left out.
                             foreach (var item in pushed.Where((x) => x.Any((xr) => xr.EventStatus == "live")))
                             {
-                                var data = new NewMyArrayGroupedX
+                                var liveGroup = new NewMyArrayGroupedX
                                 {
                                     LeagueId = item.LeagueId,
                                     SrLeagueId = item.SrLeagueId,
@@ -399,11 +397,11 @@ namespace jalraren.Views
                                     // not the "live" marker set during the in-place patch.
                                     if(secondItem.EventStatus == "live")
                                     {
-                                        data.Add(secondItem);
+                                        liveGroup.Add(secondItem);
                                     }
                                 }
 
-                                LiveSoccerMatches.Add(data);
+                                LiveSoccerMatches.Add(liveGroup);
                             }
 
                             // The pushed list is only shown while viewing today's soccer list,
@@ -419,7 +417,7 @@ namespace jalraren.Views
                                 // canceled, not started. Any other status gets index -1 and sorts
                                 // before all of them, so the "v" and "-" markers from the patch
                                 // path come first.
-                                List<string> match_types = new List<string>()
+                                List<string> statusOrder = new List<string>()
                                 {
                                     "ended",
                                     "live",
@@ -427,7 +425,7 @@ namespace jalraren.Views
                                     "canceled",
                                     "not_started"
                                 };
-                                matchList.ItemsSource = FavoriteMatches[0].OrderBy(x => match_types.IndexOf(x.EventStatus)).ToList();
+                                matchList.ItemsSource = FavoriteMatches[0].OrderBy(x => statusOrder.IndexOf(x.EventStatus)).ToList();
                             }
                             // Live Mi Diğer Mi 
                             else if (State == TabState.Live && liveState == LiveState.SoccerLive)
@@ -463,9 +461,9 @@ namespace jalraren.Views
                 {
                     proxy.On<string>("pushLiveSummaries", response => Device.BeginInvokeOnMainThread(() =>
                     {
-                        var userSelectionModel = JsonConvert.DeserializeObject<Models.GroupedMatchesModel.RootGrouped>(response);
+                        var liveSummaries = JsonConvert.DeserializeObject<Models.GroupedMatchesModel.RootGrouped>(response);
                         if (dateBasketState == DateState.Now)
-                            AllBasketMatches = new ObservableCollection<NewMyArrayGroupedX>(userSelectionModel.toNewGrouped().toNewMyArrayGroupedXList(favorites));
+                            AllBasketMatches = new ObservableCollection<NewMyArrayGroupedX>(liveSummaries.toNewGrouped().toNewMyArrayGroupedXList(favorites));
                     }));
                 }
             }

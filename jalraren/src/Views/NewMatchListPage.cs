@@ -28,15 +28,15 @@ namespace jalraren.Views
         {
             try
             {
-                var _httpClient = new HttpClient();
+                var httpClient = new HttpClient();
                 // Keeps only the language part of the UI culture name, so "en-US" becomes "en" and
                 // the API is queried per language.
                 var lang = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
 
-                var content = await _httpClient.GetStringAsync("https://api.matchdata.example/api/DailyV2/MBDailySummaries/" + lang + "?date=" + date);
-                var match = JsonConvert.DeserializeObject<Models.GroupedMatchesModel.RootGrouped>(content);
+                var content = await httpClient.GetStringAsync("https://api.matchdata.example/api/DailyV2/MBDailySummaries/" + lang + "?date=" + date);
+                var summaries = JsonConvert.DeserializeObject<Models.GroupedMatchesModel.RootGrouped>(content);
 
-                if (match != null)
+                if (summaries != null)
                 {
                     if (!forFav)
                     {
@@ -46,7 +46,7 @@ namespace jalraren.Views
                         BDailySummaries.Clear();
                         // The favorites set is passed in so each rebuilt item already carries its
                         // IsFav state, which the loop below depends on.
-                        BDailySummaries = new ObservableCollection<NewMyArrayGroupedX>(match.toNewGrouped().toNewMyArrayGroupedXList(favorites));
+                        BDailySummaries = new ObservableCollection<NewMyArrayGroupedX>(summaries.toNewGrouped().toNewMyArrayGroupedXList(favorites));
 
                         ObservableCollection<NewMatchmodeldetailGroupedX> matches = new ObservableCollection<NewMatchmodeldetailGroupedX>();
                         // Only groups with at least one favourite are walked. Non-favourite
@@ -101,7 +101,7 @@ namespace jalraren.Views
 
                         var isTodaySelected = false;
                         BDailySummaries.Clear();
-                        BDailySummaries = new ObservableCollection<NewMyArrayGroupedX>(match.toNewGrouped().toNewMyArrayGroupedXList(favorites));
+                        BDailySummaries = new ObservableCollection<NewMyArrayGroupedX>(summaries.toNewGrouped().toNewMyArrayGroupedXList(favorites));
 
                         ObservableCollection<NewMatchmodeldetailGroupedX> matches = new ObservableCollection<NewMatchmodeldetailGroupedX>();
                         foreach (var x in BDailySummaries.Where(x => x.Any(xr => xr.IsFav)))
@@ -253,25 +253,25 @@ namespace jalraren.Views
             else
             {
                 // Filters the tab's full source, so a shorter text widens the result again.
-                var newSoccerSource = State == TabState.Soccer ? AllSoccerMatches : State == TabState.Basket ? AllBasketMatches : State == TabState.Fav ? FavoriteMatches : liveState == LiveState.Soccer ? LiveSoccerMatches : LiveBasketMatches;
+                var tabSource = State == TabState.Soccer ? AllSoccerMatches : State == TabState.Basket ? AllBasketMatches : State == TabState.Fav ? FavoriteMatches : liveState == LiveState.Soccer ? LiveSoccerMatches : LiveBasketMatches;
 
-                var __groups_collection = new ObservableCollection<NewMyArrayGroupedX>();
+                var filteredGroups = new ObservableCollection<NewMyArrayGroupedX>();
 
 
                 // A match passes when its home or away name contains the text, compared in lower
                 // case so "Bar" finds "barcelona". A group is kept only if at least one match
                 // passes.
-                foreach (var match_group in newSoccerSource.Where(x => x.Any(xr => xr.HomeName.ToLower().Contains(e.NewTextValue.ToLower()) || xr.AwayName.ToLower().Contains(e.NewTextValue.ToLower()))))
+                foreach (var matchGroup in tabSource.Where(x => x.Any(xr => xr.HomeName.ToLower().Contains(e.NewTextValue.ToLower()) || xr.AwayName.ToLower().Contains(e.NewTextValue.ToLower()))))
                 {
 
                     // A new group copies only the league fields, so each header still shows its
                     // league while holding just the matching rows. The original groups are left
                     // untouched.
                     var newMyArrayGroupedX = new NewMyArrayGroupedX();
-                    newMyArrayGroupedX.LeagueId = match_group.LeagueId;
-                    newMyArrayGroupedX.SrLeagueId = match_group.SrLeagueId;
-                    newMyArrayGroupedX.LeagueName = match_group.LeagueName;
-                    foreach (var team in match_group)
+                    newMyArrayGroupedX.LeagueId = matchGroup.LeagueId;
+                    newMyArrayGroupedX.SrLeagueId = matchGroup.SrLeagueId;
+                    newMyArrayGroupedX.LeagueName = matchGroup.LeagueName;
+                    foreach (var team in matchGroup)
                     {
                         if (team.HomeName.ToLower().Contains(e.NewTextValue.ToLower()) || team.AwayName.ToLower().Contains(e.NewTextValue.ToLower()))
                         {
@@ -279,12 +279,12 @@ namespace jalraren.Views
 
                         }
                     }
-                    __groups_collection.Add(newMyArrayGroupedX);
+                    filteredGroups.Add(newMyArrayGroupedX);
 
 
                 }
                
-                matchList.ItemsSource = __groups_collection;
+                matchList.ItemsSource = filteredGroups;
             }
             matchList.EndRefresh();
         }
@@ -297,16 +297,16 @@ namespace jalraren.Views
         {
             if(State == TabState.Soccer)
             {
-                DatePickerPopup ddd = new DatePickerPopup(new CalendarGlobalData { Parent = this, ShowBy = CalendarGlobalData.ViewType.YearView }, dateSoccerGlobal, dateSoccerGlobal.AddYears(-2), dateSoccerGlobal.AddYears(2));
+                DatePickerPopup datePicker = new DatePickerPopup(new CalendarGlobalData { Parent = this, ShowBy = CalendarGlobalData.ViewType.YearView }, dateSoccerGlobal, dateSoccerGlobal.AddYears(-2), dateSoccerGlobal.AddYears(2));
                 // The handler is attached before the popup is pushed so no selection is missed.
-                ddd.DateSelected += SetDateFromModalPage;
-                await PopupNavigation.Instance.PushAsync(ddd, true);
+                datePicker.DateSelected += SetDateFromModalPage;
+                await PopupNavigation.Instance.PushAsync(datePicker, true);
 
             }else if (State == TabState.Basket)
             {
-                DatePickerPopup ddd = new DatePickerPopup(new CalendarGlobalData { Parent = this, ShowBy = CalendarGlobalData.ViewType.YearView }, dateBasketGlobal, dateBasketGlobal.AddYears(-2), dateBasketGlobal.AddYears(2));
-                ddd.DateSelected += SetDateFromModalPage;
-                await PopupNavigation.Instance.PushAsync(ddd, true);
+                DatePickerPopup datePicker = new DatePickerPopup(new CalendarGlobalData { Parent = this, ShowBy = CalendarGlobalData.ViewType.YearView }, dateBasketGlobal, dateBasketGlobal.AddYears(-2), dateBasketGlobal.AddYears(2));
+                datePicker.DateSelected += SetDateFromModalPage;
+                await PopupNavigation.Instance.PushAsync(datePicker, true);
 
             }
         }
@@ -467,30 +467,30 @@ namespace jalraren.Views
                 {
                     // Yesterday's date is requested, so favourites from the previous day get their
                     // final data merged in.
-                    var dddd = DateTime.Now;
-                    dddd = dddd.AddDays(-1);
+                    var yesterday = DateTime.Now;
+                    yesterday = yesterday.AddDays(-1);
                     // These calls are awaited, so the sort below takes in yesterday's favourites.
-                    await SoccerDailySummaries(dddd.ToString("yyyy-MM-dd"), true);
+                    await SoccerDailySummaries(yesterday.ToString("yyyy-MM-dd"), true);
 
-                    var dddd2 = DateTime.Now;
-                    dddd2 = dddd2.AddDays(-1);
-                    await BasketDailySummaries(dddd2.ToString("yyyy-MM-dd"), true);
+                    var basketYesterday = DateTime.Now;
+                    basketYesterday = basketYesterday.AddDays(-1);
+                    await BasketDailySummaries(basketYesterday.ToString("yyyy-MM-dd"), true);
 
                     // Sort order by EventStatus is "-", then "live", then "v". Any other status
                     // gets IndexOf -1 and sorts before all of them. Ties are ordered by EventId.
-                    List<string> match_types = new List<string>() { "-", "live", "v" };
-                    var sortedList = FavoriteMatches[0].OrderBy(x => match_types.IndexOf(x.EventStatus)).ThenBy(x => x.EventId).ToList();
+                    List<string> statusOrder = new List<string>() { "-", "live", "v" };
+                    var sortedList = FavoriteMatches[0].OrderBy(x => statusOrder.IndexOf(x.EventStatus)).ThenBy(x => x.EventId).ToList();
 
                     // The group is cleared and refilled rather than replaced, so the bound
                     // collection instance stays the same and raises change events.
                     FavoriteMatches[0].Clear();
 
-                    int indcount = 0;
+                    int rowIndex = 0;
                     foreach (var item in sortedList)
                     {
                         // Rows alternate colour by their position after sorting: even positions
                         // are white and odd positions are grey.
-                        if (indcount % 2 == 0)
+                        if (rowIndex % 2 == 0)
                         {
                             item.Itembgcolor = "#ffffff";
                             FavoriteMatches[0].Add(item);
@@ -500,7 +500,7 @@ namespace jalraren.Views
                             item.Itembgcolor = "#d1d8e0";
                             FavoriteMatches[0].Add(item);
                         }
-                        indcount++;
+                        rowIndex++;
                     }
                     SetListSource(FavoriteMatches);
  
