@@ -81,13 +81,13 @@ namespace jalraren.Views
 
                 var json = await client.GetStringAsync("https://api.sportsdaily.example/api/Game/GetGameTerm");
 
-                var newarray = JsonConvert.DeserializeObject<Models.UserModel.RootUserGameTerms>(json);
+                var gameTerms = JsonConvert.DeserializeObject<Models.UserModel.RootUserGameTerms>(json);
 
                 // A null Value is treated the same as not accepted, so the user is sent to the
                 // agreement prompt.
-                if (newarray.Value != null)
+                if (gameTerms.Value != null)
                 {
-                    if (newarray.Value.Accepted)
+                    if (gameTerms.Value.Accepted)
                     {
                         // Only the presence of the key matters; its stored value is never read.
                         if (Application.Current.Properties.ContainsKey("PromotionWatch"))
@@ -231,17 +231,17 @@ namespace jalraren.Views
                 viewModel.Start();
                 var tappedGrid = sender as Grid;
 
-                NewMatchmodeldetailGroupedX cvtagmodel = tappedGrid.BindingContext as NewMatchmodeldetailGroupedX;
+                NewMatchmodeldetailGroupedX match = tappedGrid.BindingContext as NewMatchmodeldetailGroupedX;
 
                 // A non-empty IsIddaaLive opens the detail page with "YES", otherwise "NO"; the
                 // other arguments are the same.
-                if (cvtagmodel.IsIddaaLive != "")
+                if (match.IsIddaaLive != "")
                 {
-                    Navigation.PushModalAsync(new NavigationPage(new NewCouruselViewTest(cvtagmodel.EventId, (cvtagmodel.EventStatus), "", cvtagmodel.IddaaCode, "SOCCER", "YES",false)));
+                    Navigation.PushModalAsync(new NavigationPage(new NewCouruselViewTest(match.EventId, (match.EventStatus), "", match.IddaaCode, "SOCCER", "YES",false)));
                 }
                 else
                 {
-                    Navigation.PushModalAsync(new NavigationPage(new NewCouruselViewTest(cvtagmodel.EventId, (cvtagmodel.EventStatus), "", cvtagmodel.IddaaCode, "SOCCER", "NO", false)));
+                    Navigation.PushModalAsync(new NavigationPage(new NewCouruselViewTest(match.EventId, (match.EventStatus), "", match.IddaaCode, "SOCCER", "NO", false)));
                 }
             }
         }
@@ -253,9 +253,9 @@ namespace jalraren.Views
                 viewModel.Start();
                 var tappedGrid = sender as Grid;
 
-                NewsListModel cvtagmodel = (NewsListModel)tappedGrid.BindingContext;
+                NewsListModel news = (NewsListModel)tappedGrid.BindingContext;
 
-                await Navigation.PushModalAsync(new NavigationPage(new NewsPage(cvtagmodel.Id.ToString())));
+                await Navigation.PushModalAsync(new NavigationPage(new NewsPage(news.Id.ToString())));
             }
         }
 
@@ -269,18 +269,18 @@ namespace jalraren.Views
 
                 var json = await client.GetStringAsync("https://api.sportsdaily.example/api/SoccerV2/LivesummariesV2/" + lang);
 
-                var newarray = JsonConvert.DeserializeObject<NewRootGrouped>(json);
+                var liveSummaries = JsonConvert.DeserializeObject<NewRootGrouped>(json);
 
-                if (newarray != null)
+                if (liveSummaries != null)
                 {
                     // The list is cleared only after a response parses, so a failed request leaves
                     // earlier items in place.
                     BDailySummaries.Clear();
-                    foreach (var item in newarray.Value.LiveMatches)
+                    foreach (var item in liveSummaries.Value.LiveMatches)
                     {
                         foreach (var item2 in item.LiveMatches)
                         {
-                            NewMatchmodeldetailGroupedX cvtagmodelx = new NewMatchmodeldetailGroupedX
+                            NewMatchmodeldetailGroupedX match = new NewMatchmodeldetailGroupedX
                             {
                                 HomeName = item2.HomeName,
                                 AwayName = item2.AwayName,
@@ -298,11 +298,11 @@ namespace jalraren.Views
                                 AwayId = "https://images.sportsdaily.example/images/Soccer/teams/" + item2.AwayId.Split(':')[2] + ".png"
                             };
 
-                            if (cvtagmodelx.Time.Contains("UZ"))
+                            if (match.Time.Contains("UZ"))
                             {
-                                var temp = cvtagmodelx.Time.Replace("UZ", "");
+                                var temp = match.Time.Replace("UZ", "");
                             }
-                            BDailySummaries.Add(cvtagmodelx);
+                            BDailySummaries.Add(match);
                         }
                     }
                 }
@@ -377,13 +377,13 @@ namespace jalraren.Views
 
                 var json = await client.GetStringAsync("https://api.sportsdaily.example/api/SoccerV2/DailySummariesV2/" + lang + "?date=" + date + "");
 
-                var newarray = JsonConvert.DeserializeObject<NewRootGrouped>(json);
+                var dailySummaries = JsonConvert.DeserializeObject<NewRootGrouped>(json);
 
-                if (newarray != null)
+                if (dailySummaries != null)
                 {
                     // Every item gets the same background colour.
                     string backgroundcolor = "#d1d8e0";
-                    foreach (var item in newarray.Value.LiveMatches)
+                    foreach (var item in dailySummaries.Value.LiveMatches)
                     {
                         NewMyArrayGroupedX myArrayGroupedX = new NewMyArrayGroupedX();
                         myArrayGroupedX.LeagueId = item.LeagueId;
@@ -391,7 +391,7 @@ namespace jalraren.Views
                         myArrayGroupedX.SrLeagueId = item.SrLeagueId;
                         foreach (var item2 in item.LiveMatches)
                         {
-                            NewMatchmodeldetailGroupedX cvtagmodelx = new NewMatchmodeldetailGroupedX
+                            NewMatchmodeldetailGroupedX match = new NewMatchmodeldetailGroupedX
                             {
                                 HomeName = item2.HomeName,
                                 AwayName = item2.AwayName,
@@ -417,16 +417,16 @@ namespace jalraren.Views
                             // teams, ended ones show the full-time label with "-".
                             if(item2.EventStatus == "not_started")
                             {
-                                cvtagmodelx.HomeFTScore = "";
-                                cvtagmodelx.AwayFTScore = "";
-                                cvtagmodelx.EventStatus = "v";
-                                BDailySummaries.Add(cvtagmodelx);
+                                match.HomeFTScore = "";
+                                match.AwayFTScore = "";
+                                match.EventStatus = "v";
+                                BDailySummaries.Add(match);
                             }
                             else if (item2.EventStatus == "ended")
                             {
-                                cvtagmodelx.Time = AppResources.MS_MAC_SONUCU;
-                                cvtagmodelx.EventStatus = "-";
-                                BDailySummaries.Add(cvtagmodelx);
+                                match.Time = AppResources.MS_MAC_SONUCU;
+                                match.EventStatus = "-";
+                                BDailySummaries.Add(match);
                             }
 
                             // Stops at 10 items; the same check after the inner loop also stops

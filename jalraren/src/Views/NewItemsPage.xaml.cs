@@ -97,11 +97,11 @@ namespace jalraren.Views
                         // The cast gives null unless ItemsSource holds a List<CarouselData>.
                         // Reading Count then throws, and the catch below returns false, which ends
                         // the rotation.
-                        var sss = this.imageslider.ItemsSource as List<CarouselData>;
+                        var slides = this.imageslider.ItemsSource as List<CarouselData>;
 
                         // Wraps from the last slide back to the first. With 3 slides, position 2
                         // goes to 0, and positions 0 and 1 advance by one.
-                        if (sss.Count == imageslider.Position + 1)
+                        if (slides.Count == imageslider.Position + 1)
                         {
                             imageslider.Position = 0;
                         }
@@ -135,15 +135,15 @@ namespace jalraren.Views
                 HttpClient client = new HttpClient();
                 var result = await client.GetStringAsync("https://images.sportsnews.example/Version/appversion55.json");
 
-                var testReturner = JsonConvert.DeserializeObject<jalraren.Models.VersionCheck.ValueVersionch>(result);
+                var versionInfo = JsonConvert.DeserializeObject<jalraren.Models.VersionCheck.ValueVersionch>(result);
 
-                var MyVersionA = "55";
-                var MyVersionB = "55";
+                var myAndroidVersion = "55";
+                var myIosVersion = "55";
                 var platform = 0;// 1 android 2 ios
 
                 // Both platform checks run only when the response carries an iOS version. If that
                 // field is null, no update prompt is shown on either platform.
-                if (testReturner.IosVersion != null)
+                if (versionInfo.IosVersion != null)
                 {
                     switch (Device.RuntimePlatform)
                     {
@@ -160,7 +160,7 @@ namespace jalraren.Views
                     {
                         // This is a plain string comparison against the hard-coded "55". Any
                         // different value, higher or lower, opens the update popup.
-                        if (testReturner.AndroidVersion != MyVersionA)
+                        if (versionInfo.AndroidVersion != myAndroidVersion)
                         {
                             await PopupNavigation.Instance.PushAsync(new VersionUpdatePopup(), true);
 
@@ -168,7 +168,7 @@ namespace jalraren.Views
                     }
                     if (platform == 2)
                     {
-                        if (testReturner.IosVersion != MyVersionB)
+                        if (versionInfo.IosVersion != myIosVersion)
                         {
                             await PopupNavigation.Instance.PushAsync(new VersionUpdatePopup(), true);
                         }
@@ -303,9 +303,9 @@ namespace jalraren.Views
                 HttpClient client = new HttpClient();
                 var result = await client.GetStringAsync("https://api.sportsnews.example/api/Combo/Authors");
 
-                var returndata = JsonConvert.DeserializeObject<Models.AuthorMainItem.RootAuthorsingMain>(result);
+                var authors = JsonConvert.DeserializeObject<Models.AuthorMainItem.RootAuthorsingMain>(result);
 
-                foreach (var item in returndata.Value.RootAuthorsing)
+                foreach (var item in authors.Value.RootAuthorsing)
                 {
 
 
@@ -343,8 +343,7 @@ namespace jalraren.Views
             if (!viewModel.Run)
             {
                 viewModel.Start();
-                var ss = sender as BindableObject;
-                var item = ss.BindingContext as CarouselData;
+                var item = (sender as BindableObject).BindingContext as CarouselData;
 
                 if (item.Type == "SoccerMatchDetail")
                 {
@@ -480,14 +479,14 @@ namespace jalraren.Views
                         // here.
                         if (Application.Current.Properties.ContainsKey("UserToken") && Application.Current.Properties["UserToken"] != null)
                         {
-                            var cmbmodel = new Models.AuthorsItems.RootCombosing();
-                            cmbmodel.Id = Convert.ToInt32(item.ParameterArray[0].Trim());
-                            cmbmodel.CouponText = item.ParameterArray[1].Trim();
-                            cmbmodel.CouponTitle = item.ParameterArray[2].Trim();
-                            cmbmodel.TotalOdds = item.ParameterArray[3].Trim();
-                            cmbmodel.AuthorPhoto = item.ParameterArray[4].Trim();
+                            var combo = new Models.AuthorsItems.RootCombosing();
+                            combo.Id = Convert.ToInt32(item.ParameterArray[0].Trim());
+                            combo.CouponText = item.ParameterArray[1].Trim();
+                            combo.CouponTitle = item.ParameterArray[2].Trim();
+                            combo.TotalOdds = item.ParameterArray[3].Trim();
+                            combo.AuthorPhoto = item.ParameterArray[4].Trim();
 
-                            Navigation.PushAsync(new ComboPage(new ViewModels.CouponViewModel(cmbmodel)));
+                            Navigation.PushAsync(new ComboPage(new ViewModels.CouponViewModel(combo)));
                         }
                         else
                         {
@@ -698,9 +697,9 @@ namespace jalraren.Views
 
                 var result = await client.GetStringAsync("https://api.sportsnews.example/api/Balance/GetUserBalance");
 
-                var Data = JsonConvert.DeserializeObject<Models.UserModel.RootUserBalance>(result);
+                var balance = JsonConvert.DeserializeObject<Models.UserModel.RootUserBalance>(result);
 
-                Amount = Data.Value.Amount;
+                Amount = balance.Value.Amount;
                 OnPropertyChanged(nameof(Amount));
 
                 // Persists Application.Current.Properties. This does not store Amount itself.
@@ -827,10 +826,10 @@ namespace jalraren.Views
             if (!viewModel.Run)
             {
                 viewModel.Start();
-                NavigationPage nv2 = new NavigationPage(new LoginPage());
-                nv2.BarBackgroundColor = Color.FromHex("#282828");
+                NavigationPage nv = new NavigationPage(new LoginPage());
+                nv.BarBackgroundColor = Color.FromHex("#282828");
 
-                Navigation.PushModalAsync(nv2);
+                Navigation.PushModalAsync(nv);
             }
         }
 
