@@ -29,13 +29,13 @@ namespace jalraren.Views
         private ListView dailyFList;
         private Grid mainAdversite;
         private StackLayout liveadversite;
-        private StackLayout loloBteamKadro;
+        private StackLayout squadLayout;
         private StackLayout teamplayerstat;
-        private Label lblResult;
+        private Label lblNameHeader;
         private ListView teamplayerstatisticLst;
         private StackLayout scPuan;
         private Label puanItem;
-        private ListView CouponCollectionView;
+        private ListView standingsList;
 
         string teamId;
         string teamName;
@@ -83,13 +83,13 @@ namespace jalraren.Views
                 }
                 else
                 {
-                    loloBteamKadro.IsVisible = false;
+                    squadLayout.IsVisible = false;
                     mainAdversite.IsVisible = true;
                 }
             }
             catch (Exception)
             {
-                loloBteamKadro.IsVisible = false;
+                squadLayout.IsVisible = false;
                 mainAdversite.IsVisible = true;
             }
         }
@@ -178,7 +178,7 @@ namespace jalraren.Views
                         itembgcolor = row.competitor.id == teamId ? "#fbc531" : (rows.Count % 2 == 0 ? "#d1d8e0" : "#FFFFFF")
                     });
                 }
-                CouponCollectionView.ItemsSource = rows;
+                standingsList.ItemsSource = rows;
             }
             catch (Exception)
             {
@@ -294,10 +294,10 @@ namespace jalraren.Views
 
                     // Tail truncation keeps long names on one line, so the fixed 40-unit row
                     // height is not exceeded.
-                    var lblResult = new Label() { StyleId = "lblResult", HorizontalOptions = LayoutOptions.StartAndExpand, Padding = new Thickness(5, 5, 5, 5), LineBreakMode = LineBreakMode.TailTruncation, FontAttributes = FontAttributes.Bold, FontSize = 14, FontFamily = "FontRobotoR", TextColor = new Color(0, 0, 0, 1) };
-                    Grid.SetColumn(lblResult, 0);
-                    lblResult.SetBinding(Label.TextProperty, "name");
-                    grid.Children.Add(lblResult);
+                    var lblName = new Label() { StyleId = "lblResult", HorizontalOptions = LayoutOptions.StartAndExpand, Padding = new Thickness(5, 5, 5, 5), LineBreakMode = LineBreakMode.TailTruncation, FontAttributes = FontAttributes.Bold, FontSize = 14, FontFamily = "FontRobotoR", TextColor = new Color(0, 0, 0, 1) };
+                    Grid.SetColumn(lblName, 0);
+                    lblName.SetBinding(Label.TextProperty, "name");
+                    grid.Children.Add(lblName);
 
                     var lblCountry = new Label { LineBreakMode = LineBreakMode.WordWrap, HorizontalOptions = LayoutOptions.CenterAndExpand, Padding = new Thickness(0, 5, 5, 0), FontAttributes = FontAttributes.Bold, FontSize = 13, FontFamily = "FontRobotoM", TextColor = Color.Black };
                     Grid.SetColumn(lblCountry, 1);

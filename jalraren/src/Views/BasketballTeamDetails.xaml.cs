@@ -228,8 +228,8 @@ namespace jalraren.Views
             mainAdversite.Children.Add(liveadversite);
             squadGrid.Children.Add(mainAdversite);
 
-            loloBteamKadro = new StackLayout();
-            Grid.SetRow(loloBteamKadro, 0);
+            squadLayout = new StackLayout();
+            Grid.SetRow(squadLayout, 0);
             teamplayerstat = new StackLayout();
             Grid.SetRow(teamplayerstat, 0);
 
@@ -251,7 +251,7 @@ namespace jalraren.Views
             squadHeaderGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(0.15, GridUnitType.Star) });
             squadHeaderGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(0.15, GridUnitType.Star) });
 
-            lblResult = new Label
+            lblNameHeader = new Label
             {
                 LineBreakMode = LineBreakMode.TailTruncation,
                 FontFamily = "FontRobotoR",
@@ -262,8 +262,8 @@ namespace jalraren.Views
                 TextColor = Color.White,
                 Text = AppResources.ADI
             };
-            Grid.SetColumn(lblResult, 0);
-            squadHeaderGrid.Children.Add(lblResult);
+            Grid.SetColumn(lblNameHeader, 0);
+            squadHeaderGrid.Children.Add(lblNameHeader);
 
             var countryHeader = new Label
             {
@@ -336,7 +336,7 @@ namespace jalraren.Views
             var squadItem = new DataTemplate();
             ((IDataTemplate)squadItem).LoadTemplate = new SquadItemTemplate
             {
-                parentValues = new object[] { squadItem, teamplayerstatisticLst, squadListStack, squadTableGrid, teamplayerstat, loloBteamKadro, squadGrid, squadTab, tableviewTeamProfile, tabsStack, tabsHost, pageGrid, this },
+                parentValues = new object[] { squadItem, teamplayerstatisticLst, squadListStack, squadTableGrid, teamplayerstat, squadLayout, squadGrid, squadTab, tableviewTeamProfile, tabsStack, tabsHost, pageGrid, this },
                 root = this
             }.LoadDataTemplate;
             teamplayerstatisticLst.ItemTemplate = squadItem;
@@ -344,8 +344,8 @@ namespace jalraren.Views
             squadTableGrid.Children.Add(squadListStack);
 
             teamplayerstat.Children.Add(squadTableGrid);
-            loloBteamKadro.Children.Add(teamplayerstat);
-            squadGrid.Children.Add(loloBteamKadro);
+            squadLayout.Children.Add(teamplayerstat);
+            squadGrid.Children.Add(squadLayout);
             squadTab.SetValue(TabItem.ContentProperty, squadGrid);
             tabs.Add(squadTab);
 
@@ -420,21 +420,21 @@ namespace jalraren.Views
             standingsHeaderStack.Children.Add(standingsHeaderRow);
             standingsGrid.Children.Add(standingsHeaderStack);
 
-            CouponCollectionView = new ListView
+            standingsList = new ListView
             {
                 HasUnevenRows = true,
                 IsRefreshing = false,
                 SeparatorVisibility = SeparatorVisibility.None
             };
-            Grid.SetRow(CouponCollectionView, 1);
+            Grid.SetRow(standingsList, 1);
             var standingsItem = new DataTemplate();
             ((IDataTemplate)standingsItem).LoadTemplate = new StandingsItemTemplate
             {
-                parentValues = new object[] { standingsItem, CouponCollectionView, standingsGrid, scPuan, standingsTab, tableviewTeamProfile, tabsStack, tabsHost, pageGrid, this },
+                parentValues = new object[] { standingsItem, standingsList, standingsGrid, scPuan, standingsTab, tableviewTeamProfile, tabsStack, tabsHost, pageGrid, this },
                 root = this
             }.LoadDataTemplate;
-            CouponCollectionView.ItemTemplate = standingsItem;
-            standingsGrid.Children.Add(CouponCollectionView);
+            standingsList.ItemTemplate = standingsItem;
+            standingsGrid.Children.Add(standingsList);
 
             scPuan.Children.Add(standingsGrid);
             standingsTab.SetValue(TabItem.ContentProperty, scPuan);
