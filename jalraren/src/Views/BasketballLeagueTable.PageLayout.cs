@@ -13,7 +13,7 @@ namespace jalraren.Views
         private AnimationView animation;
 
         private Grid loginGrid;
-        private ImageButton lblLogin;
+        private ImageButton homeButton;
         private Image imgLeagueFlag;
         private Label lblLeagueName;
         private Picker pckGruplar;
@@ -25,7 +25,7 @@ namespace jalraren.Views
         private Button btnAll;
         private Button btnHome;
         private Button btnAway;
-        private CollectionView CouponCollectionView;
+        private CollectionView standingsList;
         private StackLayout teamAdversite;
         private Image banner;
 
@@ -46,7 +46,7 @@ namespace jalraren.Views
             loginGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(0.50, GridUnitType.Star) });
             loginGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(0.50, GridUnitType.Star) });
 
-            lblLogin = new ImageButton
+            homeButton = new ImageButton
             {
                 Source = "homeiconnew.png",
                 HorizontalOptions = LayoutOptions.EndAndExpand,
@@ -55,9 +55,9 @@ namespace jalraren.Views
                 HeightRequest = 40,
                 BackgroundColor = Color.Black
             };
-            lblLogin.Clicked += authorclose_Clicked_1;
-            Grid.SetColumn(lblLogin, 1);
-            loginGrid.Children.Add(lblLogin);
+            homeButton.Clicked += authorclose_Clicked_1;
+            Grid.SetColumn(homeButton, 1);
+            loginGrid.Children.Add(homeButton);
             titleGrid.Children.Add(loginGrid);
             NavigationPage.SetTitleView(this, titleGrid);
 
@@ -336,11 +336,11 @@ namespace jalraren.Views
             headerGrid.Children.Add(header);
             pageGrid.Children.Add(headerGrid);
 
-            CouponCollectionView = new CollectionView { BackgroundColor = Color.GhostWhite };
-            Grid.SetRow(CouponCollectionView, 1);
-            CouponCollectionView.SetBinding(ItemsView.ItemsSourceProperty, "BSeasonTable");
-            CouponCollectionView.ItemTemplate = CreateLeagueRowTemplate();
-            pageGrid.Children.Add(CouponCollectionView);
+            standingsList = new CollectionView { BackgroundColor = Color.GhostWhite };
+            Grid.SetRow(standingsList, 1);
+            standingsList.SetBinding(ItemsView.ItemsSourceProperty, "BSeasonTable");
+            standingsList.ItemTemplate = CreateLeagueRowTemplate();
+            pageGrid.Children.Add(standingsList);
 
             teamAdversite = new StackLayout
             {

@@ -126,7 +126,7 @@ namespace jalraren.Views
                 {
                     header.IsVisible = true;
                     standingselect.IsVisible = true;
-                    CouponCollectionView.IsVisible = true;
+                    standingsList.IsVisible = true;
                     teamAdversite.IsVisible = false;
                     // Groups are listed only when the selected standing has more than one group;
                     // the names and ids themselves come from standings[0].
@@ -137,11 +137,11 @@ namespace jalraren.Views
                         {
                             // lastLeagueGroups is cleared above, so every reload triggered by
                             // the picker lists the groups once.
-                            string[] spllited = item.id.Split(':');
+                            string[] groupIdParts = item.id.Split(':');
                             // The picker id is the third colon-separated part of the group id,
                             // parsed as an integer; a non-numeric part throws and the whole load
                             // falls into the outer catch.
-                            lastLeagueGroups.Add(new CboViewModel { Name = item.name, Id = Convert.ToInt32(spllited[2]) });
+                            lastLeagueGroups.Add(new CboViewModel { Name = item.name, Id = Convert.ToInt32(groupIdParts[2]) });
                         }
                         (pckGruplar.Parent as StackLayout).IsVisible = true;
                     }
@@ -156,11 +156,11 @@ namespace jalraren.Views
                         // Competitor ids are colon-separated and the third part names the team
                         // image, so an id with fewer than three parts throws and the page falls
                         // back to the placeholder view.
-                        string[] _flagSplitted = SeasonTable.Value.standings[standing].groups[GroupId].standings[i].competitor.id.Split(':');
+                        string[] competitorIdParts = SeasonTable.Value.standings[standing].groups[GroupId].standings[i].competitor.id.Split(':');
                         BSeasonTable.Add(new BasicSeasonTableLast
                         {
                             id=SeasonTable.Value.standings[standing].groups[GroupId].standings[i].competitor.id,
-                            Flag = "https://images.sportsnews.example/images/Basketball/Teams/"+_flagSplitted[2]+".png",
+                            Flag = "https://images.sportsnews.example/images/Basketball/Teams/"+competitorIdParts[2]+".png",
                             ListNum = SeasonTable.Value.standings[standing].groups[GroupId].standings[i].rank.ToString(),
                             Team = SeasonTable.Value.standings[standing].groups[GroupId].standings[i].competitor.name,
                             Ended = SeasonTable.Value.standings[standing].groups[GroupId].standings[i].played.ToString(),
@@ -180,11 +180,11 @@ namespace jalraren.Views
                         // but keeps the overall rows already added.
                         for (int i = 0; i < SeasonTable.Value.standings[2].groups[GroupId].standings.Count; i++)
                     {
-                        string[] _flagSplitted = SeasonTable.Value.standings[2].groups[GroupId].standings[i].competitor.id.Split(':');
+                        string[] competitorIdParts = SeasonTable.Value.standings[2].groups[GroupId].standings[i].competitor.id.Split(':');
                         BSeasonTableAway.Add(new BasicSeasonTableLast
                         {
                             id = SeasonTable.Value.standings[2].groups[GroupId].standings[i].competitor.id,
-                            Flag = "https://images.sportsnews.example/images/Basketball/Teams/" + _flagSplitted[2] + ".png",
+                            Flag = "https://images.sportsnews.example/images/Basketball/Teams/" + competitorIdParts[2] + ".png",
                             ListNum = SeasonTable.Value.standings[2].groups[GroupId].standings[i].rank.ToString(),
                             Team = SeasonTable.Value.standings[2].groups[GroupId].standings[i].competitor.name,
                             Ended = SeasonTable.Value.standings[2].groups[GroupId].standings[i].played.ToString(),
@@ -199,11 +199,11 @@ namespace jalraren.Views
                     }
                     for (int i = 0; i < SeasonTable.Value.standings[1].groups[GroupId].standings.Count; i++)
                     {
-                        string[] _flagSplitted = SeasonTable.Value.standings[1].groups[GroupId].standings[i].competitor.id.Split(':');
+                        string[] competitorIdParts = SeasonTable.Value.standings[1].groups[GroupId].standings[i].competitor.id.Split(':');
                         BSeasonTableHome.Add(new BasicSeasonTableLast
                         {
                             id = SeasonTable.Value.standings[1].groups[GroupId].standings[i].competitor.id,
-                            Flag = "https://images.sportsnews.example/images/Basketball/Teams/" + _flagSplitted[2] + ".png",
+                            Flag = "https://images.sportsnews.example/images/Basketball/Teams/" + competitorIdParts[2] + ".png",
                             ListNum = SeasonTable.Value.standings[1].groups[GroupId].standings[i].rank.ToString(),
                             Team = SeasonTable.Value.standings[1].groups[GroupId].standings[i].competitor.name,
                             Ended = SeasonTable.Value.standings[1].groups[GroupId].standings[i].played.ToString(),
@@ -222,7 +222,7 @@ namespace jalraren.Views
                         standingselect.IsVisible = false;
                     }
                     pckGruplar.ItemsSource = lastLeagueGroups;
-                    CouponCollectionView.ItemsSource = BSeasonTable;
+                    standingsList.ItemsSource = BSeasonTable;
                     // Setting SelectedIndex raises Picker_SelectedIndexChanged, which reloads the
                     // table; the first flag limits that forced selection to the first successful
                     // load.
@@ -238,7 +238,7 @@ namespace jalraren.Views
                 {
                     header.IsVisible = false;
                     standingselect.IsVisible = false;
-                    CouponCollectionView.IsVisible = false;
+                    standingsList.IsVisible = false;
                     teamAdversite.IsVisible = true;
                 }
                
@@ -247,7 +247,7 @@ namespace jalraren.Views
             {
                 header.IsVisible = false;
                 standingselect.IsVisible = false;
-                CouponCollectionView.IsVisible = false;
+                standingsList.IsVisible = false;
                 teamAdversite.IsVisible = true;
             }
             finally
@@ -287,7 +287,7 @@ namespace jalraren.Views
         /// </summary>
         private async void btnHome_Clicked(object sender, EventArgs e)
         {
-            CouponCollectionView.ItemsSource = BSeasonTableHome;
+            standingsList.ItemsSource = BSeasonTableHome;
 
             frmhome.CornerRadius = 5;
             frmhome.Padding = new Thickness(2, 2, 2, 2);
@@ -303,7 +303,7 @@ namespace jalraren.Views
         }
         private async void btnAll_Clicked(object sender, EventArgs e)
         {
-            CouponCollectionView.ItemsSource = BSeasonTable;
+            standingsList.ItemsSource = BSeasonTable;
             frmgeneral.CornerRadius = 5;
             frmgeneral.Padding = new Thickness(2, 2, 2, 2);
             frmgeneral.OutlineColor = Color.DarkGoldenrod;
@@ -317,7 +317,7 @@ namespace jalraren.Views
         }
         private async void btnAway_Clicked(object sender, EventArgs e)
         {
-            CouponCollectionView.ItemsSource = BSeasonTableAway;
+            standingsList.ItemsSource = BSeasonTableAway;
             frmaway.CornerRadius = 5;
             frmaway.Padding = new Thickness(2, 2, 2, 2);
             frmaway.OutlineColor = Color.DarkGoldenrod;
