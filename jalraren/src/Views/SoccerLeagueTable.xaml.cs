@@ -23,7 +23,7 @@ namespace jalraren.Views
         private Frame frmhome;
         private Frame frmaway;
         private StackLayout header;
-        private CollectionView CouponCollectionView;
+        private CollectionView standingsList;
         private ListView lvStandingStatus;
         private StackLayout teamAdversite;
 
@@ -62,8 +62,8 @@ namespace jalraren.Views
 
         private async void TapGestureRecognizer_Tapped(object sender, EventArgs e)
         {
-            var lastStatistic = (BasicSeasonTableLast)((View)sender).BindingContext;
-            await Navigation.PushAsync(new TeamDetailsPage(new TeamDetailsView(lastStatistic)));
+            var standingRow = (BasicSeasonTableLast)((View)sender).BindingContext;
+            await Navigation.PushAsync(new TeamDetailsPage(new TeamDetailsView(standingRow)));
         }
 
         private void TapGestureRecognizer_Tapped_1(object sender, EventArgs e)
@@ -331,18 +331,18 @@ namespace jalraren.Views
             rootGrid.Children.Add(headerGrid);
 
             // Standings list
-            CouponCollectionView = new CollectionView
+            standingsList = new CollectionView
             {
                 BackgroundColor = Color.GhostWhite,
                 Margin = new Thickness(0)
             };
-            Grid.SetRow(CouponCollectionView, 1);
-            CouponCollectionView.SetBinding(ItemsView.ItemsSourceProperty, "BSeasonTable");
+            Grid.SetRow(standingsList, 1);
+            standingsList.SetBinding(ItemsView.ItemsSourceProperty, "BSeasonTable");
             var seasonTableLoader = new SeasonTableTemplateLoader();
             var seasonTableTemplate = new DataTemplate(seasonTableLoader.LoadDataTemplate);
-            seasonTableLoader.parentValues = new object[] { seasonTableTemplate, CouponCollectionView, rootGrid, this };
+            seasonTableLoader.parentValues = new object[] { seasonTableTemplate, standingsList, rootGrid, this };
             seasonTableLoader.root = this;
-            CouponCollectionView.ItemTemplate = seasonTableTemplate;
+            standingsList.ItemTemplate = seasonTableTemplate;
 
             var footerLayout = new StackLayout { BackgroundColor = Color.Transparent };
             lvStandingStatus = new ListView
@@ -358,12 +358,12 @@ namespace jalraren.Views
             };
             var standingStatusLoader = new StandingStatusTemplateLoader();
             var standingStatusTemplate = new DataTemplate(standingStatusLoader.LoadDataTemplate);
-            standingStatusLoader.parentValues = new object[] { standingStatusTemplate, lvStandingStatus, footerLayout, CouponCollectionView, rootGrid, this };
+            standingStatusLoader.parentValues = new object[] { standingStatusTemplate, lvStandingStatus, footerLayout, standingsList, rootGrid, this };
             standingStatusLoader.root = this;
             lvStandingStatus.ItemTemplate = standingStatusTemplate;
             footerLayout.Children.Add(lvStandingStatus);
-            CouponCollectionView.Footer = footerLayout;
-            rootGrid.Children.Add(CouponCollectionView);
+            standingsList.Footer = footerLayout;
+            rootGrid.Children.Add(standingsList);
 
             // No standings available
             teamAdversite = new StackLayout
