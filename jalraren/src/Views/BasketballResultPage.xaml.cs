@@ -67,8 +67,8 @@ namespace jalraren.Views
 
             try
             {
-                var a = await new HttpClient().GetStringAsync("https://api.matchcenter.example/api/Favorites/" + CrossDeviceInfo.Current.Id);
-                favorites = JsonConvert.DeserializeObject<FavoritesRoot>(a);
+                var favoritesJson = await new HttpClient().GetStringAsync("https://api.matchcenter.example/api/Favorites/" + CrossDeviceInfo.Current.Id);
+                favorites = JsonConvert.DeserializeObject<FavoritesRoot>(favoritesJson);
 
             }
             catch (Exception)
@@ -84,13 +84,13 @@ namespace jalraren.Views
                 NoMatch.IsVisible = false;
                 var matchnumber = 0;
                 bool ads = false;
-                var httpclient1 = new HttpClient();                
+                var httpClient = new HttpClient();                
                 var AppLanguage = (System.Globalization.CultureInfo.CurrentUICulture.Name.ToString()).Split('-')[0];
-                var dailyresult = await httpclient1.GetStringAsync("https://api.matchcenter.example/api/DailyV2/MBDailySummaries/"+AppLanguage+"?date=" + date);
-                var obreult1 = JsonConvert.DeserializeObject<RootGrouped>(dailyresult);
+                var dailyresult = await httpClient.GetStringAsync("https://api.matchcenter.example/api/DailyV2/MBDailySummaries/"+AppLanguage+"?date=" + date);
+                var dailySummaries = JsonConvert.DeserializeObject<RootGrouped>(dailyresult);
 
                 BBDailySummaries.Clear();
-                if (obreult1 != null)
+                if (dailySummaries != null)
                 {
                     int number = 0;
                     int oddeven = 1;
@@ -104,71 +104,71 @@ namespace jalraren.Views
                         };
                         BBDailySummaries.Insert(0, item);
                     }
-                    foreach (var lmodel in obreult1.Value.myArray)
+                    foreach (var league in dailySummaries.Value.myArray)
                     {
-                        MyArrayGroupedX item1 = new MyArrayGroupedX
+                        MyArrayGroupedX leagueGroup = new MyArrayGroupedX
                         {
-                            leagueId = lmodel.leagueId,
-                            leagueName = lmodel.leagueName,
-                            SrLeagueId = lmodel.srLeagueId
+                            leagueId = league.leagueId,
+                            leagueName = league.leagueName,
+                            SrLeagueId = league.srLeagueId
                         };
                         BBDailylastModel1 = new List<MatchmodeldetailGrouped>();
 
-                        var aa = "";
-                        var hs = "";
-                        var awayscore = "";
-                        var Statuss = "";
-                        foreach (var subItem in lmodel.matchmodeldetails)
+                        var timeText = "";
+                        var homeScore = "";
+                        var awayScore = "";
+                        var eventStatus = "";
+                        foreach (var subItem in league.matchmodeldetails)
                         {
                             // Defaults apply to any status not listed below, so an unknown status
                             // shows as postponed with no scores.
-                            aa = AppResources.ERT_ERTELENDİ;
-                            hs = "";
-                            awayscore = "";
-                            Statuss = "v";
+                            timeText = AppResources.ERT_ERTELENDİ;
+                            homeScore = "";
+                            awayScore = "";
+                            eventStatus = "v";
                             if (subItem.status == "postponed")
                             {
-                                aa = AppResources.ERT_ERTELENDİ;
-                                hs = "";
-                                awayscore = "";
-                                Statuss = "v";
+                                timeText = AppResources.ERT_ERTELENDİ;
+                                homeScore = "";
+                                awayScore = "";
+                                eventStatus = "v";
                             }
                             if (subItem.status == "not_started")
                             {
-                                aa = subItem.time;
-                                hs = "";
-                                awayscore = "";
-                                Statuss = "v";
+                                timeText = subItem.time;
+                                homeScore = "";
+                                awayScore = "";
+                                eventStatus = "v";
 
                             }
                             // A live match shows its quarter and clock (time) with the score.
                             if (subItem.status == "live")
                             {
-                                aa = subItem.time;
-                                hs = subItem.scoreHome;
-                                awayscore = subItem.scoreAway;
-                                Statuss = "-";
+                                timeText = subItem.time;
+                                homeScore = subItem.scoreHome;
+                                awayScore = subItem.scoreAway;
+                                eventStatus = "-";
                             }
                             if (subItem.status == "closed")
                             {
-                                aa = AppResources.KAP_KAPATILDI;
-                                hs = "";
-                                awayscore = "";
-                                Statuss = "-";
+                                timeText = AppResources.KAP_KAPATILDI;
+                                homeScore = "";
+                                awayScore = "";
+                                eventStatus = "-";
                             }
                             if (subItem.status == "ended")
                             {
-                                aa = AppResources.MS_MAC_SONUCU;
-                                hs = subItem.scoreHome;
-                                awayscore = subItem.scoreAway;
-                                Statuss = "-";
+                                timeText = AppResources.MS_MAC_SONUCU;
+                                homeScore = subItem.scoreHome;
+                                awayScore = subItem.scoreAway;
+                                eventStatus = "-";
                             }
                             if (subItem.status == "canceled")
                             {
-                                aa = AppResources.IPT_IPTAL_EDILDI;
-                                hs = "";
-                                awayscore = "";
-                                Statuss = "v";
+                                timeText = AppResources.IPT_IPTAL_EDILDI;
+                                homeScore = "";
+                                awayScore = "";
+                                eventStatus = "v";
 
                             }
 
@@ -190,19 +190,19 @@ namespace jalraren.Views
                             // stripped, so the event id is compared the same way.
                             var isfav = favMatches.Any(x => x.EventId == subItem.eventId.Replace("sr:sport_event:", ""));
 
-                            MatchmodeldetailGroupedX subItemA = new MatchmodeldetailGroupedX
+                            MatchmodeldetailGroupedX match = new MatchmodeldetailGroupedX
                             {
                                 homeName = subItem.homeName,
                                 awayName = subItem.awayName,
-                                scoreHome = hs,
-                                scoreAway = awayscore,
+                                scoreHome = homeScore,
+                                scoreAway = awayScore,
                                 eventId = subItem.eventId,
                                 isIddaaLive = subItem.isIddaaLive,
                                 IddaaId = subItem.IddaaId,
-                                time = aa,
+                                time = timeText,
                                 isIddaa = subItem.isIddaa,
                                 itembgcolorhex = itembgcolor,
-                                status = Statuss,
+                                status = eventStatus,
                                 homeFontAttr = "FontRobotoR",
                                 awayFontAttr = "FontRobotoR",
                                 FavImage = isfav ? "starfilled.png" : "star.png",
@@ -213,19 +213,19 @@ namespace jalraren.Views
                             // A second, separate instance goes into the favourites group so that
                             // group has its own background striping (driven by number) and
                             // bold-font changes below apply only to the league-group instance.
-                            MatchmodeldetailGroupedX subItemA1 = new MatchmodeldetailGroupedX
+                            MatchmodeldetailGroupedX favoriteCopy = new MatchmodeldetailGroupedX
                             {
                                 homeName = subItem.homeName,
                                 awayName = subItem.awayName,
-                                scoreHome = hs,
-                                scoreAway = awayscore,
+                                scoreHome = homeScore,
+                                scoreAway = awayScore,
                                 eventId = subItem.eventId,
                                 isIddaaLive = subItem.isIddaaLive,
                                 IddaaId = subItem.IddaaId,
-                                time = aa,
+                                time = timeText,
                                 isIddaa = subItem.isIddaa,
                                 itembgcolorhex = ((number % 2) == 0) ? "#d1d8e0" : "#FFFFFF",
-                                status = Statuss,
+                                status = eventStatus,
                                 homeFontAttr = "FontRobotoR",
                                 awayFontAttr = "FontRobotoR",
                                 FavImage = isfav ? "starfilled.png" : "star.png",
@@ -238,29 +238,29 @@ namespace jalraren.Views
                                 // Index 0 is the favourites group here only because it was
                                 // inserted before the league loop whenever favMatches is
                                 // non-empty; isfav can only be true in that case.
-                                BBDailySummaries[0].Add(subItemA1);
+                                BBDailySummaries[0].Add(favoriteCopy);
                                 number++;
                             }
 
                             // Scores are parsed only for ended matches with both scores present; a
                             // non-numeric score throws FormatException, which aborts the whole
                             // load into the catch below.
-                            if (subItem.status == "ended" && !string.IsNullOrWhiteSpace(subItemA.scoreHome) && !string.IsNullOrWhiteSpace(subItemA.scoreAway))
+                            if (subItem.status == "ended" && !string.IsNullOrWhiteSpace(match.scoreHome) && !string.IsNullOrWhiteSpace(match.scoreAway))
                             {
-                                int winhome = Convert.ToInt32(subItemA.scoreHome);
-                                int winaway = Convert.ToInt32(subItemA.scoreAway);
-                                if (winhome == winaway)
+                                int homePoints = Convert.ToInt32(match.scoreHome);
+                                int awayPoints = Convert.ToInt32(match.scoreAway);
+                                if (homePoints == awayPoints)
                                 {
-                                    subItemA.homeFontAttr = subItemA.awayFontAttr = "FontRobotoR";
+                                    match.homeFontAttr = match.awayFontAttr = "FontRobotoR";
                                 }
                                 else
                                 {
-                                    subItemA.homeFontAttr = winhome > winaway ? "FontRobotoB" : "FontRobotoR";
-                                    subItemA.awayFontAttr = winaway > winhome ? "FontRobotoB" : "FontRobotoR";
+                                    match.homeFontAttr = homePoints > awayPoints ? "FontRobotoB" : "FontRobotoR";
+                                    match.awayFontAttr = awayPoints > homePoints ? "FontRobotoB" : "FontRobotoR";
                                 }
 
                             }
-                            item1.Add(subItemA);
+                            leagueGroup.Add(match);
 
                             // Only one ad row is ever inserted per load: after the fourth counted
                             // match, appended to whichever league is being built at that moment.
@@ -268,20 +268,20 @@ namespace jalraren.Views
                             // once per source match.
                             if (matchnumber > 3 && !ads)
                             {
-                                var subItemA2 = new MatchmodeldetailGroupedX
+                                var adRow = new MatchmodeldetailGroupedX
                                 {
                                     AdVisible = true,
                                     adplace="BasketballMatchListCenter",
                                     homeName="",
                                     awayName=""
                                 };
-                                item1.Add(subItemA2);
+                                leagueGroup.Add(adRow);
                                 ads = true;
                             }
 
 
                         }
-                        BBDailySummaries.Add(item1);
+                        BBDailySummaries.Add(leagueGroup);
                     }
 
                     // The favourites group was inserted at index 0 before any leagues were added,
@@ -373,22 +373,22 @@ namespace jalraren.Views
         }
         async void tappedDailyA_Tapped(object sender, EventArgs e)
         {
-            var tappedLeagueD = (MatchmodeldetailGroupedX)(sender as Xamarin.Forms.Grid).BindingContext;
-            var tappedIdsd = tappedLeagueD.eventId.Split(':');
-            await Navigation.PushAsync(new NewBasketballCouruselView(tappedLeagueD.eventId, tappedLeagueD.status, tappedLeagueD.statistic, tappedLeagueD.IddaaId, "BASKETBALL", "NO", false));
+            var match = (MatchmodeldetailGroupedX)(sender as Xamarin.Forms.Grid).BindingContext;
+            var eventIdParts = match.eventId.Split(':');
+            await Navigation.PushAsync(new NewBasketballCouruselView(match.eventId, match.status, match.statistic, match.IddaaId, "BASKETBALL", "NO", false));
 
         }
         async void dateiconX_Tapped(object sender, EventArgs e)
         {
             // The picker is bounded to two years either side of the currently shown date, not of
             // today.
-            DatePickerPopup pp = new DatePickerPopup(new CalendarGlobalData()
+            DatePickerPopup datePicker = new DatePickerPopup(new CalendarGlobalData()
             {
                 Parent = this,
                 ShowBy = CalendarGlobalData.ViewType.YearView
             }, dateglobal, dateglobal.AddYears(-2), dateglobal.AddYears(2));
-            pp.DateSelected += SetDateFromModalPage;
-            await PopupNavigation.Instance.PushAsync(pp);
+            datePicker.DateSelected += SetDateFromModalPage;
+            await PopupNavigation.Instance.PushAsync(datePicker);
         }
         private void SetDateFromModalPage(object sender, DateTime selectedDate)
         {
@@ -427,7 +427,7 @@ namespace jalraren.Views
                 {
                     try
                     {
-                        NotificationModel nmodel = new NotificationModel
+                        NotificationModel notification = new NotificationModel
                         {
                             AwayOver = false,
                             date = DateTime.Now,
@@ -446,20 +446,20 @@ namespace jalraren.Views
                             UUID = CrossDeviceInfo.Current.Id,
                             VAR = false
                         };
-                        var httpclient1 = new HttpClient();
+                        var httpClient = new HttpClient();
                         var url = "https://api.matchcenter.example/api/Favorites/New";                        
-                        var content = new StringContent(JsonConvert.SerializeObject(nmodel), System.Text.Encoding.UTF8, "application/json");
-                        await (await httpclient1.PostAsync(url, content)).Content.ReadAsStringAsync();
+                        var content = new StringContent(JsonConvert.SerializeObject(notification), System.Text.Encoding.UTF8, "application/json");
+                        await (await httpClient.PostAsync(url, content)).Content.ReadAsStringAsync();
                         // Creates the favourites group on demand when the first match is starred
                         // and no such group is at index 0.
                         if (BBDailySummaries[0].leagueName != AppResources.FAVORILERIM)
                         {
-                            var itemG = new MyArrayGroupedX
+                            var favoritesGroup = new MyArrayGroupedX
                             {
                                 leagueId = "favicon.png",
                                 leagueName = AppResources.FAVORILERIM
                             };
-                            BBDailySummaries.Insert(0, itemG);
+                            BBDailySummaries.Insert(0, favoritesGroup);
                         }
                         item.itembgcolorhex = "#FFFFFF";
                         // The same instance shown in the league group is added, so later changes
@@ -469,7 +469,7 @@ namespace jalraren.Views
                         // The ordered sequence is never applied; the group keeps insertion order.
                         var itemSorted = BBDailySummaries[0].OrderBy(x => x.eventId);
                         await NotificationHelper.AddAsync(item.eventId.Replace("sr:sport_event:", ""), favorites);
-                        favorites.Value.MyFavorites.Add(nmodel);
+                        favorites.Value.MyFavorites.Add(notification);
                     }
                     catch (Exception ex) { }
                 }
@@ -477,14 +477,14 @@ namespace jalraren.Views
                 {
                     // Looked up by event id because the favourites group may hold a separate
                     // instance from the one tapped in its league.
-                    var eItem = BBDailySummaries[0].FirstOrDefault(x => x.eventId == item.eventId);
-                    if (eItem != null)
+                    var favoriteRow = BBDailySummaries[0].FirstOrDefault(x => x.eventId == item.eventId);
+                    if (favoriteRow != null)
                     {
-                        var httpclient1 = new HttpClient();
-                        await httpclient1.GetStringAsync("https://api.matchcenter.example/api/Favorites/Clear/" + CrossDeviceInfo.Current.Id + "/" + item.eventId.Replace("sr:sport_event:", ""));
-                        BBDailySummaries[0].Remove(eItem);
-                        await NotificationHelper.RemoveAsync(eItem.eventId.Replace("sr:sport_event:", ""), favorites);
-                        favorites.Value.MyFavorites.Remove(favorites.Value.MyFavorites.FirstOrDefault(x => x.EventId == eItem.eventId.Replace("sr:sport_event:", "")));
+                        var httpClient = new HttpClient();
+                        await httpClient.GetStringAsync("https://api.matchcenter.example/api/Favorites/Clear/" + CrossDeviceInfo.Current.Id + "/" + item.eventId.Replace("sr:sport_event:", ""));
+                        BBDailySummaries[0].Remove(favoriteRow);
+                        await NotificationHelper.RemoveAsync(favoriteRow.eventId.Replace("sr:sport_event:", ""), favorites);
+                        favorites.Value.MyFavorites.Remove(favorites.Value.MyFavorites.FirstOrDefault(x => x.EventId == favoriteRow.eventId.Replace("sr:sport_event:", "")));
                         // An emptied favourites group is removed so index 0 is not left as an
                         // empty header.
                         if (BBDailySummaries[0].Count == 0)
@@ -494,9 +494,9 @@ namespace jalraren.Views
                         // After toggling in the favourites group, the matching row in its league
                         // group is reset too; if the removed row was the only copy, this lookup
                         // throws and is swallowed by the outer catch.
-                        var citem = BBDailySummaries.FirstOrDefault(x => x.Any(xr => xr.eventId == item.eventId)).FirstOrDefault(xd => xd.eventId == item.eventId);
-                        citem.IsFav = false;
-                        citem.FavImage = "star.png";
+                        var leagueRow = BBDailySummaries.FirstOrDefault(x => x.Any(xr => xr.eventId == item.eventId)).FirstOrDefault(xd => xd.eventId == item.eventId);
+                        leagueRow.IsFav = false;
+                        leagueRow.FavImage = "star.png";
 
                     }
                 }
@@ -513,13 +513,13 @@ namespace jalraren.Views
                 // SrLeagueId is expected to be colon-separated with the numeric league id as the
                 // third part; otherwise the index or integer conversion throws and the tap does
                 // nothing.
-                var tappedLeagueA = item.SrLeagueId.Split(':');
+                var leagueIdParts = item.SrLeagueId.Split(':');
                 MainLeague leagueinfo = new MainLeague();
                 leagueinfo.LeagueFlag = item.leagueId;
                 leagueinfo.Id = 1;
                 leagueinfo.LeagueName = item.leagueName;
-                leagueinfo.LeagueId = Convert.ToInt32(tappedLeagueA[2]);
-                await Navigation.PushAsync(new NewBasketballLeagues(tappedLeagueA[2], item.leagueId, item.leagueName, false));
+                leagueinfo.LeagueId = Convert.ToInt32(leagueIdParts[2]);
+                await Navigation.PushAsync(new NewBasketballLeagues(leagueIdParts[2], item.leagueId, item.leagueName, false));
             }
             catch (Exception ex) { }
         }
