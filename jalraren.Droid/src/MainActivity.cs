@@ -259,8 +259,7 @@ namespace jalraren.Droid
                 // Needs "UserToken" in Properties. A missing key throws, and the catch swallows
                 // it, so the balance stays unchanged.
                 client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Application.Current.Properties["UserToken"].ToString());
-                var authResponse = await client.GetStringAsync("https://api.service.example/api/Balance/GetUserBalance");
-                string json = authResponse;
+                var json = await client.GetStringAsync("https://api.service.example/api/Balance/GetUserBalance");
                 RootUserBalance userbalance = JsonConvert.DeserializeObject<RootUserBalance>(json);
                 Amount = userbalance.Value.Amount;
                 userid = userbalance.Value.UserId;
@@ -281,8 +280,7 @@ namespace jalraren.Droid
             {
                 HttpClient client = new HttpClient();
                 client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Application.Current.Properties["UserToken"].ToString());
-                var authResponse = await client.GetStringAsync("https://api.service.example/api/Game/GetGameTerm");
-                string json = authResponse;
+                var json = await client.GetStringAsync("https://api.service.example/api/Game/GetGameTerm");
                 RootUserGameTerms usergameterm = JsonConvert.DeserializeObject<RootUserGameTerms>(json);
                 // A missing Value is handled the same as terms not accepted: the user is offered
                 // the agreement page.
