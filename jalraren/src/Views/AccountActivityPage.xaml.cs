@@ -105,20 +105,20 @@ namespace jalraren.Views
             listitems.ItemsSource = newitems;
             // The list height grows by 50 per row plus 42, capped at the page height minus 180. On
             // a 700-high page, 3 rows give 192, while 20 rows give 1042, which is capped to 520.
-            double hght = newitems.Count * 50 + 42 > Application.Current.MainPage.Height - 180 ? Application.Current.MainPage.Height - 180 : newitems.Count * 50 + 42;
-            grid.HeightRequest = hght;
+            double listHeight = newitems.Count * 50 + 42 > Application.Current.MainPage.Height - 180 ? Application.Current.MainPage.Height - 180 : newitems.Count * 50 + 42;
+            grid.HeightRequest = listHeight;
         }
 
         private void TapGestureRecognizer_Tapped(object sender, EventArgs e)
         {
 
-            var grid = sender as StackLayout;
-            var img = grid.Children[0] as Image;
-            string _srcname = img.Source.ToString().Replace("File: ", "").Trim();
+            var arrowLayout = sender as StackLayout;
+            var img = arrowLayout.Children[0] as Image;
+            string sourceName = img.Source.ToString().Replace("File: ", "").Trim();
 
             // A gold arrow marks the active sort, so tapping it again is ignored. The source name
             // is compared after removing the "File: " prefix from the image source's string form.
-            if (_srcname == "arrowupgold.png" || _srcname == "arrowdowngold.png")
+            if (sourceName == "arrowupgold.png" || sourceName == "arrowdowngold.png")
                 return;
             upprice.Source = "arrowupwhite.png";
             uptime.Source = "arrowupwhite.png";
