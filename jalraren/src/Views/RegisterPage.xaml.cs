@@ -43,11 +43,11 @@ namespace jalraren.Views
 						// The phone is optional, but it is shown here together with the e-mail
 						// because, as the message says, both are used to contact prize winners and
 						// cannot be changed after registering.
-						string a = "Girmiş olduğunuz iletişim bilgileri, tahmin oyununda ödül kazanmanız halinde sizin ile iletişime geçilecek bilgilerdir ve kayıt olduktan sonra bunları değiştirmeniz mümkün değildir." + "\n\n" + jalraren.Resources.AppResources.EPOSTA + ": \n" + dtEMail.Text 
+						string confirmMessage = "Girmiş olduğunuz iletişim bilgileri, tahmin oyununda ödül kazanmanız halinde sizin ile iletişime geçilecek bilgilerdir ve kayıt olduktan sonra bunları değiştirmeniz mümkün değildir." + "\n\n" + jalraren.Resources.AppResources.EPOSTA + ": \n" + dtEMail.Text 
                                         + "\n" + jalraren.Resources.AppResources.TELOFON_NO + " : \n" + dtPhone.Text;     
 
 
-						if (await DisplayAlert(jalraren.Resources.AppResources.UYARI, a, jalraren.Resources.AppResources.ONAYLA, jalraren.Resources.AppResources.VAZGEC) == false)
+						if (await DisplayAlert(jalraren.Resources.AppResources.UYARI, confirmMessage, jalraren.Resources.AppResources.ONAYLA, jalraren.Resources.AppResources.VAZGEC) == false)
 						{
 							return;
 						}
@@ -78,13 +78,13 @@ namespace jalraren.Views
                             RegisterResponseModel.RootRegister CurrentUser = JsonConvert.DeserializeObject<RegisterResponseModel.RootRegister>(await userResponse.Content.ReadAsStringAsync());
                             
 							btnRegister.IsEnabled = false;
-							var p_email = dtEMail.Text;
+							var email = dtEMail.Text;
 
 							// A non-null Value is the only success signal; the body is read
 							// whatever the HTTP status.
 							if (CurrentUser.Value != null)
 							{
-								Navigation.PushAsync(new EmailSenderPage(p_email));
+								Navigation.PushAsync(new EmailSenderPage(email));
 							}
 
 							if (CurrentUser.Value == null)
