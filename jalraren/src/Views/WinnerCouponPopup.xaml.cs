@@ -45,7 +45,7 @@ namespace jalraren.Views
         /// Fire-and-forget from the constructor. Every exception, including a missing "UserToken"
         /// property, is swallowed and leaves the list empty.
         /// </summary>
-        async void GetAllTimeWinners(int userid, int SucccesCount)
+        async void GetAllTimeWinners(int userid, int successCount)
         {
             try
             {
@@ -56,7 +56,7 @@ namespace jalraren.Views
                     Authorization = new AuthenticationHeaderValue("Bearer", Application.Current.Properties["UserToken"].ToString())
                 }
                 };
-                var json = await client.GetStringAsync(String.Format("https://api.tipster-service.example/api/Game/GetBestGamesByUserId?UserId={0}&SuccessfulMatchCount={1}",userid, SucccesCount));
+                var json = await client.GetStringAsync(String.Format("https://api.tipster-service.example/api/Game/GetBestGamesByUserId?UserId={0}&SuccessfulMatchCount={1}",userid, successCount));
                 RootGames root = JsonConvert.DeserializeObject<RootGames>(json);
                 if (root != null && root.Value != null && root.Value.Count > 0)
                 {
@@ -143,15 +143,15 @@ namespace jalraren.Views
         {
 
             // Assumes each row's BindingContext is a GamesResponse. Any other context makes
-            // ObjekItem null, and reading UserGameId then throws.
-            GamesResponse ObjekItem = ((BindableObject)sender).BindingContext as GamesResponse;
+            // game null, and reading UserGameId then throws.
+            GamesResponse game = ((BindableObject)sender).BindingContext as GamesResponse;
             geribtn.IsVisible = true;
             MatchList.IsVisible = true;
             HeaderLyt.IsVisible = true;
             GameList.IsVisible = false;
             // GetMatches is async void and is not awaited. The list view switches at once and the
             // matches appear when the request finishes.
-            GetMatches(ObjekItem.UserGameId);
+            GetMatches(game.UserGameId);
         }
 
         /// <summary>
