@@ -29,9 +29,9 @@ namespace jalraren.Views
             // The id must have at least three colon-separated parts. Only the third is sent to the
             // service and used in image names. A shorter id throws here, in the constructor,
             // outside the catch below.
-            string[] sId = PlayerId.Split(':');
+            string[] idParts = PlayerId.Split(':');
             PlayerFullId = PlayerId;
-            PlayerSubId = sId[2];
+            PlayerSubId = idParts[2];
             lblPlayerName.Text = PlayerName;
             // Fire-and-forget: the constructor returns before the profile loads, and the fields
             // fill in later.
@@ -47,45 +47,45 @@ namespace jalraren.Views
             // keep their values, and the rest stay blank.
             try
             {
-                String ftipi = "";
-                HttpClient _httpClient = new HttpClient();
+                String position = "";
+                HttpClient httpClient = new HttpClient();
                 // Only the language part of the UI culture goes into the URL, e.g. "tr-TR" becomes
                 // "tr".
                 string culture = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
-                var dataa = await _httpClient.GetStringAsync("https://api.sportsdata.example/api/PlayerV2/PlayerProfile/" + culture + "?Player=" + PlayerSubId + "");
-                Models.SoccerPlayerProfileModel.RootPProf _items = Newtonsoft.Json.JsonConvert.DeserializeObject<Models.SoccerPlayerProfileModel.RootPProf>(dataa);
-                if (_items != null)
+                var json = await httpClient.GetStringAsync("https://api.sportsdata.example/api/PlayerV2/PlayerProfile/" + culture + "?Player=" + PlayerSubId + "");
+                Models.SoccerPlayerProfileModel.RootPProf profile = Newtonsoft.Json.JsonConvert.DeserializeObject<Models.SoccerPlayerProfileModel.RootPProf>(json);
+                if (profile != null)
                 {
-                    var aluid = _items.Value.competitors[0].id.Split(':');
+                    var competitorIdParts = profile.Value.competitors[0].id.Split(':');
                     imgPlayerCountryLogo.Source = "https://images.sportsdata.example/images/Soccer/Players/image_" + PlayerSubId + ".png";
                     // A type outside these four leaves the position label empty.
-                    switch (_items.Value.player.type)
+                    switch (profile.Value.player.type)
                     {
                         case "midfielder":
-                            ftipi = jalraren.Resources.AppResources.ORTA_SAHA;
+                            position = jalraren.Resources.AppResources.ORTA_SAHA;
                             break;
                         case "defender":
-                            ftipi = jalraren.Resources.AppResources.DEFANS;
+                            position = jalraren.Resources.AppResources.DEFANS;
                             break;
                         case "forward":
-                            ftipi = jalraren.Resources.AppResources.FORVET;
+                            position = jalraren.Resources.AppResources.FORVET;
                             break;
                         case "goalkeeper":
-                            ftipi = jalraren.Resources.AppResources.KALECI;
+                            position = jalraren.Resources.AppResources.KALECI;
                             break;
                     }
-                    lblPlayerPosition.Text = ftipi;
-                    lblPlayerDT.Text = Convert.ToDateTime(_items.Value.player.date_of_birth).ToString("dd/MM/yyyy");
+                    lblPlayerPosition.Text = position;
+                    lblPlayerDT.Text = Convert.ToDateTime(profile.Value.player.date_of_birth).ToString("dd/MM/yyyy");
                     // The banner shows only when roles is null. An empty roles list shows neither
                     // banner nor rows.
-                    if (_items.Value.roles == null) {
+                    if (profile.Value.roles == null) {
                         mainAdversite.IsVisible = true;
                     }
-                    if (_items.Value.roles != null) {
+                    if (profile.Value.roles != null) {
                         String oddcolor = "#d1d8e0";
                         int colortype = 1;
                         // Newest club first. Rows alternate grey and white, starting with grey.
-                        foreach (var j in _items.Value.roles.OrderByDescending(x => x.start_date).ToList())
+                        foreach (var role in profile.Value.roles.OrderByDescending(x => x.start_date).ToList())
                         {
                             switch (colortype)
                             {
@@ -98,21 +98,21 @@ namespace jalraren.Views
                                     colortype = 1;
                                     break;
                             }
-                            var teamid = j.competitor.id.Split(':');
+                            var teamIdParts = role.competitor.id.Split(':');
                             string enddate = "";
                             // Roles without a start date are not listed.
-                            if (j.start_date != null) {
+                            if (role.start_date != null) {
                                 // No end date means a blank end year, e.g. the current club.
-                                if (j.end_date != null) {
-                                    enddate = Convert.ToDateTime(j.end_date).ToString("yyyy");
+                                if (role.end_date != null) {
+                                    enddate = Convert.ToDateTime(role.end_date).ToString("yyyy");
                                 }
                                 PlayerLastProfile.Add(new Models.SoccerPlayerProfileModel.latestPlayerMainProfileModel
                                 {
-                                    TeamImage = "https://images.sportsdata.example/images/Soccer/teams/" + teamid[2] + ".png",
-                                    TeamName = j.competitor.name,
-                                    StartDate = Convert.ToDateTime(j.start_date).ToString("yyyy"),
+                                    TeamImage = "https://images.sportsdata.example/images/Soccer/teams/" + teamIdParts[2] + ".png",
+                                    TeamName = role.competitor.name,
+                                    StartDate = Convert.ToDateTime(role.start_date).ToString("yyyy"),
                                     EndDate = enddate,
-                                    JerseyN = j.jersey_number.ToString(),
+                                    JerseyN = role.jersey_number.ToString(),
                                     itembgcolor = oddcolor
                                 });
                                
