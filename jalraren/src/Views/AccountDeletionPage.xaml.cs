@@ -15,7 +15,7 @@ namespace jalraren.Views
         {
             InitializeComponent();
         }
-        private RootDeactiveUser testReturner { get; set; }
+        private RootDeactiveUser deactivationResult { get; set; }
         private int userid { get; set; } = 0;
         /// <summary>
         /// In an async void handler, this outer catch stops any exception, including a missing
@@ -46,13 +46,13 @@ namespace jalraren.Views
                         // EscapeDataString stops spaces, & or # in the comment from breaking the
                         // query. A non-success status throws into the inner catch.
                         var response = await client.GetStringAsync("https://api.example/api/Users/DeactiveMyAccount?userComment=" + Uri.EscapeDataString(commentValue));
-                        testReturner = JsonConvert.DeserializeObject<RootDeactiveUser>(response);
-                        if (testReturner != null)
+                        deactivationResult = JsonConvert.DeserializeObject<RootDeactiveUser>(response);
+                        if (deactivationResult != null)
                         {
                             await DisplayAlert(jalraren.Resources.AppResources.UYARI, jalraren.Resources.AppResources.DELETEDACC, jalraren.Resources.AppResources.TAMAM);
                             // Token and id are cleared only when Value reports IsActive true;
                             // otherwise the page stays open after the alert.
-                            if (testReturner.Value.IsActive == true)
+                            if (deactivationResult.Value.IsActive == true)
                             {
                                 Application.Current.Properties.Remove("UserToken");
                                 Application.Current.Properties.Remove("UserId");
