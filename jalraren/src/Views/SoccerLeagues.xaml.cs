@@ -38,11 +38,11 @@ namespace jalraren.Views
                 HttpClient client = new HttpClient();
                 // A network or parse failure is caught below and leaves the list empty, with no
                 // retry.
-                var request = JsonConvert.DeserializeObject<RootMainLeague>(await client.GetStringAsync("https://api.sportsleagues.example/api/MainLeagues/AllMainList"));
-                if (request != null)
+                var leagues = JsonConvert.DeserializeObject<RootMainLeague>(await client.GetStringAsync("https://api.sportsleagues.example/api/MainLeagues/AllMainList"));
+                if (leagues != null)
                 {
                     // The list holds every sport's leagues; this page lists the football ones.
-                    AuthorsCollectionView.ItemsSource = request.Value.mainLeagues.Where(x => x.Sport == "soccer").ToList();
+                    AuthorsCollectionView.ItemsSource = leagues.Value.mainLeagues.Where(x => x.Sport == "soccer").ToList();
                 }
             }
             catch (Exception)
