@@ -23,10 +23,10 @@ namespace jalraren.Views
 
             Title = jalraren.Resources.AppResources.BIZE_ULASIN;
 
-            List<string> dt = new List<string>();
-            dt.Add("Şikayet");
-            dt.Add("Öneri");
-            dt.Add("Görüş");
+            List<string> feedbackTypes = new List<string>();
+            feedbackTypes.Add("Şikayet");
+            feedbackTypes.Add("Öneri");
+            feedbackTypes.Add("Görüş");
         }
         private async void authorclose_Clicked_1(object sender, EventArgs e)
         {
