@@ -348,13 +348,19 @@ namespace jalraren.Views
         {
             Models.UserModel.RootUserBalance balance = new Models.UserModel.RootUserBalance();
             // Called only when OnAppearing found a non-null token, so the indexer does not throw
-            // here; request or parse failures are not caught in this method.
-            string token = Application.Current.Properties["UserToken"].ToString();
-            var httpclient = new HttpClient();
-            httpclient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
-            var json = await httpclient.GetStringAsync("https://api.matchcenter.example/api/Balance/GetUserBalance");
-            balance = JsonConvert.DeserializeObject<Models.UserModel.RootUserBalance>(json);
-            Amount = balance.Value.Amount;
+            // here; a failed request or parse leaves the amount as it was.
+            try
+            {
+                string token = Application.Current.Properties["UserToken"].ToString();
+                var httpclient = new HttpClient();
+                httpclient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
+                var json = await httpclient.GetStringAsync("https://api.matchcenter.example/api/Balance/GetUserBalance");
+                balance = JsonConvert.DeserializeObject<Models.UserModel.RootUserBalance>(json);
+                Amount = balance.Value.Amount;
+            }
+            catch (Exception)
+            {
+            }
         }
         private void abc_Clicked(object sender, EventArgs e)
         {
