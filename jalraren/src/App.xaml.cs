@@ -32,7 +32,7 @@ namespace jalraren
             {
                 // Names must match exactly, so a device set to "en-US" or plain "ru" falls back to
                 // en-GB.
-                if (CultureInfo.CurrentUICulture.Name.ToString() != "ru-RU" && CultureInfo.CurrentUICulture.Name.ToString() != "tr-TR" && CultureInfo.CurrentUICulture.Name.ToString() != "en-GB" && CultureInfo.CurrentUICulture.Name.ToString() != "es-ES" && CultureInfo.CurrentUICulture.Name.ToString() != "ar-SA")
+                if (CultureInfo.CurrentUICulture.Name != "ru-RU" && CultureInfo.CurrentUICulture.Name != "tr-TR" && CultureInfo.CurrentUICulture.Name != "en-GB" && CultureInfo.CurrentUICulture.Name != "es-ES" && CultureInfo.CurrentUICulture.Name != "ar-SA")
                 {
                     CultureInfo.CurrentCulture = CultureInfo.CreateSpecificCulture("tr-TR");
                     CultureInfo.CurrentUICulture = CultureInfo.CreateSpecificCulture("en-GB");
@@ -41,7 +41,7 @@ namespace jalraren
                 else
                 {
                     CultureInfo.CurrentCulture = CultureInfo.CreateSpecificCulture("tr-TR");
-                    App.Current.Properties["Language"] = CultureInfo.CurrentUICulture.Name.ToString();
+                    App.Current.Properties["Language"] = CultureInfo.CurrentUICulture.Name;
                 }
                 // Saving makes later starts take the saved-choice branch above.
                 Application.Current.SavePropertiesAsync();

@@ -14,7 +14,7 @@ namespace jalraren.Helper
         public static async Task AddAsync(string eventId, FavoritesRoot favorites)
         {
             INotificationHelper notificationHelper = DependencyService.Get<INotificationHelper>();
-            var language = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+            var language = CultureInfo.CurrentUICulture.Name.Split('-')[0];
             string token = await SecureStorage.GetAsync("notificationtoken");
             List<string> tags = new List<string>();
             tags = new List<string>() { "default", eventId };
@@ -25,7 +25,7 @@ namespace jalraren.Helper
         public static async Task RemoveAsync(string eventId, FavoritesRoot favorites)
         {
             INotificationHelper notificationHelper = DependencyService.Get<INotificationHelper>();
-            var language = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+            var language = CultureInfo.CurrentUICulture.Name.Split('-')[0];
             string token = await SecureStorage.GetAsync("notificationtoken");
             List<string> tags = new List<string>();
             tags = new List<string>() { "default" };

@@ -61,7 +61,7 @@ namespace jalraren.ViewModels
                             FullName = author.FullName.ToUpper(),
                             CreateDate = author.CreateDate,
                             IsActive = author.IsActive,
-                            BioVisible = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString() == "tr-TR" ? true : false,
+                            BioVisible = System.Globalization.CultureInfo.CurrentUICulture.Name == "tr-TR" ? true : false,
                         });
                     }
                 }

@@ -45,7 +45,7 @@ namespace jalraren.ViewModels
 
                 // Only the language part of the UI culture goes into the URL, so "tr-TR" gives
                 // "tr".
-                var appLang = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                var appLang = System.Globalization.CultureInfo.CurrentUICulture.Name.Split('-')[0];
 
                 string response = await client.GetStringAsync($"https://api-scores.example/api/DailyV2/BDailySummaries/{appLang}?date={date}");
                 var dailySummaries = JsonConvert.DeserializeObject<RootLiveSummaries>(response);

@@ -47,7 +47,7 @@ namespace jalraren.ViewModels
 
                 var client = new HttpClient();
                 // Only the language part of the UI culture is sent, so "en-GB" becomes "en".
-                var LanguageName = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                var LanguageName = System.Globalization.CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 var response = await client.GetStringAsync($"https://api.matchdesk.example/api/Combo/CombobyId?CouponId=" + CouponId + "&LanguageId="+LanguageName);
                 var content = JsonConvert.DeserializeObject<RootCoupon>(response);
 

@@ -41,7 +41,7 @@ namespace jalraren.ViewModels
                 // that into an empty list.
                 client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Application.Current.Properties["UserToken"].ToString());
 
-                var LanguageName = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                var LanguageName = System.Globalization.CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 // Declared outside the loop, so a row with a status other than "1", "2" or "3"
                 // keeps the colour of the row before it.
                 string statusColor = "";
@@ -104,7 +104,7 @@ namespace jalraren.ViewModels
 
                 var client = new HttpClient();
                 client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Application.Current.Properties["UserToken"].ToString());
-                var LanguageName = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                var LanguageName = System.Globalization.CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 string statusColor = "";
                 var response = await client.GetStringAsync($"https://api.matchdesk.example/api/MostLists/LastEurope/"  + LanguageName);
                 var content = JsonConvert.DeserializeObject<RootTopListL>(response);

@@ -35,7 +35,7 @@ namespace jalraren.ViewModels
             {
                 BDailySummaries.Clear();
                 HttpClient client = new HttpClient();
-                var appLang = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                var appLang = CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 string response = await client.GetStringAsync($"https://api.matchfeed.example/api/SoccerV2/DailySummariesV2/{appLang}?date={date}");
                 var daily = JsonConvert.DeserializeObject<NewRootGrouped>(response);
                 var day = DateTime.ParseExact(date, "yyyy-MM-dd", CultureInfo.InvariantCulture).ToString("dd/MM/yyyy");

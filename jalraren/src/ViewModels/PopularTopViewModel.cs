@@ -52,7 +52,7 @@ namespace jalraren.ViewModels
 
                 // Only the language part of the culture is sent, e.g. "tr-TR" becomes "tr"; an
                 // invariant culture yields an empty segment.
-                string _lang = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0].ToString();
+                string _lang = CultureInfo.CurrentUICulture.Name.Split('-')[0].ToString();
                 var _result = await httpClient.GetStringAsync("https://api.example/api/MostLists/" + ListName + "/" + _lang);
                 RootTopListL topListRoot = JsonConvert.DeserializeObject<RootTopListL>(_result);
 
@@ -120,7 +120,7 @@ namespace jalraren.ViewModels
                 var httpClient = new HttpClient();
                 httpClient.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", Application.Current.Properties["UserToken"].ToString());
 
-                string _lang = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0].ToString();
+                string _lang = CultureInfo.CurrentUICulture.Name.Split('-')[0].ToString();
                 // Language is the culture prefix only, e.g. "en-GB" sends "en".
                 var _result = await httpClient.GetStringAsync("https://api.example/api/MostLists/Last" + ListName + "/" + _lang);
                 RootTopListL topListRoot = JsonConvert.DeserializeObject<RootTopListL>(_result);

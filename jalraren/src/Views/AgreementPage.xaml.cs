@@ -35,7 +35,7 @@ namespace jalraren.Views
             try
             {
                 HttpClient client = new HttpClient();
-                string lang = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                string lang = CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 var data = JsonConvert.DeserializeObject<Root>(await client.GetStringAsync("https://api-jalraren.example/api/Sss/Rules/" + lang));
                 if (data != null)
                 {

@@ -101,22 +101,22 @@ namespace jalraren.Views
             lblAuthorName.IsVisible = viewModel.Item.BioVisible;
             // Picks the coupon info image by exact UI culture. Only ru-RU, es-ES and tr-TR get
             // their own image; every other culture, including en-GB, uses the English one.
-            if (CultureInfo.CurrentUICulture.Name.ToString() == "ru-RU")
+            if (CultureInfo.CurrentUICulture.Name == "ru-RU")
             {
                 img.Source = "kuponinforu.png";
                 img2.Source = "kuponinforu.png";
             }
-            else if (CultureInfo.CurrentUICulture.Name.ToString() == "en-GB")
+            else if (CultureInfo.CurrentUICulture.Name == "en-GB")
             {
                 img.Source = "kuponinfoen.png";
                 img2.Source = "kuponinfoen.png";
             }
-            else if (CultureInfo.CurrentUICulture.Name.ToString() == "es-ES")
+            else if (CultureInfo.CurrentUICulture.Name == "es-ES")
             {
                 img.Source = "kuponinfoes.png";
                 img2.Source = "kuponinfoes.png";
             }
-            else if (CultureInfo.CurrentUICulture.Name.ToString() == "tr-TR")
+            else if (CultureInfo.CurrentUICulture.Name == "tr-TR")
             {
                 img.Source = "kuponinfo.png";
                 img2.Source = "kuponinfo.png";

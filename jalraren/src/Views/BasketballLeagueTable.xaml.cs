@@ -116,7 +116,7 @@ namespace jalraren.Views
                 HttpClient httpClient = new HttpClient();
                 // Only the language part of the UI culture goes into the URL, for example "en"
                 // from "en-US".
-                var languageCode = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                var languageCode = CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 var dynamicUrl = $"https://api.sportsnews.example/api/BasketballV2/SeasonTable/{languageCode}?SeasonId={LeagueId}";
                 var result = await httpClient.GetStringAsync(dynamicUrl);
                 // A null result hides the table and shows the placeholder, the same as a failed

@@ -85,7 +85,7 @@ namespace jalraren.Views
                 var matchnumber = 0;
                 bool ads = false;
                 var httpClient = new HttpClient();                
-                var AppLanguage = (System.Globalization.CultureInfo.CurrentUICulture.Name.ToString()).Split('-')[0];
+                var AppLanguage = (System.Globalization.CultureInfo.CurrentUICulture.Name).Split('-')[0];
                 var dailyresult = await httpClient.GetStringAsync("https://api.matchcenter.example/api/DailyV2/MBDailySummaries/"+AppLanguage+"?date=" + date);
                 var dailySummaries = JsonConvert.DeserializeObject<RootGrouped>(dailyresult);
 

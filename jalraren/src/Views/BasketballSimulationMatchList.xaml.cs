@@ -70,7 +70,7 @@ namespace jalraren.Views
                 HttpClient httpClient = new HttpClient();
                 // Only the language part of the culture name is sent, so "tr-TR" becomes "tr" in
                 // the request path.
-                String[] LanguageCodeArray = CultureInfo.CurrentUICulture.Name.ToString().Split('-');
+                String[] LanguageCodeArray = CultureInfo.CurrentUICulture.Name.Split('-');
                 var LanguageCode = LanguageCodeArray[0];
                 var responseString = await httpClient.GetStringAsync("https://api.sportsdata.example/api/BasketballV2/SimulationDailySummaries/" + LanguageCode + "?date=" + date);
                 if (version != loadVersion)

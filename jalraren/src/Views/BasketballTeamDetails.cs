@@ -68,7 +68,7 @@ namespace jalraren.Views
         {
             try
             {
-                string lang = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                string lang = CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 var profile = JsonConvert.DeserializeObject<BasketballTeamProfileModel.RootBTeamProf>(await new HttpClient().GetStringAsync("https://api.example/api/BasketballV2/TeamProfile/" + lang + "?CompetitorId=" + teamId));
                 BindingContext = new
                 {
@@ -101,7 +101,7 @@ namespace jalraren.Views
         {
             try
             {
-                string lang = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                string lang = CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 var summaries = JsonConvert.DeserializeObject<BasketballTeamSummariesModel.RootBasketballTeamSummaries>(await new HttpClient().GetStringAsync("https://api.example/api/BasketballV2/TeamSummaries/" + lang + "?CompetitorId=" + teamId));
                 var results = new Customh2hModel.MyArrayGrouped { groupText = AppResources.MAC_SONUCLARI };
                 var fixtures = new Customh2hModel.MyArrayGrouped { groupText = AppResources.FIKSTUR };
@@ -157,7 +157,7 @@ namespace jalraren.Views
         {
             try
             {
-                string lang = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                string lang = CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 var table = JsonConvert.DeserializeObject<RootBasketballPointTable>(await new HttpClient().GetStringAsync("https://api.sportsnews.example/api/BasketballV2/SeasonTable/" + lang + "?SeasonId=" + leagueId));
                 var group = table.Value.standings[0].groups.FirstOrDefault(x => x.id == groupId) ?? table.Value.standings[0].groups[0];
                 var rows = new ObservableCollection<SeasonTables.BasicSeasonDetailTableLast>();

@@ -56,7 +56,7 @@ namespace jalraren.Views
             try
             {
                 HttpClient client = new HttpClient();
-                string lang = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                string lang = System.Globalization.CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 var summary = JsonConvert.DeserializeObject<SoccerEventSummaryModel.RootSoccerEvent>(await client.GetStringAsync("https://api.sportsdata.example/api/SoccerV2/EventSummary/" + lang + "?EventId=" + eventId));
                 if (summary != null && summary.Value != null)
                 {

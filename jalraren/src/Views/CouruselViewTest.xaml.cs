@@ -22,7 +22,7 @@ namespace jalraren.Views
         {
             HttpClient client = new HttpClient();
             // Only the language part of the UI culture is sent, so "en-US" becomes "en".
-            string clientLang = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+            string clientLang = System.Globalization.CultureInfo.CurrentUICulture.Name.Split('-')[0];
             var uri = "https://api.sportsdata.example/api/SoccerV2/EventLineUps/" + clientLang + "?EventId=" + eventId;
             // GetStringAsync throws on a non-success status or a network failure. That happens
             // before the try block, so the exception reaches the caller.

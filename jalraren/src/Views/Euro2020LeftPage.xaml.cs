@@ -79,7 +79,7 @@ namespace jalraren.Views
             // These languages have longer labels, so the affected buttons and their frames widen
             // by 50 each and the strip grows by 100 to match, which also feeds the scroll clamp in
             // Button_Clicked.
-            if (CultureInfo.CurrentUICulture.Name.ToString() == "ru-RU")
+            if (CultureInfo.CurrentUICulture.Name == "ru-RU")
             {
                 puanbtn.WidthRequest += 50;
                 puanfrm.WidthRequest += 50;
@@ -87,7 +87,7 @@ namespace jalraren.Views
                 fiksturfrm.WidthRequest += 50;
                 btnlayout.WidthRequest += 100;
             }
-            else if (CultureInfo.CurrentUICulture.Name.ToString() == "es-ES")
+            else if (CultureInfo.CurrentUICulture.Name == "es-ES")
             {
                 puanbtn.WidthRequest += 50;
                 puanfrm.WidthRequest += 50;

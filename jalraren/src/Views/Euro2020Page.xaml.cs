@@ -88,7 +88,7 @@ namespace jalraren.Views
 
         public void UILanguangeSettings()
         {
-            if (CultureInfo.CurrentUICulture.Name.ToString() == "ru-RU")
+            if (CultureInfo.CurrentUICulture.Name == "ru-RU")
             {
                 puanbtn.WidthRequest = puanbtn.WidthRequest + 50;
                 puanfrm.WidthRequest = puanfrm.WidthRequest + 50;
@@ -98,7 +98,7 @@ namespace jalraren.Views
                 // scroll clamp in Button_Clicked relies on this width.
                 btnlayout.WidthRequest = btnlayout.WidthRequest + 100;
             }
-            else if (CultureInfo.CurrentUICulture.Name.ToString() == "es-ES")
+            else if (CultureInfo.CurrentUICulture.Name == "es-ES")
             {
                 puanbtn.WidthRequest = puanbtn.WidthRequest + 50;
                 puanfrm.WidthRequest = puanfrm.WidthRequest + 50;

@@ -116,7 +116,7 @@ namespace jalraren.Views
                 var language = "";
                 // Only the language part of the UI culture goes into the path, for example "tr-TR"
                 // becomes "tr".
-                language = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                language = CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 var Result = JsonConvert.DeserializeObject<NewRootGrouped>(await
                 httpclient.GetStringAsync("https://api-jalraren.azurewebsites.net/api/SoccerV2/DailySummariesV2/" + language + "?date=" + date));
                 if (Result != null)
@@ -281,7 +281,7 @@ namespace jalraren.Views
             {
                 var httpclient = new HttpClient();
                 var language = "";
-                language = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                language = CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 var Result = JsonConvert.DeserializeObject<RootGrouped>(await
                 httpclient.GetStringAsync("https://api-jalraren.azurewebsites.net/api/DailyV2/MBDailySummaries/" + language + "?date=" + date));
                 if (Result != null)
@@ -445,7 +445,7 @@ namespace jalraren.Views
             {
                 var httpclient = new HttpClient();
                 var language = "";
-                language = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                language = CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 var Result = JsonConvert.DeserializeObject<NewRootGrouped>(await
                 httpclient.GetStringAsync("https://api-jalraren.azurewebsites.net/api/SoccerV2/LiveSummariesV2/" + language));
                 if (Result != null)
@@ -565,7 +565,7 @@ namespace jalraren.Views
             {
                 var httpclient = new HttpClient();
                 var language = "";
-                language = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                language = CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 var Result = JsonConvert.DeserializeObject<RootGrouped>(await
                 httpclient.GetStringAsync("https://api-jalraren.azurewebsites.net/api/NBasketball/LiveSummaries" + language));
                 if (Result != null)

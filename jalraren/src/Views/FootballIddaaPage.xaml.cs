@@ -51,7 +51,7 @@ namespace jalraren.Views
 				HttpClient httpClient = new HttpClient();
 				// The language part of the UI culture, such as the two letters before the dash,
 				// selects the response language.
-				string lang = CultureInfo.CurrentUICulture.Name.ToString().Split(new char[] { '-' })[0];
+				string lang = CultureInfo.CurrentUICulture.Name.Split(new char[] { '-' })[0];
 				// Any fetch or parse failure is swallowed below, leaving the list empty or partly
 				// filled.
 				RootGrouped rootgrouped = Newtonsoft.Json.JsonConvert.DeserializeObject<RootGrouped>(await httpClient.GetStringAsync("https://api.matchdata.example/api/DailyV2/MDailySummaries/" + lang + "?date=" + date));

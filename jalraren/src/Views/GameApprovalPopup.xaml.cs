@@ -56,19 +56,19 @@ namespace jalraren.Views
         }
         void SetUI()
         {
-            if (CultureInfo.CurrentUICulture.Name.ToString() == "ru-RU")
+            if (CultureInfo.CurrentUICulture.Name == "ru-RU")
             {
 
             }
-            if (CultureInfo.CurrentUICulture.Name.ToString() == "es-ES")
+            if (CultureInfo.CurrentUICulture.Name == "es-ES")
             {
 
             }
-            if (CultureInfo.CurrentUICulture.Name.ToString() == "en-GB")
+            if (CultureInfo.CurrentUICulture.Name == "en-GB")
             {
 
             }
-            if (CultureInfo.CurrentUICulture.Name.ToString() == "ar-SA")
+            if (CultureInfo.CurrentUICulture.Name == "ar-SA")
             {
 
             }

@@ -77,7 +77,7 @@ namespace jalraren.Views
         }
         void SetUI()
         {
-            var cultureName = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString();
+            var cultureName = System.Globalization.CultureInfo.CurrentUICulture.Name;
             if (cultureName == "ru-RU")
             {
                

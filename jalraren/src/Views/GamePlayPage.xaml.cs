@@ -69,17 +69,17 @@ namespace jalraren.Views
 
         void SetUI()
         {
-            if (System.Globalization.CultureInfo.CurrentUICulture.Name.ToString() == "ru-RU")
+            if (System.Globalization.CultureInfo.CurrentUICulture.Name == "ru-RU")
             {
                 lblJeton.FontSize = 11;
                 bakiye.FontSize = 12;
             }
-            if (System.Globalization.CultureInfo.CurrentUICulture.Name.ToString() == "es-ES")
+            if (System.Globalization.CultureInfo.CurrentUICulture.Name == "es-ES")
             {
                 lblJeton.FontSize = 11;
                 bakiye.FontSize = 12;
             }
-            if (System.Globalization.CultureInfo.CurrentUICulture.Name.ToString() == "en-GB")
+            if (System.Globalization.CultureInfo.CurrentUICulture.Name == "en-GB")
             {
                 lblJeton.FontSize = 12;
             }

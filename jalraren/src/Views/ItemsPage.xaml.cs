@@ -30,7 +30,7 @@ namespace jalraren.Views
             InitializeComponent();
             // Keeps only the language part of the culture name, so "tr-TR" becomes "tr"; this code
             // is the path segment of the slider request.
-            string lang = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+            string lang = System.Globalization.CultureInfo.CurrentUICulture.Name.Split('-')[0];
             GetMobileSliders(lang);
             UILanguangeSettings();
 
@@ -138,7 +138,7 @@ namespace jalraren.Views
         }
         public void UILanguangeSettings()
         {
-            if (System.Globalization.CultureInfo.CurrentUICulture.Name.ToString() == "ru-RU")
+            if (System.Globalization.CultureInfo.CurrentUICulture.Name == "ru-RU")
             {
                 LanguangeFlag.Source = "ru.png";
                 btn1.FontSize = 12;
@@ -146,7 +146,7 @@ namespace jalraren.Views
                 btn3.FontSize = 12;
                 btnregister.FontSize = 6;
             }
-            if (System.Globalization.CultureInfo.CurrentUICulture.Name.ToString() == "es-ES")
+            if (System.Globalization.CultureInfo.CurrentUICulture.Name == "es-ES")
             {
                 LanguangeFlag.Source = "es.png";
                 btn1.FontSize = 13;
@@ -155,21 +155,21 @@ namespace jalraren.Views
                 btnregister.FontSize = 7;
                 btnlogin.FontSize = 9;
             }
-            if (System.Globalization.CultureInfo.CurrentUICulture.Name.ToString() == "en-GB")
+            if (System.Globalization.CultureInfo.CurrentUICulture.Name == "en-GB")
             {
                 LanguangeFlag.Source = "en.png";
                 btn1.FontSize = 13;
                 btn2.FontSize = 13;
                 btn3.FontSize = 13;
             }
-            if (System.Globalization.CultureInfo.CurrentUICulture.Name.ToString() == "ar-SA")
+            if (System.Globalization.CultureInfo.CurrentUICulture.Name == "ar-SA")
             {
                 btn1.FontSize = 14;
                 btn2.FontSize = 14;
                 btn3.FontSize = 14;
                 LanguangeFlag.Source = "arab.png";
             }
-            if (System.Globalization.CultureInfo.CurrentUICulture.Name.ToString() == "tr-TR")
+            if (System.Globalization.CultureInfo.CurrentUICulture.Name == "tr-TR")
             {
                 btn1.FontSize = 14;
                 btn2.FontSize = 14;

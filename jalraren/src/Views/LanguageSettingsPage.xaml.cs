@@ -26,7 +26,7 @@ namespace jalraren.Views
             {
                 // The check mark matches only when the current UI culture name equals an Id
                 // exactly, so a neutral culture such as "en" leaves every row unchecked.
-                item.Description = CultureInfo.CurrentUICulture.Name.ToString() == item.Id ? "check.png" : "";
+                item.Description = CultureInfo.CurrentUICulture.Name == item.Id ? "check.png" : "";
             }
             languagelist.ItemsSource = languages;
         }

@@ -35,7 +35,7 @@ namespace jalraren.Views
                 HttpClient client = new HttpClient();
                 // Only the language part of the UI culture goes into the URL, so "en-GB" is sent
                 // as "en". A culture name with no dash is sent whole.
-                string lang = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                string lang = CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 RootSchulde rootSchulde = JsonConvert.DeserializeObject<RootSchulde>(await client.GetStringAsync($"https://api.sportsfeed.example/api/StatisticsV2/Leagues/SeasonSchulde/{lang.ToString()}?SeasonId={LeagueId}"));
 
                 // Suspended fixtures are dropped before anything else, so they appear neither in
@@ -131,7 +131,7 @@ namespace jalraren.Views
                 StatisticsTable.Clear();
 
                 HttpClient client = new HttpClient();
-                string lang = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                string lang = CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 playerstats = JsonConvert.DeserializeObject<RootPlayerStats>(await client.GetStringAsync($"https://api.sportsfeed.example/api/SoccerV2/SeasonLeaders/{lang.ToString()}?season={LeagueId}"));
                 if (playerstats != null)
                 {
@@ -272,7 +272,7 @@ namespace jalraren.Views
                 Estimatelist.Clear();
 
                 HttpClient client = new HttpClient();
-                string lang = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                string lang = CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 estimateall = JsonConvert.DeserializeObject<RootEstimate>(await client.GetStringAsync($"https://api.sportsfeed.example/api/SoccerV2/SeasonProbability/{lang.ToString()}?season={LeagueId}"));
                 if (estimateall != null)
                 {

@@ -106,7 +106,7 @@ namespace jalraren.Views
 				try
 				{
 					HttpClient client=new HttpClient();
-					var lang=CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+					var lang=CultureInfo.CurrentUICulture.Name.Split('-')[0];
 					seasonlist=Newtonsoft.Json.JsonConvert.DeserializeObject<BaseModel<List<Season>>>(await client.GetStringAsync("https://api.example/api/StatisticsV2/Leagues/Seasons/"+lang+"?SeasonId="+leaguid)).Value;
 					seapicker.ItemsSource=seasonlist;
 				}
@@ -440,7 +440,7 @@ namespace jalraren.Views
 				HttpClient client=new HttpClient();
 				// Only the language part of the UI culture is sent. For example, "tr-TR" is sent
 				// as "tr".
-				var lang=CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+				var lang=CultureInfo.CurrentUICulture.Name.Split('-')[0];
 				var response=await client.GetStringAsync("https://api.example/api/StatisticsV2/Leagues/SeasonTable/"+ lang + "?SeasonId=" + LeagueId);
 				// The raw response is stored so that GetGroups can re-parse it when the group
 				// changes, without another request.

@@ -56,23 +56,23 @@ namespace jalraren.Views
             dailyBList.ItemsSource = BBDailySummaries;
             // Only exact culture names match. For example, "en-US" or "de-DE" fall through to the
             // English image.
-            if (CultureInfo.CurrentUICulture.Name.ToString() == "ru-RU")
+            if (CultureInfo.CurrentUICulture.Name == "ru-RU")
             {
                 imgnoFMatch.Source = "nomatchbgru.png";
                 imgnoBMatch.Source = "nomatchbgru.png";
             }
-            else if (CultureInfo.CurrentUICulture.Name.ToString() == "en-GB")
+            else if (CultureInfo.CurrentUICulture.Name == "en-GB")
             {
                 imgnoFMatch.Source = "nomatchbgen.png";
                 imgnoBMatch.Source = "nomatchbgen.png";
             }
-            else if (CultureInfo.CurrentUICulture.Name.ToString() == "es-ES")
+            else if (CultureInfo.CurrentUICulture.Name == "es-ES")
             {
                 imgnoFMatch.Source = "nomatchbges.png";
                 imgnoBMatch.Source = "nomatchbges.png";
 
             }
-            else if (CultureInfo.CurrentUICulture.Name.ToString() == "tr-TR")
+            else if (CultureInfo.CurrentUICulture.Name == "tr-TR")
             {
                 imgnoFMatch.Source = "nomatchbg.png";
                 imgnoBMatch.Source = "nomatchbg.png";
@@ -215,7 +215,7 @@ namespace jalraren.Views
                 HttpClient clientDaily = new HttpClient();
                 // Only the language part of the culture name is sent, for example "en-GB" becomes
                 // "en".
-                var lang = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                var lang = CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 var ContentDaily = await clientDaily.GetStringAsync($"https://api.livescores.example/api/SoccerV2/LivesummariesV2/" + lang);
                 var RootObjectDaily = JsonConvert.DeserializeObject<Models.NewGroupedMatchModel.NewRootGrouped>(ContentDaily);
                 
@@ -475,7 +475,7 @@ namespace jalraren.Views
             try
             {
                 HttpClient clientDaily = new HttpClient();
-                var lang = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                var lang = CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 var ContentDaily = await clientDaily.GetStringAsync($"https://api.livescores.example/api/NBasketball/LiveSummaries" + lang);
 
                 var RootObjectDaily = JsonConvert.DeserializeObject<Models.GroupedMatchesModel.RootGrouped>(ContentDaily);

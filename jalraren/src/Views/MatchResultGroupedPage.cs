@@ -110,7 +110,7 @@ namespace jalraren.Views {
 
                 // Only the language part of the culture is sent. For example, "tr-TR" becomes
                 // "tr".
-                var lang = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                var lang = CultureInfo.CurrentUICulture.Name.Split('-')[0];
 
                 var dailyMatches = JsonConvert.DeserializeObject<NewRootGrouped>(await hClient.GetStringAsync("https://api.matchfeed.example/api/SoccerV2/DailySummariesV2/" + lang + "?date=" + date));                
 

@@ -30,7 +30,7 @@ namespace jalraren.Views
                 HttpClient httpClient = new HttpClient();
                 // Only the language part of the UI culture goes into the request path. For
                 // example, "tr-TR" gives "tr" and "en-US" gives "en".
-                string ln = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                string ln = System.Globalization.CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 var response = await httpClient.GetStringAsync("https://api.example/api/BasketballV2/EventSummary/" + ln + "?EventId=" + eventId);
                 // When the body deserializes to null, nothing on the page changes. Any other
                 // failure below falls through to the catch block.
@@ -655,7 +655,7 @@ namespace jalraren.Views
         {
             try
             {
-                string ln = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                string ln = System.Globalization.CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 var table = JsonConvert.DeserializeObject<RootBasketballPointTable>(await new HttpClient().GetStringAsync("https://api.sportsnews.example/api/BasketballV2/SeasonTable/" + ln + "?SeasonId=" + seasonId));
                 var group = table.Value.standings[0].groups.FirstOrDefault(x => x.id == groupIdt) ?? table.Value.standings[0].groups[0];
                 var rows = new ObservableCollection<SeasonTables.BasicSeasonDetailTableLast>();
@@ -698,7 +698,7 @@ namespace jalraren.Views
         {
             try
             {
-                string ln = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                string ln = System.Globalization.CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 lstH2h.ItemsSource = await NewCouruselViewTest.Meetings("https://api.sportsim.example/api/BasketballV2/SimulationQuery/" + ln + "?fTeam=" + homeTeamId + "&tTeam=" + awayTeamId + "&eventId=" + eventId.Split(':').Last(), homeTeamName + " - " + awayTeamName);
             }
             catch (Exception)

@@ -61,7 +61,7 @@ namespace jalraren.Views
             {
                 try
                 {
-                    var lang = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                    var lang = CultureInfo.CurrentUICulture.Name.Split('-')[0];
                     seasonlist = JsonConvert.DeserializeObject<BaseModel<List<Season>>>(await new HttpClient().GetStringAsync(Data.baseUri + "BasketballV2/Seasons/" + lang + "?SeasonId=" + leaguid)).Value;
                     seapicker.ItemsSource = seasonlist.Select(x => x.Name).ToList();
                 }
@@ -84,7 +84,7 @@ namespace jalraren.Views
                 BSeasonTable.Clear();
                 BSeasonTableHome.Clear();
                 BSeasonTableAway.Clear();
-                var lang = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                var lang = CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 var table = JsonConvert.DeserializeObject<RootBasketballPointTable>(await new HttpClient().GetStringAsync("https://api.sportsnews.example/api/BasketballV2/SeasonTable/" + lang + "?SeasonId=" + LeagueId));
                 if (pckGruplar.SelectedIndex == -1 && table.Value.standings[0].groups.Count > 1)
                 {
@@ -130,7 +130,7 @@ namespace jalraren.Views
             try
             {
                 StatisticsTable.Clear();
-                var lang = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                var lang = CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 var playerstats = JsonConvert.DeserializeObject<RootPlayerStats>(await new HttpClient().GetStringAsync(Data.baseUri + "BasketballV2/SeasonLeaders/" + lang + "?SeasonId=" + LeagueId));
                 foreach (var leader in playerstats.Value.Lists[0].Leaders)
                 {
@@ -203,7 +203,7 @@ namespace jalraren.Views
                 var httpClient = new HttpClient();
 
 
-                var lang = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                var lang = System.Globalization.CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 var json = await httpClient.GetStringAsync(Data.baseUri + "BasketballV2/SeasonSummary/" + lang + "?SeasonId=" + LeagueId);
                 var schuldeRoot = JsonConvert.DeserializeObject<RootSchuldeBasketball>(json);
 
@@ -518,7 +518,7 @@ namespace jalraren.Views
                 double phonewidth = Application.Current.MainPage.Width;
                 Estimatelist.Clear();
                 var httpClient = new HttpClient();
-                var lang = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                var lang = System.Globalization.CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 var json = await httpClient.GetStringAsync(Data.baseUri + "BasketballV2/SeasonProbabilitiy/" + lang + "?SeasonId=" + LeagueId);
 
 

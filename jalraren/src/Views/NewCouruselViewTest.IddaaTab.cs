@@ -25,7 +25,7 @@ namespace jalraren.Views
 			try
 			{
 				// Two-letter language part of the culture name, e.g. "tr-TR" becomes "TR".
-				string lang = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0].ToUpper();
+				string lang = CultureInfo.CurrentUICulture.Name.Split('-')[0].ToUpper();
 				// A null or empty flag (the bulletin's for a match without live odds) is treated the same as "NO" and loads the normal page.
 				bool notLive = IsIddaaLive == "NO" || string.IsNullOrEmpty(IsIddaaLive);
 				WebView webView = new WebView

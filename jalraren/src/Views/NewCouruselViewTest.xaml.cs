@@ -177,7 +177,7 @@ namespace jalraren.Views
             {
                 HttpClient client = new HttpClient();
                 // Only the language part of the culture name is sent, e.g. "tr-TR" becomes "tr".
-                string lang = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                string lang = System.Globalization.CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 var summary = JsonConvert.DeserializeObject<SoccerEventSummaryModel.RootSoccerEvent>(await client.GetStringAsync("https://api.example/api/SoccerV2/EventSummary/" + lang + "?EventId=" + eventId));
                 if (summary == null || summary.Value == null)
                 {
@@ -304,7 +304,7 @@ namespace jalraren.Views
             try
             {
                 HttpClient client = new HttpClient();
-                string lang = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                string lang = System.Globalization.CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 var timeline = JsonConvert.DeserializeObject<SportEventTimelineModel.RootSportEventTimeline>(await client.GetStringAsync("https://api.example/api/SoccerV2/EventTimeline/" + lang + "?EventId=" + eventId));
                 if (timeline == null || timeline.Value == null || timeline.Value.timeline == null)
                 {
@@ -386,7 +386,7 @@ namespace jalraren.Views
             try
             {
                 HttpClient client = new HttpClient();
-                string lang = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                string lang = System.Globalization.CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 var lineup = JsonConvert.DeserializeObject<SoccerEventLineupModel.RootSoccerEventLineup>(await client.GetStringAsync("https://api.example/api/SoccerV2/EventLineUps/" + lang + "?EventId=" + eventId));
                 if (lineup == null || lineup.Value == null || lineup.Value.lineups == null || lineup.Value.lineups.competitors == null)
                 {
@@ -454,7 +454,7 @@ namespace jalraren.Views
         {
             try
             {
-                string lang = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                string lang = System.Globalization.CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 var meetings = await Meetings("https://api.example/api/SoccerV2/SimulationQuery/" + lang + "?fTeam=" + homeTeamId + "&tTeam=" + awayTeamId + "&eventId=" + eventId, lblhomeTeamName.Text + " - " + lblawayTeamName.Text);
                 if (meetings != null)
                 {
@@ -506,7 +506,7 @@ namespace jalraren.Views
             try
             {
                 HttpClient client = new HttpClient();
-                string lang = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                string lang = System.Globalization.CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 var table = JsonConvert.DeserializeObject<SeasonTables.RootSeason>(await client.GetStringAsync("https://api.example/api/StatisticsV2/Leagues/SeasonTable/" + lang + "?SeasonId=" + seasonId));
                 var group = table.Value.standings[0].groups.FirstOrDefault(x => x.id == groupId) ?? table.Value.standings[0].groups[0];
                 var colors = new List<string> { "#004682", "#1ea8ec", "#7f0029", "#b8860b", "#bd0000", "#ff4141" };
@@ -561,7 +561,7 @@ namespace jalraren.Views
             try
             {
                 HttpClient client = new HttpClient();
-                string lang = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                string lang = System.Globalization.CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 var missing = JsonConvert.DeserializeObject<MissingPlayerModel.RootMissingPlayer>(await client.GetStringAsync("https://api.example/api/SoccerV2/EventMissingPlayers/" + lang + "?EventId=" + eventId));
                 var rows = new List<MissingPlayerModel.PlayerTeam>();
                 foreach (var team in missing.Value.Competitors)
@@ -590,7 +590,7 @@ namespace jalraren.Views
                 HttpClient http = new HttpClient();
                 // Only the language part of the culture name is sent, so "tr-TR" becomes "tr"; a
                 // name without a hyphen is sent whole.
-                string language = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                string language = System.Globalization.CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 var funFacts = JsonConvert.DeserializeObject<RootFunFact>(await http.GetStringAsync("https://api.example/api/FunFactV2/SoccerEventFunFacts/" + language + "?EventId=" + eventId));
 
                 if (funFacts != null && funFacts.Value != null && funFacts.Value.Facts != null && funFacts.Value.Facts.Count > 0)
@@ -616,7 +616,7 @@ namespace jalraren.Views
                 var phonewidth = Application.Current.MainPage.Width;
 
                 HttpClient http = new HttpClient();
-                string language = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                string language = System.Globalization.CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 var estimate = JsonConvert.DeserializeObject<RootEstimate>(await http.GetStringAsync("https://api.example/api/SoccerV2/SeasonProbability/" + language + "?season=" + seasonId));
 
 

@@ -265,7 +265,7 @@ namespace jalraren.Views
             {
                 HttpClient client = new HttpClient();
                 // Sends only the language part of the UI culture, e.g. "tr-TR" becomes "tr".
-                var lang = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                var lang = CultureInfo.CurrentUICulture.Name.Split('-')[0];
 
                 var json = await client.GetStringAsync("https://api.sportsdaily.example/api/SoccerV2/LivesummariesV2/" + lang);
 
@@ -373,7 +373,7 @@ namespace jalraren.Views
                 // zone.
                 var date = DateTime.Now.ToString("yyyy-MM-dd");
                 HttpClient client = new HttpClient();
-                var lang = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                var lang = CultureInfo.CurrentUICulture.Name.Split('-')[0];
 
                 var json = await client.GetStringAsync("https://api.sportsdaily.example/api/SoccerV2/DailySummariesV2/" + lang + "?date=" + date + "");
 

@@ -56,7 +56,7 @@ namespace jalraren.Views
 
             // Keeps only the language part of the UI culture name, so "tr-TR" becomes "tr". That
             // part is appended to the slider request URL.
-            var languageFlagCode = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split(new char[] { '-' })[0];
+            var languageFlagCode = System.Globalization.CultureInfo.CurrentUICulture.Name.Split(new char[] { '-' })[0];
             GetMobileSliders(languageFlagCode);           
             var tapGestureRecognizer = new TapGestureRecognizer();
            
@@ -190,31 +190,31 @@ namespace jalraren.Views
 
             // Matches full culture names exactly. Any other culture, including other regions of
             // the same language, keeps the flag and button font sizes set in XAML.
-            if (System.Globalization.CultureInfo.CurrentUICulture.Name.ToString() == "ru-RU")
+            if (System.Globalization.CultureInfo.CurrentUICulture.Name == "ru-RU")
             {
                 LanguangeFlag.Source = "ru.png";
                 btnregister.FontSize = 6;
             }
 
-            if (System.Globalization.CultureInfo.CurrentUICulture.Name.ToString() == "es-ES")
+            if (System.Globalization.CultureInfo.CurrentUICulture.Name == "es-ES")
             {
                 LanguangeFlag.Source = "es.png";
                 btnregister.FontSize = 7;
                 btnlogin.FontSize = 9;
             }
 
-            if (System.Globalization.CultureInfo.CurrentUICulture.Name.ToString() == "en-GB")
+            if (System.Globalization.CultureInfo.CurrentUICulture.Name == "en-GB")
             {
                 LanguangeFlag.Source = "en.png";
 
             }
 
-            if (System.Globalization.CultureInfo.CurrentUICulture.Name.ToString() == "ar-SA")
+            if (System.Globalization.CultureInfo.CurrentUICulture.Name == "ar-SA")
             {
                 LanguangeFlag.Source = "arab.png";
 
             }
-            if (System.Globalization.CultureInfo.CurrentUICulture.Name.ToString() == "tr-TR")
+            if (System.Globalization.CultureInfo.CurrentUICulture.Name == "tr-TR")
             {
                 LanguangeFlag.Source = "tr.png";
             }

@@ -174,7 +174,7 @@ namespace jalraren.Views
 
                 // Only the language part of the UI culture goes into the request, so "tr-TR"
                 // requests ".../LiveSummariesV2/tr".
-                string languageCode = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                string languageCode = System.Globalization.CultureInfo.CurrentUICulture.Name.Split('-')[0];
 
                 string uri = "https://api.livescores.example/api/SoccerV2/LiveSummariesV2/" + languageCode;
 

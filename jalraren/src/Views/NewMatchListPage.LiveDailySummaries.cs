@@ -25,7 +25,7 @@ namespace jalraren.Views
                 // Only the language part of the UI culture goes into the URL, so "tr-TR" gives
                 // "tr"; a neutral culture name with no dash is passed through whole, and the
                 // invariant culture gives an empty segment.
-                string langCode = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                string langCode = CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 var uri = new Uri($"https://api.scoreboard.example/api/SoccerV2/LivesummariesV2/{langCode}");
                 string contentLive = await client.GetStringAsync(uri);
 
@@ -129,7 +129,7 @@ namespace jalraren.Views
             try
             {
                 HttpClient client = new HttpClient();
-                string langCode = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                string langCode = CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 // Unlike the soccer URLs there is no slash before the language code, so the code
                 // is appended straight onto "LiveSummaries".
                 var uri = new Uri($"https://api.scoreboard.example/api/NBasketball/LiveSummaries{langCode}");
@@ -221,7 +221,7 @@ namespace jalraren.Views
             try
             {
                 HttpClient client = new HttpClient();
-                string langCode = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                string langCode = CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 var uri = new Uri($"https://api.scoreboard.example/api/SoccerV2/DailySummariesV2/{langCode}?date={date}");
                 string content = await client.GetStringAsync(uri);
 

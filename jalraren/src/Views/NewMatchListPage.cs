@@ -31,7 +31,7 @@ namespace jalraren.Views
                 var httpClient = new HttpClient();
                 // Keeps only the language part of the UI culture name, so "en-US" becomes "en" and
                 // the API is queried per language.
-                var lang = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                var lang = System.Globalization.CultureInfo.CurrentUICulture.Name.Split('-')[0];
 
                 var content = await httpClient.GetStringAsync("https://api.matchdata.example/api/DailyV2/MBDailySummaries/" + lang + "?date=" + date);
                 var summaries = JsonConvert.DeserializeObject<Models.GroupedMatchesModel.RootGrouped>(content);

@@ -232,7 +232,7 @@ namespace jalraren.Views
 			{
 				var client = new HttpClient();
 				// This takes the language part of the UI culture, for example "tr-TR" gives "tr".
-				var currentLang = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+				var currentLang = System.Globalization.CultureInfo.CurrentUICulture.Name.Split('-')[0];
 				var json = await client.GetStringAsync("https://api.sportscores.example/api/BasketballV2/BasketballAllEvents/" + currentLang + "?date=" + date);
 				var data = JsonConvert.DeserializeObject<Models.GroupedMatchesModel.RootGrouped>(json);
 				if (data != null)

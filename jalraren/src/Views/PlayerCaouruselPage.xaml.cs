@@ -51,7 +51,7 @@ namespace jalraren.Views
                 HttpClient httpClient = new HttpClient();
                 // Only the language part of the UI culture goes into the URL, e.g. "tr-TR" becomes
                 // "tr".
-                string culture = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                string culture = System.Globalization.CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 var json = await httpClient.GetStringAsync("https://api.sportsdata.example/api/PlayerV2/PlayerProfile/" + culture + "?Player=" + PlayerSubId + "");
                 Models.SoccerPlayerProfileModel.RootPProf profile = Newtonsoft.Json.JsonConvert.DeserializeObject<Models.SoccerPlayerProfileModel.RootPProf>(json);
                 if (profile != null)

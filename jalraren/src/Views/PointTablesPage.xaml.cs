@@ -104,7 +104,7 @@ namespace jalraren.Views
 
                 var client = new HttpClient();
                 // Only the language part of the culture name is sent, so "tr-TR" becomes "tr".
-                var lang = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                var lang = CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 var data = await client.GetStringAsync("https://api.example/api/StatisticsV2/Leagues/SeasonTable/" + lang + "?SeasonId=" + LeagueId);
              
                 var seasonTable = JsonConvert.DeserializeObject<RootSeason>(data);

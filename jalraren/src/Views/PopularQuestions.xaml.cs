@@ -31,7 +31,7 @@ namespace jalraren.Views
                 var client = new System.Net.Http.HttpClient();
                 // Keeps only the language part of the culture name, so "tr-TR" requests
                 // ".../Sss/tr".
-                var currLanCode = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                var currLanCode = System.Globalization.CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 {
                     Root sss = JsonConvert.DeserializeObject<Root>(await client.GetStringAsync($"https://api.portal.example/api/Sss/{currLanCode}"));
                     if (sss != null)

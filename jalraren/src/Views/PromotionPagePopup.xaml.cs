@@ -31,7 +31,7 @@ namespace jalraren.Views
                 var httpclient = new HttpClient();
                 // Only the language part of the UI culture is sent, so "tr-TR" requests "tr"; a
                 // culture with no hyphen is sent whole.
-                var languageCode = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                var languageCode = System.Globalization.CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 var promotions = JsonConvert.DeserializeObject<PromotionModel.Root>(await httpclient.GetStringAsync("https://api.promotions.example/api/AppPromotions/" + languageCode));
                 if (promotions != null && promotions.Value != null) {
                     imagelist = new ObservableCollection<PromotionModel.Value>(promotions.Value);

@@ -29,7 +29,7 @@ namespace jalraren.Views
 
                 HttpClient client = new HttpClient();
                 // Only the language part of the UI culture is sent, so "en-US" requests "en".
-                string lang = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                string lang = CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 var json = await client.GetStringAsync("https://api-jalraren.example/api/Sss/Rules/" + lang);
                 var data = JsonConvert.DeserializeObject<Root>(json);
                 if (data != null)

@@ -135,7 +135,7 @@ namespace jalraren.Views
                 var http = new HttpClient();
                 // Uses only the language part of the UI culture name, so "tr-TR" becomes "tr" in
                 // the request path.
-                var lang = CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                var lang = CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 var result = await http.GetStringAsync("https://api.matchdata.example/api/SoccerV2/SimulationQuery/" + lang + "" + "?fTeam=" + hometeam + "&tTeam=" + awayteam);
                 RootSimulation simulation = JsonConvert.DeserializeObject<RootSimulation>(result);
                 if (simulation != null)

@@ -20,27 +20,27 @@ namespace jalraren.Views
             UILanguangeSettings();
             // Image names are built from the language part of the UI culture, so "en-GB" gives
             // "soccersimbanner_en"; each supported language needs an image with that suffix.
-            futbol.Source = "soccersimbanner_" + CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+            futbol.Source = "soccersimbanner_" + CultureInfo.CurrentUICulture.Name.Split('-')[0];
             // Same naming rule as the football banner, e.g. "ru-RU" gives "basketsimbanner_ru".
-            basket.Source = "basketsimbanner_" + CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+            basket.Source = "basketsimbanner_" + CultureInfo.CurrentUICulture.Name.Split('-')[0];
         }
         public void UILanguangeSettings()
         {
-            if (CultureInfo.CurrentUICulture.Name.ToString() == "ru-RU")
+            if (CultureInfo.CurrentUICulture.Name == "ru-RU")
             {
 
             }
-            if (CultureInfo.CurrentUICulture.Name.ToString() == "es-ES")
-            {
-
-
-            }
-            if (CultureInfo.CurrentUICulture.Name.ToString() == "en-GB")
+            if (CultureInfo.CurrentUICulture.Name == "es-ES")
             {
 
 
             }
-            if (CultureInfo.CurrentUICulture.Name.ToString() == "ar-SA")
+            if (CultureInfo.CurrentUICulture.Name == "en-GB")
+            {
+
+
+            }
+            if (CultureInfo.CurrentUICulture.Name == "ar-SA")
             {
 
             }

@@ -74,7 +74,7 @@ namespace jalraren.Views
                 HttpClient client = new HttpClient();
                 // Only the language part of the UI culture goes into the URL; for example "tr-TR"
                 // becomes "tr", and a neutral culture such as "en" stays as it is.
-                var lang = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                var lang = System.Globalization.CultureInfo.CurrentUICulture.Name.Split('-')[0];
 
                 var response = await client.GetStringAsync(
                     "https://api.matchcenter.example/api/SoccerV2/SimulationDailySummaries/" + lang + "?date=" + date);

@@ -50,7 +50,7 @@ namespace jalraren.Views
             try
             {
                 HttpClient client = new HttpClient();
-                string lang = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                string lang = System.Globalization.CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 var table = JsonConvert.DeserializeObject<SeasonTables.RootSeason>(await client.GetStringAsync("https://api.example/api/StatisticsV2/Leagues/SeasonTable/" + lang + "?SeasonId=" + LeagueId));
                 var group = table.Value.standings[0].groups.FirstOrDefault(x => x.id == GroupId) ?? table.Value.standings[0].groups[0];
                 var rows = new ObservableCollection<SeasonTables.BasicSeasonTableLast>();
@@ -74,7 +74,7 @@ namespace jalraren.Views
             try
             {
                 HttpClient client = new HttpClient();
-                string lang = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                string lang = System.Globalization.CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 var summaries = JsonConvert.DeserializeObject<SoccerTeamSummariesModel.RootTeamSummaries>(await client.GetStringAsync("https://api.footballstats.example/api/SoccerV2/TeamSummaries/" + lang + "?CompetitorId=" + TeamId));
                 var results = new MyArrayGrouped { groupText = AppResources.MAC_SONUCLARI };
                 var fixtures = new MyArrayGrouped { groupText = AppResources.FIKSTUR };
@@ -135,7 +135,7 @@ namespace jalraren.Views
                 HttpClient client = new HttpClient();
                 // Keeps only the part of the UI culture name before the first hyphen, so "tr-TR"
                 // becomes "tr"; a name without a hyphen is used whole.
-                string lang = System.Globalization.CultureInfo.CurrentUICulture.Name.ToString().Split('-')[0];
+                string lang = System.Globalization.CultureInfo.CurrentUICulture.Name.Split('-')[0];
                 var content = JsonConvert.DeserializeObject<RootSeasonStat>(await client.GetStringAsync("https://api.footballstats.example/api/SoccerV2/TeamSeasonStatistics/" + lang + "?season="+LeagueId+"&team="+TeamId));
                 // A null Value is treated as a service-side failure, and the else branch shows the
                 // service's ErrorMessage instead.
