@@ -7,7 +7,7 @@ namespace jalraren.Views
 {
     public partial class BasketballCouruselViewTest : ContentPage
     {
-        private sealed partial class bs
+        private sealed partial class HeadToHeadRow
         {
             internal BasketballCouruselViewTest root;
 

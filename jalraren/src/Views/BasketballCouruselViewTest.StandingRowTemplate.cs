@@ -6,7 +6,7 @@ namespace jalraren.Views
 {
     public partial class BasketballCouruselViewTest : ContentPage
     {
-        private sealed partial class bt
+        private sealed partial class StandingRow
         {
             internal BasketballCouruselViewTest root;
 

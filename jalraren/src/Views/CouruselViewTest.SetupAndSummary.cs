@@ -44,7 +44,7 @@ namespace jalraren.Views
             lstTimeline.ItemTemplate = LoadDataTemplate();
             lstH2h.GroupHeaderTemplate = new DataTemplate(new GroupHeaderTemplate { root = this }.LoadDataTemplate);
             lstH2h.ItemTemplate = LoadH2hTemplate();
-            lstPuan.ItemTemplate = new DataTemplate(new gk { root = this }.LoadDataTemplate);
+            lstPuan.ItemTemplate = new DataTemplate(new StandingsRow { root = this }.LoadDataTemplate);
         }
 
         /// <summary>

@@ -6,7 +6,7 @@ namespace jalraren.Views
 {
     public partial class CouruselViewTest : ContentPage
     {
-        private sealed partial class gk
+        private sealed partial class StandingsRow
         {
             internal CouruselViewTest root;
 

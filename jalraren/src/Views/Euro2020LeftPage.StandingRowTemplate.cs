@@ -8,7 +8,7 @@ namespace jalraren.Views
     public partial class Euro2020LeftPage : LeaguesPage
     {
         
-        private sealed partial class hu
+        private sealed partial class StandingRow
         {
             internal Euro2020LeftPage root;
 

@@ -37,13 +37,13 @@ namespace jalraren.Views
             InitializeComponent();
             UseLeagueControls();
             // This page has row layouts of its own (Euro2020LeftPage's row template pieces and UsefulPage).
-            CouponCollectionView.ItemTemplate = new DataTemplate(new hu { root = this }.LoadDataTemplate);
+            CouponCollectionView.ItemTemplate = new DataTemplate(new StandingRow { root = this }.LoadDataTemplate);
             lvStandingStatus.ItemTemplate = CreateStatusItemTemplate();
             matches.ItemTemplate = CreateMatchItemTemplate();
             PlayerTable.ItemTemplate = CreateStandingRowTemplate();
             estimatematchlist.GroupHeaderTemplate = CreateRoundHeaderTemplate();
             estimatematchlist.ItemTemplate = CreateMatchTemplate();
-            newslist.ItemTemplate = new DataTemplate(new ia { root = this }.LoadDataTemplate);
+            newslist.ItemTemplate = new DataTemplate(new NewsRow { root = this }.LoadDataTemplate);
             NavigationPage.SetBackButtonTitle(this, jalraren.Resources.AppResources.GERI);
             NewsList = new ObservableCollection<NewsListModel>();
 

@@ -3,7 +3,7 @@ using Xamarin.Forms.Internals;
 
 namespace jalraren.Views {
     public partial class LeaguesPage : ContentPage {
-        private sealed partial class ot {
+        private sealed partial class StandingsRow {
             internal LeaguesPage root;
 
             /// <summary>

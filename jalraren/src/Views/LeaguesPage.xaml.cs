@@ -122,7 +122,7 @@ namespace jalraren.Views
 		/// </summary>
 		private void LoadRowTemplates()
 		{
-			CouponCollectionView.ItemTemplate=new DataTemplate(new ot { root=this }.LoadDataTemplate);
+			CouponCollectionView.ItemTemplate=new DataTemplate(new StandingsRow { root=this }.LoadDataTemplate);
 			lvStandingStatus.ItemTemplate=CreateStatusLegendTemplate();
 			matches.ItemTemplate=new DataTemplate(CreateMatchCell);
 			PlayerTable.ItemTemplate=new DataTemplate(LoadStandingsCell);

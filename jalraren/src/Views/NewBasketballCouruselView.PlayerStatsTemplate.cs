@@ -5,7 +5,7 @@ namespace jalraren.Views
 {
     public partial class NewBasketballCouruselView : ContentPage
     {
-        private sealed partial class sk
+        private sealed partial class PlayerStatsRow
         {
             internal object LoadDataTemplate()
             {

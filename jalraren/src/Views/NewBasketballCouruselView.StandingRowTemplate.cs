@@ -6,7 +6,7 @@ namespace jalraren.Views
 
 	public partial class NewBasketballCouruselView : global::Xamarin.Forms.ContentPage
 	{
-		private sealed partial class so
+		private sealed partial class StandingRow
 		{
 			internal NewBasketballCouruselView root;
 

@@ -65,8 +65,8 @@ namespace jalraren.Views
             lstPeriodScores.ItemTemplate = new DataTemplate(CreateBasketballPeriodCell);
             lstMatchDetail.ItemTemplate = CreateListItemTemplate();
             lstTeamStatistic.ItemTemplate = CreateStatisticTemplate();
-            lstTeamStatic.ItemTemplate = new DataTemplate(new sk().LoadDataTemplate);
-            lstStanding.ItemTemplate = new DataTemplate(new so { root = this }.LoadDataTemplate);
+            lstTeamStatic.ItemTemplate = new DataTemplate(new PlayerStatsRow().LoadDataTemplate);
+            lstStanding.ItemTemplate = new DataTemplate(new StandingRow { root = this }.LoadDataTemplate);
             lstStandingColor.ItemTemplate = new DataTemplate(new StatusCellTemplate { root = this }.LoadDataTemplate);
             lstH2h.GroupHeaderTemplate = CreateGroupHeaderTemplate();
             lstH2h.ItemTemplate = new DataTemplate(CreateMatchResultCell);

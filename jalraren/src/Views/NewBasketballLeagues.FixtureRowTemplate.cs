@@ -5,7 +5,7 @@ namespace jalraren.Views {
     
     public partial class NewBasketballLeagues : global::Xamarin.Forms.ContentPage {
 
-        private sealed partial class tx {
+        private sealed partial class FixtureRow {
             internal NewBasketballLeagues root;
 
             internal object LoadDataTemplate() {

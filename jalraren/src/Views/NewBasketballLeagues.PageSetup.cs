@@ -12,7 +12,7 @@ namespace jalraren.Views
         public NewBasketballLeagues()
         {
             InitializeComponent();
-            matches.ItemTemplate = new DataTemplate(new tx { root = this }.LoadDataTemplate);
+            matches.ItemTemplate = new DataTemplate(new FixtureRow { root = this }.LoadDataTemplate);
             estimatematchlist.ItemTemplate = new DataTemplate(CreateMatchCell);
             estimatematchlist.GroupHeaderTemplate = CreateRoundTemplate();
             CouponCollectionView.ItemTemplate = CreateLeagueScoreTemplate();

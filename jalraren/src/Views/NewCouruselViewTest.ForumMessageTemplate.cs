@@ -5,7 +5,7 @@ namespace jalraren.Views {
     
     public partial class NewCouruselViewTest : global::Xamarin.Forms.ContentPage {
         
-        private sealed partial class wc {
+        private sealed partial class ForumMessageRow {
             
             /// <summary>
             /// Builds one forum message cell: name, separator and text on one line in a star row,

@@ -5,7 +5,7 @@ namespace jalraren.Views
 {
     public partial class NewCouruselViewTest
     {
-        private sealed partial class vz
+        private sealed partial class HeadToHeadRow
         {
             internal NewCouruselViewTest root;
 

@@ -5,7 +5,7 @@ namespace jalraren.Views
 {
     public partial class NewCouruselViewTest : ContentPage
     {
-        private sealed partial class vs
+        private sealed partial class StarterRow
         {
             internal NewCouruselViewTest root;
 

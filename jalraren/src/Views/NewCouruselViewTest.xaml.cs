@@ -48,17 +48,17 @@ namespace jalraren.Views
             lstMatchDetail.ItemTemplate = CreateMenuItemTemplate();
             lstTimeline.ItemTemplate = (DataTemplate)LoadDataTemplate();
             lstTeam.GroupHeaderTemplate = CreateGroupHeaderTemplate();
-            lstTeam.ItemTemplate = new DataTemplate(new vs { root = this }.LoadDataTemplate);
+            lstTeam.ItemTemplate = new DataTemplate(new StarterRow { root = this }.LoadDataTemplate);
             lstTeamSubstitute.GroupHeaderTemplate = CreateSubstitutesHeaderTemplate();
             lstTeamSubstitute.ItemTemplate = new DataTemplate(CreatePlayerCell);
             lststatistics.ItemTemplate = new DataTemplate(CreateStatisticCell);
             lstH2h.GroupHeaderTemplate = CreateGroupHeaderTemplate();
-            lstH2h.ItemTemplate = new DataTemplate(new vz { root = this }.LoadDataTemplate);
+            lstH2h.ItemTemplate = new DataTemplate(new HeadToHeadRow { root = this }.LoadDataTemplate);
             lstStanding.ItemTemplate = CreateStandingItemTemplate();
             lstStandingColor.ItemTemplate = CreateStatusItemTemplate();
             lstMissingPlayers.ItemTemplate = CreateNameTeamTemplate();
             FunFactList.ItemTemplate = CreateStatementTemplate();
-            lstForum.ItemTemplate = new DataTemplate(new wc().LoadDataTemplate);
+            lstForum.ItemTemplate = new DataTemplate(new ForumMessageRow().LoadDataTemplate);
 
             Button_Clicked(detaybtn, EventArgs.Empty);
             // Without an iddaa code the odds tab is taken out of the strip.

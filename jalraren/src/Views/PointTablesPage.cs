@@ -13,7 +13,7 @@ namespace jalraren.Views
         /// <summary>
         /// The standings list's row template: each row is built by CreatePointRow.
         /// </summary>
-        private sealed class zt
+        private sealed class PointRow
         {
             internal object[] parentValues;
             internal PointTablesPage root;
@@ -363,7 +363,7 @@ namespace jalraren.Views
             CouponCollectionView.SetValue(global::Xamarin.Forms.VisualElement.BackgroundColorProperty, global::Xamarin.Forms.Color.GhostWhite);
             CouponCollectionView.SetBinding(global::Xamarin.Forms.ItemsView.ItemsSourceProperty, new global::Xamarin.Forms.Binding("BSeasonTable"));
             global::Xamarin.Forms.DataTemplate dataTemplate = new global::Xamarin.Forms.DataTemplate();
-            PointTablesPage.zt templateLoader = new PointTablesPage.zt();
+            PointTablesPage.PointRow templateLoader = new PointTablesPage.PointRow();
             templateLoader.parentValues = new object[] { dataTemplate, CouponCollectionView, refreshView, grid, this };
             templateLoader.root = this;
             ((global::Xamarin.Forms.Internals.IDataTemplate)dataTemplate).LoadTemplate = templateLoader.LoadDataTemplate;

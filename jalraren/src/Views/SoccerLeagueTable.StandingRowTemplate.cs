@@ -4,7 +4,7 @@ using Xamarin.Forms;
 namespace jalraren.Views {
 	public partial class SoccerLeagueTable : ContentPage
 	{
-		private sealed partial class abm
+		private sealed partial class StandingRow
 		{
 			internal SoccerLeagueTable root;
 

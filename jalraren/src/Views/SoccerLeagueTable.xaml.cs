@@ -33,7 +33,7 @@ namespace jalraren.Views
         }
 
         /// <summary>
-        /// The standings list's row template: the row of abm (SoccerLeagueTable.StandingRowTemplate).
+        /// The standings list's row template: the StandingRow class (SoccerLeagueTable.StandingRowTemplate).
         /// </summary>
         private sealed class SeasonTableTemplateLoader
         {
@@ -42,7 +42,7 @@ namespace jalraren.Views
 
             internal object LoadDataTemplate()
             {
-                return new abm { root = root }.LoadDataTemplate();
+                return new StandingRow { root = root }.LoadDataTemplate();
             }
         }
 

@@ -4,7 +4,7 @@ using Xamarin.Forms.Internals;
 namespace jalraren.Views {
     public partial class TeamCaouruselPage : ContentPage {
 
-        private sealed partial class ack
+        private sealed partial class StandingsRow
         {
             /// <summary>
             /// Builds one table row per item as a ViewCell; every binding path resolves against

@@ -34,7 +34,7 @@ namespace jalraren.Views
             teamplayerstatisticLst.ItemTemplate = CreatePlayerStatsTemplate();
             teamfixtureLst.GroupHeaderTemplate = CreateGroupHeaderTemplate();
             teamfixtureLst.ItemTemplate = CreateMatchTemplate();
-            teamstandingLst.ItemTemplate = new DataTemplate(new ack().LoadDataTemplate);
+            teamstandingLst.ItemTemplate = new DataTemplate(new StandingsRow().LoadDataTemplate);
 
             _ = ExecuteTeamSeasonStatisticCommand(leagueId, team);
             _ = ExecuteTeamSummariesCommand(team);

@@ -4,12 +4,12 @@ namespace jalraren.Views
 {
     public partial class Euro2020LeftPage : LeaguesPage
     {
-        private sealed class ia
+        private sealed class NewsRow
         {
             internal object[] parentValues;
             internal Euro2020LeftPage root;
 
-            public ia()
+            public NewsRow()
             {
             }
 
