@@ -36,7 +36,7 @@ namespace jalraren.Views
             leaguid = LeagueId;
             InitializeComponent();
             UseLeagueControls();
-            // This page has row layouts of its own (Euro2020LeftPage's row template pieces and UsefulPage).
+            // This page has row layouts of its own (Euro2020LeftPage's row template pieces).
             CouponCollectionView.ItemTemplate = new DataTemplate(new StandingRow { root = this }.LoadDataTemplate);
             lvStandingStatus.ItemTemplate = CreateStatusItemTemplate();
             matches.ItemTemplate = CreateMatchItemTemplate();
