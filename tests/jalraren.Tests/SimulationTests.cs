@@ -81,6 +81,13 @@ namespace jalraren.Tests
             Assert.Contains("\n79 - 91\n", result);
             Assert.Contains("166.5 Over\n19\n1st quarter\n23\n19", result);
             Assert.Contains("device: audio played: fishioring.mp3", result);
+
+            // Without past meetings there is no result: it is said so, not shown as an empty score.
+            app.Device.Do("back");
+            app.TapIn("Darussafaka | v | Turk Telekom");
+            var none = app.Device.Do("wait 8");
+            Assert.Contains("No prediction is available for this match.", none);
+            Assert.DoesNotContain(".5 Over", none);
         }
 
         [Fact]

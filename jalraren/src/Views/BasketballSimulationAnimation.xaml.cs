@@ -47,8 +47,8 @@ namespace jalraren.Views
                 }
             }
 
-            // The timer starts before the data request, so if the request is slow or fails, the
-            // final screen shows whatever lastmodel holds at that moment.
+            // The timer starts before the data request; its clock holds at the last minute until
+            // the request has ended.
             RunTimer(duration, 0);
             // Not awaited; results land in lastmodel asynchronously and are read only when the
             // timer finishes.
@@ -194,6 +194,8 @@ namespace jalraren.Views
             // Runs on the UI thread every 100 ms until the callback returns false.
             Device.StartTimer(TimeSpan.FromMilliseconds(100), () =>
             {
+                if (time == 80 && IsBusy)
+                    return true;
                 stay++;
                 // Stops only on exact equality with 0, so duration must be a multiple of 80 or the
                 // timer never ends.
@@ -206,6 +208,12 @@ namespace jalraren.Views
                     // Assumes an IAudio implementation is registered; otherwise Get returns null
                     // and this line throws.
                     DependencyService.Get<IAudio>().PlayAudioFile("fishioring.mp3");
+                    // underOver is set last on success, so without it there is no result to show.
+                    if (lastmodel.underOver == null)
+                    {
+                        DisplayAlert(AppResources.UYARI, AppResources.MAC_TAHMINI_HATA, AppResources.TAMAM);
+                        return false;
+                    }
                     matchResult.Text = lastmodel.HFTResult.ToString() + " - " + lastmodel.AFTResult.ToString();
                     underOverT.Text = lastmodel.underOver + AppResources._0_5_USTU;
                     // For Arabic the suffix comes first and ".5" is added explicitly, presumably

@@ -24,8 +24,8 @@ namespace jalraren.Views
 
         /// <summary>
         /// Ids come as "sr:competitor:N"; the simulation is asked for with the bare numbers. The
-        /// 90' clock runs while the simulation loads, and the result labels are filled when it
-        /// ends.
+        /// 90' clock runs while the simulation loads, holding at its last minute until the request
+        /// has ended, and the result labels are filled when it ends.
         /// </summary>
         public SimulateAnimationPage(string homeId, string awayId, string homeName, string awayName)
         {
@@ -74,6 +74,8 @@ namespace jalraren.Views
             // Runs on the UI thread every 100 ms until the callback returns false.
             Device.StartTimer(TimeSpan.FromMilliseconds(100), () =>
             {
+                if (time == 80 && IsBusy)
+                    return true;
                 minute++;
                 time -= 80;
                 abcTimer.Text = minute.ToString() + "'";
@@ -81,6 +83,12 @@ namespace jalraren.Views
                 {
                     abcTimer.Text = AppResources.TAMAMLANDI;
                     animationView.IsVisible = false;
+                    // underOver is set last on success, so without it there is no result to show.
+                    if (latest.underOver == null)
+                    {
+                        DisplayAlert(AppResources.UYARI, AppResources.MAC_TAHMINI_HATA, AppResources.TAMAM);
+                        return false;
+                    }
                     matchResult.Text = latest.HFTResult + " - " + latest.AFTResult;
                     auLabel.Text = latest.underOver;
                     kgLabel.Text = latest.goalYes;
