@@ -95,6 +95,12 @@ namespace jalraren.Tests
                 Assert.Contains("Galatasaray - Sivasspor | FT1", approval);
                 Assert.Contains("Manchester United - Manchester City | FTX", approval);
 
+                // A refused save leaves the popup open, and Play still plays.
+                using (app.Clock(() => DateTime.Now.AddHours(3)))
+                {
+                    Assert.Contains("already started", app.Tap("tap: Save"));
+                }
+                app.Device.Do("answer cancel");
                 game = app.Tap("tap: Play");
                 Assert.Contains("Your game has been played.", game);
                 Assert.Contains("Balance : 12", game);

@@ -104,7 +104,7 @@ namespace jalraren.Views
 
                     HttpClient client = new HttpClient();
                     // GameType 2 is the value this handler sends for a save; it is written into
-                    // the shared tahminlist, so any later request from this popup also carries it.
+                    // the shared tahminlist, and the play button sets 1 again.
                     this.tahminlist.GameType = 2;
                     // Throws KeyNotFoundException when no UserToken is stored; the catch below
                     // turns that into the generic error alert.
@@ -135,8 +135,7 @@ namespace jalraren.Views
         }
 
         /// <summary>
-        /// Plays the picks with the GameType already in tahminlist; on a server refusal the user
-        /// may choose to save instead.
+        /// Plays the picks (GameType 1); on a server refusal the user may choose to save instead.
         /// </summary>
         private async void Button_Clicked_2(object sender, System.EventArgs e)
         {
@@ -147,6 +146,7 @@ namespace jalraren.Views
                 try
                 {
                     HttpClient client = new HttpClient();
+                    this.tahminlist.GameType = 1;
                     client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Application.Current.Properties["UserToken"].ToString());
                     StringContent content = new StringContent(JsonConvert.SerializeObject(tahminlist), Encoding.UTF8, "application/json");
                     var response = await client.PostAsync("https://api.gamehost.example/api/Game/PlayGame", content);
