@@ -219,11 +219,11 @@ namespace jalraren.Views
                 List<int> numbers = new List<int>();
                 // 0 is seeded so that a stage with order 0 never adds a picker entry.
                 numbers.Add(0);
-                foreach (var item in fixturall.Value.Summaries)
+                foreach (var item in fixturall.Value.Summaries.OrderBy(x => x.SportEvent.SportEventContext.Stage.Order))
                 {
                     
                     // One picker entry per stage order, taken from the first not closed game met
-                    // for it; the entries keep the order in which stages first appear in the data.
+                    // for it; the entries are in stage order, whatever the order of the data.
                     if (!numbers.Contains(item.SportEvent.SportEventContext.Stage.Order))
                     {
                         // For names containing "Group" only the text before the first comma is
@@ -250,8 +250,8 @@ namespace jalraren.Views
                 if (weeks.Count > 1)
                 {
                     fiksturpicker.IsVisible = true;
-                    // Assumes picker entries are in stage order starting at 1, so entry Order-1
-                    // names stage Order; an Order beyond the list throws and lands in the catch.
+                    // Picker entries are in stage order; with orders running from 1, entry Order-1
+                    // names stage Order. An Order beyond the list throws and lands in the catch.
                     fixpicker.Title = weeks[Order-1];
                 }
                
