@@ -362,32 +362,32 @@ namespace jalraren.Views
 
         private async void tappedDailyA_Tapped(object sender, EventArgs e)
         {
-            var item = (jalraren.Models.GroupedMatchesModel.MatchmodeldetailGroupedX)((BindableObject)sender).BindingContext;
-            // "YES" is passed only when the item has both a non-empty IddaaId and a non-empty
-            // isIddaaLive. Every other case passes "NO". The basketball or soccer detail page is
+            var item = (NewMatchmodeldetailGroupedX)((BindableObject)sender).BindingContext;
+            // "YES" is passed only when the item has both a non-empty IddaaCode and a non-empty
+            // IsIddaaLive. Every other case passes "NO". The basketball or soccer detail page is
             // chosen by the current view.
-            if (item.IddaaId != "")
+            if (item.IddaaCode != "")
             {
-                if (item.isIddaaLive != "")
+                if (item.IsIddaaLive != "")
                 {
                     if (state == "BAS")
                     {
-                        await Navigation.PushAsync(new NewBasketballCouruselView(item.eventId, "live", item.statistic, item.IddaaId, IddaaTypeC, "YES", false));
+                        await Navigation.PushAsync(new NewBasketballCouruselView(item.EventId, "live", item.Statistics, item.IddaaCode, IddaaTypeC, "YES", false));
                     }
                     else
                     {
-                        await Navigation.PushAsync(new NewCouruselViewTest(item.eventId, "live", item.statistic, item.IddaaId, IddaaTypeC, "YES", false));
+                        await Navigation.PushAsync(new NewCouruselViewTest(item.EventId, "live", item.Statistics, item.IddaaCode, IddaaTypeC, "YES", false));
                     }
                 }
                 else
                 {
                     if (state == "BAS")
                     {
-                        await Navigation.PushAsync(new NewBasketballCouruselView(item.eventId, "live", item.statistic, item.IddaaId, IddaaTypeC, "NO", false));
+                        await Navigation.PushAsync(new NewBasketballCouruselView(item.EventId, "live", item.Statistics, item.IddaaCode, IddaaTypeC, "NO", false));
                     }
                     else
                     {
-                        await Navigation.PushAsync(new NewCouruselViewTest(item.eventId, "live", item.statistic, item.IddaaId, IddaaTypeC, "NO", false));
+                        await Navigation.PushAsync(new NewCouruselViewTest(item.EventId, "live", item.Statistics, item.IddaaCode, IddaaTypeC, "NO", false));
                     }
                 }
             }
@@ -395,11 +395,11 @@ namespace jalraren.Views
             {
                 if (state == "BAS")
                 {
-                    await Navigation.PushAsync(new NewBasketballCouruselView(item.eventId, "live", item.statistic, item.IddaaId, IddaaTypeC, "NO", false));
+                    await Navigation.PushAsync(new NewBasketballCouruselView(item.EventId, "live", item.Statistics, item.IddaaCode, IddaaTypeC, "NO", false));
                 }
                 else
                 {
-                    await Navigation.PushAsync(new NewCouruselViewTest(item.eventId, "live", item.statistic, item.IddaaId, IddaaTypeC, "NO", false));
+                    await Navigation.PushAsync(new NewCouruselViewTest(item.EventId, "live", item.Statistics, item.IddaaCode, IddaaTypeC, "NO", false));
                 }
             }
 
