@@ -32,13 +32,13 @@ namespace jalraren.Helper
                 return Resources.AppResources._1_GUN_ONCE;
 
             if (delta < 7 * 24 * 60 * 60)
-                return Resources.AppResources._1_HAFTA_ONCE;
+                return string.Format(Resources.AppResources.GUN_ONCE, ts.Days);
 
             if (delta < 2 * 7 * 24 * 60 * 60)
-                return string.Format(Resources.AppResources.HAFTA_ONCE, 2);
+                return Resources.AppResources._1_HAFTA_ONCE;
 
             if (delta < 3 * 7 * 24 * 60 * 60)
-                return string.Format(Resources.AppResources.HAFTA_ONCE, 3);
+                return string.Format(Resources.AppResources.HAFTA_ONCE, 2);
 
             if (delta < 30 * 24 * 60 * 60)
                 return (ts.Days == 0) ? Resources.AppResources._1_GUN_ONCE : string.Format(Resources.AppResources.GUN_ONCE, ts.Days);
