@@ -207,12 +207,11 @@ namespace jalraren.Views
                 {
                     istatistikerrorbanner.SetsValue(istatistikAds);
 
-                    // One shared recognizer field serves all three banners. The old one is only
-                    // taken off the banner being set up here, so a recognizer added earlier to
-                    // another banner stays attached to that banner.
+                    // One shared recognizer field serves all three banners, so the banner being
+                    // set up here drops every recognizer an earlier visit left on it.
                     if (MultiImageClickGestureRecog != null)
                     {
-                        istatistikerrorbanner.GestureRecognizers.Remove(MultiImageClickGestureRecog);
+                        istatistikerrorbanner.GestureRecognizers.Clear();
                         MultiImageClickGestureRecog = null;
                     }
                     MultiImageClickGestureRecog = new TapGestureRecognizer();
@@ -263,7 +262,7 @@ namespace jalraren.Views
 
                     if (MultiImageClickGestureRecog != null)
                     {
-                        skorerrorbanner.GestureRecognizers.Remove(MultiImageClickGestureRecog);
+                        skorerrorbanner.GestureRecognizers.Clear();
                         MultiImageClickGestureRecog = null;
                     }
                     MultiImageClickGestureRecog = new TapGestureRecognizer();
@@ -304,7 +303,7 @@ namespace jalraren.Views
 
                     if (MultiImageClickGestureRecog != null)
                     {
-                        puanerrorbanner.GestureRecognizers.Remove(MultiImageClickGestureRecog);
+                        puanerrorbanner.GestureRecognizers.Clear();
                         MultiImageClickGestureRecog = null;
                     }
                     MultiImageClickGestureRecog = new TapGestureRecognizer();
