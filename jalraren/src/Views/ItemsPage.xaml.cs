@@ -499,6 +499,7 @@ namespace jalraren.Views
             {
                 await Browser.OpenAsync("http://www.streamchannel.example");
             });
+            someCommand.Execute(null);
         }
 
         private async void TapGestureRecognizer_Tapped_1(object sender, EventArgs e)
